@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class EscBackPre : MonoBehaviour {
+
+    public PanelManage m_PM;
+    // Use this for initialization
+    void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if ((int)SliderControl.m_UIPL == 0)
+        {
+            if (Input.GetKeyDown(KeyCode.Escape))
+            {
+                PasswordPan.m_strPass1 = null;
+                PasswordPan.m_strPass2 = null;
+                PasswordPan.m_strPassOld = null;
+                m_PM.backPrePanel();
+            }
+        }
+
+      
+    }
+
+    public void OnClick()
+    {
+        PasswordPan.m_strPass1 = null;
+        PasswordPan.m_strPass2 = null;
+        PasswordPan.m_strPassOld = null;
+        m_PM.backPrePanel();
+    }
+}

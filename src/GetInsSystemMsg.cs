@@ -1,0 +1,149 @@
+using LitJson;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// 得到游戏的消息总和(及系统消息)
+/// </summary>
+public class GetInsSystemMsg : MonoBehaviour
+{
+    //固定参数
+    public static string m_DR;
+
+    //系统消息的预制体
+    public GameObject m_PreFabs;
+
+    //系统消息的状态 - 初始为队列
+    public SystemMsgType m_SMT;
+
+    public SysBoard m_SystemMsgPanel;
+
+    // Use this for initialization
+    void Start()
+    {
+        m_DR = ParXmlLanguage.LangList[378];
+        m_SMT = SystemMsgType.Queue;
+
+    }
+
+    private void OnEnable()
+    {
+        SystemIns.GetInstance().m_queMsg.Clear();
+    }
+
+    private void OnDestroy()
+    {
+        SystemIns.GetInstance().m_queMsg.Clear();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (m_SMT == SystemMsgType.Queue && SystemIns.GetInstance().m_queMsg.Count != 0)
+        {
+            //拿到单条系统消息
+            BattleReceviceSystemMsg bri = new BattleReceviceSystemMsg();
+            bri = SystemIns.GetInstance().m_queMsg[0];
+
+            //调整系统消息的状态
+            m_SMT = SystemMsgType.WaitAnim;
+
+            //速度
+            float speed = 1;
+
+            //修改 消息
+            String txt = String.Empty;
+
+            if (bri.m_btEventType == 1)//系统消息:
+            {
+            }
+            else if (bri.m_btEventType == 2)//内容物品获得:	???在开启#获得物品
+            {
+                txt = "<color=#ffae00>【" + ParXmlLanguage.LangList[22] + "】</color>";
+                txt += "<color=#00deff>" + ParXmlLanguage.LangList[23] + "</color>";
+                txt += "<color=#ff7e00>" + bri.m_strEventRoleName + "</color>";
+                txt += "<color=#00deff>" + ParXmlLanguage.LangList[24] + "</color>";
+                txt += "<color=#ff0054>";
+
+                String str = bri.m_dwValue + String.Empty;
+
+                uint vv = 0;
+                UInt32.TryParse(str, out vv);
+                //获取物品类型 - 后四位之前
+                String strLast = str.Substring(0, str.Length - 4);
+                //获取数量 - 后四位
+                string strId = str.Substring(str.Length - 4, 4);
+
+                int Last = 0;
+                Int32.TryParse(strLast, out Last);
+                int LastId = 0;
+                Int32.TryParse(strId, out LastId);
+                if (Last != 0 && LastId == 1)
+                {
+                    txt += ParXmlLanguage.LangList[25];
+                }
+                else if (LastId == StateValueParse.GetAssetData(Last).m_Amount)
+                {
+                    txt += ParXmlLanguage.LangList[26];
+                }
+
+                txt += StateValueParse.GetAssetData(Last).m_Name + "</color>";
+            }
+            else if (bri.m_btEventType == 3)//内容道具获得:  ~~~正在开启#获得#ace代币#名称
+            {
+                txt = "<color=#ffae00>【" + ParXmlLanguage.LangList[22] + "】</color>";
+                txt += "<color=#00deff>" + ParXmlLanguage.LangList[23] + "</color>";
+                txt += "<color=#ff7e00>" + bri.m_strEventRoleName + "</color>";
+                txt += "<color=#00deff>" + ParXmlLanguage.LangList[377] + "</color>";
+                txt += "<color=#a2ff00>" + ParXmlLanguage.LangList[27] + "</color>";
+                txt += "<color=#00deff>" + ParXmlLanguage.LangList[24] + "</color>";
+                txt += "<color=#ff0054> ";
+                txt += bri.m_dwValue + " </color>";
+                txt += "<color=#00deff>" + "ACET" + "</color>";
+            }
+            else if (bri.m_btEventType == 4) //内容道具获得:  ~~~正在开启#获得#ace代痕迹#名称 4
+            {
+                txt = "<color=#ffae00>【" + ParXmlLanguage.LangList[22] + "】</color>";
+                txt += "<color=#00deff>" + ParXmlLanguage.LangList[23] + "</color>";
+                txt += "<color=#ff7e00>" + bri.m_strEventRoleName + "</color>";
+                txt += "<color=#00deff>" + ParXmlLanguage.LangList[377] + "</color>";
+                txt += "<color=#a2ff00>" + m_DR + "</color>";
+                txt += "<color=#00deff>" + ParXmlLanguage.LangList[24] + "</color>";
+                txt += "<color=#ff0054> ";
+                txt += bri.m_dwValue + " </color>";
+                txt += "<color=#00deff>" + "ACET" + "</color>";
+            }
+            else if (bri.m_btEventType == 100)
+            {
+                txt = "<color=#ff0000>";
+                txt += bri.m_strEventRoleName + "</color>";
+                speed = bri.m_strEventRoleName.Length / 20f;
+            }
+            if (speed <= 1)
+            {
+                speed = 1;
+            }
+
+            GameObject obee = GameObject.Instantiate<GameObject>(m_PreFabs, transform);
+            obee.transform.GetChild(1).GetComponent<Animator>().speed = 1 / speed;
+            obee.GetComponent<DesByTime>().m_MaxTime = speed * 10 + 5;
+            Invoke("DeQue", 10 * speed + 3);
+            obee.transform.GetChild(1).GetComponent<Text>().text = txt;
+        }
+
+    }
+    public void DeQue()
+    {
+        if (SystemIns.GetInstance().m_queMsg.Count != 0)
+        {
+            SystemIns.GetInstance().m_queMsg.RemoveAt(0);
+        }
+
+        m_SMT = SystemMsgType.Queue;
+    }
+
+}

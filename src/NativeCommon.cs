@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members and holds no state or behaviour.
+/// </summary>
+class NativeCommon
+{
+}

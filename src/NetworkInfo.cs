@@ -1,0 +1,50 @@
+using System.Net.NetworkInformation;
+using UnityEngine;
+
+public class NetworkInfo : MonoBehaviour
+{
+
+    /// <summary>
+    /// 获取MAC地址
+    /// </summary>
+    /// <returns></returns>
+    public static string GetMacAddress()
+    {
+
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            string mac_IOS = SystemInfo.deviceUniqueIdentifier;
+            return mac_IOS;
+        }
+
+        string mac = string.Empty;
+
+        //获取本机的MAC地址
+        NetworkInterface[] adapters = NetworkInterface.GetAllNetworkInterfaces();
+        foreach (NetworkInterface adapter in adapters)
+        {
+            if (adapter.Description == "en0")
+            {
+                mac = adapter.GetPhysicalAddress().ToString();
+                break;
+            }
+            else 
+            {
+                mac = adapter.GetPhysicalAddress().ToString();
+                if (mac != string.Empty)
+                {
+                    break;
+                }
+
+                mac = string.Empty;
+                break;
+                
+            }
+
+        }
+
+        return mac;
+    }
+
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class UEvent : MonoBehaviour
+{
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

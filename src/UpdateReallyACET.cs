@@ -1,0 +1,47 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UpdateReallyACET : MonoBehaviour {
+
+	string ACETStr;
+
+
+ public void OnEnable()
+    {
+        gameObject.GetComponent<Text>().text = "实际扣除数量： 0.0000 ACET";
+    }
+
+ // Update is called once per frame
+ public void Update () {
+        if (TransPassjudge.TransAmount != null&& TransPassjudge.TransAmount != string.Empty)
+        {
+            ACETStr = (double.Parse(TransPassjudge.TransAmount) * 1.01).ToString();
+            char spltchar = '.';
+            var num = ACETStr.Split(spltchar);
+
+            if (num.Length == 1)
+            {
+                gameObject.GetComponent<Text>().text = "实际扣除数量： " + num[0] + ".0000 ACET";
+            }
+            else if (num.Length == 2)
+            {
+                num[1] = num[1] + "0000";
+                num[1] = num[1].Substring(0, 4);
+                gameObject.GetComponent<Text>().text = "实际扣除数量： " + num[0] + "." + num[1] + " ACET";
+            }
+            else
+            {
+                gameObject.GetComponent<Text>().text = "实际扣除数量： 0.0000 ACET";
+            }
+        }
+        else
+        {
+            gameObject.GetComponent<Text>().text = "实际扣除数量： 0.0000 ACET";
+        }
+ }
+
+    public void OnDisable()
+    {
+        gameObject.GetComponent<Text>().text = "实际扣除数量： 0.0000 ACET";
+    }
+}
