@@ -101,7 +101,7 @@ public class AuctionGoodsUint : IComparable
     /// </summary>
     public float GetCurPrice()
     {
-        if (m_CoinType == MoneyType.money_acet)
+        if (m_CoinType == MoneyType.ACET)
         {
             // The result is cast to float, so large values lose fraction digits.
             return (float)(curPrice + curPricePoint * 1e-7);
@@ -111,7 +111,7 @@ public class AuctionGoodsUint : IComparable
     }
     public string GetCurPriceStr()
     {
-        if (m_CoinType == MoneyType.money_acet)
+        if (m_CoinType == MoneyType.ACET)
         {
             string pricePoint = string.Empty;
             if (curPricePoint == 0)
@@ -131,7 +131,7 @@ public class AuctionGoodsUint : IComparable
     }
     public float GetMaxPrice()
     {
-        if (m_CoinType == MoneyType.money_acet)
+        if (m_CoinType == MoneyType.ACET)
         {
             return (float)(maxPrice + maxPricePoint * 1e-7);
         }
@@ -140,7 +140,7 @@ public class AuctionGoodsUint : IComparable
     }
     public string GetMaxPriceStr()
     {
-        if (m_CoinType == MoneyType.money_acet)
+        if (m_CoinType == MoneyType.ACET)
         {
             string pricePoint = string.Empty;
             if (maxPricePoint == 0)

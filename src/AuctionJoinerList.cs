@@ -16,7 +16,7 @@ public class AuctionJoiner
     public float GetPrice()
     {
         float retPrice = 0.0f;
-        if (this.m_AT == MoneyType.money_acet)
+        if (this.m_AT == MoneyType.ACET)
         {
             // The fraction is in units of 1e-7, as in AuctionGoodsUint.
             retPrice = m_AuctionGoodsPrice + (float)m_AuctionGoodsPricePoint * 1e-7f;
@@ -28,7 +28,7 @@ public class AuctionJoiner
     }
     public string GetPriceStr()
     {
-        if (m_AT == MoneyType.money_acet)
+        if (m_AT == MoneyType.ACET)
         {
             string pricePoint = string.Empty;
             if (m_AuctionGoodsPricePoint == 0)

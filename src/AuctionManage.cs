@@ -360,7 +360,7 @@ public class AuctionManage : MonoBehaviour
     public void GetMySellAuction()
     {
         BattleAuctionGoods bag = new BattleAuctionGoods();
-        bag.m_btHandleType = (byte)AuctionGoodsHandleType._AuctionGoods_Type_GetMyAuctionGoodsSell_;
+        bag.m_btHandleType = (byte)AuctionMsgType._Auction_Type_GetMySellingGoods_;
         m_Socket.SendMessage(bag, BattleSockeInfo.Auction);
     }
 
@@ -370,7 +370,7 @@ public class AuctionManage : MonoBehaviour
     public void GetMyBuyAuction()
     {
         BattleAuctionGoods bag = new BattleAuctionGoods();
-        bag.m_btHandleType = (byte)AuctionGoodsHandleType._AuctionGoods_Type_GetMyAuctionGoodsBuy_;
+        bag.m_btHandleType = (byte)AuctionMsgType._Auction_Type_GetMyBuyingingGoods_;
         m_Socket.SendMessage(bag, BattleSockeInfo.Auction);
     }
 
@@ -381,7 +381,7 @@ public class AuctionManage : MonoBehaviour
     public void GetAuctionJoinerNum(uint uid)
     {
         BattleAuctionGoods bag = new BattleAuctionGoods();
-        bag.m_btHandleType = (byte)AuctionGoodsHandleType._AuctionGoods_Type_GetAuctionJoinerNum_;
+        bag.m_btHandleType = (byte)AuctionMsgType._Auction_Type_GetAuctionJoinerNum;
         bag.m_dwAuctionGoodsID = uid;
         m_Socket.SendMessage(bag, BattleSockeInfo.Auction);
     }
@@ -394,7 +394,7 @@ public class AuctionManage : MonoBehaviour
     {
         m_FindList.ClearAll();
         BattleAuctionGoods bag = new BattleAuctionGoods();
-        bag.m_btHandleType = (byte)AuctionGoodsHandleType._Auction_GetSearchResult_;
+        bag.m_btHandleType = (byte)AuctionMsgType._Auction_Type_GetSearchResult_;
         bag.m_dwAuctionGoodsID = id;
         // Search pages hold four items and the range is inclusive. For example index 3 asks for
         // slots 12 to 15.
@@ -410,7 +410,7 @@ public class AuctionManage : MonoBehaviour
     public void GetPageList(int index)
     {
         BattleAuctionGoods bag = new BattleAuctionGoods();
-        bag.m_btHandleType = (byte)AuctionGoodsHandleType._Auction_Type_GetSinglePageList_;
+        bag.m_btHandleType = (byte)AuctionMsgType._Auction_Type_GetSinglePageList_;
         // Main-list pages hold six items and the range is inclusive. For example index 2 asks for
         // slots 12 to 17.
         bag.m_dwPageFirst = (uint)(index * 6);
@@ -470,10 +470,10 @@ public class AuctionManage : MonoBehaviour
     public void SendBuyMessage(AuctionGoodsUint agu)
     {
         BattleAuctionGoods bag = new BattleAuctionGoods();
-        bag.m_btHandleType = (byte)AuctionGoodsHandleType._AuctionGoods_Type_BuyGoods_;
+        bag.m_btHandleType = (byte)AuctionMsgType._Auction_Type_BuyGoods_;
         bag.m_dwAuctionGoodsID = agu.m_uid;
         // The currency is sent as 0 for Aceret and 1 for anything else.
-        bag.m_uAcetOrGold = (ushort)(agu.m_CoinType == MoneyType.Aceret ? 0 : 1);
+        bag.m_uAcetOrGold = (ushort)(agu.m_CoinType == MoneyType.ACET ? 0 : 1);
         Debug.Log(bag.m_dwAuctionGoodsID + " Buy");
         if (agu.m_AS == AuctionState.General)
         {
@@ -502,9 +502,9 @@ public class AuctionManage : MonoBehaviour
     public void SendSellMessage(AuctionGoodsUint agu)
     {
         BattleAuctionGoods bag = new BattleAuctionGoods();
-        bag.m_btHandleType = (byte)AuctionGoodsHandleType._AuctionGoods_Type_SellGoods_;
+        bag.m_btHandleType = (byte)AuctionMsgType._Auction_Type_SellGoods_;
         bag.m_dwAuctionGoodsID = agu.m_uid;
-        bag.m_uAcetOrGold = (ushort)(agu.m_CoinType == MoneyType.Aceret ? 0 : 1);
+        bag.m_uAcetOrGold = (ushort)(agu.m_CoinType == MoneyType.ACET ? 0 : 1);
         bag.m_dwSellingPrice = agu.curPrice;
         bag.m_dwSellingPricePoint = agu.curPricePoint;
         bag.m_dwSellOutPrice = agu.maxPrice;
@@ -671,7 +671,7 @@ public class AuctionManage : MonoBehaviour
             {
                 agu.strFixed = string.Empty;
             }
-            agu.m_CoinType = BAG.m_vecAuctionPageList[i].m_usAcetOrGold == 0 ? MoneyType.Aceret : MoneyType.Gold;
+            agu.m_CoinType = BAG.m_vecAuctionPageList[i].m_usAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD;
             a_l.m_AguList.Add(agu);
         }
         // An empty reply changes neither the cached pages, the current list, nor m_curNum, so the
@@ -757,7 +757,7 @@ public class AuctionManage : MonoBehaviour
             {
                 agu.strFixed = string.Empty;
             }
-            agu.m_CoinType = BRAG.m_vecAuctionPageList[i].m_usAcetOrGold == 0 ? MoneyType.Aceret : MoneyType.Gold;
+            agu.m_CoinType = BRAG.m_vecAuctionPageList[i].m_usAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD;
             a_l.m_AguList.Add(agu);
         }
         if (BRAG.m_Len_vecAuctionPageList != 0)
@@ -847,7 +847,7 @@ public class AuctionManage : MonoBehaviour
         {
             m_agu.strFixed = string.Empty;
         }
-        m_agu.m_CoinType = BRAL.m_vecAuctionListAll[0].m_uAcetOrGold == 0 ? MoneyType.Aceret : MoneyType.Gold;
+        m_agu.m_CoinType = BRAL.m_vecAuctionListAll[0].m_uAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD;
         m_AGList.UpdateCurByAgu(m_agu);
         Detail.Invoke();
         ReloadView();
@@ -963,7 +963,7 @@ public class AuctionManage : MonoBehaviour
             temp.m_isPair = true;
             temp.m_RoleName = BRAG.m_ObjAuctionJoinerNum.m_curRoleName;
             temp.m_Uid = BRAG.m_ObjAuctionJoinerNum.m_Uid;
-            temp.m_AT = BRAG.m_ObjAuctionJoinerNum.m_uAcetOrGold == 0 ? MoneyType.Aceret : MoneyType.Gold;
+            temp.m_AT = BRAG.m_ObjAuctionJoinerNum.m_uAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD;
             // Both the whole and the point parts must match before the bid is treated as the
             // buyout price. Comparing the whole part alone would mark an item as bought out when
             // only the points differ.

@@ -21,6 +21,17 @@ public enum AuctionMsgType
     _Auction_Type_GetSearchResult_ = 10
 }
 
+/// <summary>
+/// 拍卖列表请求类型
+/// </summary>
+public enum AuctionListType
+{
+    _AuctionList_Type_GetList_ = 1,
+    _AuctionList_Type_GetSingleGoods_ = 2,
+    _AuctionList_Type_GetJoinerDetail_ = 3,
+    _AuctionList_Aceret_And_MoneyType_ = 4,
+}
+
 public enum ResultAuction
 {
     /// <summary>

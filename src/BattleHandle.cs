@@ -157,7 +157,7 @@ public class BattleHandle : MonoBehaviour {
                 {
                     // Computed before SetDataByAttribute overwrites m_dwGamePoint. Example: old
                     // 100, new 150 gives m_Data = 50.
-                    UIHandle.m_Data = (int)changeInfo.newValue - PeopleData.GetInstance().m_Attribute.m_dwGamePoint;
+                    UIHandle.m_Data = (uint)((int)changeInfo.newValue - PeopleData.GetInstance().m_Attribute.m_dwGamePoint);
                 }
                 PeopleData.GetInstance().SetDataByAttribute(changeInfo.attrType, changeInfo.newValue);
 			}

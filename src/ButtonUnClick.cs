@@ -1,4 +1,4 @@
-using AssetLoad;
+using static AssetLoad;
 using UnityEngine;
 using UnityEngine.UI;
 

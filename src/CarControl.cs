@@ -5,7 +5,7 @@ using OurGame.GlobalVariable;
 
 
 /// <summary>
-/// State machine driven from LateUpdate: one-shot states (WAIT_ROAD2BASE, BACK_LIBRARY,
+/// State machine driven from LateUpdate: one-shot states (OUT_LIBRAYR, BACK_LIBRARY,
 /// RUN_IN_ROAD, RUN_OUT_ROAD) start tweens and immediately move to a waiting state so the tweens
 /// are created only once, while steady states (RUN_ROAD, STATIC_IN_LIBRARY, WAIT_TAP) reapply their
 /// look every frame.
@@ -147,13 +147,13 @@ public class CarControl : MonoBehaviour {
             transform.localRotation = Quaternion.identity;
             m_Body.localRotation = Quaternion.identity;
         }
-        else if (m_curState == CarState.WAIT_ROAD2BASE)
+        else if (m_curState == CarState.OUT_LIBRAYR)
         {
             if (!m_Somke_PS.isPlaying)
             {
                 m_Somke_PS.Play();
             }
-            // Leaves WAIT_ROAD2BASE on the first frame so the sounds and tweens below are started
+            // Leaves OUT_LIBRAYR on the first frame so the sounds and tweens below are started
             // only once.
             m_curState = CarState.WAIT_ANIMATOR;
 

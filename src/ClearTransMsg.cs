@@ -33,13 +33,13 @@ public class ClearTransMsg : MonoBehaviour {
         {
             Amount.text = null;
         }
-        TransPassJudge.TransID= null;
-        TransPassJudge.TransAmount = "500.0000";
-        TransPassJudge.Old_TransPass = null;
-        TransPassJudge.TransPass = null;
-        TransPassJudge.Confirm_TransPass = null;
-        TransPassJudge.TransPhoneCode = null;
-        PhoneCode.PHoneCode_ = null;
+        TransPassjudge.TransID= null;
+        TransPassjudge.TransAmount = "500.0000";
+        TransPassjudge.Old_TransPass = null;
+        TransPassjudge.TransPass = null;
+        TransPassjudge.Confirm_TransPass = null;
+        TransPassjudge.TransPhoneCode = null;
+        PhoneCode.m_Code = null;
     }
 
     /// <summary>
@@ -50,13 +50,13 @@ public class ClearTransMsg : MonoBehaviour {
     {
         if (Clear)
         {
-            TransPassJudge.TransID = null;
-            TransPassJudge.TransAmount = "500.0000";
-            TransPassJudge.Old_TransPass = null;
-            TransPassJudge.TransPass = null;
-            TransPassJudge.Confirm_TransPass = null;
-            TransPassJudge.TransPhoneCode = null;
-            PhoneCode.PHoneCode_ = null;
+            TransPassjudge.TransID = null;
+            TransPassjudge.TransAmount = "500.0000";
+            TransPassjudge.Old_TransPass = null;
+            TransPassjudge.TransPass = null;
+            TransPassjudge.Confirm_TransPass = null;
+            TransPassjudge.TransPhoneCode = null;
+            PhoneCode.m_Code = null;
         }
     }
 }

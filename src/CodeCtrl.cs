@@ -73,6 +73,8 @@ public class CodeCtrl : MonoBehaviour
     /// <param name="pszMsg">验证码</param>
     public IEnumerator PhonePost(string pszMobis, string pszMsg)
     {
+        if (JFSocket.m_serverType == 7)
+            m_url = "http://127.0.0.1:8086/sms/v2/std/single_send"; // 本机
         UnityWebRequest request = new UnityWebRequest(m_url, "POST");
 
         JsonData vJsonData = new JsonData();

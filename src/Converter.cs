@@ -865,13 +865,13 @@ public class Converter
         num += 1;
         rg.m_btRewardType = bytes[num];
         num += 1;
-        rg.m_dwValue = bytes[num];
+        rg.m_dwValue = BitConverter.ToUInt32(bytes, num);
         num += 4;
-        rg.m_dwGiftCodeID = bytes[num];
+        rg.m_dwGiftCodeID = BitConverter.ToUInt32(bytes, num);
         num += 4;
         if (rg.m_btValue==15)
         {
-            rg.m_Len_ListGiftCode = bytes[num];
+            rg.m_Len_ListGiftCode = BitConverter.ToUInt16(bytes, num);
             num += 2;
             for (int i = 0; i < rg.m_Len_ListGiftCode; i++)
             {

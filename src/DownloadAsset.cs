@@ -34,6 +34,8 @@ public class DownloadAsset : MonoBehaviour
         {
             DL_URL_MID = "Window/";
         }
+        if (JFSocket.m_serverType == 7)
+            DL_URL = "http://127.0.0.1:8080/"; // 本机
         if (StartLanguage.GlobalLang == Language.Chinese)
             DL_URL_TAIL = "tex_cn";
         else if (StartLanguage.GlobalLang == Language.English)

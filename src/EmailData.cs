@@ -18,6 +18,18 @@ public enum EmailRequestType
     Email_ReadByApp,        //应用内阅读邮件
 };
 
+/// <summary>
+/// 邮件附件类型 (EmailAccessory.m_btType: 0 none, 1 item, 2 vehicle, 3 gift box, 4 gold, 5 points, 6 acet)
+/// </summary>
+public enum EmailAccess
+{
+    ext_tempitem = 1,   //物品
+    ext_vehicle = 2,    //机械单位
+    ext_gold = 4,       //点券
+    ext_jf = 5,         //积分
+    ext_sk = 6,         //ACET
+}
+
 #region Emial逻辑数据
 
 /// <summary>

@@ -103,7 +103,7 @@ public class ErrorColour : MonoBehaviour {
         {
             // The password must be exactly six digits; for example "123456" passes and "12a456"
             // fails.
-            if (TransPassJudge.TransPass==null||TransPassJudge.TransPass.Length!=6|| !reg.IsMatch(TransPassJudge.TransPass)||TransPassJudge.TransPass== string.Empty)
+            if (TransPassjudge.TransPass==null||TransPassjudge.TransPass.Length!=6|| !reg.IsMatch(TransPassjudge.TransPass)||TransPassjudge.TransPass== string.Empty)
             {
                 m_Image_ConfirmPass.sprite = Ima_Wrong;
                 b_Pass = false;
@@ -117,12 +117,12 @@ public class ErrorColour : MonoBehaviour {
 
         if (ConfirmPassUP)
         {
-            if (TransPassJudge.Confirm_TransPass == null||TransPassJudge.Confirm_TransPass.Length!=6|| !reg.IsMatch(TransPassJudge.Confirm_TransPass) || TransPassJudge.Confirm_TransPass == string.Empty)
+            if (TransPassjudge.Confirm_TransPass == null||TransPassjudge.Confirm_TransPass.Length!=6|| !reg.IsMatch(TransPassjudge.Confirm_TransPass) || TransPassjudge.Confirm_TransPass == string.Empty)
             {
                 m_Image_ConfirmPass.sprite = Ima_Wrong;
                 b_Confirm = false;
             }
-            else if (TransPassJudge.TransPass != TransPassJudge.Confirm_TransPass)
+            else if (TransPassjudge.TransPass != TransPassjudge.Confirm_TransPass)
             {
                 m_Image_ConfirmPass.sprite = Ima_Wrong;
                 b_Confirm = false;
@@ -136,8 +136,8 @@ public class ErrorColour : MonoBehaviour {
 
         if (PhoneCodeUP)
         {
-            // Passes only when a non-empty code equals PhoneCode.PHoneCode_.
-            if (TransPassJudge.TransPhoneCode!=null&& TransPassJudge.TransPhoneCode !=string.Empty && PhoneCode.PHoneCode_ == TransPassJudge.TransPhoneCode)
+            // Passes only when a non-empty code equals PhoneCode.m_Code.
+            if (TransPassjudge.TransPhoneCode!=null&& TransPassjudge.TransPhoneCode !=string.Empty && PhoneCode.m_Code == TransPassjudge.TransPhoneCode)
             {
                 m_Image_ConfirmPass.sprite = Ima_Right;
                 b_PhoneCode = true;

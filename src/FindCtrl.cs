@@ -63,7 +63,7 @@ public class FindCtrl : MonoBehaviour
         m_IF.text = string.Empty;
         m_AM.m_FindContent = string.Empty;
         m_AM.m_FindSelectId = 0;
-        m_AM.m_FT = AuctionManage.FindType.FindNull;
+        m_AM.m_FT = FindType.FindNull;
         OpenMainList();
     }
     /// <summary>
@@ -82,7 +82,7 @@ public class FindCtrl : MonoBehaviour
     {
         if (str == string.Empty)
         {
-            if (m_AM.m_FT == AuctionManage.FindType.Finding)
+            if (m_AM.m_FT == FindType.Finding)
             {
                 ResetTex();
             }
@@ -91,7 +91,7 @@ public class FindCtrl : MonoBehaviour
         {
             // Non-empty text enters search mode and opens the find panel; no request is sent until
             // a list is opened.
-            m_AM.m_FT = AuctionManage.FindType.Finding;
+            m_AM.m_FT = FindType.Finding;
             m_AM.m_FindContent = str;
             m_FindPanel.SetActive(true);
         }

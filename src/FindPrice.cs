@@ -30,7 +30,7 @@ public class FindPrice : MonoBehaviour {
             p.GetComponent<SelectItem>().Init();
             p.name = StateValueParse.m_IndexList.m_List[i].m_Id.ToString();
             m_Objs.Add(p);
-            if (StateValueParse.m_IndexList.m_List[i].m_AT == InputGoodsAttribute.Tank)
+            if (StateValueParse.m_IndexList.m_List[i].m_AT == AuctionType.Assets)
             {
                 m_TankSet.m_obj.Add(p);
             }
@@ -54,7 +54,7 @@ public class FindPrice : MonoBehaviour {
 
         for (int i = 0; i < m_Objs.Count; i++)
         {
-            if (m_Objs[i].GetComponent<SelectItem>().m_AT == InputGoodsAttribute.Tank)
+            if (m_Objs[i].GetComponent<SelectItem>().m_AT == AuctionType.Assets)
             {
                 m_Objs[i].SetActive(true);
             }

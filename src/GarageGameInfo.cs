@@ -45,6 +45,19 @@ public enum GarageOpration
     GARAGE_BUY_VEHICLE,       //购买机械单位
 }
 
+/// <summary>
+/// 车库序号 (five garages)
+/// </summary>
+public enum GarageIndex
+{
+    One = 0,
+    Two,
+    Three,
+    Four,
+    Five,
+    MAX,
+}
+
 #region 服务器通信响应代码
 
 /// <summary>
@@ -172,6 +185,24 @@ public enum RewardType
     GAME_POINT,
     ACET,
     VEHICLE,
+}
+
+/// <summary>
+/// 角色属性 (a struct: Converter.ByteToBatBREL fills it in place)
+/// </summary>
+public struct Attri
+{
+    public uint m_dwRoleID;
+    public ushort m_Len_roleName;
+    public string m_strRoleName;
+    public byte m_btLevel;
+    public byte m_btAvatar;
+    public uint m_dwACET;
+    public uint m_dwACETPoint;
+    public uint m_dwGold;
+    public uint m_dwGamePoint;
+    public ulong m_i64ReaderCoin;
+    public byte m_btIDCardVerify;   //1,2 已认证
 }
 
 /// <summary>

@@ -23,7 +23,7 @@ public class GetAssetDataByNumber : MonoBehaviour
     /// </summary>
     public void InitAssetData(AuctionGoodsUint agu)
     {
-        if (agu.m_AT == InputGoodsAttribute.Tank)
+        if (agu.m_AT == AuctionType.Assets)
         {
             m_curData = StateValueParse.GetAssetData((int)agu.m_id);
             m_Integral.text = ParXmlLanguage.LangList[160] + "+" + StateValueParse.GetGamePointByIDIndex((int)agu.m_id, (int)agu.m_index);

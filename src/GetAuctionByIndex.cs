@@ -149,7 +149,7 @@ public class GetAuctionByIndex : MonoBehaviour
             m_SellName.text = m_curAGU.peopleName;
             m_SellName.color = Color.white;
            
-            if (m_curAGU.m_CoinType == AuctionGoodsUint.CoinType.ACET)
+            if (m_curAGU.m_CoinType == MoneyType.ACET)
             {
                 m_PriceUint.overrideSprite = Resources.Load("r1", typeof(Sprite)) as Sprite;
             }
@@ -169,7 +169,7 @@ public class GetAuctionByIndex : MonoBehaviour
             }
             // Preemption rows use the highlighted background and colours and show a fixed label
             // instead of the current price.
-            if (m_curAGU.m_AS == AuctionGoodsUint.AuctionState.Preemption)
+            if (m_curAGU.m_AS == AuctionState.Preemption)
             {
                 m_Bg.overrideSprite = Resources.Load("K1", typeof(Sprite)) as Sprite;
                 m_RemainTime.color = ColorTime_Max;
@@ -179,7 +179,7 @@ public class GetAuctionByIndex : MonoBehaviour
                 // With neither buy-out price nor point price set, a placeholder is shown.
                 if (m_curAGU.maxPrice != 0 || m_curAGU.maxPricePoint != 0)
                 {
-                    if (m_curAGU.m_CoinType == AuctionGoodsUint.CoinType.ACET)
+                    if (m_curAGU.m_CoinType == MoneyType.ACET)
                     {
                         m_OutPrice.text = m_curAGU.GetMaxPriceStr();
                     }
@@ -197,7 +197,7 @@ public class GetAuctionByIndex : MonoBehaviour
             else
             {
                 m_Bg.overrideSprite = Resources.Load("K0", typeof(Sprite)) as Sprite;
-                if (m_curAGU.m_CoinType == AuctionGoodsUint.CoinType.ACET)
+                if (m_curAGU.m_CoinType == MoneyType.ACET)
                 {
                     m_UpPrice.text = m_curAGU.GetCurPriceStr();
                 }
@@ -212,7 +212,7 @@ public class GetAuctionByIndex : MonoBehaviour
 
                 if (m_curAGU.maxPrice != 0 || m_curAGU.maxPricePoint != 0)
                 {
-                    if (m_curAGU.m_CoinType == AuctionGoodsUint.CoinType.ACET)
+                    if (m_curAGU.m_CoinType == MoneyType.ACET)
                     {
                         m_OutPrice.text = m_curAGU.GetMaxPriceStr();
                     }
@@ -241,7 +241,7 @@ public class GetAuctionByIndex : MonoBehaviour
     /// </summary>
     public void UpdateDataView()
     {
-        if (m_curAGU.m_AS == AuctionGoodsUint.AuctionState.Preemption)
+        if (m_curAGU.m_AS == AuctionState.Preemption)
         {
             m_Bg.overrideSprite = Resources.Load("K1", typeof(Sprite)) as Sprite;
             m_RemainTime.color = ColorTime_Max;
@@ -249,7 +249,7 @@ public class GetAuctionByIndex : MonoBehaviour
             m_UpPrice.color = ColorHead_Max;
             if (m_curAGU.maxPrice != 0 || m_curAGU.maxPricePoint != 0)
             {
-                if (m_curAGU.m_CoinType == AuctionGoodsUint.CoinType.ACET)
+                if (m_curAGU.m_CoinType == MoneyType.ACET)
                 {
                     m_OutPrice.text = m_curAGU.GetMaxPriceStr();
                 }
@@ -267,7 +267,7 @@ public class GetAuctionByIndex : MonoBehaviour
         else
         {
             m_Bg.overrideSprite = Resources.Load("K0", typeof(Sprite)) as Sprite;
-            if (m_curAGU.m_CoinType == AuctionGoodsUint.CoinType.ACET)
+            if (m_curAGU.m_CoinType == MoneyType.ACET)
             {
                 m_UpPrice.text = m_curAGU.GetCurPriceStr();
             }
@@ -282,7 +282,7 @@ public class GetAuctionByIndex : MonoBehaviour
             
             if (m_curAGU.maxPrice != 0 || m_curAGU.maxPricePoint != 0)
             {
-                if (m_curAGU.m_CoinType == AuctionGoodsUint.CoinType.ACET)
+                if (m_curAGU.m_CoinType == MoneyType.ACET)
                 {
                     m_OutPrice.text = m_curAGU.GetMaxPriceStr();
                 }

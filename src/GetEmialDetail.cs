@@ -37,7 +37,7 @@ public class GetEmialDetail : MonoBehaviour
         m_WaitDetail = true;
 
         BattleEmailRequest _SendMsg = new BattleEmailRequest();
-        _SendMsg.m_btType = (byte)Email.email_detail;
+        _SendMsg.m_btType = (byte)EmailRequestType.Email_ReadByApp;
         _SendMsg.m_EmailID.m_btType = index.m_btType;
         _SendMsg.m_EmailID.m_dwID = index.m_dwID;
 
@@ -77,7 +77,7 @@ public class GetEmialDetail : MonoBehaviour
     {
         BattleEmailRequest _GT = new BattleEmailRequest();
         _GT.m_EmailID = m_IndexID;
-        _GT.m_btType = (byte)Email.email_accessory;
+        _GT.m_btType = (byte)EmailRequestType.Email_GetAccessory;
         m_Socket.SendMessage(_GT, BattleSockeInfo.EMAIL);
     }
 

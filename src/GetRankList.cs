@@ -47,7 +47,7 @@ public class GetRankList : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(RankSocket.Ins.m_Rank == RankInfo.LASTTIME)
+		if(RankSocket.Ins.m_Rank == RankInfo.RANK)
         {
             UpdateData();
             RankSocket.Ins.m_Rank = RankInfo.NULL;

@@ -84,7 +84,7 @@ public class GoodsDetailManage : MonoBehaviour
     {
         // Auctioning allows bidding only, Preemption allows buy-out only, any other state allows
         // both.
-        if (m_Seletct.m_AS == AuctionGoodsUint.AuctionState.Auctioning)
+        if (m_Seletct.m_AS == AuctionState.General)
         {
             m_maxBt.image.overrideSprite = m_SprClose;
             m_maxBt.enabled = false;
@@ -92,7 +92,7 @@ public class GoodsDetailManage : MonoBehaviour
             m_curBt.image.overrideSprite = m_SprOpen;
             m_curBt.enabled = true;
         }
-        else if(m_Seletct.m_AS== AuctionGoodsUint.AuctionState.Preemption) {
+        else if(m_Seletct.m_AS== AuctionState.Preemption) {
             m_maxBt.image.overrideSprite = m_SprOpen;
             m_maxBt.enabled = true;
             m_curBt.image.overrideSprite = m_SprClose;
@@ -110,7 +110,7 @@ public class GoodsDetailManage : MonoBehaviour
         m_HeadItem.SetAttribute((int)m_Seletct.m_id, m_Seletct.m_AT);
         m_HeadItem.Init();
         m_curPrice.text = m_Seletct.GetCurPriceStr();
-        if (m_Seletct.m_AS == AuctionGoodsUint.AuctionState.Auctioning)
+        if (m_Seletct.m_AS == AuctionState.General)
         {
             m_maxFixed.text ="- - -";
         }
@@ -127,7 +127,7 @@ public class GoodsDetailManage : MonoBehaviour
     {
         m_JoinerNum.text = m_Joiner.m_BuyNum.ToString();
         // Non-ACET prices are labelled with the point currency.
-        m_JoinerPrice.text = m_Joiner.GetPriceStr() + (m_Joiner.m_AT == AuctionGoodsUint.CoinType.ACET ? " ACET" : " 点券");
+        m_JoinerPrice.text = m_Joiner.GetPriceStr() + (m_Joiner.m_AT == MoneyType.ACET ? " ACET" : " 点券");
         m_JoinerPriceName.text = m_Joiner.m_RoleName;
     }
 
@@ -136,7 +136,7 @@ public class GoodsDetailManage : MonoBehaviour
     /// </summary>
     public void OpenAuctionWindow()
     {
-        if(m_AM.m_curSelectAGU.m_AS != AuctionGoodsUint.AuctionState.Preemption)
+        if(m_AM.m_curSelectAGU.m_AS != AuctionState.Preemption)
         {
             m_AuctionWin.SetActive(true);
         }

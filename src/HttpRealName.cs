@@ -43,6 +43,10 @@ public class HttpRealName : MonoBehaviour
         {
             m_Head = "192.168.1.25";
         }
+        else if (JFSocket.m_serverType == 7)
+        {
+            m_Head = "127.0.0.1"; // 本机
+        }
 
 
         m_Url_Q = "http://" + m_Head + ":8081/appServer/identity/uid";

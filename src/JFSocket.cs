@@ -51,6 +51,8 @@ public class JFSocket
 				m_serverIp="203.0.113.11";
 			else if(m_serverType==6)
 				m_serverIp="192.168.1.110";
+			else if(m_serverType==7)
+				m_serverIp="127.0.0.1"; //本机
 			string ipAdress=string.Empty;
 			// The address and family produced here are used only in the final branch.
 			m_426.GetIPType(m_serverIp,m_servrtPort.ToString(),out ipAdress,out type);

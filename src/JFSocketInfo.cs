@@ -36,6 +36,8 @@ public class EVENTID
 	public static int EVENTID_TRANSTRADECONFIRMAGIAN = 28;
 	public static int EVENTID_SOCKET_END = 29;
 	public static int EVENTID_LOGIN_UCHAIN = 30;
+	public static int EVENTID_VERSION_TRUE = 18;
+	public static int EVENTID_VERSION_FALSE = 31;
 }
 public class GameState 
 {
@@ -166,6 +168,18 @@ public class StateEventDispatcher
 			
 		}
 	} 
+}
+/// <summary>
+/// The dispatcher the scripts reach as StateEventMgr.Ins.
+/// </summary>
+public class StateEventMgr : StateEventDispatcher
+{
+	public static StateEventMgr Ins = new StateEventMgr();
+
+	public void RemoveListener(int eventId,EventHandler handler,GameObject obj)
+	{
+		RemoveEventListener(eventId,handler,obj);
+	}
 }
 public class JFSocketInfo  {
 

@@ -63,8 +63,8 @@ public class JudgeVersion : MonoBehaviour {
 		m_Login.m_Len_PCIP = 0;
 		m_Login.strPCIP = string.Empty;
 
-		m_Login.m_LenPF = 0;
-		m_Login.strPF = string.Empty;
+		m_Login.m_LenToken = 0;
+		m_Login.strToken = string.Empty;
 
 
 		m_Login.ullBigAccountIDClient = 0;

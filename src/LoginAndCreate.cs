@@ -27,7 +27,7 @@ public class LoginAndCreate:MonoBehaviour
         #region REGISTER
         m_Register = new RegisterInfo();
 
-        m_Register.m_CenterType = (uint)1;
+        m_Register.m_CenterType = 1;
         m_Register.m_clientVersion = StartRead.m_ClientVersion;
         byte[] temp_Client = System.Text.Encoding.Default.GetBytes(m_Register.m_clientVersion);
         m_Register.m_Len_ClientVersion = (ushort)temp_Client.Length;
@@ -39,12 +39,12 @@ public class LoginAndCreate:MonoBehaviour
         m_Register.m_PCIP = string.Empty;
 
         m_Register.m_phoneLogin = (byte)1;
-        m_Register.m_Platformtype = (uint)2;
-        m_Register.m_ServerID = (uint)0;
-        m_Register.m_ServerType = (uint)0;
+        m_Register.m_Platformtype = 2;
+        m_Register.m_ServerID = 0;
+        m_Register.m_ServerType = 0;
 
         m_Register.m_usPacketID = (ushort)22002;
-        m_Register.m_usPacketTick = (uint)0;
+        m_Register.m_usPacketTick = 0;
 
         m_Register.m_Len_strInvitecode = (byte)0;
         m_Register.m_strInvitecode = string.Empty;
@@ -53,11 +53,11 @@ public class LoginAndCreate:MonoBehaviour
         #region LOGIN
         m_Login = new LoginInfo();
         m_Login.m_usPacketID = (ushort)22001;
-        m_Login.m_ServerType = (uint)0;
-        m_Login.m_ServerID =(uint)0;
-        m_Login.m_usPacketTick = (uint)0;
-        m_Login.dwCenterType = (uint)1;
-        m_Login.dwPlatformType = (uint)2;
+        m_Login.m_ServerType = 0;
+        m_Login.m_ServerID =0;
+        m_Login.m_usPacketTick = 0;
+        m_Login.dwCenterType = 1;
+        m_Login.dwPlatformType = 2;
         m_Login.clientversion = StartRead.m_ClientVersion;
         byte[] temp_Client_Login = System.Text.Encoding.Default.GetBytes(m_Login.clientversion);
         m_Login.m_Len_ClientVersion =(ushort)temp_Client_Login.Length;
@@ -70,11 +70,11 @@ public class LoginAndCreate:MonoBehaviour
         m_Login.strToken = string.Empty;
         m_Login.m_LenOpenID = (ushort)0;
         m_Login.m_strOpenID = string.Empty;
-        m_Login.ullBigAccountIDClient =(ulong)0;
+        m_Login.ullBigAccountIDClient =0;
         m_Login.loginTime = 20180319;
         m_Login.serverID = (uint)0;
-        m_Login.isAdult = (uint)0;
-        m_Login.vipType = (uint)0;
+        m_Login.isAdult = 0;
+        m_Login.vipType = 0;
         m_Login.phoneLogin = (byte)1;
         m_Login.dwExpired =(uint)0;
         #endregion
@@ -82,9 +82,9 @@ public class LoginAndCreate:MonoBehaviour
         #region CHANGE_PASSWORD
         m_CP_Info = new ChangePasswordInfo();
         m_CP_Info.m_usPacketID = 22003;
-        m_CP_Info.m_ServerType = (uint)0;
-        m_CP_Info.m_ServerID=(uint)0;
-        m_CP_Info.m_usPacketTick = (uint)0;
+        m_CP_Info.m_ServerType = 0;
+        m_CP_Info.m_ServerID=0;
+        m_CP_Info.m_usPacketTick = 0;
         #endregion
     }
     /// <summary>

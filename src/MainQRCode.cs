@@ -85,7 +85,7 @@ public class MainQRCode : MonoBehaviour
     //客户端解析战斗信息
     public void RecMsg(RecieveWalletInfo RWI)
     {
-        if(RWI == RecieveWalletInfo._Transaction_Result_ResponseSecond_)
+        if(RWI == RecieveWalletInfo._Transaction_Result_Open_)
         {
             m_BackLocation = BattleSocketMsg.Ins.m_BRTM.str_Adress;
             WalletQR.QR_WalletLocation = m_BackLocation;

@@ -55,14 +55,14 @@ public class MinPriceSetTxt : MonoBehaviour
         m_AC.m_curMinPrice = Mathf.Ceil(m_curMinPrice);//直接给Input进行赋值，确保当前价有值
         // Outside Auctioning the minimum is capped at the buy-out price, so a bid never needs to
         // exceed it.
-        if (m_AM.m_curSelectAGU.m_AS != AuctionGoodsUint.AuctionState.Auctioning && m_AC.m_curMinPrice > m_AM.m_curSelectAGU.GetMaxPrice())
+        if (m_AM.m_curSelectAGU.m_AS != AuctionState.General && m_AC.m_curMinPrice > m_AM.m_curSelectAGU.GetMaxPrice())
         {
             m_AC.m_curMinPrice = (float)m_AM.m_curSelectAGU.maxPrice;
             m_curMinPrice = m_AC.m_curMinPrice;
         }
         // The displayed value is rounded up to match the value handed to the input.
-        m_Txt.text = ParXmlLanguage.LangList[477] + Mathf.Ceil(m_curMinPrice) + (m_AM.m_curSelectAGU.m_CoinType == AuctionGoodsUint.CoinType.ACET ? " ACET" : " " + ParXmlLanguage.LangList[50]);
-        m_Tail.text = m_AM.m_curSelectAGU.m_CoinType == AuctionGoodsUint.CoinType.ACET ? "ACET" : ParXmlLanguage.LangList[50];
+        m_Txt.text = ParXmlLanguage.LangList[477] + Mathf.Ceil(m_curMinPrice) + (m_AM.m_curSelectAGU.m_CoinType == MoneyType.ACET ? " ACET" : " " + ParXmlLanguage.LangList[50]);
+        m_Tail.text = m_AM.m_curSelectAGU.m_CoinType == MoneyType.ACET ? "ACET" : ParXmlLanguage.LangList[50];
     }
 
     void Update()

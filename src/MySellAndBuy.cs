@@ -96,7 +96,7 @@ public class  MySellAndBuy
                         else
                             agu.strFixed = string.Empty;
 	                    // A coin flag of 0 means acet and any other value means gold.
-	                    agu.m_CoinType = (curMAG[i].m_uAcetOrGold == 0 ? MoneyType.money_acet : MoneyType.money_gold);
+	                    agu.m_CoinType = (curMAG[i].m_uAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD);
                         m_MySellList.Add(agu);
 
                     }
@@ -159,7 +159,7 @@ public class  MySellAndBuy
                         agu.strFixed = "一口价";
                     else
                         agu.strFixed = string.Empty;
-                    agu.m_CoinType = (curMAG[i].m_uAcetOrGold == 0 ? MoneyType.money_acet : MoneyType.money_gold);
+                    agu.m_CoinType = (curMAG[i].m_uAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD);
                     m_MyBuyList.Add(agu);
                 }
             }

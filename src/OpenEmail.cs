@@ -38,7 +38,7 @@ public class OpenEmail : MonoBehaviour
     void OnEnable()
     {
         BattleEmailRequest _SendMsg = new BattleEmailRequest();
-        _SendMsg.m_btType = (byte)Email.email_list;
+        _SendMsg.m_btType = (byte)EmailRequestType.Email_AskEmailList;
         m_PM.GetBattle().SendMessage(_SendMsg, BattleSockeInfo.EMAIL);
 
         StateEventMgr.Ins.AddEventListener(EVENTID.EVENTID_GetAccessory, StaticMsg, gameObject);

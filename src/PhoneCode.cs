@@ -153,6 +153,8 @@ public class PhoneCode : MonoBehaviour {
     /// <returns></returns>
     public IEnumerator PhonePost(string pszMobis, string pszMsg)
     {
+        if (JFSocket.m_serverType == 7)
+            m_url = "http://127.0.0.1:8086/sms/v2/std/single_send"; // 本机
         UnityWebRequest request = new UnityWebRequest(m_url, "POST");
         JsonData data = new JsonData();
         data["userid"] = m_userid;

@@ -56,7 +56,7 @@ public class SelectItem : MonoBehaviour
         {
             return;
         }
-        if (m_AT == AuctionType.Tank)
+        if (m_AT == AuctionType.Assets)
         {
             // Tank icons come from the asset bundle; goods icons come from Resources. The two
             // backgrounds are switched by alpha instead of by toggling them on and off.
@@ -125,7 +125,7 @@ public class SelectItem : MonoBehaviour
     }
     public void UpdateView()
     {
-        if (m_AT == AuctionType.Tank)
+        if (m_AT == AuctionType.Assets)
         {
             m_TankBg.color = Color_White;
             m_GoodsBg.color = Color_Alpha;

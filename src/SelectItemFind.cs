@@ -10,7 +10,7 @@ public class SelectItemFind : SelectItem {
     {
         m_AM.m_FindSelectId = (uint)m_curId;
         m_AM.m_FT = FindType.Finding;
-        if (m_AT == AuctionType.Tank)
+        if (m_AT == AuctionType.Assets)
         {
             m_AM.m_FindContent = StateValueParse.GetAssetData(m_curId).m_Name;
         }

@@ -9,7 +9,7 @@ public class SelectItem_Head : SelectItem {
         }
         // Ids with five digits are treated as tanks and all others as goods. SetDetailPrice uses
         // the same rule.
-        SetAttribute((int)m_AM.m_FindSelectId, m_AM.m_FindSelectId.ToString().Length == 5 ? AuctionType.Tank : AuctionType.Goods);
+        SetAttribute((int)m_AM.m_FindSelectId, m_AM.m_FindSelectId.ToString().Length == 5 ? AuctionType.Assets : AuctionType.Goods);
         UpdateData();
     }
 }

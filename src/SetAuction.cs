@@ -143,7 +143,7 @@ public class SetAuction : MonoBehaviour
         // The fee entry is looked up by the hour count as its name ("8"). A type of 1 means ACET;
         // any other type is labelled 点券.
         m_UseTxt.text = StateValueParse.GetCostByName("8").cost + (StateValueParse.GetCostByName("8").type == 1 ? " ACET" : " 点券");
-        if (m_curAgu.m_AT == AuctionType.Tank)
+        if (m_curAgu.m_AT == AuctionType.Assets)
         {
             if (!m_TankItemObj.activeSelf)
             {

@@ -45,7 +45,7 @@ public class SetInfoStr : MonoBehaviour
         m_AC.SetMoneyType(m_AM.m_curSelectAGU.m_CoinType);
         // Coin prices have a whole part and a fractional part padded to four digits, e.g. maxPrice
         // 12 with maxPricePoint 50 shows as 12.0050.
-        if (m_AM.m_curSelectAGU.m_CoinType== TankClient.COINTYPE.CT_COIN)
+        if (m_AM.m_curSelectAGU.m_CoinType== MoneyType.ACET)
         {
             m_Text.text = ParXmlLanguage.LangList[420] + m_AM.m_curSelectAGU.name + ParXmlLanguage.LangList[421] + m_AM.m_curSelectAGU.maxPrice + "." + m_AM.m_curSelectAGU.maxPricePoint.ToString("0000") + "ACET" + ParXmlLanguage.LangList[422];
         }

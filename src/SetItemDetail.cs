@@ -13,7 +13,7 @@ public class SetItemDetail : MonoBehaviour
     /// </summary>
     public void Init(int id)
     {
-        if (m_AT==AuctionType.Asset)
+        if (m_AT==AuctionType.Assets)
         {
             m_curIm.overrideSprite = AssetLoad.ABFile.LoadAsset<Sprite>(StateValueParse.GetAssetData(id).m_Icon);
             m_TxtName.text = StateValueParse.GetAssetData(id).m_Name;

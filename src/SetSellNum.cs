@@ -98,7 +98,7 @@ public class SetSellNum : MonoBehaviour
     {
 		// Assets cannot be sold in quantities, so their field is locked; this is rechecked every
 		// frame because the selected item can change.
-		if (m_AC.m_MsgGoods.m_AT==AuctionType.Asset)
+		if (m_AC.m_MsgGoods.m_AT==AuctionType.Assets)
         {
             m_IF.readOnly = true;
         }

@@ -107,7 +107,7 @@ public class StartDrawReward : MonoBehaviour
         {
             str = "消耗点券";
         }
-        else if(type == LotteryValueType._Lottery_Value_Type_Score_)
+        else if(type == LotteryValueType._Lottery_Value_Type_Game_Point_)
         {
             str = "积分";
         }

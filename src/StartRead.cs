@@ -133,8 +133,8 @@ public class StartRead : MonoBehaviour
         m_Login.m_ServerType = 0;
         m_Login.m_ServerID = 0;
         m_Login.m_usPacketTick = 0;
-        m_Login.dwCenterType = (uint)0x1;
-        m_Login.dwPlatformType = (uint)0x2;
+        m_Login.dwCenterType = 0x1;
+        m_Login.dwPlatformType = 0x2;
 
 
         {

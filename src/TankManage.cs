@@ -30,7 +30,7 @@ public class TankManage : MonoBehaviour{
 	{
 		m_Socket = m_PM.GetBattle ();
 		var gis = new GameInfoSend ();
-		gis.m_btUpdateType = (byte)UpdateGameInfoType.UPDATE_GAME_INFO_TYPE_GAME_STATUS;
+		gis.m_btUpdateType = (byte)GarageType.Garage_Operation_Type_Load_Garage;
 		gis.m_mIndexGarage = 0;
 		m_Socket.SendMessage (gis,BattleSockeInfo.GAME_STATE);
 
@@ -51,7 +51,7 @@ public class TankManage : MonoBehaviour{
 	public void SendOpenJixiebi(int garage)
 	{
 		var gis = new GameInfoSend ();
-		gis.m_btUpdateType = (byte)UpdateGameInfoType.UPDATE_GAME_INFO_TYPE_ITEM_PRODUCE;
+		gis.m_btUpdateType = (byte)GarageType.Garage_Operation_Type_Buy_Item;
 		gis.m_mIndexGarage = (byte)garage;
 		gis.m_mItemIndex = 0;
 		gis.m_mVehicleIndex = 0;
@@ -60,7 +60,7 @@ public class TankManage : MonoBehaviour{
 	public void SendOpenGarage(int index)
 	{
 		var gis = new GameInfoSend ();
-		gis.m_btUpdateType = (byte)UpdateGameInfoType.UPDATE_GAME_INFO_TYPE_OPEN_GARAGE;
+		gis.m_btUpdateType = (byte)GarageType.Garage_Operation_Type_Buy_Garage;
 		gis.m_mIndexGarage = (byte)index;
 		gis.m_mItemIndex = 0;
 		gis.m_mVehicleIndex = 0;
@@ -70,7 +70,7 @@ public class TankManage : MonoBehaviour{
 	public void SendGetReward(int garage,int index)
 	{
 		var gis = new GameInfoSend ();
-		gis.m_btUpdateType = (byte)UpdateGameInfoType.UPDATE_GAME_INFO_TYPE_GET_VEHICLE;
+		gis.m_btUpdateType = (byte)GarageType.Garage_Operation_Type_Get_Reward;
 		gis.m_mIndexGarage = (byte)garage;
 		gis.m_mVehicleIndex = (byte)index;
 		Debug.Log("游戏奖励"+gis.m_mVehicleIndex);
@@ -81,7 +81,7 @@ public class TankManage : MonoBehaviour{
 	public void SendOpenVehicle(int garage,int index)
 	{
 		var gis = new GameInfoSend ();
-		gis.m_btUpdateType = (byte)UpdateGameInfoType.UPDATE_GAME_INFO_TYPE_VEHICLE_PRODUCE;
+		gis.m_btUpdateType = (byte)GarageType.Garage_Operation_Type_Buy_Vehicle;
 		gis.m_mIndexGarage = (byte)garage;
 		gis.m_mItemIndex = 0;
 		gis.m_mVehicleIndex = (byte)index;

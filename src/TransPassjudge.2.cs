@@ -87,7 +87,7 @@ public class TransPassjudge : MonoBehaviour {
                 return 2;
             }else
             {
-                if(TransPhoneCode == null || TransPhoneCode == string.Empty || TransPhoneCode != PhoneCode.PHoneCode_)
+                if(TransPhoneCode == null || TransPhoneCode == string.Empty || TransPhoneCode != PhoneCode.m_Code)
                 {
                     return 3;
                 }
@@ -110,7 +110,7 @@ public class TransPassjudge : MonoBehaviour {
         else
         {
             if (TransPhoneCode == null ||  
-                TransPhoneCode != PhoneCode.PHoneCode_ ||
+                TransPhoneCode != PhoneCode.m_Code ||
                 TransPhoneCode == string.Empty)
             {
                 return 2;   //请填写验证码或验证码不正确
@@ -147,7 +147,7 @@ public class TransPassjudge : MonoBehaviour {
                     return 3;
                 }else
                 {
-                    if(TransPhoneCode == null|| TransPhoneCode == string.Empty || TransPhoneCode != PhoneCode.PHoneCode_)
+                    if(TransPhoneCode == null|| TransPhoneCode == string.Empty || TransPhoneCode != PhoneCode.m_Code)
                     {
                         return 4;
                     }
@@ -191,7 +191,7 @@ public class TransPassjudge : MonoBehaviour {
                 return 2;
             }else
             {
-                if(TransPhoneCode != PhoneCode.PHoneCode_ || TransPhoneCode == null || TransPhoneCode == string.Empty)
+                if(TransPhoneCode != PhoneCode.m_Code || TransPhoneCode == null || TransPhoneCode == string.Empty)
                 {
                     return 3;
                 }else

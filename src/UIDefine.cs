@@ -111,12 +111,14 @@ public enum FindType
 }
 
 /// <summary>
-/// 语言
+/// 拍卖条目所在列表
 /// </summary>
-public enum Language
+public enum AuctionControl
 {
-    Chinese = 0,
-    English = 1,
+    Auctioning = 0,
+    MyBuy = 1,
+    MySell = 2,
+    Find = 3,
 }
 
 /// <summary>

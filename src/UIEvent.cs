@@ -16,7 +16,7 @@ public class UIEvent : MonoBehaviour
     //积分/收益
     public static void Integral_UI_Dis(GameState gs)
     {
-        GameObject obj = gs.GetInflu();
+        GameObject obj = (GameObject)gs.GetInflu();
         obj.GetComponent<UIEvent>().InitIntegralPrefabs(gs.EventCode);
     }
     //获取物品提示显示

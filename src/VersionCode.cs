@@ -118,6 +118,8 @@ public class VersionCode : MonoBehaviour {
             m_Head = "192.168.1.25";
         else if (JFSocket.m_serverType == 6)
             m_Head = "192.168.1.25";
+        else if (JFSocket.m_serverType == 7)
+            m_Head = "127.0.0.1"; // 本机
 
         // Replaces the default URL set in the field initialiser.
         m_VersionUrl = "http://" + m_Head + ":8081/appServer/version";

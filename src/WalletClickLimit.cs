@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The button follows WalletRecieveMsg.ClickLimit every frame, so a click blocks it until that flag
+/// The button follows ButtonClick.m_Click every frame, so a click blocks it until that flag
 /// is set true again.
 /// </summary>
 public class WalletClickLimit : MonoBehaviour {
@@ -18,7 +18,7 @@ public class WalletClickLimit : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
     {
-		if (WalletRecieveMsg.ClickLimit)
+		if (ButtonClick.m_Click)
         {
             btn_.enabled = true;
         }
@@ -30,7 +30,7 @@ public class WalletClickLimit : MonoBehaviour {
 
     public void ClickWallet()
     {
-        WalletRecieveMsg.ClickLimit = false;
+        ButtonClick.m_Click = false;
         btn_.enabled = false;
     }
 

@@ -29,7 +29,7 @@ public class WalletEventHandle : MonoBehaviour {
         TransConfirm = false;
     }
 
-    public void InitTransMsg(WalletMSG.RecieveWalletInfo RWI)
+    public void InitTransMsg(RecieveWalletInfo RWI)
     {
          GameObject GameO = GameObject.Instantiate(Tip, Pos);
          GameO.GetComponent<Transform>().localScale = new Vector3(0, 0, 0);
@@ -44,7 +44,7 @@ public class WalletEventHandle : MonoBehaviour {
             FirstOpen = true;
             SafeTipPan.SetActive(true);
         }
-        else if (RWI == WalletMSG.RecieveWalletInfo._Transaction_Result_Log_)
+        else if (RWI == RecieveWalletInfo._Transaction_Result_Log_)
         {
             for (int i = 0; i < BattleSocketMsg.Ins.m_BRTM.m_lenTransactionLog;i++)
             {
@@ -99,7 +99,7 @@ public class WalletEventHandle : MonoBehaviour {
                 }
             }
         }
-        else if(RWI == WalletMSG.RecieveWalletInfo._Transaction_Result_SetPassword_Success_)
+        else if(RWI == RecieveWalletInfo._Transaction_Result_SetPassword_Success_)
         {
             FirstPassSet = true;
             GameO.GetComponent<Text>().text = "密码设置成功";
@@ -108,7 +108,7 @@ public class WalletEventHandle : MonoBehaviour {
             GameO.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
             Debug.Log("设置交易密码成功");
         }
-        else if(RWI == WalletMSG.RecieveWalletInfo._Transaction_Result_Error_Already_Password)
+        else if(RWI == RecieveWalletInfo._Transaction_Result_Error_Already_Password)
         {
             GameO.GetComponent<Text>().text = "密码已存在";
             GameO.transform.localScale = new Vector3(1, 1, 1);
@@ -253,10 +253,10 @@ public class WalletEventHandle : MonoBehaviour {
     // Update is called once per frame
 
     void Update () {
-        if(BattleSocketMsg.Ins.m_Msg_RWI != WalletMSG.RecieveWalletInfo._Null_Msg)
+        if(BattleSocketMsg.Ins.m_Msg_RWI.Count != 0)
         {
-            InitTransMsg(BattleSocketMsg.Ins.m_Msg_RWI);
-            BattleSocketMsg.Ins.m_Msg_RWI = WalletMSG.RecieveWalletInfo._Null_Msg;
+            InitTransMsg(BattleSocketMsg.Ins.m_Msg_RWI.Peek());
+            BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
     }
 }

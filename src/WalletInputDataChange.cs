@@ -53,17 +53,17 @@ public class WalletInputDataChange : MonoBehaviour
         {
             if(m_Data == DataTypeWallet.UID)
             {
-                m_InputField.text = TransPassJudge.TransID;
+                m_InputField.text = TransPassjudge.TransID;
             }
             if (m_Data == DataTypeWallet.TRANS_AMOUNT)
             {
-                m_InputField.text = TransPassJudge.TransAmount;
+                m_InputField.text = TransPassjudge.TransAmount;
             }
         }
     }
 
     /// <summary>
-    /// Recomputes every frame, so the labels follow TransPassJudge.TransAmount as it changes.
+    /// Recomputes every frame, so the labels follow TransPassjudge.TransAmount as it changes.
     /// </summary>
     private void Update()
     {
@@ -71,11 +71,11 @@ public class WalletInputDataChange : MonoBehaviour
         {
             // Null or empty amounts skip the fee text, leaving the last shown value; double.Parse
             // throws on non-numeric text.
-            if (m_Data == DataTypeWallet.FEE && TransPassJudge.TransAmount != null && TransPassJudge.TransAmount != string.Empty)
+            if (m_Data == DataTypeWallet.FEE && TransPassjudge.TransAmount != null && TransPassjudge.TransAmount != string.Empty)
             { 
                 // Fee is 1% of the amount, cut to four decimals without rounding: "12.5" gives
                 // 0.125, shown as "0.1250".
-                string[] vs = (double.Parse(TransPassJudge.TransAmount) * 0.01).ToString().Split('.');
+                string[] vs = (double.Parse(TransPassjudge.TransAmount) * 0.01).ToString().Split('.');
                 if(vs.Length == 1)
                 {
                     m_Text.text = "手续费： " + vs[0] + ".0000 ACET";
@@ -93,11 +93,11 @@ public class WalletInputDataChange : MonoBehaviour
                     m_Text.text = "手续费： 0.0000 ACET";
                 }
             }
-            if (m_Data == DataTypeWallet.AMOUNT && TransPassJudge.TransAmount != null && TransPassJudge.TransAmount != string.Empty)
+            if (m_Data == DataTypeWallet.AMOUNT && TransPassjudge.TransAmount != null && TransPassjudge.TransAmount != string.Empty)
             {
                 // Total deducted is the amount plus the 1% fee: "100" gives 101, shown as
                 // "101.0000".
-                string str = (double.Parse(TransPassJudge.TransAmount) * 1.01).ToString();
+                string str = (double.Parse(TransPassjudge.TransAmount) * 1.01).ToString();
                 string[] vs = str.Split('.');
                 if (vs.Length == 1)
                 {
@@ -116,25 +116,25 @@ public class WalletInputDataChange : MonoBehaviour
             }
             if(m_Data == DataTypeWallet.TRADETIP)
             {
-                m_Text.text = "您即将转账 <color=#f5b300>" + TransPassJudge.TransAmount + "</color><color=#f5b300>ACET</color>至";
+                m_Text.text = "您即将转账 <color=#f5b300>" + TransPassjudge.TransAmount + "</color><color=#f5b300>ACET</color>至";
             }
             if(m_Data == DataTypeWallet.TRADEID)
             {
-                m_Text.text = "<color=#63a5ff>" + WalletRecieveMsg.Name + "</color>" + "<color=#63a5ff>(UID:</color><color=#63a5ff>" + WalletRecieveMsg.ID + "</color><color=#63a5ff>)</color>";
+                m_Text.text = "<color=#63a5ff>" + WalletEventHandle.Name + "</color>" + "<color=#63a5ff>(UID:</color><color=#63a5ff>" + WalletEventHandle.ID + "</color><color=#63a5ff>)</color>";
             }
             if(m_Data == DataTypeWallet.TRADESUC)
             {
-                m_Text.text = "已经转出<color=#f5b300> " + TransPassJudge.TransAmount + " </color><color=#f5b300>ACET</color>";
+                m_Text.text = "已经转出<color=#f5b300> " + TransPassjudge.TransAmount + " </color><color=#f5b300>ACET</color>";
             }
         }
 
         if (m_InputField != null)
         {
             // Rewrites the field from the stored amount each frame, so the field always mirrors
-            // TransPassJudge.TransAmount.
+            // TransPassjudge.TransAmount.
             if (m_Data == DataTypeWallet.TRANS_AMOUNT)
             {
-                m_InputField.text = TransPassJudge.TransAmount;
+                m_InputField.text = TransPassjudge.TransAmount;
             }
         }
     }

@@ -41,33 +41,33 @@ public class WalletPasswordSet: MonoBehaviour
     // Update is called once per frame
     void Update ()
     {
-        if (WalletRecieveMsg.FirstOpen)
+        if (WalletEventHandle.FirstOpen)
         {
             JudgeFirstOpen();
-            WalletRecieveMsg.FirstOpen = false;
+            WalletEventHandle.FirstOpen = false;
         }
 
         // After the first password is set, the code and both password entries are cleared so they
         // cannot be reused.
-        if (WalletRecieveMsg.FirstPassSet)
+        if (WalletEventHandle.FirstPassSet)
         {
             SuccessFirstCreatPass();
-            WalletRecieveMsg.FirstPassSet = false;
-            PhoneCode.PHoneCode_ = null;
-            TransPassJudge.TransPass = null;
-            TransPassJudge.Confirm_TransPass = null;
+            WalletEventHandle.FirstPassSet = false;
+            PhoneCode.m_Code = null;
+            TransPassjudge.TransPass = null;
+            TransPassjudge.Confirm_TransPass = null;
         }
 
-        if (WalletRecieveMsg.TransOK)
+        if (WalletEventHandle.TransOK)
         {
             TransOutPass();
-            WalletRecieveMsg.TransOK = false;
+            WalletEventHandle.TransOK = false;
         }
 
-        if (WalletRecieveMsg.TransConfirm)
+        if (WalletEventHandle.TransConfirm)
         {
             TransOutPassIsOK();
-            WalletRecieveMsg.TransConfirm = false;
+            WalletEventHandle.TransConfirm = false;
         }
 
 
@@ -139,8 +139,8 @@ public class WalletPasswordSet: MonoBehaviour
     {
         TransOut.SetActive(false);
         Mask.SetActive(false);
-        TransPassJudge.TransPass = null;
-        TransPassJudge.TransPhoneCode = null;
+        TransPassjudge.TransPass = null;
+        TransPassjudge.TransPhoneCode = null;
     }
 
     /// <summary>

@@ -53,7 +53,7 @@ public class WalletRecieveMsg : MonoBehaviour
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //表示首次请求 注册钱包
-        else if (RWI == RecieveWalletInfo._Transaction_Result_ResponseSecond_)
+        else if (RWI == RecieveWalletInfo._Transaction_Result_Open_)
         {
             
             // Keeps the shared wallet address current before the log reload, since later success

@@ -204,6 +204,8 @@ public class XmlDownload : MonoBehaviour
         {
             DL_URL_MID = "Window/";
         }
+        if (JFSocket.m_serverType == 7)
+            DL_URL = "http://127.0.0.1:8080/"; // 本机
 
         //如果Config文件夹里的Config.xml文件存在
         if (File.Exists(Application.persistentDataPath + "/ConfigData/Config.xml"))
