@@ -15,7 +15,7 @@ public static class TestHost
     {
         get
         {
-            string dir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+            string dir = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath);
             while (dir != null && !File.Exists(Path.Combine(dir, "data", "Config.xml")))
                 dir = Path.GetDirectoryName(dir);
             return Path.Combine(dir, "data");

@@ -1,0 +1,6 @@
+/// <summary>
+/// The "get code" button of the UChainLogin scene (ULogin.SendCode starts its countdown).
+/// </summary>
+public class USendCode : SendCode
+{
+}
