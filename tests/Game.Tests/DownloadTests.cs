@@ -1,0 +1,238 @@
+// Start-up download jobs (S1, S3, S4, S6, S7): the start, AssetLoad and FileLoad scenes against the stand-in HTTP server.
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class DownloadTests : IDisposable
+{
+    readonly Action<string> m_PrevLoader = Engine.SceneLoader;
+    GameObject m_DownloadPanel, m_Success;
+    DownloadAsset m_Download;
+    bool m_Tables;
+
+    /// <summary>Each scene the game loads by name is built here as the game's scenes hold the scripts.</summary>
+    public DownloadTests() { Engine.SceneLoader = BuildScene; }
+
+    public void Dispose() { Engine.SceneLoader = m_PrevLoader; Engine.Reset(); }
+
+    static GameObject Inactive(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>A fresh data folder whose saved language is lang; the server is up.</summary>
+    static string NewGame(Language lang)
+    {
+        Assert.NotNull(TestHost.Server);
+        string dir = TestHost.NewGame();
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Application.platform = RuntimePlatform.Android;
+        Directory.CreateDirectory(dir + "/LanguageData");
+        File.WriteAllText(dir + "/LanguageData/SelectLanguage.json", lang == Language.English ? "ENGLISH\n" : "CHINESE\n");
+        return dir;
+    }
+
+    /// <summary>The start scene: VersionCode with its hidden panels and the hidden XmlDownload object.</summary>
+    static VersionCode StartScene()
+    {
+        GameObject xml = Inactive("XmlLoad");
+        xml.AddComponent<XmlDownload>();
+        GameObject notice = Inactive("SystemUpdate");
+        new GameObject("Mask").transform.SetParent(notice.transform);
+        new GameObject("Content").transform.SetParent(notice.transform);
+        return TestHost.Make<VersionCode>(v =>
+        {
+            v.Head = new Sprite[2];
+            v.m_XmlLoad = xml;
+            v.m_VersionError = Inactive("VersionError");
+            v.m_SystemUpdateIns = notice;
+        });
+    }
+
+    void BuildScene(string name)
+    {
+        if (name == "AssetLoad")
+        {
+            // StartLanguage and DownloadAsset on one object; LoadSuccess on the hidden success panel.
+            m_Success = Inactive("DownloadSuccess");
+            m_Success.AddComponent<LoadSuccess>();
+            m_DownloadPanel = Inactive("DownloadPanel");
+            m_Download = TestHost.Make<DownloadAsset>(d =>
+            {
+                d.gameObject.AddComponent<StartLanguage>();
+                d.m_DownloadPanel = m_DownloadPanel;
+                d.m_DownloadError = Inactive("DownloadError");
+                d.m_DownloadSuccess = m_Success;
+                d.m_DownloadSlider.maxValue = 19;   // the bar counts 19 steps
+            });
+        }
+        else if (name == "FileLoad")
+        {
+            TestHost.Make<AssetLoad>(a => a.gameObject.AddComponent<ParXmlLanguage>(), "FileLoad");
+            if (m_Tables)
+            {
+                TestHost.Make<StateValueParse>();
+                TestHost.Make<WalletValue>(w => w.Transaction = AssetLoad.ABXmlFile.LoadAsset<TextAsset>("Transaction"));
+            }
+        }
+    }
+
+    static void RunTo(string scene) =>
+        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains(scene), 15), "scene " + scene + " not loaded; loaded: " + string.Join(",", Engine.LoadedScenes));
+
+    static XmlNodeList Rows(string file, string root)
+    {
+        XmlDocument doc = new XmlDocument();
+        doc.Load(Path.Combine(TestHost.DataDir, "xml_config", file));
+        return doc.SelectSingleNode(root).ChildNodes;
+    }
+
+    static string Attr(XmlNode n, string a) => n.Attributes[a].Value;
+
+    // ---------------------------------------------------------------- S1
+
+    [Theory]
+    [InlineData("2.0", "", "XmlLoad")]
+    [InlineData("3.1", "", "VersionError")]
+    [InlineData("2.0", "停服维护", "SystemUpdate")]
+    public void S1_VersionReplyChoosesTheNextStep(string version, string notice, string shown)
+    {
+        var server = TestHost.Server;
+        try
+        {
+            server.Version = version;
+            server.NoticeZh = notice;
+            NewGame(Language.Chinese);
+            VersionCode v = StartScene();
+            GameObject[] panels = { v.m_XmlLoad, v.m_VersionError, v.m_SystemUpdateIns };
+            Assert.True(Engine.RunUntil(() => panels.Any(p => p.activeSelf), 5));
+            Engine.RunFrames(2);
+            Assert.Equal(new[] { shown }, panels.Where(p => p.activeSelf).Select(p => p.name));
+            if (notice != "")
+                Assert.Equal(notice, v.m_SystemStr.text);
+            Assert.Empty(Engine.Exceptions);
+        }
+        finally
+        {
+            server.Version = "2.0";
+            server.NoticeZh = "";
+        }
+    }
+
+    // ---------------------------------------------------------------- S3
+
+    [Fact]
+    public void S3_ConfigFilesAreSavedThenAssetLoadOpens()
+    {
+        string dir = NewGame(Language.Chinese);
+        StartScene();
+        RunTo("AssetLoad");
+
+        Assert.Equal("AssetLoad", SceneManager.GetActiveScene().name);
+        Assert.Equal(File.ReadAllBytes(TestHost.DataDir + "/Config.xml"), File.ReadAllBytes(dir + "/ConfigData/Config.xml"));
+        Assert.Equal(File.ReadAllBytes(TestHost.DataDir + "/flag"), File.ReadAllBytes(dir + "/ConfigData/flag"));
+        AssetBundle tables = AssetBundle.LoadFromFile(dir + "/ConfigData/xml_config");
+        Assert.True(tables.Contains("language.xml"));
+        tables.Unload(false);
+        Assert.Equal("tex_cn", XmlDownload.m_TConfig.m_curConfig.m_LangConfig.FindResNameByName("中文"));
+    }
+
+    // ---------------------------------------------------------------- S4
+
+    [Fact]
+    public void S4_LanguageBundleIsDownloadedWithProgressThenFileLoadOpens()
+    {
+        string dir = NewGame(Language.Chinese);
+        StartScene();
+        RunTo("AssetLoad");
+        Assert.True(Engine.RunUntil(() => m_Success.activeSelf, 10));
+
+        Assert.True(m_DownloadPanel.activeSelf);
+        Assert.Equal("<color=#02E41B>下载完成</color>", m_Download.m_DownloadText.text);
+        Assert.Equal(19f, m_Download.m_DownloadSlider.value);
+        Assert.False(Engine.LoadedScenes.Contains("FileLoad"));   // LoadSuccess waits 1.5 s
+        RunTo("FileLoad");
+        Assert.True(File.Exists(dir + "/LanguageData/tex_cn"));
+        Assert.Equal("CHINESE", File.ReadAllLines(dir + "/LanguageData/SelectLanguage.json")[0]);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---------------------------------------------------------------- S6
+
+    [Theory]
+    [InlineData(Language.Chinese, "tex_cn", "content_CHN")]
+    [InlineData(Language.English, "tex_en", "content_ENG")]
+    public void S6_LanguageTableAndSpritesLoadInTheSavedLanguage(Language lang, string bundle, string column)
+    {
+        NewGame(lang);
+        ParXmlLanguage.LangList.Clear();
+        StartScene();
+        RunTo("FileLoad");
+
+        var expected = Rows("language.xml", "language").Cast<XmlNode>().Select(n => Attr(n, column)).ToList();
+        Assert.Equal(expected, ParXmlLanguage.LangList);
+        string sprite = File.ReadAllLines(Path.Combine(TestHost.DataDir, bundle + ".txt")).Last(l => l.Trim() != "").Trim();
+        Assert.True(AssetLoad.ABFile.Contains(sprite));
+        Assert.NotNull(AssetLoad.ABXmlFile.LoadAsset<TextAsset>("tank"));
+    }
+
+    // ---------------------------------------------------------------- S7
+
+    [Fact]
+    public void S7_DataTablesFillTheGameLists()
+    {
+        m_Tables = true;
+        PayTimeCtrl.m_StartTime = PayTimeCtrl.m_EndTime = DateTime.MinValue;
+        NewGame(Language.English);
+        StartScene();
+        RunTo("FileLoad");
+        Engine.Frame();   // StateValueParse.Start and WalletValue.Start
+        var lang = ParXmlLanguage.LangList;
+
+        XmlNode garage = Rows("appgarage.xml", "garage")[1];
+        Assert.Equal(lang[int.Parse(Attr(garage, "name"))], StateValueParse.GetGarageDataClass(1).m_Name);
+        Assert.Equal(lang[int.Parse(Attr(garage.ChildNodes[0], "name"))], StateValueParse.GetCarToName(1, 0));
+        XmlNode tank = Rows("tank.xml", "tank")[2];
+        Assert.Equal(lang[int.Parse(Attr(tank, "name"))], StateValueParse.GetCarNameByID(int.Parse(Attr(tank, "id"))));
+        XmlNode kr = Rows("acecomeback.xml", "acecomeback")[0];
+        Assert.Equal(lang[int.Parse(Attr(kr, "name"))], StateValueParse.GetKR_CarName(0));
+        Assert.Equal(Rows("acecomeback.xml", "acecomeback").Count, StateValueParse.m_KRData.m_KRDataList.Count);
+        Assert.Equal(30, StateValueParse.FindCoinByID(1).rmb);
+        Assert.Equal(100f, StateValueParse.GetCostByName("createWalletGold").cost);
+        Assert.Equal(lang[int.Parse(Attr(Rows("ItemData.xml", "goods")[0], "name"))], StateValueParse.GetGoodsDataByID(2001).name);
+        Assert.Contains(StateValueParse.m_IndexList.m_List, i => i.m_Id == 10003 && i.m_AT == AuctionType.Assets);
+        Assert.Equal("0.01", WalletValue.m_TransactionData.m_TransactionFee);
+        Assert.Equal("60", WalletValue.m_TransactionData.m_renameFee);
+
+        // Main scene: the bag reads the item table from the same bundle.
+        KnapsackManager bag = TestHost.Make<KnapsackManager>(null, "Main Camera");
+        Assert.Equal(lang[int.Parse(Attr(Rows("ItemData.xml", "goods")[1], "desc"))], bag.GetGoodsWithID(2002).m_Property.description);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ---------------------------------------------------------------- no download when up to date
+
+    [Fact]
+    public void SecondStartWithCurrentFilesSkipsTheBundleDownload()
+    {
+        NewGame(Language.English);
+        StartScene();
+        RunTo("FileLoad");
+
+        Engine.Reset();
+        StartScene();
+        RunTo("FileLoad");
+
+        Assert.Equal(new[] { "AssetLoad", "FileLoad" }, Engine.LoadedScenes);
+        Assert.False(m_DownloadPanel.activeSelf);
+        Assert.False(m_Success.activeSelf);
+        Assert.Equal("Login successful", ParXmlLanguage.LangList[0]);
+    }
+}
