@@ -109,6 +109,9 @@ namespace GameServer
             string token = Rsa.Decrypt(server.DataDir, F("token")), uid = Rsa.Decrypt(server.DataDir, F("uid"));
             string name = Rsa.Decrypt(server.DataDir, F("realName")), idNo = Rsa.Decrypt(server.DataDir, F("realID"));
             uint role = 0;
+            // The name and the ID number come as "<uid>#<text>".
+            if (name != null && name.IndexOf('#') >= 0) name = name.Substring(name.IndexOf('#') + 1);
+            if (idNo != null && idNo.IndexOf('#') >= 0) idNo = idNo.Substring(idNo.IndexOf('#') + 1);
             if (token == null || uid == null || name == null || idNo == null || !uint.TryParse(token, out role) || uid != token + "#" + token)
             { status = -1; message = "参数错误"; }
             else if (server.Accounts.AccountOfRole(role) == null) { status = -3; message = "用户不存在"; }
