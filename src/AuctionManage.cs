@@ -472,7 +472,7 @@ public class AuctionManage : MonoBehaviour
         BattleAuctionGoods bag = new BattleAuctionGoods();
         bag.m_btHandleType = (byte)AuctionMsgType._Auction_Type_BuyGoods_;
         bag.m_dwAuctionGoodsID = agu.m_uid;
-        // The currency is sent as 0 for Aceret and 1 for anything else.
+        // The currency is sent as 0 for ACET and 1 for anything else.
         bag.m_uAcetOrGold = (ushort)(agu.m_CoinType == MoneyType.ACET ? 0 : 1);
         Debug.Log(bag.m_dwAuctionGoodsID + " Buy");
         if (agu.m_AS == AuctionState.General)

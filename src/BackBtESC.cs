@@ -16,7 +16,7 @@ public class BackBtESC : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (SliderControl.m_UIPL == UI_part_Level.UI_TIER_GENERIC && Input.GetKeyDown(KeyCode.Escape))
+        if (SliderControl.m_UIPL == UIPanelLayer.Main && Input.GetKeyDown(KeyCode.Escape))
         {
             m_PM.SetPanel(m_cur);
         }

@@ -33,7 +33,7 @@ public class S_WalletManager : MonoBehaviour
 	}
 	void Update()
 	{
-		if (SliderControl.m_UIPL == SliderControl.enumUIPostionLevel._UC)
+		if (SliderControl.m_UIPL == UIPanelLayer.Main)
 		{
 			if (b_QRBack)
 			{

@@ -13,7 +13,7 @@ public class m_ESCBack : MonoBehaviour
 
 	void Update()
 	{
-		if (SliderControl.m_UIPL == SliderControl.enumUIPostionLevel._UC)
+		if (SliderControl.m_UIPL == UIPanelLayer.Main)
 		{
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
@@ -24,7 +24,7 @@ public class m_ESCBack : MonoBehaviour
 	}
 	public void EscBack()
 	{
-		if (SliderControl.m_UIPL == SliderControl.enumUIPostionLevel._UC)
+		if (SliderControl.m_UIPL == UIPanelLayer.Main)
 		{
 			m_PanelManager.BackMain();
 		}
