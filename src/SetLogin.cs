@@ -52,6 +52,12 @@ public class SetLogin : GameBack
             JFSocketInfo.Ins.m_Info = SockeInfo.NULL_INFO;
             if (info == SockeInfo.LOGIN)
             {
+                // The password sent is kept with the current account, as the reload login resends it.
+                if (JFSocketInfo.Ins.m_LReInfo.m_btHandleResult == 0)
+                {
+                    PeopleData.GetInstance().m_curAcc.m_Len_Password = JFSocketInfo.Ins.m_Len_Password;
+                    PeopleData.GetInstance().m_curAcc.m_Password = JFSocketInfo.Ins.m_Password;
+                }
                 SetLoginStateClick(JFSocketInfo.Ins.m_LReInfo.m_btHandleResult);
             }
             else if (info == SockeInfo.REGISTER)

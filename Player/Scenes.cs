@@ -1,0 +1,174 @@
+// The scenes the game loads, as the entry objects each one holds (the repository has no scene files).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class Scenes
+{
+    // One line per object: "name[#tag] | components | settings". Settings, as the Inspector would hold them:
+    //   field=value   a number, bool, string or enum; @Name is the TextAsset Name of the xml_config bundle
+    //   field:N       an array of N blank objects (GameObjects are inactive panels)
+    //   field:A+B     a new object holding components A and B; field:-A+B keeps it inactive (the code turns it on)
+    // Other engine references get blank objects (Engine.FillBlankReferences); references to game scripts get the
+    // scene's object holding that script. An object whose tag is already held by an object kept through scene
+    // loads (DontDestroyOnLoad) is not made again. The first scene has no name in the code; here it is "Start".
+    static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
+    {
+        ["Start"] = new[] {
+            "VersionCode | VersionCode | Head:2 m_XmlLoad:-XmlDownload",
+            "UToken | UToken",
+        },
+        ["AssetLoad"] = new[] {
+            "Language | StartLanguage DownloadAsset | m_DownloadSuccess:-LoadSuccess",
+        },
+        ["FileLoad"] = new[] {
+            "Socket#Socket | DontDestroyOnLoad",
+            "AssetLoad | AssetLoad ParXmlLanguage",
+            "Tables | StateValueParse",
+            "StartRead | StartRead",
+            "Loading | Loading ProgressBar countdown | MaxTime=3 m_Trans:2",
+        },
+        ["Lead"] = new[] {
+            "Guide | Text DirectChange Lead",
+        },
+        ["Login"] = new[] {
+            "Panels#PanelManage | PanelMaange | m_Panels:6",
+            "Login | LoginAndCreate SetLogin CloseBattle | m_Msg:Text m_Prefabs:Text",
+            "Phone | InputField PhoneCode SendCode Panduan | m_RegiBt=true",
+            "Password | PasswordPan PasswordBitPan IDCode",
+        },
+        ["UChainLogin"] = new[] {
+            "ULogin | ULogin CodeCtrl | m_Panel:3 m_Prefab:Text",
+        },
+        ["Main"] = new[] {
+            "Main Camera#MainCamera | KnapsackManager PluginManager",
+            "Panels#PanelManage | PanelManage | m_Panels:20",
+            "Login | StartSceneLoad StartBattleEvent | m_Prefabs:Text",
+            "SocketManage#SocketManage | SocketManage | m_TextPrefab:Text",
+            "Canvas | BattleHandle BattleState BatReLogin LoginError EndWrite UChainLoginSuc UIHandle WalletValue | Transaction=@Transaction",
+            "Top#Top | SliderControl",
+            "OtherPanel#OtherPanel | OtherPanelManage | m_ChildWin:5",
+            "WalletTips#WalletTips",
+        },
+        ["ReLoad"] = new[] {
+            "ReLoad | MainSceneReload CloseBattle | m_LoadPanel:-GameManage",
+        },
+    };
+
+    static readonly Assembly GameAsm = typeof(VersionCode).Assembly, EngineAsm = typeof(GameObject).Assembly, UiAsm = typeof(Text).Assembly;
+    const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+    /// <summary>The objects the scene's scripts hold (GameObject fields and arrays: panels, tips, windows), by "Script.field", with the state they had once the scene was on.</summary>
+    public static readonly List<Watched> Watch = new List<Watched>();
+    public sealed class Watched { public string Label; public GameObject Go; public bool On; }
+
+    /// <summary>Makes the scene's entry objects: all of them first (inactive), then turns them on in table order.</summary>
+    public static void Build(string scene)
+    {
+        if (!Table.TryGetValue(scene, out var lines)) { Debug.LogWarning("Player: scene " + scene + " has no entry objects"); return; }
+        var made = new List<(GameObject go, bool on)>();
+        foreach (var line in lines)
+        {
+            var part = line.Split('|').Select(s => s.Trim()).ToArray();
+            var nameTag = part[0].Split('#');
+            if (nameTag.Length > 1 && GameObject.FindGameObjectWithTag(nameTag[1]) != null) continue;
+            var go = Make(nameTag[0], part.Length > 1 ? part[1].Split(' ') : new string[0], made, true);
+            if (nameTag.Length > 1) go.tag = nameTag[1];
+            foreach (var set in part.Length > 2 ? part[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
+                Set(go, set, made);
+        }
+        foreach (var (go, _) in made) foreach (var c in go.GetComponents<MonoBehaviour>()) { Engine.FillBlankReferences(c); Wire(c, made); }
+        foreach (var (go, on) in made) if (on) go.SetActive(true);
+        foreach (var (go, _) in made) foreach (var c in go.GetComponents<MonoBehaviour>()) AddWatch(c);
+    }
+
+    static void AddWatch(Component c)
+    {
+        Watch.RemoveAll(w => w.Go == null);
+        void Add(string label, GameObject g) { if (g != null) Watch.Add(new Watched { Label = label, Go = g, On = g.activeSelf }); }
+        for (var t = c.GetType(); t != null && t.Assembly == GameAsm; t = t.BaseType)
+            foreach (var f in t.GetFields(Fields | BindingFlags.DeclaredOnly))
+            {
+                string label = c.GetType().Name + "." + f.Name;
+                if (f.GetValue(c) is GameObject g) Add(label, g);
+                else if (f.GetValue(c) is GameObject[] a) for (int i = 0; i < a.Length; i++) Add(label + "[" + i + "]", a[i]);
+            }
+    }
+
+    static GameObject Make(string name, IEnumerable<string> comps, List<(GameObject, bool)> made, bool on)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        foreach (var n in comps.Where(n => n != "")) go.AddComponent(FindType(n));
+        made.Add((go, on));
+        return go;
+    }
+
+    static Type FindType(string n) =>
+        GameAsm.GetType(n) ?? UiAsm.GetType("UnityEngine.UI." + n) ?? EngineAsm.GetType("UnityEngine." + n) ?? throw new ArgumentException("Player: no script " + n);
+
+    static void Set(GameObject go, string set, List<(GameObject, bool)> made)
+    {
+        int i = set.IndexOfAny(new[] { '=', ':' });
+        string name = set.Substring(0, i), val = set.Substring(i + 1);
+        FieldInfo f = null; Component owner = null;
+        foreach (var c in go.GetComponents<Component>())
+            if ((f = FieldOf(c.GetType(), name)) != null) { owner = c; break; }
+        if (f == null) throw new ArgumentException("Player: no field " + name + " on " + go.name);
+        object v;
+        if (set[i] == '=')
+            v = val.StartsWith("@") ? AssetLoad.ABXmlFile.LoadAsset<TextAsset>(val.Substring(1))
+              : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, val)
+              : Convert.ChangeType(val, f.FieldType, CultureInfo.InvariantCulture);
+        else if (int.TryParse(val, out int n))
+        {
+            var a = Array.CreateInstance(f.FieldType.GetElementType(), n);
+            for (int k = 0; k < n; k++) a.SetValue(Blank(a.GetType().GetElementType(), name + "[" + k + "]"), k);
+            v = a;
+        }
+        else
+        {
+            bool on = !val.StartsWith("-");
+            var obj = Make(name, val.TrimStart('-').Split('+'), made, on);
+            v = f.FieldType == typeof(GameObject) ? obj : (object)obj.GetComponent(f.FieldType);
+        }
+        f.SetValue(owner, v);
+    }
+
+    static FieldInfo FieldOf(Type t, string name)
+    {
+        for (; t != null && t.Assembly != EngineAsm; t = t.BaseType)
+        {
+            var f = t.GetField(name, Fields | BindingFlags.DeclaredOnly);
+            if (f != null) return f;
+        }
+        return null;
+    }
+
+    static object Blank(Type t, string name)
+    {
+        if (t == typeof(GameObject)) { var g = new GameObject(name); g.SetActive(false); return g; }
+        if (typeof(Transform).IsAssignableFrom(t)) return new GameObject(name).transform;
+        if (typeof(Component).IsAssignableFrom(t)) return new GameObject(name).AddComponent(t);
+        if (t == typeof(Sprite)) { var s = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero); s.name = name; return s; }
+        throw new ArgumentException("Player: can't make a blank " + t.Name);
+    }
+
+    /// <summary>Null serialized references to game scripts get the scene's (or a kept) object holding that script.</summary>
+    static void Wire(Component c, List<(GameObject go, bool)> made)
+    {
+        for (var t = c.GetType(); t != null && t.Assembly == GameAsm; t = t.BaseType)
+            foreach (var f in t.GetFields(Fields | BindingFlags.DeclaredOnly))
+            {
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField), false)) || f.IsInitOnly || f.GetValue(c) != null) continue;
+                if (!typeof(Component).IsAssignableFrom(f.FieldType) || f.FieldType.Assembly != GameAsm) continue;
+                var v = made.Select(m => m.go.GetComponent(f.FieldType)).FirstOrDefault(x => x != null)
+                        ?? UnityEngine.Object.FindObjectsOfType<Component>().FirstOrDefault(x => f.FieldType.IsInstanceOfType(x));
+                if (v != null) f.SetValue(c, v);
+            }
+    }
+}
