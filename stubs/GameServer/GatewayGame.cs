@@ -255,7 +255,7 @@ namespace GameServer
             var w = Wire.Head(42007).U8(handle);
             if (handle == 100)
             {
-                var days = s.Role.Days.OrderByDescending(d => d.Date).Take(7).ToList();
+                var days = s.Role.Days.OrderByDescending(d => d.Date).Take(7).Reverse().ToList();   // oldest first: the client takes the last as today
                 w.U16((ushort)days.Count);
                 foreach (var d in days) w.U32(d.Date).U32(d.GamePoint).U32(Money.Whole(d.AcetGain)).U32(Money.Point(d.AcetGain));
             }
