@@ -152,7 +152,7 @@ public class LoginTests
         Engine.Frame();
         string saved = File.ReadAllText(Application.persistentDataPath + "/count.yy");
         string expected = password
-            ? "{1&1&11&" + acc + "&0&" + Md5("secret12") + "&secret12}"
+            ? "{1&1&11&" + acc + "&32&" + Md5("secret12") + "&secret12}"
             : "{1&0&11&" + acc + "&0&&}";
         Assert.Equal(expected, saved);
     }
