@@ -62,9 +62,11 @@ namespace UnityEngine
     {
         static readonly object s_Out = new object();
         public static bool isDebugBuild => true;
+        static readonly string[] s_Names = { "Error", "Assert", "Warning", "Log", "Exception" };
         internal static void Write(LogType type, string text)
         {
-            if (Engine.EchoToConsole) lock (s_Out) Console.WriteLine("[" + type + "] " + text);
+            // No Enum.ToString here: it wraps a ThreadAbortException of the game's socket threads into another exception.
+            if (Engine.EchoToConsole) lock (s_Out) Console.WriteLine("[" + s_Names[(int)type] + "] " + text);
             Engine.RaiseLog(type, text);
             Application.RaiseLog(text, type);
         }

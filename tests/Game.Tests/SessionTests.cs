@@ -83,7 +83,6 @@ internal sealed class Lobby : IDisposable
         login.m_Len_MacAddress = (ushort)System.Text.Encoding.Default.GetBytes(login.strMacAddress).Length;
         var jf = new JFSocket();
         jf.StartConnect();
-        jf.m_thread = null;      // the receive thread then ends without aborting itself (see NoAbort)
         jf.SendMessage(login, SockeInfo.LOGIN);
         Assert.True(Engine.RunUntil(() => JFSocketInfo.Ins.isRecevice && JFSocketInfo.Ins.m_Info == SockeInfo.LOGIN, 10), "no account-server reply");
         Assert.Equal(0, JFSocketInfo.Ins.m_LReInfo.m_btHandleResult);
@@ -130,7 +129,6 @@ internal sealed class Lobby : IDisposable
         }, "StartSceneLoad");
         // SocketManage caches PanelManage's socket in OnEnable, so it comes after the socket exists.
         l.SM = TestHost.Make<SocketManage>(null, "SocketManage", "SocketManage");
-        l.NoAbort();
         return l;
     }
 
@@ -146,17 +144,6 @@ internal sealed class Lobby : IDisposable
         return l;
     }
 
-    /// <summary>
-    /// BattleSocket.Closed (PanelManage.OnDestroy on every scene switch, BackGoLogin, CloseBattle, cleanup) aborts
-    /// the receive thread while it is blocked in Socket.Receive; Debian's Mono then crashes the run at random
-    /// later (SIGSEGV, or SIGABRT in the finalizer of the aborted thread). Without the thread reference Closed
-    /// still closes the socket and the receive thread ends by itself.
-    /// </summary>
-    public void NoAbort()
-    {
-        foreach (var b in new[] { PM.GetBattle(), Holder.GetBattleSocket() }) if (b != null) b.m_thread = null;
-    }
-
     /// <summary>A script on a GameObject parented under the canvas (a panel's child).</summary>
     public T Add<T>(Action<T> setup = null, GameObject parent = null, string tag = null) where T : Component =>
         TestHost.Make<T>(x => { x.transform.SetParent((parent ?? Canvas).transform); setup?.Invoke(x); }, null, tag);
@@ -164,7 +151,7 @@ internal sealed class Lobby : IDisposable
     public void Dispose()
     {
         // The next test's Engine.Reset destroys the objects; the socket is closed here so the gateway sees it go.
-        try { NoAbort(); Holder.EndBattleSocket(); } catch { }
+        try { Holder.EndBattleSocket(); } catch { }
         BattleSocketMsg.Ins.m_Info.Clear();
     }
 }
