@@ -9,12 +9,9 @@ using System.Text;
 public static class RSA_
 {
     /// <summary>
-    /// 公钥文件 (RSA ToXmlString(false))。为空时找程序目录及其上层目录中的 data/rsa_public.xml
+    /// 公钥 (RSA ToXmlString(false))，读自程序目录或其上层目录中的 data/rsa_public.xml
     /// </summary>
-    public static string KeyPath;
-
     private static string m_KeyXml;
-    private static string m_KeyFrom;
 
     public static string CreatRSA(string str)
     {
@@ -28,8 +25,7 @@ public static class RSA_
 
     private static string ReadKey()
     {
-        string path = KeyPath;
-        if (string.IsNullOrEmpty(path))
+        if (m_KeyXml == null)
         {
             DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !File.Exists(Path.Combine(dir.FullName, "data", "rsa_public.xml")))
@@ -40,12 +36,7 @@ public static class RSA_
             {
                 throw new FileNotFoundException("RSA public key data/rsa_public.xml not found above " + AppDomain.CurrentDomain.BaseDirectory);
             }
-            path = Path.Combine(dir.FullName, "data", "rsa_public.xml");
-        }
-        if (m_KeyXml == null || m_KeyFrom != path)
-        {
-            m_KeyXml = File.ReadAllText(path);
-            m_KeyFrom = path;
+            m_KeyXml = File.ReadAllText(Path.Combine(dir.FullName, "data", "rsa_public.xml"));
         }
         return m_KeyXml;
     }

@@ -82,7 +82,7 @@ public class RankSocket
 	/// <summary>
 	/// The rank server's address for the current server type: the same hosts JFSocket uses.
 	/// </summary>
-	public static IPAddress GetAddress()
+	static IPAddress GetAddress()
 	{
 		switch (JFSocket.m_serverType)
 		{
@@ -238,25 +238,6 @@ public class RankSocket
 		else
 		{
 			Debug.Log("Rank type unknown " + rr.m_btRankType);
-		}
-	}
-
-	/// <summary>
-	/// Closes the unused connection; the next StartConnect opens a new one.
-	/// </summary>
-	public void Closed()
-	{
-		Socket s = m_Socket;
-		m_Socket = null;
-		if (s != null)
-		{
-			try
-			{
-				s.Close();
-			}
-			catch (Exception)
-			{
-			}
 		}
 	}
 }

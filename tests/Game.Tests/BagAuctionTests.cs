@@ -6,18 +6,10 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 public class BagAuctionTests
 {
-    static GameObject Off(string name, params Type[] comps) => GarageTests.Off(name, comps);
-
-    static GameObject Child(GameObject parent, string name, params Type[] comps)
-    {
-        var go = new GameObject(name, comps);
-        go.transform.SetParent(parent.transform);
-        return go;
-    }
-
     const uint Card = 70040001;   // a transfer card from ItemData
 
     sealed class Bag

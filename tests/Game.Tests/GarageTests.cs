@@ -4,17 +4,10 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 public class GarageTests
 {
-    internal static GameObject Off(string name, params Type[] comps)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        foreach (var c in comps) go.AddComponent(c);
-        return go;
-    }
-
     sealed class Garages
     {
         public TankManage TM;

@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 public class LoginTests
 {
@@ -15,9 +16,6 @@ public class LoginTests
     static string Md5(string s) => LoginAndCreate.Md5Sum(s);
     static GameServer.Accounts Accounts => TestHost.Server.Accounts;
     static string Lang(int i) => ParXmlLanguage.LangList[i];
-
-    /// <summary>An 11-digit phone number not used before in this run.</summary>
-    static string NewPhone() => "139" + ((uint)Guid.NewGuid().GetHashCode() % 100000000).ToString("D8");
 
     /// <summary>A fresh game: language table loaded through ParXmlLanguage, the account statics cleared, a canvas and a message prefab.</summary>
     void NewScene()

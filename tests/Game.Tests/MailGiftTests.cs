@@ -6,18 +6,10 @@ using GameServer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 public class MailGiftTests
 {
-    static GameObject Off(string name, params Type[] comps) => GarageTests.Off(name, comps);
-
-    static GameObject Child(GameObject parent, string name, params Type[] comps)
-    {
-        var go = new GameObject(name, comps);
-        go.transform.SetParent(parent.transform);
-        return go;
-    }
-
     /// <summary>A message prefab whose first child carries the Text (OpenEmail.InitMsg, SetGifeCode.InsaCode).</summary>
     static GameObject MsgPrefab(string name)
     {

@@ -8,17 +8,10 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 public class MainTests
 {
-    static GameObject Off(string name, params Type[] comps)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        foreach (var c in comps) go.AddComponent(c);
-        return go;
-    }
-
     static Text NewText(string name) => new GameObject(name).AddComponent<Text>();
 
     static string LastScene => Engine.LoadedScenes.LastOrDefault();

@@ -119,7 +119,7 @@ internal sealed class Lobby : IDisposable
         l.PM = TestHost.Make<PanelManage>(p => p.m_Panels = l.Panels, "PanelManage", "PanelManage");
         TestHost.Make<BattleHandle>();
         TestHost.Make<BattleState>();          // keeps attribute changes applied after StartSceneLoad hides itself
-        l.LoginErr = TestHost.Make<LoginError>(e => { e.m_Pos = GarageTests.Off("AlreadyLoggedIn"); e.m_PingError = GarageTests.Off("PingError"); });
+        l.LoginErr = TestHost.Make<LoginError>(e => { e.m_Pos = TestHost.Off("AlreadyLoggedIn"); e.m_PingError = TestHost.Off("PingError"); });
         l.SSL = TestHost.Make<StartSceneLoad>(s =>
         {
             s.m_PM = l.PM;

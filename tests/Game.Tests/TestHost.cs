@@ -49,6 +49,26 @@ public static class TestHost
         return dir;
     }
 
+    /// <summary>An inactive GameObject with these components (a panel, or a prefab's template).</summary>
+    public static GameObject Off(string name, params Type[] comps)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        foreach (var c in comps) go.AddComponent(c);
+        return go;
+    }
+
+    /// <summary>A GameObject with these components under parent.</summary>
+    public static GameObject Child(GameObject parent, string name, params Type[] comps)
+    {
+        var go = new GameObject(name, comps);
+        go.transform.SetParent(parent.transform);
+        return go;
+    }
+
+    /// <summary>An 11-digit phone number not used before in this run.</summary>
+    public static string NewPhone() => "139" + ((uint)Guid.NewGuid().GetHashCode() % 100000000).ToString("D8");
+
     /// <summary>
     /// A GameObject holding the script T as a loaded scene would give it: its engine-typed references
     /// filled with blank objects, then setup, then activated (Awake and OnEnable run).

@@ -8,6 +8,7 @@ using Devices;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static TestHost;
 
 public class WalletTests : IDisposable
 {
@@ -194,8 +195,6 @@ public class WalletTests : IDisposable
         r.Wallet.Address = address;
         r.Wallet.TradePassword = Md5(TradePwd);
     }
-
-    static string NewPhone() => "139" + (BitConverter.ToUInt32(Guid.NewGuid().ToByteArray(), 0) % 90000000 + 10000000);
 
     static string NewAddress() => "0x" + Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N").Substring(0, 8);
 
