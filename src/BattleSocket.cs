@@ -559,7 +559,8 @@ public class BattleSocket
             }
         }
         clientSocket = null;
-        if (m_thread != null)
+        // the receive thread ends by itself when it calls this; aborting it from two threads at once crashes Mono
+        if (m_thread != null && m_thread != Thread.CurrentThread)
         {
             m_thread.Abort();
         }
