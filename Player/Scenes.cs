@@ -7,16 +7,20 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
-static class Scenes
+public static class Scenes
 {
-    // One line per object: "name[#tag] | components | settings". Settings, as the Inspector would hold them:
+    // One line per object: "[-][Parent/]name[*N][#tag] | components | settings". -name stays inactive (the code turns
+    // it on); Parent/name is a child of the table's object Parent (on screen only while it is); name*N makes N objects
+    // name0..name(N-1), with # in their settings standing for the index. Settings, as the Inspector would hold them:
     //   field=value   a number, bool, string or enum; @Name is the TextAsset Name of the xml_config bundle
     //   field:N       an array of N blank objects (GameObjects are inactive panels)
     //   field:A+B     a new object holding components A and B; field:-A+B keeps it inactive (the code turns it on)
+    //   field>A,B*    the table's objects named A, B0, B1.. (the object, or its component of the field's type; an array
+    //                 takes them in order); a name with no line of its own gets a blank inactive object
     // Other engine references get blank objects (Engine.FillBlankReferences); references to game scripts get the
     // scene's object holding that script. An object whose tag is already held by an object kept through scene
     // loads (DontDestroyOnLoad) is not made again. The first scene has no name in the code; here it is "Start".
-    static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
+    public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
     {
         ["Start"] = new[] {
             "VersionCode | VersionCode | Head:2 m_XmlLoad:-XmlDownload",
@@ -71,16 +75,31 @@ static class Scenes
     {
         if (!Table.TryGetValue(scene, out var lines)) { Debug.LogWarning("Player: scene " + scene + " has no entry objects"); return; }
         var made = new List<(GameObject go, bool on)>();
+        var named = new Dictionary<string, GameObject>();
+        var refs = new List<(GameObject go, string set)>();
         foreach (var line in lines)
         {
             var part = line.Split('|').Select(s => s.Trim()).ToArray();
             var nameTag = part[0].Split('#');
             if (nameTag.Length > 1 && GameObject.FindGameObjectWithTag(nameTag[1]) != null) continue;
-            var go = Make(nameTag[0], part.Length > 1 ? part[1].Split(' ') : new string[0], made, true);
-            if (nameTag.Length > 1) go.tag = nameTag[1];
-            foreach (var set in part.Length > 2 ? part[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
-                Set(go, set, made);
+            string name = nameTag[0].TrimStart('-');
+            int slash = name.LastIndexOf('/'), star = name.IndexOf('*');
+            GameObject parent = slash < 0 ? null : named[name.Substring(0, slash)];
+            name = name.Substring(slash + 1);
+            int count = star < 0 ? 1 : int.Parse(name.Substring(name.IndexOf('*') + 1));
+            for (int k = 0; k < count; k++)
+            {
+                string n = star < 0 ? name : name.Substring(0, name.IndexOf('*')) + k;
+                var go = Make(n, part.Length > 1 ? part[1].Split(' ') : new string[0], made, !nameTag[0].StartsWith("-"));
+                named[n] = go;
+                if (parent != null) go.transform.SetParent(parent.transform, false);
+                if (nameTag.Length > 1) go.tag = nameTag[1];
+                foreach (var set in part.Length > 2 ? part[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0])
+                    if (set.Contains('>')) refs.Add((go, set.Replace("#", k.ToString())));
+                    else Set(go, set.Replace("#", k.ToString()), made);
+            }
         }
+        foreach (var (go, set) in refs) Refer(go, set, named, made);
         foreach (var (go, _) in made) foreach (var c in go.GetComponents<MonoBehaviour>()) { Engine.FillBlankReferences(c); Wire(c, made); }
         foreach (var (go, on) in made) if (on) go.SetActive(true);
         foreach (var (go, _) in made) foreach (var c in go.GetComponents<MonoBehaviour>()) AddWatch(c);
@@ -137,6 +156,25 @@ static class Scenes
             v = f.FieldType == typeof(GameObject) ? obj : (object)obj.GetComponent(f.FieldType);
         }
         f.SetValue(owner, v);
+    }
+
+    /// <summary>field>A,B*: the table's objects by name (B* is B0, B1..), or blank inactive ones for names with no line.</summary>
+    static void Refer(GameObject go, string set, Dictionary<string, GameObject> named, List<(GameObject, bool)> made)
+    {
+        string name = set.Substring(0, set.IndexOf('>'));
+        var (owner, f) = go.GetComponents<Component>().Select(c => (c, FieldOf(c.GetType(), name))).FirstOrDefault(x => x.Item2 != null);
+        if (f == null) throw new ArgumentException("Player: no field " + name + " on " + go.name);
+        var objs = new List<GameObject>();
+        foreach (var n in set.Substring(name.Length + 1).Split(','))
+            if (n.EndsWith("*")) for (int k = 0; named.TryGetValue(n.TrimEnd('*') + k, out var o); k++) objs.Add(o);
+            else objs.Add(named.TryGetValue(n, out var o) ? o : (named[n] = Make(n, new string[0], made, false)));
+        bool list = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+        var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : list ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
+        var vals = objs.Select(o => t == typeof(GameObject) ? o : typeof(Transform).IsAssignableFrom(t) ? o.transform : (object)o.GetComponent(t)).ToArray();
+        if (!f.FieldType.IsArray && !list) { f.SetValue(owner, vals[0]); return; }
+        var a = Array.CreateInstance(t, vals.Length);
+        Array.Copy(vals, a, vals.Length);
+        f.SetValue(owner, list ? Activator.CreateInstance(f.FieldType, a) : a);
     }
 
     static FieldInfo FieldOf(Type t, string name)

@@ -18,7 +18,9 @@ using UnityEngine.UI;
 ///   Script.Method [argument]  calls that public method on the active object holding the script, as the button,
 ///                             input field or toggle wired to it would (argument: string, int, float, bool or enum;
 ///                             "" is the empty string). The line waits (up to 20 s) until such an object has been on
-///                             screen for a frame, as a user waits for the button to show.
+///                             screen for a frame, as a user waits for the button to show. Name/Script.Method
+///                             picks the object of that name where several hold the script (rows, slots, garages);
+///                             a handler taking an event (PointerEventData, LeanFinger) gets a blank one.
 ///   wait seconds              keeps running frames.      key KeyCode   presses a key (e.g. Escape).
 ///   # ...                     a comment.
 /// After the last line the frames run on for 2 s, then Finished is set.
@@ -88,17 +90,21 @@ sealed class Screen
         }
         int dot = head.LastIndexOf('.');
         if (dot < 0) { m_Print("[screen] not understood: " + line); return true; }
-        string script = head.Substring(0, dot), method = head.Substring(dot + 1);
-        var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.isActiveAndEnabled && Is(b.GetType(), script));
+        string script = head.Substring(0, dot), method = head.Substring(dot + 1), name = null;
+        int slash = script.LastIndexOf('/');
+        if (slash >= 0) { name = script.Substring(0, slash); script = script.Substring(slash + 1); }
+        var target = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.isActiveAndEnabled && Is(b.GetType(), script) && (name == null || b.name == name));
         // a script put on screen in this frame has not started yet: tap it on the next frame
         if (target == null || target != m_Seen) { m_Seen = target; return false; }
-        var m = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-            .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+        var ms = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(x => x.Name == method).ToArray();
+        var m = ms.FirstOrDefault(x => x.GetParameters().Length == (arg == null ? 0 : 1))
+                ?? (arg == null ? ms.FirstOrDefault(x => x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsClass && x.GetParameters()[0].ParameterType != typeof(string)) : null);
         if (m == null) { m_Print("[screen] " + script + " has no public " + method + (arg == null ? "()" : "(argument)")); return true; }
         m_Print("> " + line);
         try
         {
-            object[] a = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
+            var p = m.GetParameters();
+            object[] a = p.Length == 0 ? null : new[] { arg == null ? BlankEvent(p[0].ParameterType) : Convert(arg, p[0].ParameterType) };
             // typed into the input field the script sits on, then its end-edit event calls the method
             var field = target.GetComponent<InputField>();
             if (field != null && a?[0] is string typed) field.text = typed;
@@ -117,6 +123,10 @@ sealed class Screen
         for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType) if (t.Name == name) return true;
         return false;
     }
+
+    /// <summary>The event a tap hands its handler: made with its plain constructor, or with null (no EventSystem).</summary>
+    static object BlankEvent(Type t) =>
+        t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t) : Activator.CreateInstance(t, new object[] { null });
 
     static object Convert(string arg, Type t)
     {
