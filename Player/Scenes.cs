@@ -50,13 +50,26 @@ public static class Scenes
         },
         ["Main"] = new[] {
             "Main Camera#MainCamera | KnapsackManager PluginManager",
-            "Panels#PanelManage | PanelManage | m_Panels:20",
+            "Panels#PanelManage | PanelManage | m_Panels>Home,PanRun,SetPassword,OpenWalletWait,Auction,AccountSafe,Mail,Recharge,Garages,Wallet,ChangePassword,TradePassword,AboutUs,GiftCode,Reload,Rule,Missions,TankAssets,RealName,Lottery",
             "Login | StartSceneLoad StartBattleEvent | m_Prefabs:Text",
             "SocketManage#SocketManage | SocketManage | m_TextPrefab:Text",
             "Canvas | BattleHandle BattleState BatReLogin LoginError EndWrite UChainLoginSuc UIHandle WalletValue | Transaction=@Transaction",
             "Top#Top | SliderControl",
-            "OtherPanel#OtherPanel | OtherPanelManage | m_ChildWin:5",
+            "OtherPanel#OtherPanel | OtherPanelManage | m_ChildWin>OtherWin0,NoTradePassword,CdkWin,RenameWin,RealNameWin",
             "WalletTips#WalletTips",
+            // home (panel 0): navigation, settings, language, ranks; panel 1 spin wheel, 12 about us
+            "-Panels/Home",
+
+            // account: panel 10 change password, panel 5 and the home's account-safety prompt
+
+            // bag (on the home panel), panel 4 auction house, panel 17 tank assets
+
+            // panel 8 garages, panel 16 missions
+
+            // mail and its badge, tickers and invites, CDK, panel 6 mail, 13 gift code, 19 lottery; CDK and rename windows
+
+            // panel 9 wallet and the home's QR code, 7 recharge, 11 trade password, 18 real name; their windows
+
         },
         ["ReLoad"] = new[] {
             "ReLoad | MainSceneReload CloseBattle | m_LoadPanel:-GameManage",
