@@ -206,6 +206,8 @@ public static class Scenes
         if (typeof(Transform).IsAssignableFrom(t)) return new GameObject(name).transform;
         if (typeof(Component).IsAssignableFrom(t)) return new GameObject(name).AddComponent(t);
         if (t == typeof(Sprite)) { var s = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero); s.name = name; return s; }
+        if (t == typeof(string)) return "";
+        if (t == typeof(AudioClip)) return new AudioClip { name = name };
         throw new ArgumentException("Player: can't make a blank " + t.Name);
     }
 
