@@ -65,6 +65,35 @@ public static class Scenes
             // bag (on the home panel), panel 4 auction house, panel 17 tank assets
 
             // panel 8 garages, panel 16 missions
+            // (string and AudioClip arrays: the format has none; >Garage* / >KRCar* give five empty entries)
+            "-Panels/Garages#Tank | ESCGameToMain",
+            "Garages/TankManage#TankManage | TankManage TankDataHandle | m_Garages>Garage* m_SuccessObj>GarageOpened*",
+            "Garages/Garage*5 | GarageManage GaragebtFig | m_curIndex=# m_GarageIndex=# m_Anim:4 m_other>Mechanic# m_curBt>GarageCollect# m_End2>GarageAssetCard m_Tank>G#Tank0,G#Tank1,G#Tank2,G#Tank3,G#Tank4 m_Msg>GarageNoCoin m_JixieControl>MechTimer#",
+            "-Garages/GarageOpened*5",
+            "-Garages/GarageCollect*5 | Image PhotoTxt | m_garage=# m_spr>Garage*",
+            "Garages/MechTimer*5 | Image Button TimeTick | m_GarageIndex=# index=# m_Bt>MechTimer# m_spr:2 m_obj>Mechanic#",
+            "Garages/GarageState*2 | Image GarageStateImage LibMaskCtrl | m_SprInt=# m_GarageIndex=# m_TextStateSpr>Garage* m_Mask>GarageLocked#",
+            "Garages/GarageVirtual*2 | StartCloseVirtal | m_GarageIndex=#",
+            "Garages/GarageBuilding | TxtTM | obj>GarageBuildingMark",
+            "Garages/G0Car*5 | Button Image ButtonUnClick TickTextByTank | m_garageIndex=0 m_GarageIndex=0 m_curIndex=# m_index=# ImageLoad>Garage* m_obj>G0Picked#",
+            "Garages/G1Car*5 | Button Image ButtonUnClick TickTextByTank | m_garageIndex=1 m_GarageIndex=1 m_curIndex=# m_index=# ImageLoad>Garage* m_obj>G1Picked#",
+            "-Garages/G0Tank*5 | AssembleTank | m_curGarage=0 m_index=# m_obj:4",
+            "-Garages/G1Tank*5 | AssembleTank | m_curGarage=1 m_index=# m_obj:4",
+            "-Garages/CarDetail | DataGet CarConfiSet | m_Par>CarDetail m_System_Open>CarConfirm",
+            "-Garages/CarConfirm | Image CloseHander | Obj>CarConfirm m_Anim>CarConfirm",
+            "-Garages/GarageNoCoin | Image CloseHander | Obj>GarageNoCoin m_Anim>GarageNoCoin",
+            "-Garages/GarageAssetCard | Image EndImage CloseHander | Obj>GarageAssetCard m_Anim>GarageAssetCard",
+            "-Garages/GarageCoins | GoldPsMove",
+            "Garages/GarageMove | GarageMoveControl ClickSpedd | m_UI_Pos:5 m_Msg>GarageEdgeTip m_Anims:2",
+            "-Panels/Missions | ESCGameToMain",
+            "Missions/KRManage | KRManage KRDataHandle KRSceneCtrl KRAudioCtrl | m_CCtrl>KRCar* m_Base>KRBase m_Ruins>KRRuins m_UpText>KRUpText m_KR_Camera>KRCamera m_NoCoin_Obj>KRNoCoin m_NoAcet_obj>KRNoAcet m_Click_Clip>KRCar* m_Play_Clip>KRCar*",
+            "Missions/KRCar*5 | CarControl | m_curState=STATIC_IN_LIBRARY m_KR_Camera>KRCamera m_Frame>KRFrame# m_Base_Light>KRLight# m_EndWin>KREndWin",
+            "Missions/KRPick*5 | Button Image BtShowCar | m_curIndex=# m_CarObj>KRPicked# m_Spr:3",
+            "Missions/KRTime*5 | Image KR_Timetick | m_curIndex=#",
+            "-Missions/KRCarDetail | CarMsgDataGet | m_Msg_Cost>KRCost",
+            "-Missions/KRCost | SystemCostSet",
+            "Missions/KREndWin | Animator EndImaAnim | m_Anim>KREndWin m_SysCost>KRCost",
+            "Missions/KRIdle | HangUp | m_Obj>KRIdleSum",
 
             // mail and its badge, tickers and invites, CDK, panel 6 mail, 13 gift code, 19 lottery; CDK and rename windows
 
