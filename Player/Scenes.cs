@@ -66,7 +66,7 @@ public static class Scenes
 
             // panel 8 garages, panel 16 missions
             // (string and AudioClip arrays: the format has none; >Garage* / >KRCar* give five empty entries)
-            "-Panels/Garages#Tank | ESCGameToMain",
+            "-Panels/Garages | ESCGameToMain",
             "Garages/TankManage#TankManage | TankManage TankDataHandle | m_Garages>Garage* m_SuccessObj>GarageOpened*",
             "Garages/Garage*5 | GarageManage GaragebtFig | m_curIndex=# m_GarageIndex=# m_Anim:4 m_other>Mechanic# m_curBt>GarageCollect# m_End2>GarageAssetCard m_Tank>G#Tank0,G#Tank1,G#Tank2,G#Tank3,G#Tank4 m_Msg>GarageNoCoin m_JixieControl>MechTimer#",
             "-Garages/GarageOpened*5",

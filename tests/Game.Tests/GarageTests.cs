@@ -136,7 +136,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G6_BrowsingStopsAtTheLastGarageAndEscapeLeaves()
+    public void G6_BrowsingStopsAtTheLastGarage()
     {
         Garages(out _);
         var move = On<GarageMoveControl>();
@@ -228,7 +228,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void K4_IdleModeResendsAMissionAndSummarisesTheAcetEarned()
+    public void K4_IdleModeSummarisesTheAcetEarnedMeanwhile()
     {
         var krm = Missions(out uint id);
         var idle = On<HangUp>();
