@@ -65,18 +65,17 @@ public static class Scenes
             // bag (on the home panel), panel 4 auction house, panel 17 tank assets
 
             // panel 8 garages, panel 16 missions
-            // (string and AudioClip arrays: the format has none; >Garage* / >KRCar* give five empty entries)
             "-Panels/Garages | ESCGameToMain",
             "Garages/TankManage#TankManage | TankManage TankDataHandle | m_Garages>Garage* m_SuccessObj>GarageOpened*",
             "Garages/Garage*5 | GarageManage GaragebtFig | m_curIndex=# m_GarageIndex=# m_Anim:4 m_other>Mechanic# m_curBt>GarageCollect# m_End2>GarageAssetCard m_Tank>G#Tank0,G#Tank1,G#Tank2,G#Tank3,G#Tank4 m_Msg>GarageNoCoin m_JixieControl>MechTimer#",
             "-Garages/GarageOpened*5",
-            "-Garages/GarageCollect*5 | Image PhotoTxt | m_garage=# m_spr>Garage*",
+            "-Garages/GarageCollect*5 | Image PhotoTxt | m_garage=# m_spr:5",
             "Garages/MechTimer*5 | Image Button TimeTick | m_GarageIndex=# index=# m_Bt>MechTimer# m_spr:2 m_obj>Mechanic#",
-            "Garages/GarageState*2 | Image GarageStateImage LibMaskCtrl | m_SprInt=# m_GarageIndex=# m_TextStateSpr>Garage* m_Mask>GarageLocked#",
+            "Garages/GarageState*2 | Image GarageStateImage LibMaskCtrl | m_SprInt=# m_GarageIndex=# m_TextStateSpr:5 m_Mask>GarageLocked#",
             "Garages/GarageVirtual*2 | StartCloseVirtal | m_GarageIndex=#",
             "Garages/GarageBuilding | TxtTM | obj>GarageBuildingMark",
-            "Garages/G0Car*5 | Button Image ButtonUnClick TickTextByTank | m_garageIndex=0 m_GarageIndex=0 m_curIndex=# m_index=# ImageLoad>Garage* m_obj>G0Picked#",
-            "Garages/G1Car*5 | Button Image ButtonUnClick TickTextByTank | m_garageIndex=1 m_GarageIndex=1 m_curIndex=# m_index=# ImageLoad>Garage* m_obj>G1Picked#",
+            "Garages/G0Car*5 | Button Image ButtonUnClick TickTextByTank | m_garageIndex=0 m_GarageIndex=0 m_curIndex=# m_index=# ImageLoad:5 m_obj>G0Picked#",
+            "Garages/G1Car*5 | Button Image ButtonUnClick TickTextByTank | m_garageIndex=1 m_GarageIndex=1 m_curIndex=# m_index=# ImageLoad:5 m_obj>G1Picked#",
             "-Garages/G0Tank*5 | AssembleTank | m_curGarage=0 m_index=# m_obj:4",
             "-Garages/G1Tank*5 | AssembleTank | m_curGarage=1 m_index=# m_obj:4",
             "-Garages/CarDetail | DataGet CarConfiSet | m_Par>CarDetail m_System_Open>CarConfirm",
@@ -86,7 +85,7 @@ public static class Scenes
             "-Garages/GarageCoins | GoldPsMove",
             "Garages/GarageMove | GarageMoveControl ClickSpedd | m_UI_Pos:5 m_Msg>GarageEdgeTip m_Anims:2",
             "-Panels/Missions | ESCGameToMain",
-            "Missions/KRManage | KRManage KRDataHandle KRSceneCtrl KRAudioCtrl | m_CCtrl>KRCar* m_Base>KRBase m_Ruins>KRRuins m_UpText>KRUpText m_KR_Camera>KRCamera m_NoCoin_Obj>KRNoCoin m_NoAcet_obj>KRNoAcet m_Click_Clip>KRCar* m_Play_Clip>KRCar*",
+            "Missions/KRManage | KRManage KRDataHandle KRSceneCtrl KRAudioCtrl | m_CCtrl>KRCar* m_Base>KRBase m_Ruins>KRRuins m_UpText>KRUpText m_KR_Camera>KRCamera m_NoCoin_Obj>KRNoCoin m_NoAcet_obj>KRNoAcet m_Click_Clip:5 m_Play_Clip:5",
             "Missions/KRCar*5 | CarControl | m_curState=STATIC_IN_LIBRARY m_KR_Camera>KRCamera m_Frame>KRFrame# m_Base_Light>KRLight# m_EndWin>KREndWin",
             "Missions/KRPick*5 | Button Image BtShowCar | m_curIndex=# m_CarObj>KRPicked# m_Spr:3",
             "Missions/KRTime*5 | Image KR_Timetick | m_curIndex=#",
@@ -200,28 +199,32 @@ public static class Scenes
         f.SetValue(owner, v);
     }
 
-    /// <summary>field>A,B*: the table's objects by name (B* is B0, B1..), or blank inactive ones for names with no line.</summary>
+    /// <summary>field>A,B*: the table's objects by name (B* is B0, B1..), or blank inactive ones for names with no line; set on
+    /// every component of the object that has the field.</summary>
     static void Refer(GameObject go, string set, Dictionary<string, GameObject> named, List<(GameObject, bool)> made)
     {
         string name = set.Substring(0, set.IndexOf('>'));
-        var (owner, f) = go.GetComponents<Component>().Select(c => (c, FieldOf(c.GetType(), name))).FirstOrDefault(x => x.Item2 != null);
-        if (f == null) throw new ArgumentException("Player: no field " + name + " on " + go.name);
+        var owners = go.GetComponents<Component>().Select(c => (c, FieldOf(c.GetType(), name))).Where(x => x.Item2 != null).ToList();
+        if (owners.Count == 0) throw new ArgumentException("Player: no field " + name + " on " + go.name);
         var objs = new List<GameObject>();
         foreach (var n in set.Substring(name.Length + 1).Split(','))
             if (n.EndsWith("*")) for (int k = 0; named.TryGetValue(n.TrimEnd('*') + k, out var o); k++) objs.Add(o);
             else objs.Add(named.TryGetValue(n, out var o) ? o : (named[n] = Make(n, new string[0], made, false)));
-        bool list = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
-        var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : list ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
-        var vals = objs.Select(o => t == typeof(GameObject) ? o : typeof(Transform).IsAssignableFrom(t) ? o.transform : (object)o.GetComponent(t)).ToArray();
-        if (!f.FieldType.IsArray && !list) { f.SetValue(owner, vals[0]); return; }
-        var a = Array.CreateInstance(t, vals.Length);
-        Array.Copy(vals, a, vals.Length);
-        f.SetValue(owner, list ? Activator.CreateInstance(f.FieldType, a) : a);
+        foreach (var (owner, f) in owners)
+        {
+            bool list = f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>);
+            var t = f.FieldType.IsArray ? f.FieldType.GetElementType() : list ? f.FieldType.GetGenericArguments()[0] : f.FieldType;
+            var vals = objs.Select(o => t == typeof(GameObject) ? o : typeof(Transform).IsAssignableFrom(t) ? o.transform : (object)o.GetComponent(t)).ToArray();
+            if (!f.FieldType.IsArray && !list) { f.SetValue(owner, vals[0]); continue; }
+            var a = Array.CreateInstance(t, vals.Length);
+            Array.Copy(vals, a, vals.Length);
+            f.SetValue(owner, list ? Activator.CreateInstance(f.FieldType, a) : a);
+        }
     }
 
     static FieldInfo FieldOf(Type t, string name)
     {
-        for (; t != null && t.Assembly != EngineAsm; t = t.BaseType)
+        for (; t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
         {
             var f = t.GetField(name, Fields | BindingFlags.DeclaredOnly);
             if (f != null) return f;
@@ -231,6 +234,7 @@ public static class Scenes
 
     static object Blank(Type t, string name)
     {
+        if (t.IsValueType) return Activator.CreateInstance(t);
         if (t == typeof(GameObject)) { var g = new GameObject(name); g.SetActive(false); return g; }
         if (typeof(Transform).IsAssignableFrom(t)) return new GameObject(name).transform;
         if (typeof(Component).IsAssignableFrom(t)) return new GameObject(name).AddComponent(t);
