@@ -363,60 +363,6 @@ public class MainTests
         Assert.True(Engine.RunUntil(() => pm.m_curPanel == MainPanelName.MAIN, 3));
     }
 
-    // ---------------------------------------------------------------- recharge campaign
-
-    [Fact]
-    public void P1_CampaignBadgesShowOnlyInsideTheCampaignWindow()
-    {
-        var server = TestHost.Server;
-        string dir = TestHost.NewGame();
-        try
-        {
-            Directory.CreateDirectory(dir + "/ConfigData");
-            Directory.CreateDirectory(dir + "/LanguageData");
-            using (var wc = new System.Net.WebClient())
-            {
-                wc.DownloadFile("http://127.0.0.1:8080/Android/xml_config", dir + "/ConfigData/xml_config");
-                wc.DownloadFile("http://127.0.0.1:8080/Android/tex_cn", dir + "/LanguageData/tex_cn");
-            }
-            StartLanguage.GlobalLang = Language.Chinese;
-            TestHost.Make<AssetLoad>(a => a.gameObject.AddComponent<ParXmlLanguage>(), "FileLoad");
-            TestHost.Make<StateValueParse>();
-            Engine.Frame();
-
-            var badge = TestHost.Make<Campaign>(c => c.m_curObj = new GameObject("Badge").AddComponent<Image>());
-            var pack = TestHost.Make<GetCoinByJson>(g =>
-            {
-                g.gameObject.AddComponent<Image>();
-                g.m_index = 0;
-                g.m_Sprs = "acet";
-                g.m_UpText = NewText("Coupons");
-                g.m_DownText = NewText("Price");
-                g.m_Onlyone = new GameObject("Only").AddComponent<Image>();
-                g.m_66Image = new GameObject("SixSix");
-            });
-            Engine.Frame();
-            Assert.Equal("60 " + ParXmlLanguage.LangList[388], pack.m_UpText.text);
-            Assert.Equal("￥6", pack.m_DownText.text);
-            Assert.False(badge.m_curObj.enabled);   // no campaign by default
-            Assert.False(pack.m_Onlyone.enabled);
-            Assert.False(pack.m_66Image.activeSelf);
-
-            PayTimeCtrl.m_StartTime = DateTime.Now.AddHours(-1);
-            PayTimeCtrl.m_EndTime = DateTime.Now.AddHours(1);
-            Engine.Frame();
-            Assert.True(pack.m_Onlyone.enabled);
-            Assert.True(pack.m_66Image.activeSelf);
-            badge.gameObject.SetActive(false);
-            badge.gameObject.SetActive(true);
-            Assert.True(badge.m_curObj.enabled);
-        }
-        finally
-        {
-            PayTimeCtrl.m_StartTime = PayTimeCtrl.m_EndTime = DateTime.MinValue;
-        }
-    }
-
     // ---------------------------------------------------------------- rankings
 
     /// <summary>A row prefab: an active object under an inactive holder, so its clones come out active.</summary>

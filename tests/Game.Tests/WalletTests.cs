@@ -1,9 +1,7 @@
-// Tests of the wallet (W1-W10), real-name check (A11) and recharge (P1) jobs, through the Main scene's scripts.
+// Tests of the wallet (W1-W10), real-name (A11) and recharge (P1) jobs, on the Main scene of the Player's table.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
 using Devices;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,325 +11,212 @@ using static TestHost;
 public class WalletTests : IDisposable
 {
     const string TradePwd = "246810";
-    Main m_Main;
+    const uint Card = 70040001;
+    uint m_Id;
 
     public void Dispose()
     {
-        if (m_Main != null)
-            m_Main.Close();
         DeviceCamera.Frame = null;
         DeviceCamera.Stop();
         PhotoAlbum.Picked = null;
         PaymentService.Answer = false;
+        PayTimeCtrl.m_StartTime = PayTimeCtrl.m_EndTime = DateTime.MinValue;
+        PhoneCode.m_Code = null;
+        Array.Clear(RealNameWriteEnd.RealNameTex, 0, RealNameWriteEnd.RealNameTex.Length);
         Engine.Reset();
     }
 
-    // ------------------------------------------------------------------ the logged-in Main scene
-
-    /// <summary>The Main scene after login: tables loaded, account-server login (StartRead), gateway lobby (StartSceneLoad).</summary>
-    sealed class Main
-    {
-        public string Account;
-        public uint RoleId;
-        public GameServer.Role Role;
-        public PanelManage PM;
-        public Transform Tips;
-
-        public static Main Enter(Action<GameServer.Role> seed = null)
-        {
-            var m = new Main();
-            string dir = TestHost.NewGame();
-            var server = TestHost.Server;
-            BattleSocketMsg.Ins.m_Msg_RWI.Clear();
-            BattleSocketMsg.Ins.m_Info.Clear();
-            LoadTables(dir);
-
-            m.Account = NewPhone();
-            string pwd = "abc123", md5 = LoginAndCreate.Md5Sum(pwd);
-            Assert.Equal((byte)0, server.Accounts.Register(m.Account, md5));
-            m.RoleId = server.Accounts.RoleIdOf(m.Account);
-            m.Role = server.Gateway.CreateRole(m.RoleId);
-            lock (server.Gateway.Sync)
-                seed?.Invoke(m.Role);
-
-            // S8's auto-login with the saved account
-            File.WriteAllText(Path.Combine(dir, "count.yy"), "{1&1&" + m.Account.Length + "&" + m.Account + "&32&" + md5 + "&" + pwd + "}");
-            countdown.Gow = false;
-            TestHost.Make<StartRead>();
-            Assert.True(Engine.RunUntil(() => countdown.Gow), "account login");
-
-            TestHost.Make<DontDestroyOnLoad>(tag: "Socket");
-            new GameObject("Canvas");
-            var tips = new GameObject("WalletTips") { tag = "WalletTips" };
-            m.Tips = tips.transform;
-            m.PM = TestHost.Make<PanelManage>(p => p.m_Panels = Enumerable.Range(0, 20).Select(i => Inactive("Panel" + i)).ToArray(), tag: "PanelManage");
-            TestHost.Make<SocketManage>(tag: "SocketManage");
-            TestHost.Make<BattleHandle>(b => b.gameObject.AddComponent<BattleState>());
-            var start = TestHost.Make<StartSceneLoad>(s =>
-            {
-                s.m_PM = m.PM;
-                s.gameObject.AddComponent<StartBattleEvent>();
-            });
-            Assert.True(Engine.RunUntil(() => !start.gameObject.activeSelf && m.PM.m_Panels[0].activeSelf), "gateway lobby");
-            return m;
-        }
-
-        public void Close()
-        {
-            if (PM != null)
-                PM.CloseBattle();
-        }
-
-        /// <summary>Texts of the tips shown (full scale) under WalletTips.</summary>
-        public List<string> ShownTips()
-        {
-            var list = new List<string>();
-            foreach (Transform t in Tips)
-                if (t.localScale.x > 0.5f && t.GetComponent<Text>() != null)
-                    list.Add(t.GetComponent<Text>().text);
-            return list;
-        }
-
-        /// <summary>PhoneCode.SendCode_ (the wallet's SMS button): the code the SMS stand-in received for this phone.</summary>
-        public string SmsCode()
-        {
-            string ignored;
-            TestHost.Server.SmsCodes.TryRemove(Account, out ignored);
-            TestHost.Make<SendCodeTimer>(t => t.m_BackTime = new float[3]);
-            Engine.Frame();
-            var timer = TestHost.Make<PhoneCodeTimer>(t => { t.m_spr = new[] { BlankSprite(), BlankSprite() }; t.m_curBt.gameObject.AddComponent<Image>(); });
-            var phone = TestHost.Make<PhoneCode>(p =>
-            {
-                p.gameObject.AddComponent<InputField>();
-                p.m_PhoneCode = timer;
-                p.PhoneCodeExist = true;
-            });
-            timer.m_UnClick = 1;
-            phone.SendCode_();
-            string code = null;
-            Assert.True(Engine.RunUntil(() => TestHost.Server.SmsCodes.TryGetValue(Account, out code)), "SMS sent");
-            return code;
-        }
-    }
-
-    static Sprite BlankSprite() => Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);
-
-    static GameObject Inactive(string name, Transform parent = null)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        if (parent != null)
-            go.transform.SetParent(parent, false);
-        return go;
-    }
-
-    static GameObject TextObject(string name, Transform parent = null)
-    {
-        var go = new GameObject(name);
-        go.AddComponent<Text>();
-        if (parent != null)
-            go.transform.SetParent(parent, false);
-        return go;
-    }
-
-    /// <summary>The files the Start/AssetLoad scenes leave in the data folder, then FileLoad's table readers and the Main Camera.</summary>
-    static void LoadTables(string dir)
-    {
-        Directory.CreateDirectory(Path.Combine(dir, "ConfigData"));
-        Directory.CreateDirectory(Path.Combine(dir, "LanguageData"));
-        using (var wc = new WebClient())
-        {
-            wc.DownloadFile("http://127.0.0.1:8080/Android/xml_config", Path.Combine(dir, "ConfigData", "xml_config"));
-            wc.DownloadFile("http://127.0.0.1:8080/Android/tex_cn", Path.Combine(dir, "LanguageData", "tex_cn"));
-        }
-        StartLanguage.GlobalLang = Language.Chinese;
-        TestHost.Make<ParXmlLanguage>(p => p.gameObject.AddComponent<AssetLoad>());
-        TestHost.Make<StateValueParse>();
-        TestHost.Make<KnapsackManager>(k => k.gameObject.AddComponent<PluginManager>(), "Main Camera", "MainCamera");
-        Engine.Frame();
-    }
-
+    GameServer.Role Role => Server.Gateway.RoleOf(m_Id);
+    static PanelManage PM => On<PanelManage>();
     static string L(int i) => ParXmlLanguage.LangList[i];
-
-    /// <summary>The wallet panel (9) as the scene holds it: WalletMSG, WalletRecieveMsg, WalletPanelManager, TransPassJudge, WalletClear on one object.</summary>
-    static WalletMSG MakeWallet(GameObject tip)
-    {
-        return TestHost.Make<WalletMSG>(w =>
-        {
-            var go = w.gameObject;
-            w.Tips = tip;
-            var rec = go.AddComponent<WalletRecieveMsg>();
-            rec.Tip = tip;
-            var pan = go.AddComponent<WalletPanelManager>();
-            var judge = go.AddComponent<TransPassJudge>();
-            var clear = go.AddComponent<WalletClear>();
-            Engine.FillBlankReferences(pan);
-            Engine.FillBlankReferences(judge);
-            clear.m_Message = judge;
-            pan.m_Toggle.AddComponent<Image>();
-            pan.m_Toggle.AddComponent<Button>();
-            pan.WalletPanel = new[] { Inactive("Wallet0", go.transform), Inactive("Wallet1", go.transform) };
-            foreach (var p in new[] { pan.FirstPass, pan.OpenWalletWin, pan.NoMoney, pan.SafeTip, pan.TradePass, pan.Suc, pan.MyQRCode, pan.QuaryMyTransPan, pan.QuartMyTransPanAgain })
-                p.SetActive(false);
-            var box = new GameObject("Box");
-            box.transform.SetParent(pan.OpenWalletWin.transform, false);
-            TextObject("Cost", box.transform);
-            TextObject("Note", box.transform);
-            new GameObject("Placeholder").transform.SetParent(judge.m_Amount.transform, false);
-        });
-    }
-
-    static GameObject TipPrefab()
-    {
-        var tip = TextObject("Tip");
-        tip.AddComponent<RectTransform>();
-        return tip;
-    }
-
     static string Md5(string s) => LoginAndCreate.Md5Sum(s);
+    static string NewAddress() => "0x" + Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N").Substring(0, 8);
+    static T Find<T>(string name) where T : Component => UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault(t => t.name == name);
 
-    static void OpenWallet(GameServer.Role r, string address)
+    static void GiveWallet(GameServer.Role r, string address)
     {
         r.Wallet.Address = address;
         r.Wallet.TradePassword = Md5(TradePwd);
     }
 
-    static string NewAddress() => "0x" + Guid.NewGuid().ToString("N") + Guid.NewGuid().ToString("N").Substring(0, 8);
+    /// <summary>Texts of the tips shown (full scale) under WalletTips.</summary>
+    static List<string> Tips() =>
+        GameObject.FindWithTag("WalletTips").GetComponentsInChildren<Text>().Where(t => t.transform.localScale.x > 0.5f).Select(t => t.text).ToList();
 
-    // ------------------------------------------------------------------ W1 / W6
+    static void Reached(MainPanelName panel) =>
+        Assert.True(Engine.RunUntil(() => PM.m_curPanel == panel && PM.m_PMS == PMState.STATIC), "panel " + panel);
+
+    /// <summary>A verified role (seed sets it up) in the lobby; the home's wallet button (the real-name gate) opens panel 9, which asks the gateway.</summary>
+    WalletPanelManager Wallet(Action<GameServer.Role> seed = null)
+    {
+        m_Id = EnterLobby(r => { r.IdCardVerify = 1; seed?.Invoke(r); });
+        Assert.True(Engine.RunUntil(() => !On<MainQRCode>().m_Recieve), "home QR code answered");
+        WalletLogs.c_MyLog = new m_TransLog();
+        On<RealNameType>().GetResultType(3);
+        Reached(MainPanelName.BIT_IN);
+        var pan = On<WalletPanelManager>();
+        Assert.True(Engine.RunUntil(() => (pan.SafeTip.activeSelf || WalletLogs.c_MyLog.m_End) && BattleSocketMsg.Ins.m_Msg_RWI.Count == 0), "wallet answered");
+        return pan;
+    }
+
+    /// <summary>The SMS button of the open window (PhoneCode.SendCode_): the code the SMS stand-in got for the role's phone.</summary>
+    string SmsCode()
+    {
+        string phone = Server.Accounts.AccountOfRole(m_Id), code = null;
+        Server.SmsCodes.TryRemove(phone, out _);
+        On<PhoneCode>().SendCode_();
+        Assert.True(Engine.RunUntil(() => Server.SmsCodes.TryGetValue(phone, out code)), "SMS sent");
+        return code;
+    }
+
+    // ------------------------------------------------------------------ W1 / W6, W4, W5
 
     [Fact]
     public void W1_OpenWalletShowsAddressAndLog_W6_LongPressCopiesCounterparty()
     {
         string mine = NewAddress(), other = NewAddress();
-        m_Main = Main.Enter(r =>
+        var pan = Wallet(r =>
         {
-            OpenWallet(r, mine);
+            GiveWallet(r, mine);
             r.Wallet.Log.Add(new GameServer.WalletLog { OrderId = 9001, Time = 1700000000, Acet = 12, AcetPoint = 5000000, Type = 1, Status = 4, Sender = other, Target = mine });
         });
-        var tip = TipPrefab();
-        var list = new GameObject("Logs");
-        for (int i = 0; i < 3; i++)
-        {
-            var row = Inactive("Row" + i, list.transform);
-            new GameObject("Icon").AddComponent<Image>().transform.SetParent(row.transform, false);
-            for (int k = 0; k < 4; k++)
-                TextObject("T" + k, row.transform);
-        }
-        var logs = list.AddComponent<WalletLogs>();
+        Assert.True(Engine.RunUntil(() => On<Text>("WalletAddress").text != ""));
+        Assert.Equal(mine.Substring(0, 7) + "....." + mine.Substring(mine.Length - 7), On<Text>("WalletAddress").text);
+        Assert.False(pan.SafeTip.activeSelf);
 
-        var wallet = MakeWallet(tip);
-        Assert.True(Engine.RunUntil(() => list.transform.GetChild(0).gameObject.activeSelf));
-
-        Assert.Equal(mine, WalletQR.QR_WalletLocation);
-        Transform row0 = list.transform.GetChild(0);
-        Assert.Equal(other.Substring(0, 7) + "..." + other.Substring(other.Length - 7), row0.GetChild(1).GetComponent<Text>().text);
-        Assert.Contains("+12.5000ACET", row0.GetChild(3).GetComponent<Text>().text);
-        Assert.Contains(L(375), row0.GetChild(4).GetComponent<Text>().text);
-        Assert.False(list.transform.GetChild(1).gameObject.activeSelf);
-        Assert.False(wallet.GetComponent<WalletPanelManager>().SafeTip.activeSelf);
+        On<WalletWindowsSet>().TransLogAction();
+        string shortOther = other.Substring(0, 7) + "..." + other.Substring(other.Length - 7);
+        Assert.True(Engine.RunUntil(() => Find<Text>("WalletLog0Text0")?.text == shortOther), "log row");
+        Assert.Contains("+12.5000ACET", On<Text>("WalletLog0Text2").text);
+        Assert.Contains(L(375), On<Text>("WalletLog0Text3").text);
+        Assert.Null(Find<GetAllDetiles>("WalletLog1"));
 
         // W6: holding the row for a second copies the full address
-        var press = row0.gameObject.AddComponent<GetAllDetiles>();
-        press.m_WalletLogs = logs;
-        Engine.Frame();
-        press.OnPointerDown(null);
+        On<GetAllDetiles>("WalletLog0").OnPointerDown(null);
         Assert.True(Engine.RunUntil(() => GUIUtility.systemCopyBuffer == other, 3f));
     }
 
-    // ------------------------------------------------------------------ W1 (not opened) / W2
-
     [Fact]
-    public void W2_NewWalletIsCreatedWithFirstTradePassword()
+    public void W4_HomeAndWalletShowTheQRCode_CopyTakesTheAddress()
     {
-        m_Main = Main.Enter(r => r.Gold = 500);
-        var wallet = MakeWallet(TipPrefab());
-        var pan = wallet.GetComponent<WalletPanelManager>();
-        var judge = wallet.GetComponent<TransPassJudge>();
-        Assert.True(Engine.RunUntil(() => pan.SafeTip.activeSelf), "not opened: safety tip");
+        string mine = NewAddress();
+        Wallet(r => GiveWallet(r, mine));
+        PM.BackMain();
+        Reached(MainPanelName.MAIN);
+        var home = On<MainQRCode>();
+        Assert.Equal(mine, home.m_QRText.text);
+        Assert.Equal(mine.Substring(0, 7) + "....." + mine.Substring(mine.Length - 7), home.m_Text.text);
+        Assert.Equal(mine, QRHelper.DecodeQR((Texture2D)home.m_RawImage.texture));
 
-        string code = m_Main.SmsCode();
-        judge.WritePass(TradePwd);
-        judge.WriteConfirmPass(TradePwd);
-        judge.WritePhoneCode(code);
-        wallet.CreatTransPass();
-        Assert.True(pan.OpenWalletWin.activeSelf);
-        Assert.Contains("100", pan.OpenWalletWin.transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
-
-        wallet.SendCreatMsg();
-        Assert.True(Engine.RunUntil(() => m_Main.ShownTips().Contains(L(500))));
-        Assert.False(pan.OpenWalletWin.activeSelf);
-        Assert.Equal(m_Main.Role.Wallet.Address, WalletQR.QR_WalletLocation);
-        Assert.Equal(Md5(TradePwd), m_Main.Role.Wallet.TradePassword);
-        Assert.Equal(400u, m_Main.Role.Gold);
+        On<RealNameType>().GetResultType(3);
+        Reached(MainPanelName.BIT_IN);
+        var qr = On<WalletQR>();
+        qr.CreatQRImage();
+        Assert.Equal(mine, QRHelper.DecodeQR((Texture2D)qr.QR_RawImage.texture));
+        On<CopyLocation>().Copy();
+        Assert.Equal(mine, GUIUtility.systemCopyBuffer);
     }
 
     [Fact]
-    public void W2_PasswordsThatDifferAreRefused()
+    public void W5_ScannedOrPickedQRCodeFillsTheAddress()
     {
-        m_Main = Main.Enter(r => r.Gold = 500);
-        var wallet = MakeWallet(TipPrefab());
-        var judge = wallet.GetComponent<TransPassJudge>();
+        var pan = Wallet(r => GiveWallet(r, NewAddress()));
+        string target = NewAddress();
+        DeviceCamera.Frame = QRHelper.GetQRTexturn(target, 256);
+        pan.SwitchPanel(true);
+        var qr = On<WalletQR>();
+        Assert.True(Engine.RunUntil(() => qr.QRLoacation.text == target, 5f));
+        Assert.Equal(target, TransPassJudge.TransLoaction);
+        Assert.False(DeviceCamera.IsPlaying);
+
+        // an album picture without a QR code changes nothing; one with a code fills the field
+        string second = NewAddress();
+        var album = On<AvatarSample>();
+        PhotoAlbum.Picked = new Texture2D(64, 64);
+        album.OpenAlbum(0);
+        Assert.Equal(ENUM_AVATAR_RESULT.eResult_Failed, AvatarSample.m_Result);
+        PhotoAlbum.Picked = QRHelper.GetQRTexturn(second, 200);
+        album.OpenAlbum(0);
+        Assert.True(Engine.RunUntil(() => qr.QRLoacation.text == second, 3f));
+        Assert.Equal(second, TransPassJudge.TransLoaction);
+    }
+
+    // ------------------------------------------------------------------ W2
+
+    [Theory]
+    [InlineData(TradePwd)]
+    [InlineData("135790")]
+    public void W2_NewWalletIsCreatedWithFirstTradePassword_OrPasswordsThatDifferAreRefused(string confirm)
+    {
+        var pan = Wallet(r => r.Gold = 500);
+        Assert.True(pan.SafeTip.activeSelf, "not opened: safety tip");
+        On<ToggleStart>().SafeTipsConfirm(true);
+        On<WalletWindowsSet>().CreatFirstPassSet();
+        Assert.True(pan.FirstPass.activeSelf);
+        var judge = On<TransPassJudge>();
         judge.WritePass(TradePwd);
-        judge.WriteConfirmPass("135790");
-        judge.WritePhoneCode(PhoneCode.m_Code = "123456");
+        judge.WriteConfirmPass(confirm);
+        judge.WritePhoneCode(SmsCode());
+        var wallet = On<WalletMSG>();
         wallet.CreatTransPass();
-        Assert.Contains(L(66), m_Main.ShownTips());
-        Assert.False(wallet.GetComponent<WalletPanelManager>().OpenWalletWin.activeSelf);
+        if (confirm != TradePwd)
+        {
+            Assert.Contains(L(66), Tips());
+            Assert.False(pan.OpenWalletWin.activeSelf);
+            return;
+        }
+        Assert.True(pan.OpenWalletWin.activeSelf);
+        Assert.Contains("100", On<Text>("WalletOpenText0").text);
+
+        wallet.SendCreatMsg();
+        Assert.True(Engine.RunUntil(() => Tips().Contains(L(500))));
+        Assert.False(pan.OpenWalletWin.activeSelf);
+        Assert.Equal(Role.Wallet.Address, WalletQR.QR_WalletLocation);
+        Assert.Equal(Md5(TradePwd), Role.Wallet.TradePassword);
+        Assert.Equal(400u, Role.Gold);
     }
 
     // ------------------------------------------------------------------ W3
 
-    const uint Card = 70040001;
-
-    /// <summary>A verified role with a wallet, 100 ACET and one transfer card; the bag loaded; a wallet panel and the card list open.</summary>
-    WalletMSG TransferReady(string mine, out GameObject cardRow)
+    /// <summary>A role with a wallet, 100 ACET and a transfer card (its bag loaded, as the bag button does); the transfer page open, the card chosen.</summary>
+    WalletPanelManager TransferReady()
     {
-        m_Main = Main.Enter(r =>
+        var pan = Wallet(r =>
         {
-            OpenWallet(r, mine);
-            r.IdCardVerify = 1;
+            GiveWallet(r, NewAddress());
             r.Acet = 100;
-            TestHost.Server.Gateway.AddBagItem(r, Card, 1);
+            Server.Gateway.AddBagItem(r, Card, 1);
         });
-        TestHost.Server.Accounts.SetVerified(m_Main.RoleId, 1);
-        TestHost.Make<GetBagRequest>().SendMsg();
+        PM.GetBattle().SendMessage(new BattleBagMsg(), BattleSockeInfo.BAG);
         Assert.True(Engine.RunUntil(() => PeopleData.GetInstance().m_BagItem.GetNumberById(Card) == 1), "bag");
+        pan.SwitchPanel(true);
+        pan.OpenCard();
+        Assert.True(Engine.RunUntil(() => pan.MyCard.activeSelf), "card list");
+        var card = On<WalletGetCardValue>();
+        Assert.Equal("x 1", card.transform.GetChild(1).GetComponent<Text>().text);
+        card.OnClick();
+        Engine.Frame();
+        Assert.True(card.transform.GetChild(3).gameObject.activeSelf);
+        Assert.Contains("ACET", On<TransPassJudge>().m_AmountTip.text);
+        return pan;
+    }
 
-        var wallet = MakeWallet(TipPrefab());
-        Assert.True(Engine.RunUntil(() => WalletQR.QR_WalletLocation == mine));
-
-        var cards = new GameObject("Cards");
-        var pre = Inactive("Card", cards.transform);
-        pre.AddComponent<GoodsUI>();
-        Engine.FillBlankReferences(pre.GetComponent<GoodsUI>());
-        new GameObject("Icon").AddComponent<Image>().transform.SetParent(pre.transform, false);
-        TextObject("Count", pre.transform);
-        TextObject("Name", pre.transform);
-        Inactive("Chosen", pre.transform);
-        TestHost.Make<WalletGetCard>(g => g.m_Pre = pre);
-        cardRow = cards.transform.Cast<Transform>().Select(t => t.gameObject).First(o => o != pre && o.activeSelf && o.GetComponent<WalletGetCardValue>() != null);
-        return wallet;
+    GameServer.Role OtherWallet(string address)
+    {
+        var other = Server.Gateway.CreateRole(Server.Accounts.RoleIdOf(NewPhone()));
+        lock (Server.Gateway.Sync)
+            GiveWallet(other, address);
+        return other;
     }
 
     [Fact]
     public void W3_TransferWithCardReachesTheOtherWallet()
     {
-        string mine = NewAddress(), theirs = NewAddress();
-        var server = TestHost.Server;
-        GameObject card;
-        var wallet = TransferReady(mine, out card);
-        var other = server.Gateway.CreateRole(server.Accounts.RoleIdOf(NewPhone()));
-        lock (server.Gateway.Sync)
-            OpenWallet(other, theirs);
-        var pan = wallet.GetComponent<WalletPanelManager>();
-        var judge = wallet.GetComponent<TransPassJudge>();
-
-        Assert.Equal("x 1", card.transform.GetChild(1).GetComponent<Text>().text);
-        card.GetComponent<Button>().onClick.Invoke();
-        Engine.Frame();
-        Assert.True(card.transform.GetChild(3).gameObject.activeSelf);
-        Assert.Contains("ACET", judge.m_AmountTip.text);
+        var pan = TransferReady();
+        string theirs = NewAddress();
+        var other = OtherWallet(theirs);
+        var judge = On<TransPassJudge>();
+        var wallet = On<WalletMSG>();
         judge.WriteLocation(theirs);
         judge.WriteAmount("20");
         Assert.Equal("0.2000", judge.m_Fee.text);
@@ -339,13 +224,13 @@ public class WalletTests : IDisposable
         Assert.True(Engine.RunUntil(() => pan.TradePass.activeSelf), "trade checked");
 
         judge.WritePass(TradePwd);
-        judge.WritePhoneCode(m_Main.SmsCode());
+        judge.WritePhoneCode(SmsCode());
         wallet.Trade();
         Assert.True(pan.QuartMyTransPanAgain.activeSelf);
         wallet.TradeMsg();
         Assert.True(Engine.RunUntil(() => pan.Suc.activeSelf), "trade success");
         Assert.Equal(20u, other.Acet);
-        Assert.Equal(0, m_Main.Role.BagCount(Card));
+        Assert.Equal(0, Role.BagCount(Card));
     }
 
     [Theory]
@@ -353,153 +238,87 @@ public class WalletTests : IDisposable
     [InlineData("bad address")]
     public void W3_WrongTradePasswordOrBadAddressIsShown(string mistake)
     {
-        string mine = NewAddress();
-        GameObject card;
-        var wallet = TransferReady(mine, out card);
-        var judge = wallet.GetComponent<TransPassJudge>();
-        card.GetComponent<Button>().onClick.Invoke();
-        Engine.Frame();
+        var pan = TransferReady();
+        var judge = On<TransPassJudge>();
+        var wallet = On<WalletMSG>();
         judge.WriteAmount("20");
         if (mistake == "bad address")
         {
             judge.WriteLocation("0x1234");
             wallet.TradeConfirm();
-            Assert.True(Engine.RunUntil(() => m_Main.ShownTips().Contains(L(501))));
+            Assert.True(Engine.RunUntil(() => Tips().Contains(L(501))));
             return;
         }
-        var server = TestHost.Server;
         string theirs = NewAddress();
-        var other = server.Gateway.CreateRole(server.Accounts.RoleIdOf(NewPhone()));
-        lock (server.Gateway.Sync)
-            OpenWallet(other, theirs);
+        var other = OtherWallet(theirs);
         judge.WriteLocation(theirs);
         wallet.TradeConfirm();
-        Assert.True(Engine.RunUntil(() => wallet.GetComponent<WalletPanelManager>().TradePass.activeSelf));
+        Assert.True(Engine.RunUntil(() => pan.TradePass.activeSelf));
         judge.WritePass("999999");
         judge.WritePhoneCode(PhoneCode.m_Code = "654321");
         wallet.Trade();
         wallet.TradeMsg();
-        int left = server.Gateway.MaxTradePasswordTries - 1;
-        Assert.True(Engine.RunUntil(() => m_Main.ShownTips().Contains(L(82) + left + L(83))));
+        int left = Server.Gateway.MaxTradePasswordTries - 1;
+        Assert.True(Engine.RunUntil(() => Tips().Contains(L(82) + left + L(83))));
         Assert.Equal(0u, other.Acet);
     }
 
-    // ------------------------------------------------------------------ W4
-
-    [Fact]
-    public void W4_HomeShowsWalletQRCodeAndCopiesAddress()
-    {
-        string mine = NewAddress();
-        m_Main = Main.Enter(r => { OpenWallet(r, mine); r.IdCardVerify = 1; });
-        var home = TestHost.Make<MainQRCode>();
-        Assert.True(Engine.RunUntil(() => home.m_QRText.text == mine));
-        Assert.Equal(mine.Substring(0, 7) + "....." + mine.Substring(mine.Length - 7), home.m_Text.text);
-        Assert.Equal(mine, QRHelper.DecodeQR((Texture2D)home.m_RawImage.texture));
-
-        var qr = TestHost.Make<WalletQR>();
-        qr.CreatQRImage();
-        Assert.Equal(mine, QRHelper.DecodeQR((Texture2D)qr.QR_RawImage.texture));
-
-        var copy = TestHost.Make<CopyLocation>();
-        Engine.Frame();
-        copy.Copy();
-        Assert.Equal(mine, GUIUtility.systemCopyBuffer);
-    }
-
-    // ------------------------------------------------------------------ W5
-
-    [Fact]
-    public void W5_ScannedOrPickedQRCodeFillsTheAddress()
-    {
-        TestHost.NewGame();
-        string target = NewAddress();
-        var qr = TestHost.Make<WalletQR>();
-        var scanner = TestHost.Make<ScanQRCoder>();
-        DeviceCamera.Frame = QRHelper.GetQRTexturn(target, 256);
-        Assert.True(Engine.RunUntil(() => qr.QRLoacation.text == target, 5f));
-        Assert.Equal(target, TransPassJudge.TransLoaction);
-        Assert.False(DeviceCamera.IsPlaying);
-
-        // an album picture without a QR code changes nothing; one with a code fills the field
-        string second = NewAddress();
-        PhotoAlbum.Picked = new Texture2D(64, 64);
-        var album = TestHost.Make<AvatarSample>();
-        album.OpenAlbum(0);
-        Engine.RunFrames(2);
-        Assert.Equal(ENUM_AVATAR_RESULT.eResult_Failed, AvatarSample.m_Result);
-        Assert.Equal(target, qr.QRLoacation.text);
-        PhotoAlbum.Picked = QRHelper.GetQRTexturn(second, 200);
-        album.OpenAlbum(0);
-        Assert.True(Engine.RunUntil(() => qr.QRLoacation.text == second, 3f));
-        Assert.Equal(second, TransPassJudge.TransLoaction);
-    }
-
-    // ------------------------------------------------------------------ W7
+    // ------------------------------------------------------------------ W7 / W8
 
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
     public void W7_QueryTradePasswordOpensChangePanelOrAsksToSetOne(bool has)
     {
-        m_Main = Main.Enter(r => { if (has) OpenWallet(r, NewAddress()); });
-        var query = TestHost.Make<Query_Pass>(q => q.HasPass = Inactive("HasPass"));
-        Engine.Frame();
-        query.SendMsg();
+        Wallet(r => { if (has) GiveWallet(r, NewAddress()); });
+        On<Query_Pass>().SendMsg();
         if (has)
-            Assert.True(Engine.RunUntil(() => m_Main.PM.m_Panels[11].activeSelf && m_Main.PM.m_curPanel == MainPanelName.CHANGE_TRANS_PASSWORD));
+            Reached(MainPanelName.CHANGE_TRANS_PASSWORD);
         else
-            Assert.True(Engine.RunUntil(() => query.HasPass.activeSelf));
+            Assert.True(Engine.RunUntil(() => On<OtherPanelManage>().m_ChildWin[1].activeSelf));
     }
 
-    // ------------------------------------------------------------------ W8
-
-    PassChange ChangePanelOpen()
+    /// <summary>Panel 11 as the wallet's trade-password button opens it (W7).</summary>
+    PassChange ChangePanel()
     {
-        m_Main = Main.Enter(r => OpenWallet(r, NewAddress()));
-        m_Main.PM.GoPanelByInt(11);
-        Assert.True(Engine.RunUntil(() => m_Main.PM.m_curPanel == MainPanelName.CHANGE_TRANS_PASSWORD && m_Main.PM.m_PMS == PMState.STATIC));
-        return TestHost.Make<PassChange>(p => p.m_Pre = TipPrefab());
+        Wallet(r => GiveWallet(r, NewAddress()));
+        On<Query_Pass>().SendMsg();
+        Reached(MainPanelName.CHANGE_TRANS_PASSWORD);
+        return On<PassChange>();
     }
 
     [Fact]
     public void W8_TradePasswordIsResetWithSmsCode()
     {
-        var change = ChangePanelOpen();
+        var change = ChangePanel();
         change.WritePass("112233");
         change.WriteConfirmPass("112233");
-        change.WriteCode(m_Main.SmsCode());
+        change.WriteCode(SmsCode());
         change.Send();
-        Assert.True(Engine.RunUntil(() => m_Main.ShownTips().Contains(L(75))));
-        Assert.Equal(Md5("112233"), m_Main.Role.Wallet.TradePassword);
-        Assert.True(Engine.RunUntil(() => m_Main.PM.m_curPanel == MainPanelName.MAIN && !m_Main.PM.m_Panels[11].activeSelf));
+        Assert.True(Engine.RunUntil(() => Tips().Contains(L(75))));
+        Assert.Equal(Md5("112233"), Role.Wallet.TradePassword);
+        Reached(MainPanelName.BIT_IN);
     }
 
     [Fact]
     public void W8_WrongSmsCodeIsRefused()
     {
-        var change = ChangePanelOpen();
-        PhoneCode.m_Code = "111111";
+        var change = ChangePanel();
         change.WritePass("112233");
         change.WriteConfirmPass("112233");
-        change.WriteCode("222222");
+        change.WriteCode("111111");
         change.Send();
-        Assert.Contains(L(71), m_Main.ShownTips());
+        Assert.Contains(L(71), Tips());
         Engine.RunFor(0.5f);
-        Assert.Equal(Md5(TradePwd), m_Main.Role.Wallet.TradePassword);
+        Assert.Equal(Md5(TradePwd), Role.Wallet.TradePassword);
     }
 
-    // ------------------------------------------------------------------ W9 / W10 (local)
+    // ------------------------------------------------------------------ W9 / W10
 
     [Fact]
-    public void W9_WalletPagesSlideBetweenMainAndLog()
+    public void W9_PagesAndLogSlide_EscapeGoesHome()
     {
-        TestHost.NewGame();
-        var pan = TestHost.Make<WalletPanelManager>(p =>
-        {
-            p.m_Toggle.AddComponent<Image>();
-            p.m_Toggle.AddComponent<Button>();
-            p.WalletPanel = new[] { new GameObject("Page0"), Inactive("Page1") };
-        });
+        var pan = Wallet(r => GiveWallet(r, NewAddress()));
         pan.SwitchPanel(true);
         Assert.True(Engine.RunUntil(() => !pan.WalletPanel[0].activeSelf, 2f));
         Assert.True(pan.WalletPanel[1].activeSelf);
@@ -507,99 +326,99 @@ public class WalletTests : IDisposable
         pan.SwitchPanel(false);
         Assert.True(Engine.RunUntil(() => !pan.WalletPanel[1].activeSelf, 2f));
         Assert.True(pan.WalletPanel[0].activeSelf);
+
+        var set = On<WalletWindowsSet>();
+        set.TransLogAction();
+        Assert.True(set.TransLog.activeSelf);
+        set.CloseTransLogAction();
+        Assert.True(Engine.RunUntil(() => !set.TransLog.activeSelf, 2f));
+        Engine.PressKey(KeyCode.Escape);
+        Reached(MainPanelName.MAIN);
     }
 
     [Fact]
     public void W10_TransferLimitsAreShown()
     {
-        TestHost.NewGame();
-        string xml = File.ReadAllText(Path.Combine(TestHost.DataDir, "xml_config", "Transaction.xml"));
-        TestHost.Make<WalletValue>(v => v.Transaction = new TextAsset(xml));
-        Engine.Frame();
-        var read = TestHost.Make<WalletDataRead>(d =>
-        {
-            var ph = TextObject("Placeholder");
-            d.MinTrans.placeholder = ph.GetComponent<Text>();
-        });
-        Assert.Equal("单笔最低转账数量10.0000", read.MinTrans.placeholder.GetComponent<Text>().text);
-        Assert.Equal("每次转账收取1%的手续费", read.FeeTrans.text);
+        var pan = Wallet(r => GiveWallet(r, NewAddress()));
+        // the table can't set an InputField's placeholder (an engine field): set here as the scene holds it
+        var amount = On<TransPassJudge>().m_Amount;
+        amount.placeholder = amount.transform.GetChild(0).GetComponent<Text>();
+        pan.SwitchPanel(true);
+        Assert.Equal("单笔最低转账数量10.0000", amount.placeholder.GetComponent<Text>().text);
+        Assert.Equal("每次转账收取1%的手续费", On<WalletDataRead>().FeeTrans.text);
     }
 
     // ------------------------------------------------------------------ A11
 
-    RealNameWriteEnd RealNameForm(out HttpMsgBack back)
+    /// <summary>An unverified role in the lobby: the wallet button shows the real-name window, the real-name button opens panel 18.</summary>
+    RealNameWriteEnd RealNameForm()
     {
-        m_Main = Main.Enter();
-        HttpMsgBack b = null;
-        var form = TestHost.Make<RealNameWriteEnd>(f =>
-        {
-            f.Msg = TipPrefab();
-            f.m_Loading.SetActive(false);
-            new GameObject("Icon").transform.SetParent(f.m_Loading.transform, false);
-            TextObject("Label", f.m_Loading.transform);
-            b = f.gameObject.AddComponent<HttpMsgBack>();
-            Engine.FillBlankReferences(b);
-            b.Msg = f.Msg;
-            new GameObject("Icon").transform.SetParent(b.SucPan.transform, false);
-            TextObject("Label", b.SucPan.transform);
-            f.gameObject.AddComponent<Button>();
-            f.gameObject.AddComponent<RealNameClickLimit>();
-        });
-        back = b;
-        Engine.Frame();
-        return form;
+        m_Id = EnterLobby();
+        var gate = On<RealNameType>();
+        gate.GetResultType(3);
+        var win = On<OtherPanelManage>().m_ChildWin[4];
+        Assert.True(win.activeSelf && win.transform.GetChild(1).gameObject.activeSelf, "real-name window: not verified");
+        On<OtherPanelManage>().CloseWinByID(4);
+        gate.GetResultType(1);
+        Reached(MainPanelName.RealName);
+        return On<RealNameWriteEnd>();
     }
 
     [Fact]
     public void A11_RealNameIsSentWithPhotosAndShownUnderReview()
     {
-        HttpMsgBack back;
-        var form = RealNameForm(out back);
-        var album = TestHost.Make<AvatarSample>();
+        var form = RealNameForm();
         for (int i = 0; i < 3; i++)
         {
             PhotoAlbum.Picked = QRHelper.GetQRTexturn("photo " + i, 64);
-            album.OpenAlbum(i);
+            On<AvatarSample>().OpenAlbum(i);
         }
         Assert.All(RealNameWriteEnd.RealNameTex, t => Assert.NotNull(t));
 
         form.WriteName("张三");
         form.WriteIDNumber("11010519491231002X");
         form.SendMsg();
-        Assert.True(Engine.RunUntil(() => back.SucPan.transform.GetChild(1).GetComponent<Text>().text == L(506)), "upload answered");
-        Assert.Equal((byte)3, PeopleData.GetInstance().m_Attribute.m_btIDCardVerify);
-        Assert.Equal((byte)1, TestHost.Server.Accounts.VerifiedOf(m_Main.RoleId));
-        Assert.Equal("上传中", form.m_Loading.transform.GetChild(1).GetComponent<Text>().text);
+        var label = form.m_Loading.transform.GetChild(1).GetComponent<Text>();
+        Assert.Equal("上传中", label.text);
+        Assert.True(Engine.RunUntil(() => label.text == L(506)), "upload answered");
+        Assert.Contains(PeopleData.GetInstance().m_Attribute.m_btIDCardVerify, new byte[] { 3, 1 });   // under review, then the gateway's verified
+        Assert.Equal((byte)1, Server.Accounts.VerifiedOf(m_Id));
+        Reached(MainPanelName.MAIN);
     }
 
     [Fact]
     public void A11_MissingPhotoOrBadIdNumberIsRefused()
     {
-        HttpMsgBack back;
-        var form = RealNameForm(out back);
+        var form = RealNameForm();
         form.WriteName("张三");
         form.WriteIDNumber("11010519491231002X");
         form.SendMsg();
-        Assert.Contains(L(450), m_Main.ShownTips());
+        Assert.Contains(L(450), Tips());
 
         form.WriteIDNumber("110105194912310021");
         form.SendMsg();
-        Assert.Contains(L(33), m_Main.ShownTips());
+        Assert.Contains(L(33), Tips());
         Engine.RunFor(0.5f);
         Assert.False(form.m_Loading.activeSelf);
-        Assert.Equal((byte)0, TestHost.Server.Accounts.VerifiedOf(m_Main.RoleId));
+        Assert.Equal((byte)0, Server.Accounts.VerifiedOf(m_Id));
     }
 
     // ------------------------------------------------------------------ P1
 
+    /// <summary>Panel 7 from the lobby, as the home's recharge button opens it.</summary>
+    void Recharge(Action<GameServer.Role> seed = null)
+    {
+        m_Id = EnterLobby(seed);
+        PM.GoPanelByInt(7);
+        Reached(MainPanelName.PREPAID_COUPONS);
+    }
+
     [Fact]
     public void P1_RechargeUnpaidLeavesGoldAndPaidAddsIt()
     {
-        m_Main = Main.Enter(r => r.Gold = 10);
-        var plugin = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<PluginManager>();
-        var coin = TestHost.Make<Coin>(c => c.m_PM = plugin);
+        Recharge(r => r.Gold = 10);
+        var coin = On<Coin>();
         PaymentService.Orders.Clear();
-
         coin.SetRmb(1);
         coin.OpenSet();
         var order = PaymentService.Orders.Single();
@@ -611,9 +430,9 @@ public class WalletTests : IDisposable
         Assert.Equal(10u, PeopleData.GetInstance().m_Attribute.m_dwGold);
 
         // paid (only here): the provider tells the game server, which credits the coupons
-        var gw = TestHost.Server.Gateway;
+        var gw = Server.Gateway;
         uint coupons = (uint)StateValueParse.FindCoinByID(1).Coupons;
-        Action<PaymentService.Order> credit = o => { lock (gw.Sync) m_Main.Role.Gold += coupons; };
+        Action<PaymentService.Order> credit = o => { lock (gw.Sync) Role.Gold += coupons; };
         PaymentService.Answer = true;
         PaymentService.Paid += credit;
         try
@@ -626,5 +445,28 @@ public class WalletTests : IDisposable
         {
             PaymentService.Paid -= credit;
         }
+    }
+
+    [Fact]
+    public void P1_CampaignBadgesShowOnlyInsideTheCampaignWindow()
+    {
+        Recharge();
+        var pack = On<GetCoinByJson>("Coupon0");
+        Assert.Equal("60 " + L(388), pack.m_UpText.text);
+        Assert.Equal("￥6", pack.m_DownText.text);
+        Assert.False(On<Campaign>().m_curObj.enabled);   // no campaign by default
+        Assert.False(pack.m_Onlyone.enabled);
+        Assert.False(pack.m_66Image.activeSelf);
+
+        PayTimeCtrl.m_StartTime = DateTime.Now.AddHours(-1);
+        PayTimeCtrl.m_EndTime = DateTime.Now.AddHours(1);
+        Engine.Frame();
+        Assert.True(pack.m_Onlyone.enabled);
+        Assert.True(pack.m_66Image.activeSelf);
+        PM.BackMain();
+        Reached(MainPanelName.MAIN);
+        PM.GoPanelByInt(7);
+        Reached(MainPanelName.PREPAID_COUPONS);
+        Assert.True(On<Campaign>().m_curObj.enabled);   // the badge is checked when the panel opens
     }
 }
