@@ -81,7 +81,7 @@ public static class Scenes
             "WalletTip | Text",
             // panel 9: page 0 (address, QR window, log slide-in), page 1 (transfer out: card, address, amount); the windows
             "-Panels/Wallet | WalletMSG WalletRecieveMsg WalletPanelManager TransPassJudge WalletClear WalletQR BitInPanelManage | Tips>WalletTip Tip>WalletTip m_Toggle>WalletAgreeBt M_Toggle>WalletAgree WalletPanel>WalletMain,WalletOut FirstPass>WalletFirstPass OpenWalletWin>WalletOpenWin NoMoney>WalletNoMoney SafeTip>WalletSafeTip TradePass>WalletTradePass MyCard>WalletCards MyCardPan>WalletCardPan Suc>WalletSuc MyQRCode>WalletQRWin QuaryMyTransPan>WalletHandled QuartMyTransPanAgain>WalletConfirm OpenItem>WalletCardBt m_Amount>WalletAmount m_Fee>WalletFee m_AllAmount>WalletTotal m_AmountTip>WalletRange TransOUTTips>WalletConfirmText QR_RawImage>WalletQRImage QRLoacation>WalletTarget MyLoacation>WalletAddress S_MyLoacation>WalletAddressFull",
-            "Wallet/WalletMain | WalletWindowsSet ESC_WalletBackMain | SafeTips>WalletSafeTip FirstSet>WalletFirstPass TransAccTipInside>WalletTipIn TransAccTipOutside>WalletTipOut TransOut>WalletTradePass Mask>WalletMask Mask_>WalletMask TransLog>WalletLogs TradeSucess>WalletSuc",
+            "Wallet/WalletMain | WalletWindowsSet ESC_WalletBackMain | SafeTips>WalletSafeTip FirstSet>WalletFirstPass TransAccTipInside>WalletTipIn TransAccTipOutside>WalletTipOut TransOut>WalletTradePass Mask>WalletMask Mask_>WalletMaskSet TransLog>WalletLogs TradeSucess>WalletSuc",
             "WalletMain/WalletAddress | Text",
             "WalletMain/WalletCopy | CopyLocation",
             "WalletMain/WalletPassBt | Query_Pass Image Button | HasPass>NoTradePassword",
@@ -118,7 +118,7 @@ public static class Scenes
             "-WalletCards/WalletCardBack",
             "WalletOut/WalletSendBt | Button ButtonClick WalletClick",
             "-WalletOut/WalletTradePass",
-            "WalletTradePass/WalletSms1 | PhoneCode PhoneCodeTimer Image Button | PhoneCodeExist=true m_PhoneCode>WalletSms1 m_CodeType=WalletTrans m_UnClick=1 m_backTime=60 m_curBt>WalletSms1 m_nText>WalletSms1Text m_spr:2",
+            "WalletTradePass/WalletSms1 | PhoneCodeTimer PhoneCode Image Button | PhoneCodeExist=true m_PhoneCode>WalletSms1 m_CodeType=WalletTrans m_UnClick=1 m_backTime=60 m_curBt>WalletSms1 m_nText>WalletSms1Text m_spr:2",
             "WalletTradePass/WalletSms1Text | Text",
             "-WalletOut/WalletConfirm",
             "WalletConfirm/WalletConfirmText | Text",
@@ -128,7 +128,7 @@ public static class Scenes
             "WalletSafeTip/WalletAgree | Toggle ToggleStart | SafeTipConfirmBtn>WalletAgreeBt",
             "WalletSafeTip/WalletAgreeBt | Image Button",
             "-Wallet/WalletFirstPass",
-            "WalletFirstPass/WalletSms0 | PhoneCode PhoneCodeTimer Image Button | PhoneCodeExist=true m_PhoneCode>WalletSms0 m_CodeType=WalletFirst m_UnClick=1 m_backTime=60 m_curBt>WalletSms0 m_nText>WalletSms0Text m_spr:2",
+            "WalletFirstPass/WalletSms0 | PhoneCodeTimer PhoneCode Image Button | PhoneCodeExist=true m_PhoneCode>WalletSms0 m_CodeType=WalletFirst m_UnClick=1 m_backTime=60 m_curBt>WalletSms0 m_nText>WalletSms0Text m_spr:2",
             "WalletFirstPass/WalletSms0Text | Text",
             "-Wallet/WalletOpenWin",
             "WalletOpenWin/WalletOpenBox",
@@ -141,7 +141,7 @@ public static class Scenes
             "Recharge/CouponPrice*6 | Text",
             // panel 11: the trade password reset with an SMS code
             "-Panels/TradePassword | PassChange BitInPanelManage | m_Pre>WalletTip",
-            "TradePassword/TradePassSms | PhoneCode PhoneCodeTimer Image Button | PhoneCodeExist=true m_PhoneCode>TradePassSms m_CodeType=ForgetTrans m_UnClick=1 m_backTime=60 m_curBt>TradePassSms m_nText>TradePassSmsText m_spr:2",
+            "TradePassword/TradePassSms | PhoneCodeTimer PhoneCode Image Button | PhoneCodeExist=true m_PhoneCode>TradePassSms m_CodeType=ForgetTrans m_UnClick=1 m_backTime=60 m_curBt>TradePassSms m_nText>TradePassSmsText m_spr:2",
             "TradePassword/TradePassSmsText | Text",
             // panel 18: the real-name form, the three ID photos, the uploading/result window
             "-Panels/RealName | RealNameWriteEnd HttpMsgBack RealNameClickLimit Button BitInPanelManage | Msg>WalletTip m_Loading>RealNameLoading SucPan>RealNameLoading",
