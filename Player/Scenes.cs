@@ -107,6 +107,7 @@ public static class Scenes
             "RealNameBt/RealNameBtMark",
             // the tip the wallet, trade-password and real-name scripts clone under WalletTips
             "WalletTip | Text",
+            "WalletSmsTimer | SendCodeTimer | m_BackTime:3",
             // the SMS buttons (PhoneCodeTimer) start clickable by themselves: SendCodeTimer, which would set them, needs
             // m_BackTime:3, a float array the table can't write yet
             // panel 9: page 0 (address, QR window, log slide-in), page 1 (transfer out: card, address, amount); the windows
@@ -129,9 +130,11 @@ public static class Scenes
             "WalletLog2/WalletLog2Icon | Image",
             "WalletLog2/WalletLog2Text*4 | Text",
             "-Wallet/WalletOut | S_WalletManager | m_Pass>WalletTradePass",
-            "WalletOut/WalletTarget | InputField",
-            "WalletOut/WalletAmount | InputField",
+            "WalletOut/WalletTarget | InputField | m_TextComponent>WalletTargetText",
+            "WalletTarget/WalletTargetText | Text",
+            "WalletOut/WalletAmount | InputField | m_Placeholder>WalletAmountHint m_TextComponent>WalletAmountText",
             "WalletAmount/WalletAmountHint | Text",
+            "WalletAmount/WalletAmountText | Text",
             "WalletOut/WalletRange | Text",
             "WalletOut/WalletFee | Text",
             "WalletOut/WalletTotal | Text",

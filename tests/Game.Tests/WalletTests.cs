@@ -340,9 +340,7 @@ public class WalletTests : IDisposable
     public void W10_TransferLimitsAreShown()
     {
         var pan = Wallet(r => GiveWallet(r, NewAddress()));
-        // the table can't set an InputField's placeholder (an engine field): set here as the scene holds it
         var amount = On<TransPassJudge>().m_Amount;
-        amount.placeholder = amount.transform.GetChild(0).GetComponent<Text>();
         pan.SwitchPanel(true);
         Assert.Equal("单笔最低转账数量10.0000", amount.placeholder.GetComponent<Text>().text);
         Assert.Equal("每次转账收取1%的手续费", On<WalletDataRead>().FeeTrans.text);
