@@ -17,6 +17,8 @@ public static class Scenes
     //   field:A+B     a new object holding components A and B; field:-A+B keeps it inactive (the code turns it on)
     //   field>A,B*    the table's objects named A, B0, B1.. (the object, or its component of the field's type; an array
     //                 takes them in order); a name with no line of its own gets a blank inactive object
+    //   event>A.M     a UnityEvent calls method M of the table's object A
+    // Fields are the game scripts' and the engine components' (Toggle m_IsOn, InputField m_Placeholder...).
     // Other engine references get blank objects (Engine.FillBlankReferences); references to game scripts get the
     // scene's object holding that script. An object whose tag is already held by an object kept through scene
     // loads (DontDestroyOnLoad) is not made again. The first scene has no name in the code; here it is "Start".
@@ -298,6 +300,7 @@ public static class Scenes
         string name = set.Substring(0, set.IndexOf('>'));
         var owners = go.GetComponents<Component>().Select(c => (c, FieldOf(c.GetType(), name))).Where(x => x.Item2 != null).ToList();
         if (owners.Count == 0) throw new ArgumentException("Player: no field " + name + " on " + go.name);
+        if (owners[0].Item2.FieldType == typeof(UnityEngine.Events.UnityEvent)) { Listen(owners[0].c, owners[0].Item2, set.Substring(name.Length + 1), named); return; }
         var objs = new List<GameObject>();
         foreach (var n in set.Substring(name.Length + 1).Split(','))
             if (n.EndsWith("*")) for (int k = 0; named.TryGetValue(n.TrimEnd('*') + k, out var o); k++) objs.Add(o);
@@ -312,6 +315,20 @@ public static class Scenes
             Array.Copy(vals, a, vals.Length);
             f.SetValue(owner, list ? Activator.CreateInstance(f.FieldType, a) : a);
         }
+    }
+
+    /// <summary>event>A.Method,B.Method: the event calls those methods of the table's objects A, B (as the Inspector wires it).</summary>
+    static void Listen(Component owner, FieldInfo f, string targets, Dictionary<string, GameObject> named)
+    {
+        var ev = (UnityEngine.Events.UnityEvent)f.GetValue(owner) ?? new UnityEngine.Events.UnityEvent();
+        foreach (var t in targets.Split(','))
+        {
+            int dot = t.IndexOf('.');
+            var m = named[t.Substring(0, dot)].GetComponents<MonoBehaviour>()
+                .Select(c => (c, c.GetType().GetMethod(t.Substring(dot + 1), Type.EmptyTypes))).First(x => x.Item2 != null);
+            ev.AddListener(() => m.Item2.Invoke(m.c, null));
+        }
+        f.SetValue(owner, ev);
     }
 
     static FieldInfo FieldOf(Type t, string name)
