@@ -71,11 +71,11 @@ public class AuctionList : MonoBehaviour {
         m_AM.m_AGList.m_curList.SortCurListByPrice(reverse);
         if (reverse)
         {
-            m_curSortType = SortType.PrePrice;
+            m_curSortType = SortType.Price;
         }
         else
         {
-            m_curSortType = SortType.Price;
+            m_curSortType = SortType.PrePrice;
         }
         ReloadView();
     }
