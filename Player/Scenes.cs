@@ -111,8 +111,8 @@ public static class Scenes
             "DetailTank/DetailTankDesc",
             "DetailTankDesc/DetailTankText | Text",
             "DetailTank/BagTankSell | BagToAuction",
-            // panel 17: the owned tanks, and the tank's detail with its sell button
-            "-Panels/TankAssets",
+            // panel 17 (back button and Escape): the owned tanks, and the tank's detail with its sell button
+            "-Panels/TankAssets | BitInPanelManage EscBackMain",
             "TankAssets/TankAssetList | TankAssetManager | Pre_TankAsset>TankCard",
             "TankAssets/TankAssetData#TankAsset | TankAssetDataList | m_HopObj>TankHope",
             "-TankAssets/TankHope",
@@ -120,8 +120,8 @@ public static class Scenes
             "TankHope/TankHopeDesc",
             "TankHopeDesc/TankHopeText | Text",
             "TankHope/TankHopeSell | AssetToAuction",
-            // panel 4: list and my auctions tabs, search, a listing's page with the bid and buy-out windows, the sell page, the price trend
-            "-Panels/Auction#AuctionManage | AuctionBack AuctionManage AuctionCtrl AuctionList AuctionHandle AuctionGuideInit | m_TextPrab:Text m_BuyPanel>AuctionBuy m_SellPanel>AuctionSell m_GoodsPriceDetail>AuctionPrice m_curListView>AuctionRow* m_curFindListView>AuctionFound* m_Obj>AuctionGuide",
+            // panel 4 (back button; Escape through AuctionBack): list and my auctions tabs, search, a listing's page with the bid and buy-out windows, the sell page, the price trend
+            "-Panels/Auction#AuctionManage | AuctionBack AuctionManage AuctionCtrl AuctionList AuctionHandle AuctionGuideInit BitInPanelManage | m_TextPrab:Text m_BuyPanel>AuctionBuy m_SellPanel>AuctionSell m_GoodsPriceDetail>AuctionPrice m_curListView>AuctionRow* m_curFindListView>AuctionFound* m_Obj>AuctionGuide",
             "-Auction/AuctionGuide",
             "Auction/AuctionTabAll | Toggle MyAuctionToggle | m_MyPanel>AuctionMain m_OtherPanel>AuctionMine m_otherTog>AuctionTabMy",
             "Auction/AuctionTabMy | Toggle MyAuctionToggle | m_MyPanel>AuctionMine m_OtherPanel>AuctionMain m_otherTog>AuctionTabAll disState=true",
