@@ -12,7 +12,8 @@ public static class Scenes
     // One line per object: "[-][Parent/]name[*N][#tag] | components | settings". -name stays inactive (the code turns
     // it on); Parent/name is a child of the table's object Parent (on screen only while it is); name*N makes N objects
     // name0..name(N-1), with # in their settings standing for the index. Settings, as the Inspector would hold them:
-    //   field=value   a number, bool, string or enum; @Name is the TextAsset Name of the xml_config bundle
+    //   field=value   a number, bool, string or enum; @Name is the TextAsset Name of the xml_config bundle; new is a
+    //                 new instance of the field's serialized class (as Unity's serializer makes it)
     //   field:N       an array of N blank objects (GameObjects are inactive panels)
     //   field:A+B     a new object holding components A and B; field:-A+B keeps it inactive (the code turns it on)
     //   field>A,B*    the table's objects named A, B0, B1.. (the object, or its component of the field's type; an array
@@ -123,7 +124,7 @@ public static class Scenes
             "TankHopeDesc/TankHopeText | Text",
             "TankHope/TankHopeSell | AssetToAuction",
             // panel 4 (back button; Escape through AuctionBack): list and my auctions tabs, search, a listing's page with the bid and buy-out windows, the sell page, the price trend
-            "-Panels/Auction#AuctionManage | AuctionBack AuctionManage AuctionCtrl AuctionList AuctionHandle AuctionGuideInit BitInPanelManage | m_TextPrab:Text m_BuyPanel>AuctionBuy m_SellPanel>AuctionSell m_GoodsPriceDetail>AuctionPrice m_curListView>AuctionRow* m_curFindListView>AuctionFound* m_Obj>AuctionGuide",
+            "-Panels/Auction#AuctionManage | AuctionBack AuctionManage AuctionCtrl AuctionList AuctionHandle AuctionGuideInit BitInPanelManage | m_TextPrab:Text m_BuyPanel>AuctionBuy m_SellPanel>AuctionSell m_GoodsPriceDetail>AuctionPrice m_curListView>AuctionRow* m_curFindListView>AuctionFound* m_Obj>AuctionGuide myEvent>AuctionMine.UpdateView",
             "-Auction/AuctionGuide",
             "Auction/AuctionTabAll | Toggle MyAuctionToggle | m_MyPanel>AuctionMain m_OtherPanel>AuctionMine m_otherTog>AuctionTabMy",
             "Auction/AuctionTabMy | Toggle MyAuctionToggle | m_MyPanel>AuctionMine m_OtherPanel>AuctionMain m_otherTog>AuctionTabAll disState=true",
@@ -142,13 +143,13 @@ public static class Scenes
             "-Auction/AuctionMine | MyAuctionList | m_MyPrefab>AuctionMyRow m_SellPar>AuctionMySell m_BuyPar>AuctionMyBuy",
             "AuctionMine/AuctionMySell",
             "AuctionMine/AuctionMyBuy",
-            "-Auction/AuctionBuy | GoodsDetailManage AuctionPeek | m_HeadItem>AuctionBuyHead m_AuctionWin>AuctionBid m_FixedAuctionWin>AuctionBuyOut m_Par>AuctionMain m_curBt>AuctionBidBt m_maxBt>AuctionBuyOutBt",
+            "-Auction/AuctionBuy | GoodsDetailManage AuctionPeek | m_Seletct=new m_HeadItem>AuctionBuyHead m_AuctionWin>AuctionBid m_FixedAuctionWin>AuctionBuyOut m_Par>AuctionMain m_curBt>AuctionBidBt m_maxBt>AuctionBuyOutBt",
             "AuctionBuy/AuctionBuyHead | SelectItem",
             "AuctionBuy/AuctionBidBt | Image Button",
             "AuctionBuy/AuctionBuyOutBt | Image Button",
             "-AuctionBuy/AuctionBid | Text MinPriceSetTxt AuctionPeek | m_Txt>AuctionBid",
             "-AuctionBuy/AuctionBuyOut | Text SetInfoStr AuctionPeek | m_Text>AuctionBuyOut",
-            "-Auction/AuctionSell | SetAuction AuctionPeek | m_TankItemObj>AuctionSellTank m_GoodsItem>AuctionSellGoods",
+            "-Auction/AuctionSell | SetAuction AuctionPeek | m_curAgu=new m_TankItemObj>AuctionSellTank m_GoodsItem>AuctionSellGoods",
             "-AuctionSell/AuctionSellTank | GetAssetDataByNumber",
             "-AuctionSell/AuctionSellGoods | GetAssetDataByNumber",
             "AuctionSell/AuctionSellNum | InputField SetSellNum | m_IF>AuctionSellNum",
@@ -370,6 +371,7 @@ public static class Scenes
         object v;
         if (set[i] == '=')
             v = val.StartsWith("@") ? AssetLoad.ABXmlFile.LoadAsset<TextAsset>(val.Substring(1))
+              : val == "new" ? Activator.CreateInstance(f.FieldType)
               : f.FieldType.IsEnum ? Enum.Parse(f.FieldType, val)
               : Convert.ChangeType(val, f.FieldType, CultureInfo.InvariantCulture);
         else if (int.TryParse(val, out int n))

@@ -26,7 +26,7 @@ public class GoodsDetailManage : MonoBehaviour
     public Sprite m_SprClose;
 
     [SerializeField]
-    protected AuctionGoodsUint m_Seletct = new AuctionGoodsUint();
+    protected AuctionGoodsUint m_Seletct;
 
     protected AuctionManage m_AM;
 

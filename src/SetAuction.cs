@@ -14,7 +14,7 @@ public class SetAuction : MonoBehaviour
     /// <summary>
     /// 当前物品
     /// </summary>
-    public AuctionGoodsUint m_curAgu = new AuctionGoodsUint();
+    public AuctionGoodsUint m_curAgu;
     /// <summary>
     /// 坦克显示item
     /// </summary>

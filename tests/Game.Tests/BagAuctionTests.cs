@@ -320,7 +320,6 @@ public class BagAuctionTests
             bid.BidderRole = role.RoleId; bid.BidderName = role.Name; bid.Bids = 1; bid.Price = Money.Of(6, 0);
         }
         var my = Panel(MainPanelName.Auction).GetComponentInChildren<MyAuctionList>(true);
-        AM.myEvent.AddListener(my.UpdateView);                     // the scene's persistent listener (the table holds none)
         Open(MainPanelName.Auction);
         On<MyAuctionToggle>("AuctionTabMy").ValueChange(true);
         Assert.True(Engine.RunUntil(() => my.m_SellPar.childCount == 1 && my.m_BuyPar.childCount == 1, 5));
