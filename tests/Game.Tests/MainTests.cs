@@ -12,8 +12,6 @@ using static TestHost;
 
 public class MainTests
 {
-    static Text NewText(string name) => new GameObject(name).AddComponent<Text>();   // TEMP-P1
-
     static string LastScene => Engine.LoadedScenes.LastOrDefault();
 
     /// <summary>A new data folder and the Player's first scene; the next scenes follow from the table.</summary>
