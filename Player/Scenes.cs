@@ -78,11 +78,11 @@ public static class Scenes
             "LangDownload/LangProgress | Text",
             "Home/RankButton | UIAnim | m_WinPanel>Ranks",
             "-Home/Ranks",
-            "Ranks/RankList | GetRankList | m_MaxTime=30",
+            "Ranks/RankList | GetRankList shaco.ListView | m_MaxTime=30 m_List>RankList itemPrefab>RankRow",
             "-RankList/RankRow | Image",
             "Ranks/MyRank | PlayerRank | m_txt>MyRankText*",
             "MyRank/MyRankText*4 | Text",
-            "Ranks/WealthList | GetCoinList | m_MaxTime=30",
+            "Ranks/WealthList | GetCoinList shaco.ListView | m_MaxTime=30 m_List>WealthList itemPrefab>WealthRow",
             "-WealthList/WealthRow | Image WealthData | m_Txt>WealthText* m_Head>WealthHead",
             "WealthRow/WealthText*3 | Text",
             "WealthRow/WealthHead | Image",
@@ -389,7 +389,7 @@ public static class Scenes
     }
 
     static Type FindType(string n) =>
-        GameAsm.GetType(n) ?? UiAsm.GetType("UnityEngine.UI." + n) ?? EngineAsm.GetType("UnityEngine." + n) ?? throw new ArgumentException("Player: no script " + n);
+        GameAsm.GetType(n) ?? typeof(shaco.ListView).Assembly.GetType(n) ?? UiAsm.GetType("UnityEngine.UI." + n) ?? EngineAsm.GetType("UnityEngine." + n) ?? throw new ArgumentException("Player: no script " + n);
 
     static void Set(GameObject go, string set, List<(GameObject, bool)> made)
     {

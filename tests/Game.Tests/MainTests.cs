@@ -292,24 +292,11 @@ public class MainTests
 
     // ---------------------------------------------------------------- rankings
 
-    /// <summary>
-    /// Opens the home screen's ranks window. Its two lists get their shaco.ListView here, over their template row: the
-    /// table can't name a plug-in script (Scenes.FindType looks in the game, UI and engine assemblies only).
-    /// </summary>
     static UIAnim OpenRanks()
     {
         var button = On<UIAnim>("RankButton");
         button.OpenByScale();
-        On<GetRankList>().m_List = ListView(On<GetRankList>());
-        On<GetCoinList>().m_List = ListView(On<GetCoinList>());
         return button;
-    }
-
-    static shaco.ListView ListView(Component list)
-    {
-        var v = list.gameObject.AddComponent<shaco.ListView>();
-        v.itemPrefab = list.transform.GetChild(0).gameObject;
-        return v;
     }
 
     [Fact]
