@@ -27,26 +27,47 @@ public static class Scenes
             "UToken | UToken",
         },
         ["AssetLoad"] = new[] {
-            "Language | StartLanguage DownloadAsset | m_DownloadSuccess:-LoadSuccess",
+            "Language | StartLanguage DownloadAsset | m_DownloadSuccess:-LoadSuccess m_DownloadPanel>DownloadPanel m_DownloadError>DownloadError",
         },
         ["FileLoad"] = new[] {
             "Socket#Socket | DontDestroyOnLoad",
             "AssetLoad | AssetLoad ParXmlLanguage",
             "Tables | StateValueParse",
-            "StartRead | StartRead",
+            "StartRead | StartRead | m_DownloadTips>NetworkTips",
             "Loading | Loading ProgressBar countdown | MaxTime=3 m_Trans:2",
         },
         ["Lead"] = new[] {
             "Guide | Text DirectChange Lead",
         },
         ["Login"] = new[] {
-            "Panels#PanelManage | PanelMaange | m_Panels:6",
-            "Login | LoginAndCreate SetLogin CloseBattle | m_Msg:Text m_Prefabs:Text",
-            "Phone | InputField PhoneCode SendCode Panduan | m_RegiBt=true",
-            "Password | PasswordPan PasswordBitPan IDCode",
+            // panels by PanelName: the first one's buttons open the others (PanelMaange.SetPanel 1 log in, 2 register,
+            // 3 forgotten password); Escape goes back (BackBtESC); the tips go on LoginCanvas
+            "LoginCanvas",
+            "LoginCanvas/Login | LoginAndCreate SetLogin CloseBattle | m_Msg:Text m_Prefabs:Text m_Pos>LoginCanvas",
+            "Panels#PanelManage | PanelMaange | m_Panels>LoginIndex,LoginForm,Register,Forget,RegisterDone,ChangeDone",
+            "Panels/LoginIndex | ULoginControl",
+            "-Panels/LoginForm | BackBtESC",
+            "-Panels/Register | BackBtESC",
+            "Register/RegPhone | InputField PhoneCode | m_RegiBt=true m_SC_Code>RegSendCode m_pan>RegMark",
+            "Register/RegSendCode | Button SendCode | m_curBt>RegSendCode",
+            "Register/RegMark | Panduan",
+            "Register/RegPassword | InputField PasswordBitPan PasswordPan",
+            "Register/RegID | InputField IDCode",
+            "Register/RegisterBt | Image Button ButtonWaitTime | m_Spr:2 m_WaitTime=3",
+            "-Panels/Forget | BackBtESC ForgetPas",
+            "Forget/ForgetPhone | InputField PhoneCode | m_RegiBt=true m_SC_Code>ForgetSendCode m_pan>ForgetMark",
+            "Forget/ForgetSendCode | Button SendCode | m_curBt>ForgetSendCode",
+            "Forget/ForgetMark | Panduan",
+            "Forget/ForgetPassword | InputField PasswordBitPan PasswordPan",
+            "-Panels/RegisterDone | BackBtESC | m_cur=1",
+            "-Panels/ChangeDone | BackBtESC | m_cur=1",
         },
         ["UChainLogin"] = new[] {
-            "ULogin | ULogin CodeCtrl | m_Panel:3 m_Prefab:Text",
+            // ULogin's panels: 0 waiting for the token login, 1 bind a phone (no account for the openId), 2 set a password
+            "UCanvas",
+            "-UPhone",
+            "UPhone/USendCode | Button USendCode | m_curBt>USendCode",
+            "ULogin | ULogin CodeCtrl | m_Panel>UWait,UPhone,UPassword m_Prefab:Text m_Par>UCanvas",
         },
         ["Main"] = new[] {
             "Main Camera#MainCamera | KnapsackManager PluginManager",
@@ -61,6 +82,10 @@ public static class Scenes
             "-Panels/Home",
 
             // account: panel 10 change password, panel 5 and the home's account-safety prompt
+            "-Panels/ChangePassword | EscBackPre",
+            "ChangePassword/CPForm | InputField LoginAndCreate PasswordPan | m_Msg:Text m_Pos>ChangePassword",
+            "-Panels/AccountSafe | EscBackMain",
+            "Home/AccountSafeTip | AccountSafePanel | Btn>AccountSafe",
 
             // bag (on the home panel), panel 4 auction house, panel 17 tank assets
 
