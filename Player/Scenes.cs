@@ -23,7 +23,10 @@ public static class Scenes
     public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
     {
         ["Start"] = new[] {
-            "VersionCode | VersionCode | Head:2 m_XmlLoad:-XmlDownload",
+            "-SystemUpdate",
+            "SystemUpdate/Mask",
+            "SystemUpdate/Content",
+            "VersionCode | VersionCode | Head:2 m_XmlLoad:-XmlDownload m_VersionError>VersionError m_SystemUpdateIns>SystemUpdate",
             "UToken | UToken",
         },
         ["AssetLoad"] = new[] {
