@@ -5,83 +5,26 @@ using System.Linq;
 using System.Xml;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 public class DownloadTests : IDisposable
 {
     readonly Action<string> m_PrevLoader = Engine.SceneLoader;
-    GameObject m_DownloadPanel, m_Success;
-    DownloadAsset m_Download;
-    bool m_Tables;
-
-    /// <summary>Each scene the game loads by name is built here as the game's scenes hold the scripts.</summary>
-    public DownloadTests() { Engine.SceneLoader = BuildScene; }
 
     public void Dispose() { Engine.SceneLoader = m_PrevLoader; Engine.Reset(); }
 
-    static GameObject Inactive(string name)
-    {
-        GameObject go = new GameObject(name);
-        go.SetActive(false);
-        return go;
-    }
-
-    /// <summary>A fresh data folder whose saved language is lang; the server is up.</summary>
-    static string NewGame(Language lang)
+    /// <summary>A fresh data folder whose saved language is lang, then the first scene from the table; the server is up.</summary>
+    static string StartGame(Language lang)
     {
         Assert.NotNull(TestHost.Server);
         string dir = TestHost.NewGame();
+        Engine.SceneLoader = Scenes.Build;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Application.platform = RuntimePlatform.Android;
         Directory.CreateDirectory(dir + "/LanguageData");
         File.WriteAllText(dir + "/LanguageData/SelectLanguage.json", lang == Language.English ? "ENGLISH\n" : "CHINESE\n");
+        Scenes.Build("Start");
         return dir;
-    }
-
-    /// <summary>The start scene: VersionCode with its hidden panels and the hidden XmlDownload object.</summary>
-    static VersionCode StartScene()
-    {
-        GameObject xml = Inactive("XmlLoad");
-        xml.AddComponent<XmlDownload>();
-        GameObject notice = Inactive("SystemUpdate");
-        new GameObject("Mask").transform.SetParent(notice.transform);
-        new GameObject("Content").transform.SetParent(notice.transform);
-        return TestHost.Make<VersionCode>(v =>
-        {
-            v.Head = new Sprite[2];
-            v.m_XmlLoad = xml;
-            v.m_VersionError = Inactive("VersionError");
-            v.m_SystemUpdateIns = notice;
-        });
-    }
-
-    void BuildScene(string name)
-    {
-        if (name == "AssetLoad")
-        {
-            // StartLanguage and DownloadAsset on one object; LoadSuccess on the hidden success panel.
-            m_Success = Inactive("DownloadSuccess");
-            m_Success.AddComponent<LoadSuccess>();
-            m_DownloadPanel = Inactive("DownloadPanel");
-            m_Download = TestHost.Make<DownloadAsset>(d =>
-            {
-                d.gameObject.AddComponent<StartLanguage>();
-                d.m_DownloadPanel = m_DownloadPanel;
-                d.m_DownloadError = Inactive("DownloadError");
-                d.m_DownloadSuccess = m_Success;
-                d.m_DownloadSlider.maxValue = 19;   // the bar counts 19 steps
-            });
-        }
-        else if (name == "FileLoad")
-        {
-            TestHost.Make<AssetLoad>(a => a.gameObject.AddComponent<ParXmlLanguage>(), "FileLoad");
-            if (m_Tables)
-            {
-                TestHost.Make<StateValueParse>();
-                TestHost.Make<WalletValue>(w => w.Transaction = AssetLoad.ABXmlFile.LoadAsset<TextAsset>("Transaction"));
-            }
-        }
     }
 
     static void RunTo(string scene) =>
@@ -99,7 +42,7 @@ public class DownloadTests : IDisposable
     // ---------------------------------------------------------------- S1
 
     [Theory]
-    [InlineData("2.0", "", "XmlLoad")]
+    [InlineData("2.0", "", "m_XmlLoad")]
     [InlineData("3.1", "", "VersionError")]
     [InlineData("2.0", "停服维护", "SystemUpdate")]
     public void S1_VersionReplyChoosesTheNextStep(string version, string notice, string shown)
@@ -109,8 +52,8 @@ public class DownloadTests : IDisposable
         {
             server.Version = version;
             server.NoticeZh = notice;
-            NewGame(Language.Chinese);
-            VersionCode v = StartScene();
+            StartGame(Language.Chinese);
+            VersionCode v = TestHost.On<VersionCode>();
             GameObject[] panels = { v.m_XmlLoad, v.m_VersionError, v.m_SystemUpdateIns };
             Assert.True(Engine.RunUntil(() => panels.Any(p => p.activeSelf), 5));
             Engine.RunFrames(2);
@@ -131,8 +74,7 @@ public class DownloadTests : IDisposable
     [Fact]
     public void S3_ConfigFilesAreSavedThenAssetLoadOpens()
     {
-        string dir = NewGame(Language.Chinese);
-        StartScene();
+        string dir = StartGame(Language.Chinese);
         RunTo("AssetLoad");
 
         Assert.Equal("AssetLoad", SceneManager.GetActiveScene().name);
@@ -149,14 +91,14 @@ public class DownloadTests : IDisposable
     [Fact]
     public void S4_LanguageBundleIsDownloadedWithProgressThenFileLoadOpens()
     {
-        string dir = NewGame(Language.Chinese);
-        StartScene();
+        string dir = StartGame(Language.Chinese);
         RunTo("AssetLoad");
-        Assert.True(Engine.RunUntil(() => m_Success.activeSelf, 10));
+        DownloadAsset download = TestHost.On<DownloadAsset>();
+        Assert.True(Engine.RunUntil(() => download.m_DownloadSuccess.activeSelf, 10));
 
-        Assert.True(m_DownloadPanel.activeSelf);
-        Assert.Equal("<color=#02E41B>下载完成</color>", m_Download.m_DownloadText.text);
-        Assert.Equal(19f, m_Download.m_DownloadSlider.value);
+        Assert.True(download.m_DownloadPanel.activeSelf);
+        Assert.Equal("<color=#02E41B>下载完成</color>", download.m_DownloadText.text);
+        Assert.Equal(1f, download.m_DownloadSlider.normalizedValue);
         Assert.False(Engine.LoadedScenes.Contains("FileLoad"));   // LoadSuccess waits 1.5 s
         RunTo("FileLoad");
         Assert.True(File.Exists(dir + "/LanguageData/tex_cn"));
@@ -171,9 +113,8 @@ public class DownloadTests : IDisposable
     [InlineData(Language.English, "tex_en", "content_ENG")]
     public void S6_LanguageTableAndSpritesLoadInTheSavedLanguage(Language lang, string bundle, string column)
     {
-        NewGame(lang);
         ParXmlLanguage.LangList.Clear();
-        StartScene();
+        StartGame(lang);
         RunTo("FileLoad");
 
         var expected = Rows("language.xml", "language").Cast<XmlNode>().Select(n => Attr(n, column)).ToList();
@@ -188,12 +129,8 @@ public class DownloadTests : IDisposable
     [Fact]
     public void S7_DataTablesFillTheGameLists()
     {
-        m_Tables = true;
         PayTimeCtrl.m_StartTime = PayTimeCtrl.m_EndTime = DateTime.MinValue;
-        NewGame(Language.English);
-        StartScene();
-        RunTo("FileLoad");
-        Engine.Frame();   // StateValueParse.Start and WalletValue.Start
+        TestHost.EnterLobby();   // FileLoad's StateValueParse, Main's WalletValue and KnapsackManager
         var lang = ParXmlLanguage.LangList;
 
         XmlNode garage = Rows("appgarage.xml", "garage")[1];
@@ -211,8 +148,7 @@ public class DownloadTests : IDisposable
         Assert.Equal("0.01", WalletValue.m_TransactionData.m_TransactionFee);
         Assert.Equal("60", WalletValue.m_TransactionData.m_renameFee);
 
-        // Main scene: the bag reads the item table from the same bundle.
-        KnapsackManager bag = TestHost.Make<KnapsackManager>(null, "Main Camera");
+        KnapsackManager bag = TestHost.On<KnapsackManager>();
         Assert.Equal(lang[int.Parse(Attr(Rows("ItemData.xml", "goods")[1], "desc"))], bag.GetGoodsWithID(2002).m_Property.description);
         Assert.Empty(Engine.Exceptions);
     }
@@ -222,17 +158,16 @@ public class DownloadTests : IDisposable
     [Fact]
     public void SecondStartWithCurrentFilesSkipsTheBundleDownload()
     {
-        NewGame(Language.English);
-        StartScene();
+        string bundle = StartGame(Language.English) + "/LanguageData/tex_en";
         RunTo("FileLoad");
+        DateTime written = File.GetLastWriteTimeUtc(bundle);
 
         Engine.Reset();
-        StartScene();
+        Scenes.Build("Start");
         RunTo("FileLoad");
 
         Assert.Equal(new[] { "AssetLoad", "FileLoad" }, Engine.LoadedScenes);
-        Assert.False(m_DownloadPanel.activeSelf);
-        Assert.False(m_Success.activeSelf);
+        Assert.Equal(written, File.GetLastWriteTimeUtc(bundle));
         Assert.Equal("Login successful", ParXmlLanguage.LangList[0]);
     }
 }

@@ -12,24 +12,21 @@ public class JoinTests
     [Fact]
     public void AlreadyLoggedInReachesLoginErrorUntilItsListenerIsRemoved()
     {
-        TestHost.NewGame();
-        LoginError error = TestHost.Make<LoginError>();
-        TestHost.Make<BattleHandle>();
-        BattleSocketMsg.Ins.m_Info.Clear();
-        BattleSocketMsg.Ins.m_BRL = new BattleReceviceLogin();
+        TestHost.EnterLobby();
+        LoginError error = TestHost.On<LoginError>();
         BattleSocketMsg.Ins.m_BRL.m_btHandleResult = 2;   // 用户已经在线
 
+        error.enabled = false;   // OnDisable removes the listeners
         BattleSocketMsg.Ins.m_Info.Enqueue(BattleSockeInfo.LOGIN_ROLE);
         Engine.Frame();
-        Assert.True(error.m_Pos.activeSelf);
-        Assert.True(LoginError.bGoLogin);
-
-        error.gameObject.SetActive(false);   // OnDisable removes the listeners
-        error.m_Pos.SetActive(false);
-        BattleSocketMsg.Ins.m_Info.Enqueue(BattleSockeInfo.LOGIN_ROLE);
-        Engine.Frame();
-        Assert.False(error.m_Pos.activeSelf);
         Assert.Empty(BattleSocketMsg.Ins.m_Info);
+        Assert.False(LoginError.bGoLogin);
+
+        error.enabled = true;
+        BattleSocketMsg.Ins.m_Info.Enqueue(BattleSockeInfo.LOGIN_ROLE);
+        Engine.Frame();
+        Assert.True(LoginError.bGoLogin);
+        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes[Engine.LoadedScenes.Count - 1] == "Login"));
     }
 
     [Fact]
@@ -61,10 +58,11 @@ public class JoinTests
     public void LoginPacketFromTheLoginSceneHasTheWireWidths()
     {
         TestHost.NewGame();
-        LoginAndCreate login = TestHost.Make<LoginAndCreate>();
+        Scenes.Build("Login");
         Engine.Frame();   // Start fills the packet
+        LoginAndCreate login = TestHost.On<LoginAndCreate>();
         login.SetLoginAmount("13800000000");
-        login.SetLoginPassword("123456");
+        login.SetLoginPassword("abc12345");
         object info = typeof(LoginAndCreate).GetField("m_Login", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(login);
 
         byte[] bytes = new Converter().SomeObjetToByte(info, SockeInfo.LOGIN);

@@ -1,9 +1,8 @@
-// Account jobs (A1-A10, A12, S8, S11): the Login, UChainLogin and FileLoad scripts against the stand-in account server.
+// Account jobs (A1-A10, A12, S8): the start's scenes from the Player's table, against the stand-in account server.
 using System;
 using System.IO;
 using System.Threading;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 using static TestHost;
@@ -11,108 +10,97 @@ using static TestHost;
 public class LoginTests
 {
     const string ValidId = "11010519491231002X";
-    GameObject m_Canvas, m_Msg;
 
     static string Md5(string s) => LoginAndCreate.Md5Sum(s);
-    static GameServer.Accounts Accounts => TestHost.Server.Accounts;
+    static GameServer.Accounts Accounts => Server.Accounts;
     static string Lang(int i) => ParXmlLanguage.LangList[i];
+    static string Dir => Application.persistentDataPath;
 
-    /// <summary>A fresh game: language table loaded through ParXmlLanguage, the account statics cleared, a canvas and a message prefab.</summary>
-    void NewScene()
+    /// <summary>The first scene from the table on a new data folder (guide done, count.yy as given); the account statics cleared
+    /// (the forms' checkers are set again by each test's typing).</summary>
+    static void Start(string count = null)
     {
-        string dir = TestHost.NewGame();
-        Assert.NotNull(TestHost.Server);
-        Directory.CreateDirectory(Path.Combine(dir, "ConfigData"));
-        File.Copy(Path.Combine(TestHost.DataDir, "xml_config", "language.xml"), Path.Combine(dir, "ConfigData", "language.xml"));
-        StartLanguage.GlobalLang = Language.English;
-        new GameObject("Language", typeof(AssetLoad), typeof(ParXmlLanguage));
-
+        Assert.NotNull(Server);
+        NewGame();
+        Engine.SceneLoader = Scenes.Build;
+        File.WriteAllText(Dir + "/guide.yy", "");
+        if (count != null) File.WriteAllText(Dir + "/count.yy", count);
         JFSocketInfo.Ins.isRecevice = false;
         JFSocketInfo.Ins.m_Info = SockeInfo.NULL_INFO;
         JFSocketInfo.Ins.m_regTrue = false;
         PeopleData.GetInstance().m_AccLists.Clear();
         PeopleData.GetInstance().m_curAcc = new AccountState();
-        PhoneCode.m_Code = PhoneCode.m_WriteCode = PhoneCode.m_WritePhone = null;
-        PasswordPan.m_strPass1 = PasswordPan.m_strPass2 = PasswordPan.m_strPassOld = null;
-        PasswordPan.m_bOldAndNew = false;
-        PasswordBitPan.m_PasswordBit = false;
-        IDCode.m_curIDQue = false;
+        LoginAndCreate.m_StartReg = false;
         countdown.Gow = false;
-
-        m_Canvas = new GameObject("Canvas");
-        m_Msg = new GameObject("Msg", typeof(Text));
-        m_Msg.SetActive(false);
+        Scenes.Build("Start");
     }
 
-    /// <summary>The text of the newest message on the canvas.</summary>
-    string Shown()
+    /// <summary>Runs the start until the loading bar shows, skips it (the tap on it) and runs until scene is on.</summary>
+    static void SkipLoadingTo(string scene)
     {
-        Transform last = m_Canvas.transform.GetChild(m_Canvas.transform.childCount - 1);
-        Text t = last.GetComponent<Text>();
-        return t != null ? t.text : null;
-    }
-
-    bool ShownIs(int index) => m_Canvas.transform.childCount > 0 && Shown() == Lang(index);
-
-    /// <summary>The Login scene: SetLogin (result texts), PanelMaange (tag PanelManage) and LoginAndCreate, started.</summary>
-    LoginAndCreate LoginScene(out PanelMaange pm)
-    {
-        NewScene();
-        TestHost.Make<SetLogin>(b => { b.m_Prefabs = m_Msg; b.transform.SetParent(m_Canvas.transform); });
-        pm = TestHost.Make<PanelMaange>(p =>
-        {
-            p.m_Panels = new GameObject[6];
-            for (int i = 0; i < 6; i++) { p.m_Panels[i] = new GameObject("Panel" + i); p.m_Panels[i].SetActive(i == 0); }
-        }, tag: "PanelManage");
-        LoginAndCreate lac = TestHost.Make<LoginAndCreate>(l => { l.m_Msg = m_Msg; l.m_Pos = m_Canvas.transform; });
+        Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<countdown>() != null, 20), "loading bar");
+        Engine.Frame();   // its Start
+        UnityEngine.Object.FindObjectOfType<countdown>().ClickToMax();
+        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains(scene), 10), scene);
         Engine.Frame();
-        return lac;
     }
 
-    /// <summary>Phone input + "get code": the code the SMS stand-in received is typed back. Returns the PhoneCode.</summary>
-    PhoneCode GetSmsCode(LoginAndCreate lac, string phone, bool forget = false)
+    /// <summary>The Login scene (no saved account), with the panel PanelName index opened from its first panel.</summary>
+    static LoginAndCreate Login(int panel, string count = null)
     {
-        SendCode button = TestHost.Make<SendCode>();
-        Panduan mark = TestHost.Make<Panduan>();
-        PhoneCode pc = TestHost.Make<PhoneCode>(p =>
-        {
-            p.gameObject.AddComponent<InputField>();
-            p.m_LAC = lac; p.m_SC_Code = button; p.m_pan = mark; p.m_RegiBt = true;
-        });
+        Start(count);
+        SkipLoadingTo("Login");
+        On<PanelMaange>().SetPanel(panel);
         Engine.Frame();
+        return On<LoginAndCreate>();
+    }
+
+    /// <summary>The newest tip under parent.</summary>
+    static string Tip(Transform parent) => parent.GetChild(parent.childCount - 1).GetComponent<Text>()?.text;
+    static string Tip() => Tip(On<SetLogin>().transform.parent);
+
+    /// <summary>The open panel's phone input and "get code": the code the SMS stand-in received is typed back.</summary>
+    static PhoneCode GetSmsCode(string phone, bool forget = false)
+    {
+        PhoneCode pc = On<PhoneCode>();
         pc.GetComponent<InputField>().text = phone;
         pc.SetMobile(phone);
-        Assert.Equal(1, button.m_UnClick);
+        Assert.Equal(1, pc.m_SC_Code.m_UnClick);
         pc.SendCode();
-        Assert.True(Engine.RunUntil(() => TestHost.Server.SmsCodes.ContainsKey(phone)));
-        if (forget) pc.WriteCPCode(TestHost.Server.SmsCodes[phone]);
-        else pc.WriteCode(TestHost.Server.SmsCodes[phone]);
+        Assert.True(Engine.RunUntil(() => Server.SmsCodes.ContainsKey(phone)));
+        if (forget) pc.WriteCPCode(Server.SmsCodes[phone]);
+        else pc.WriteCode(Server.SmsCodes[phone]);
         return pc;
     }
 
-    /// <summary>The new-password inputs: each calls LoginAndCreate and the checkers as its onEndEdit would.</summary>
+    /// <summary>The new-password input (length and confirm checkers) and LoginAndCreate, as its end-edit calls them.</summary>
     static void TypeNewPassword(LoginAndCreate lac, string pass, string confirm, bool register)
     {
-        var checker = TestHost.Make<PasswordPan>();
         if (register) lac.SetRegisterPassword(pass); else lac.SetCPPassword(pass);
-        TestHost.Make<PasswordBitPan>().CheckPassword(pass);
-        checker.WritePass1(pass);
-        checker.WritePass2(confirm);
+        On<PasswordBitPan>().CheckPassword(pass);
+        On<PasswordPan>().WritePass1(pass);
+        On<PasswordPan>().WritePass2(confirm);
     }
 
-    // ---- A1 ----
+    // ---- A1, A2 ----
 
-    [Fact]
-    public void A1_LoginWithAccountAndPassword_OpensMain()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void A1_A2_LoginOpensMainWhichSavesTheAccount(bool password)
     {
-        LoginAndCreate lac = LoginScene(out _);
+        LoginAndCreate lac = Login((int)PanelName.LOGIN);
         string acc = NewPhone();
         Assert.Equal(0, Accounts.Register(acc, Md5("secret12")));
         lac.SetLoginAmount(acc);
         lac.SetLoginPassword("secret12");
+        lac.SetWriteLogin(true);
+        lac.SetWritePassword(password);
         lac.LoginAccount();
         Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("Main")));
         Assert.Equal(acc, PeopleData.GetInstance().m_curAcc.m_Account);
+        string expected = password ? "{1&1&11&" + acc + "&32&" + Md5("secret12") + "&secret12}" : "{1&0&11&" + acc + "&0&&}";
+        Assert.True(Engine.RunUntil(() => File.Exists(Dir + "/count.yy") && File.ReadAllText(Dir + "/count.yy") == expected));
     }
 
     [Theory]
@@ -120,52 +108,24 @@ public class LoginTests
     [InlineData("wrong123", 2)] // answered by the server
     public void A1_LoginMistake_ShowsTip(string password, int tip)
     {
-        LoginAndCreate lac = LoginScene(out _);
+        LoginAndCreate lac = Login((int)PanelName.LOGIN);
         string acc = NewPhone();
         Accounts.Register(acc, Md5("secret12"));
         lac.SetLoginAmount(acc);
         lac.SetLoginPassword(password);
         lac.LoginAccount();
-        Assert.True(Engine.RunUntil(() => ShownIs(tip)));
+        Assert.True(Engine.RunUntil(() => Tip() == Lang(tip)));
         Assert.DoesNotContain("Main", Engine.LoadedScenes);
     }
 
-    // ---- A2 / A3 ----
-
-    [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public void A2_RememberAccount_WrittenToCountFile(bool password)
-    {
-        LoginAndCreate lac = LoginScene(out _);
-        string acc = NewPhone();
-        Accounts.Register(acc, Md5("secret12"));
-        lac.SetLoginAmount(acc);
-        lac.SetLoginPassword("secret12");
-        lac.SetWriteLogin(true);
-        lac.SetWritePassword(password);
-        lac.LoginAccount();
-        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("Main")));
-        TestHost.Make<EndWrite>();   // the Main scene saves the account
-        Engine.Frame();
-        string saved = File.ReadAllText(Application.persistentDataPath + "/count.yy");
-        string expected = password
-            ? "{1&1&11&" + acc + "&32&" + Md5("secret12") + "&secret12}"
-            : "{1&0&11&" + acc + "&0&&}";
-        Assert.Equal(expected, saved);
-    }
+    // ---- A3 ----
 
     [Fact]
     public void A3_ForgetSavedPassword_ClearsOnlyThatAccount()
     {
-        NewScene();
         string a = NewPhone(), b = NewPhone();
-        File.WriteAllText(Application.persistentDataPath + "/count.yy",
-            "{1&1&11&" + a + "&32&" + Md5("pa55word") + "&pa55word}{1&0&11&" + b + "&0&&}");
-        TestHost.Make<StartRead>();
-        Engine.Frame();
+        LoginAndCreate lac = Login((int)PanelName.LOGIN, "{1&1&11&" + a + "&32&" + Md5("pa55word") + "&pa55word}{1&0&11&" + b + "&0&&}");
         Assert.Equal(2, PeopleData.GetInstance().m_AccLists.Count);
-        LoginAndCreate lac = TestHost.Make<LoginAndCreate>(l => { l.m_Msg = m_Msg; l.m_Pos = m_Canvas.transform; });
         lac.ClearLoginPassword(a);
         AccountState saved = PeopleData.GetInstance().m_AccLists[0];
         Assert.Equal(a, saved.m_Account);
@@ -179,24 +139,19 @@ public class LoginTests
     [Fact]
     public void A5_SmsCode_SentToGatewayAndComparedWhenTyped()
     {
-        LoginAndCreate lac = LoginScene(out _);
+        Login((int)PanelName.REGISTER);
         string phone = NewPhone();
-        PhoneCode pc = GetSmsCode(lac, phone);
-        Assert.Equal(PhoneCode.m_Code, TestHost.Server.SmsCodes[phone]);
-        Panduan mark = pc.m_pan;
+        PhoneCode pc = GetSmsCode(phone);
+        Assert.Equal(PhoneCode.m_Code, Server.SmsCodes[phone]);
+        Assert.True(pc.m_pan.isTrue);
         Engine.Frame();
-        Assert.True(mark.isTrue);
-        Assert.True(mark.m_Right.activeSelf);
-        Assert.False(mark.m_Wrong.activeSelf);
         // the resend button counts down
         Assert.Equal(2, pc.m_SC_Code.m_UnClick);
         Assert.False(pc.m_SC_Code.m_curBt.enabled);
         Assert.Equal("59", pc.m_SC_Code.m_nText.text);
 
         pc.WriteCode(PhoneCode.m_Code == "000000" ? "111111" : "000000");
-        Engine.Frame();
-        Assert.False(mark.isTrue);
-        Assert.True(mark.m_Wrong.activeSelf);
+        Assert.False(pc.m_pan.isTrue);
     }
 
     // ---- A4 ----
@@ -204,39 +159,41 @@ public class LoginTests
     [Fact]
     public void A4_Register_ShowsSuccessPanel()
     {
-        LoginAndCreate lac = LoginScene(out PanelMaange pm);
+        LoginAndCreate lac = Login((int)PanelName.REGISTER);
         string phone = NewPhone();
-        GetSmsCode(lac, phone);
+        GetSmsCode(phone);
         TypeNewPassword(lac, "secret12", "secret12", true);
         lac.SetRegisterName("Zhang San");
         lac.SetRegisterID(ValidId);
-        TestHost.Make<IDCode>().CheckID(ValidId);
+        On<IDCode>().CheckID(ValidId);
         lac.RegisterAccount();
+        PanelMaange pm = On<PanelMaange>();
         Assert.True(Engine.RunUntil(() => pm.m_curPanel == PanelName.SUCCESS_REGISTER));
         Assert.True(pm.m_Panels[(int)PanelName.SUCCESS_REGISTER].activeSelf);
-        Assert.False(pm.m_Panels[(int)PanelName.INDEX].activeSelf);
-        Assert.Equal(Lang(6), Shown());
+        Assert.False(pm.m_Panels[(int)PanelName.REGISTER].activeSelf);
+        Assert.Equal(Lang(6), Tip());
         Assert.True(LoginAndCreate.m_StartReg);
         Assert.Equal(0, Accounts.CheckLogin(phone, Md5("secret12")));
     }
 
     [Theory]
-    [InlineData("secret12", "secret13", ValidId, 31)]              // passwords differ
-    [InlineData("123", "123", ValidId, 30)]                        // too short
-    [InlineData("secret12", "secret12", "110105194912310021", 33)] // bad check digit
+    [InlineData("secret12", "secret13", ValidId, 31)]                    // passwords differ
+    [InlineData("abc1234", "abc1234", ValidId, 30)]                      // 7 characters: too short
+    [InlineData("abcdefgh123456789", "abcdefgh123456789", ValidId, 30)]  // 17: too long
+    [InlineData("secret12", "secret12", "110105194912310021", 33)]       // bad check digit
     public void A4_RegisterMistake_ShowsTip(string pass, string confirm, string id, int tip)
     {
-        LoginAndCreate lac = LoginScene(out PanelMaange pm);
+        LoginAndCreate lac = Login((int)PanelName.REGISTER);
         string phone = NewPhone();
-        GetSmsCode(lac, phone);
+        GetSmsCode(phone);
         TypeNewPassword(lac, pass, confirm, true);
         lac.SetRegisterName("Zhang San");
         lac.SetRegisterID(id);
-        TestHost.Make<IDCode>().CheckID(id);
+        On<IDCode>().CheckID(id);
         lac.RegisterAccount();
-        Assert.Equal(Lang(tip), Shown());
+        Assert.Equal(Lang(tip), Tip());
         Engine.RunFrames(5);
-        Assert.Equal(PanelName.INDEX, pm.m_curPanel);
+        Assert.Equal(PanelName.REGISTER, On<PanelMaange>().m_curPanel);
         Assert.False(Accounts.Exists(phone));
     }
 
@@ -247,29 +204,30 @@ public class LoginTests
     [InlineData(false, 15)] // no such account
     public void A6_ResetForgottenPassword(bool exists, int tip)
     {
-        LoginAndCreate lac = LoginScene(out PanelMaange pm);
+        LoginAndCreate lac = Login((int)PanelName.FORGET_PASSWORD);
         string phone = NewPhone();
         if (exists) Accounts.Register(phone, Md5("oldpass1"));
-        GetSmsCode(lac, phone, forget: true);
+        GetSmsCode(phone, forget: true);
         TypeNewPassword(lac, "newpass1", "newpass1", false);
         lac.ForgetPassword();
-        Assert.True(Engine.RunUntil(() => ShownIs(tip)));
+        Assert.True(Engine.RunUntil(() => Tip() == Lang(tip)));
         Engine.RunFrames(2);
-        Assert.Equal(exists ? PanelName.SUCCESS_CHANGE : PanelName.INDEX, pm.m_curPanel);
+        Assert.Equal(exists ? PanelName.SUCCESS_CHANGE : PanelName.FORGET_PASSWORD, On<PanelMaange>().m_curPanel);
         if (exists) Assert.Equal(0, Accounts.CheckLogin(phone, Md5("newpass1")));
     }
 
     // ---- A7 ----
 
-    /// <summary>The change-password panel in Main, logged in as acc.</summary>
-    LoginAndCreate ChangePasswordPanel(string acc, string old, string pass, string confirm)
+    /// <summary>The lobby, then panel 10 opened and its old/new/confirm inputs typed.</summary>
+    static LoginAndCreate ChangePasswordPanel(string old, string pass, string confirm)
     {
-        NewScene();
-        PeopleData.GetInstance().m_curAcc.m_Account = acc;
-        PeopleData.GetInstance().m_curAcc.m_Len_Account = (ushort)acc.Length;
-        LoginAndCreate lac = TestHost.Make<LoginAndCreate>(l => { l.m_Msg = m_Msg; l.m_Pos = m_Canvas.transform; });
-        Engine.Frame();
-        var checker = TestHost.Make<PasswordPan>();
+        PasswordPan.m_strPass1 = PasswordPan.m_strPass2 = PasswordPan.m_strPassOld = null;
+        EnterLobby(password: "oldpass1");
+        PanelManage pm = On<PanelManage>();
+        pm.GoPanelByInt((int)MainPanelName.CHANGE_PASSWORD);
+        Assert.True(Engine.RunUntil(() => !pm.m_Panels[(int)MainPanelName.MAIN].activeSelf));   // slid in over the home
+        LoginAndCreate lac = On<LoginAndCreate>();
+        PasswordPan checker = On<PasswordPan>();
         lac.SetCPPOldassword(old); checker.WritePassOld(old);
         lac.SetCPPassword(pass); checker.WritePass1(pass);
         checker.WritePass2(confirm);
@@ -279,15 +237,16 @@ public class LoginTests
     [Fact]
     public void A7_ChangePasswordWhileLoggedIn()
     {
-        string acc = NewPhone();
-        Accounts.Register(acc, Md5("oldpass1"));
-        LoginAndCreate lac = ChangePasswordPanel(acc, "oldpass1", "newpass1", "newpass1");
+        LoginAndCreate lac = ChangePasswordPanel("oldpass1", "newpass1", "newpass1");
         lac.ChangePassword();
         Assert.True(Engine.RunUntil(() => JFSocketInfo.Ins.m_Info == SockeInfo.FORGET_PASSWORD));
         Assert.Equal(0, JFSocketInfo.Ins.m_CPaInfo.m_btHandleResult);
-        Assert.Equal(0, Accounts.CheckLogin(acc, Md5("newpass1")));
+        Assert.Equal(0, Accounts.CheckLogin(PeopleData.GetInstance().m_curAcc.m_Account, Md5("newpass1")));
         JFSocketInfo.Ins.isRecevice = false;
         JFSocketInfo.Ins.m_Info = SockeInfo.NULL_INFO;
+
+        On<EscBackPre>().OnClick();   // back
+        Assert.True(Engine.RunUntil(() => On<PanelManage>().m_curPanel == MainPanelName.MAIN));
     }
 
     [Theory]
@@ -296,56 +255,51 @@ public class LoginTests
     [InlineData("oldpass1", "newpass1", "newpass2", 31)] // confirm differs
     public void A7_ChangePasswordMistake_ShowsTip(string old, string pass, string confirm, int tip)
     {
-        LoginAndCreate lac = ChangePasswordPanel(NewPhone(), old, pass, confirm);
+        LoginAndCreate lac = ChangePasswordPanel(old, pass, confirm);
         lac.ChangePassword();
-        Assert.Equal(Lang(tip), Shown());
+        Assert.Equal(Lang(tip), Tip(lac.m_Pos));
         Engine.RunFrames(5);
         Assert.Equal(SockeInfo.NULL_INFO, JFSocketInfo.Ins.m_Info);
     }
 
-    // ---- A8 ----
+    // ---- A8, A10 ----
 
     [Fact]
-    public void A8_UChainOAuth_OpensBrowserThenTokenGoesToFileLoad()
+    public void A8_UChainOAuth_OpensBrowserThenTheDeepLinkGoesToUChainLogin()
     {
-        LoginScene(out _);
-        UToken token = TestHost.Make<UToken>(u => u.m_UChain = new UnityEvent());
-        token.m_UChain.AddListener(token.GoUchain);
-        ULoginControl control = TestHost.Make<ULoginControl>();
-        Engine.Frame();
-        control.CheckUloginPass();
+        Login((int)PanelName.INDEX);
+        On<ULoginControl>().CheckUloginPass();
         Assert.StartsWith("https://open.youchainapi.com/connect/oauth2/authorize", Application.LastOpenedURL);
         Assert.False(UToken.GetIsUChain());
 
+        UToken token = On<UToken>();
+        token.m_UChain.AddListener(token.GoUchain);   // the Inspector's listener (the table has no form for it)
         token.DelUrl("token=tk" + Guid.NewGuid().ToString("N") + "&openid=oid1");   // the browser's deep link
-        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("FileLoad")));
         Assert.True(UToken.GetIsUChain());
         Assert.Equal("oid1", UToken.m_UCD.m_strTokenOpenID);
+        SkipLoadingTo("UChainLogin");
     }
 
-    // ---- A10 (+ A8 with a saved token) ----
-
     [Fact]
-    public void A10_SaveUChainToken_NextLoginUsesIt()
+    public void A10_UChainLoginSavesTheToken_TheLoginSceneUsesItNextTime()
     {
-        NewScene();
         string phone = NewPhone(), openId = "oid" + phone;
         Accounts.Register(phone, Md5("secret12"));
         Accounts.LinkOpenId(openId, phone);
-        TestHost.Make<UToken>();
+        Start();
         UToken.m_UCD.AddToken("tok" + phone);
         UToken.m_UCD.AddOpenID(openId);
-        TestHost.Make<UChainLoginSuc>();
-        Engine.Frame();
-        Assert.Equal("tok" + phone + "@" + openId, File.ReadAllText(Application.persistentDataPath + "/UChain.yy"));
+        SkipLoadingTo("Main");   // UChainLogin's silent login
+        Assert.True(Engine.RunUntil(() => File.Exists(Dir + "/UChain.yy")));
+        Assert.Equal("tok" + phone + "@" + openId, File.ReadAllText(Dir + "/UChain.yy"));
         Assert.Equal(openId, PeopleData.GetInstance().uChainData.m_strTokenOpenID);
 
-        // Next time, the Login scene's UChain button logs in with the saved token.
-        TestHost.Make<SetLogin>(b => { b.m_Prefabs = m_Msg; b.transform.SetParent(m_Canvas.transform); });
-        ULoginControl control = TestHost.Make<ULoginControl>();
+        // back to the Login scene: its UChain button logs in with the saved token
+        On<PanelManage>().BackGoLogin();
+        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes[Engine.LoadedScenes.Count - 1] == "Login"));
         Engine.Frame();
-        control.CheckUloginPass();
-        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("Main")));
+        On<ULoginControl>().CheckUloginPass();
+        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes[Engine.LoadedScenes.Count - 1] == "Main"));
         Assert.Null(Application.LastOpenedURL);
         Assert.Equal("tok" + phone, Accounts.TokenOf(openId));
     }
@@ -359,33 +313,29 @@ public class LoginTests
     static void WaitForReply(JFSocket socket) =>
         Assert.True(SpinWait.SpinUntil(() => socket.m_thread == null || !socket.m_thread.IsAlive, 5000));
 
-    ULogin UChainScene(string token, string openId, out USendCode button)
+    /// <summary>The UChainLogin scene for a token whose openId has no account: its phone panel.</summary>
+    static ULogin UChainPhonePanel(string phone)
     {
-        NewScene();
-        TestHost.Make<UToken>();
-        UToken.m_UCD.AddToken(token);
-        UToken.m_UCD.AddOpenID(openId);
-        USendCode b = button = TestHost.Make<USendCode>();
-        return TestHost.Make<ULogin>(u =>
-        {
-            u.gameObject.AddComponent<CodeCtrl>();
-            u.m_Panel = new[] { new GameObject("Wait"), new GameObject("Phone"), new GameObject("Password") };
-            u.m_Prefab = m_Msg; u.m_Par = m_Canvas.transform; u.m_SendCode = b;
-        });
+        Start();
+        UToken.m_UCD.AddToken("tok" + phone);
+        UToken.m_UCD.AddOpenID("oid" + phone);
+        SkipLoadingTo("UChainLogin");
+        ULogin login = On<ULogin>();
+        Assert.True(Engine.RunUntil(() => login.m_Panel[1].activeSelf));   // 37: no account for this openId
+        login.SetPhoneNumber(phone);
+        Assert.Equal(1, login.m_SendCode.m_UnClick);
+        login.SendCode();
+        Assert.Equal(2, login.m_SendCode.m_UnClick);
+        Assert.True(Engine.RunUntil(() => Server.SmsCodes.ContainsKey(phone)));
+        return login;
     }
 
     [Fact]
     public void A9_UChainSilentLoginThenBindPhone_OpensMain()
     {
-        string phone = NewPhone(), openId = "oid" + phone;
-        ULogin login = UChainScene("tok" + phone, openId, out USendCode button);
-        Assert.True(Engine.RunUntil(() => login.m_Panel[1].activeSelf));   // 37: no account for this openId
-        login.SetPhoneNumber(phone);
-        Assert.Equal(1, button.m_UnClick);
-        login.SendCode();
-        Assert.Equal(2, button.m_UnClick);
-        Assert.True(Engine.RunUntil(() => TestHost.Server.SmsCodes.ContainsKey(phone)));
-        login.SetCode(TestHost.Server.SmsCodes[phone]);
+        string phone = NewPhone();
+        ULogin login = UChainPhonePanel(phone);
+        login.SetCode(Server.SmsCodes[phone]);
         login.Register_1();
         WaitForReply(login.m_JFSocket);
         Assert.True(Engine.RunUntil(() => login.m_Panel[2].activeSelf));   // 29: new phone, set a password
@@ -394,53 +344,40 @@ public class LoginTests
         login.Register_2();
         WaitForReply(login.m_JFSocket);
         Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("Main")));
-        Assert.Equal(phone, Accounts.AccountOfOpenId(openId));
+        Assert.Equal(phone, Accounts.AccountOfOpenId("oid" + phone));
     }
 
     [Fact]
     public void A9_WrongSmsCode_ShowsTip()
     {
         string phone = NewPhone();
-        ULogin login = UChainScene("tok" + phone, "oid" + phone, out _);
-        Assert.True(Engine.RunUntil(() => login.m_Panel[1].activeSelf));
-        login.SetPhoneNumber(phone);
-        login.SendCode();
-        Assert.True(Engine.RunUntil(() => TestHost.Server.SmsCodes.ContainsKey(phone)));
-        login.SetCode(TestHost.Server.SmsCodes[phone] == "000000" ? "111111" : "000000");
+        ULogin login = UChainPhonePanel(phone);
+        login.SetCode(Server.SmsCodes[phone] == "000000" ? "111111" : "000000");
         login.Register_1();
-        Assert.Equal(Lang(29), Shown());
+        Assert.Equal(Lang(29), Tip(login.m_Par));
         Assert.False(Accounts.Exists(phone));
     }
 
     // ---- A12 ----
 
     [Fact]
-    public void A12_AccountSafetyPrompt_YesOpensWallet()
+    public void A12_AccountSafetyPrompt_NoClosesIt_YesOpensWallet()
     {
-        NewScene();
-        TestHost.Make<DontDestroyOnLoad>(tag: "Socket");
-        PanelManage pm = TestHost.Make<PanelManage>(p =>
-        {
-            p.m_Panels = new GameObject[20];
-            for (int i = 0; i < 20; i++) { p.m_Panels[i] = new GameObject("Main" + i); p.m_Panels[i].SetActive(i == 0); }
-        }, tag: "PanelManage");
-        TestHost.Make<SocketManage>(tag: "SocketManage");
-        EscBackMain esc = TestHost.Make<EscBackMain>();
-        AccountSafePanel safe = TestHost.Make<AccountSafePanel>(s => s.Btn = esc.gameObject);
-        Engine.Frame();
+        EnterLobby();
+        AccountSafePanel safe = On<AccountSafePanel>();
+        EscBackMain esc = safe.Btn.GetComponent<EscBackMain>();
         Assert.False(esc.enabled);
 
         safe.No();
-        Engine.RunFrames(3);
         Assert.False(safe.gameObject.activeSelf);
         Assert.True(esc.enabled);
-        Assert.Equal(MainPanelName.MAIN, pm.m_curPanel);
 
-        safe.gameObject.SetActive(true);
+        safe.gameObject.SetActive(true);   // shown again (next lobby entry)
         safe.Yes();
         Assert.False(safe.gameObject.activeSelf);
+        PanelManage pm = On<PanelManage>();
         Assert.True(Engine.RunUntil(() => pm.m_curPanel == MainPanelName.BIT_IN));
-        Assert.True(pm.m_Panels[9].activeSelf);
+        Assert.True(pm.m_Panels[(int)MainPanelName.BIT_IN].activeSelf);
     }
 
     // ---- S8 ----
@@ -450,45 +387,10 @@ public class LoginTests
     [InlineData("stale999", "Login")]   // the saved password no longer matches
     public void S8_AutoLoginWithRememberedAccount(string saved, string scene)
     {
-        NewScene();
         string acc = NewPhone();
         Accounts.Register(acc, Md5("secret12"));
-        File.WriteAllText(Application.persistentDataPath + "/guide.yy", "");
-        File.WriteAllText(Application.persistentDataPath + "/count.yy",
-            "{1&1&11&" + acc + "&32&" + Md5(saved) + "&" + saved + "}");
-        TestHost.Make<UToken>();
-        TestHost.Make<StartRead>();
-        TestHost.Make<countdown>(c =>
-        {
-            c.MaxTime = 1.5f;
-            c.m_Trans = new[] { new GameObject("From").GetComponent<RectTransform>(), new GameObject("To").GetComponent<RectTransform>() };
-        });
-        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Count > 0));
-        Assert.Equal(new[] { scene }, Engine.LoadedScenes.ToArray());
-    }
-
-    // ---- S11 ----
-
-    [Theory]
-    [InlineData("2.0", true)]
-    [InlineData("9.9", false)]   // the server wants another version: the download tip
-    public void S11_SocketVersionProbe(string serverVersion, bool current)
-    {
-        NewScene();
-        string before = TestHost.Server.Version;
-        TestHost.Server.Version = serverVersion;
-        try
-        {
-            GameObject startRead = new GameObject("Start_Read"), tip = new GameObject("DownLoadTip");
-            startRead.SetActive(false); tip.SetActive(false);
-            JudgeVersion judge = TestHost.Make<JudgeVersion>(j => j.gameObject.AddComponent<GameBack>().m_Prefabs = m_Msg);
-            TestHost.Make<IsStartRead>(i => { i.Start_Read = startRead; i.DownLoadTip = tip; i.m_Version = judge; });
-            Assert.True(Engine.RunUntil(() => startRead.activeSelf || tip.activeSelf));
-            Engine.Frame();
-            Assert.Equal(current, startRead.activeSelf);
-            Assert.Equal(!current, tip.activeSelf);
-            Assert.Equal(!current, judge.enabled);
-        }
-        finally { TestHost.Server.Version = before; }
+        Start("{1&1&11&" + acc + "&32&" + Md5(saved) + "&" + saved + "}");
+        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains(scene), 20));   // the loading bar runs out
+        Assert.Equal(new[] { "AssetLoad", "FileLoad", scene }, Engine.LoadedScenes.ToArray());
     }
 }

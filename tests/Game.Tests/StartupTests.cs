@@ -10,13 +10,13 @@ public class StartupTests
     {
         string dir = TestHost.NewGame();
         Application.systemLanguage = SystemLanguage.English;
-        TestHost.Make<VersionCode>(v => v.Head = new Sprite[2]);
+        Scenes.Build("Start");   // VersionCode.Awake
         Assert.Equal("ENGLISH", File.ReadAllLines(dir + "/LanguageData/SelectLanguage.json")[0]);
         Assert.Equal(Language.English, StartLanguage.GlobalLang);
 
         Engine.Reset();
         Application.systemLanguage = SystemLanguage.Chinese;
-        TestHost.Make<VersionCode>(v => v.Head = new Sprite[2]);
+        Scenes.Build("Start");
         Assert.Equal(Language.English, StartLanguage.GlobalLang);
     }
 }
