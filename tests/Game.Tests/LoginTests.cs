@@ -278,6 +278,7 @@ public class LoginTests
         Assert.True(UToken.GetIsUChain());
         Assert.Equal("oid1", UToken.m_UCD.m_strTokenOpenID);
         SkipLoadingTo("UChainLogin");
+        Assert.True(Engine.RunUntil(() => On<ULogin>().m_Panel[1].activeSelf));   // 37: no account for oid1
     }
 
     [Fact]
@@ -360,24 +361,22 @@ public class LoginTests
 
     // ---- A12 ----
 
-    [Fact]
-    public void A12_AccountSafetyPrompt_NoClosesIt_YesOpensWallet()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void A12_AccountSafetyPrompt_NoClosesIt_YesOpensWallet(bool yes)
     {
         EnterLobby();
         AccountSafePanel safe = On<AccountSafePanel>();
         EscBackMain esc = safe.Btn.GetComponent<EscBackMain>();
         Assert.False(esc.enabled);
-
-        safe.No();
+        if (yes) safe.Yes(); else safe.No();
         Assert.False(safe.gameObject.activeSelf);
         Assert.True(esc.enabled);
-
-        safe.gameObject.SetActive(true);   // shown again (next lobby entry)
-        safe.Yes();
-        Assert.False(safe.gameObject.activeSelf);
         PanelManage pm = On<PanelManage>();
-        Assert.True(Engine.RunUntil(() => pm.m_curPanel == MainPanelName.BIT_IN));
-        Assert.True(pm.m_Panels[(int)MainPanelName.BIT_IN].activeSelf);
+        Engine.RunFrames(3);
+        Assert.True(Engine.RunUntil(() => pm.m_curPanel == (yes ? MainPanelName.BIT_IN : MainPanelName.MAIN)));
+        Assert.Equal(yes, pm.m_Panels[(int)MainPanelName.BIT_IN].activeSelf);
     }
 
     // ---- S8 ----
