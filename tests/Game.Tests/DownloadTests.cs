@@ -98,7 +98,7 @@ public class DownloadTests : IDisposable
 
         Assert.True(download.m_DownloadPanel.activeSelf);
         Assert.Equal("<color=#02E41B>下载完成</color>", download.m_DownloadText.text);
-        Assert.Equal(1f, download.m_DownloadSlider.normalizedValue);
+        Assert.Equal(download.m_DownloadSlider.maxValue, download.m_DownloadSlider.value);   // the bar full
         Assert.False(Engine.LoadedScenes.Contains("FileLoad"));   // LoadSuccess waits 1.5 s
         RunTo("FileLoad");
         Assert.True(File.Exists(dir + "/LanguageData/tex_cn"));
