@@ -1,8 +1,10 @@
-// Mail (E1-E4), CDK / gift codes / lottery (C1-C5), rename (I1), broadcasts, ticker and invite data (M1-M3).
+// Mail (E1-E4), CDK / gift codes / lottery (C1-C5), rename (I1), broadcasts, ticker and invite data (M1-M3), on the
+// Main scene of the Player's table, tapped through as a user would.
 using System;
 using System.IO;
 using System.Linq;
-using GameServer;
+using Gateway = GameServer.Gateway;
+using MailAttachment = GameServer.MailAttachment;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -10,373 +12,270 @@ using static TestHost;
 
 public class MailGiftTests
 {
-    /// <summary>A message prefab whose first child carries the Text (OpenEmail.InitMsg, SetGifeCode.InsaCode).</summary>
-    static GameObject MsgPrefab(string name)
+    static Gateway Gw => Server.Gateway;
+    static PanelManage PM => On<PanelManage>();
+    static string L(int i) => ParXmlLanguage.LangList[i];
+    static string[] Texts(Component under) => under.GetComponentsInChildren<Text>(true).Select(t => t.text).ToArray();
+    static string[] Tips() => Texts(GameObject.FindWithTag("WalletTips").transform);
+    static string NewName(string head) => head + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+    /// <summary>The lobby from the table (TestHost.EnterLobby), one frame on so the home's scripts have started.</summary>
+    static uint Home(Action<GameServer.Role> seed = null)
     {
-        var go = Lobby.Prefab(name, typeof(RectTransform));
-        Child(go, "Text", typeof(RectTransform), typeof(Text));
-        return go;
+        uint id = EnterLobby(seed);
+        CDK_ReciveMsg.m_QueenCDK.Clear();                       // a CDK probe answer the last test's start left
+        Engine.Frame();
+        return id;
     }
 
-    static string[] Texts(GameObject under) => under.GetComponentsInChildren<Text>(true).Select(t => t.text).ToArray();
+    /// <summary>Opens a panel by its button (BitInPanelManage.GoPanelByInt, or tap) and waits for the slide to end.</summary>
+    static GameObject Open(int panel, Action tap = null)
+    {
+        (tap ?? (() => PM.GoPanelByInt(panel)))();
+        Assert.True(Engine.RunUntil(() => PM.m_Panels[panel].activeSelf && PM.m_nextPanel == MainPanelName.NULL_PTR && PM.m_PMS == PMState.STATIC, 5));
+        return PM.m_Panels[panel];
+    }
+
+    static void Back(Action tap = null)
+    {
+        (tap ?? (() => PM.BackMain()))();
+        Assert.True(Engine.RunUntil(() => PM.m_curPanel == MainPanelName.MAIN && PM.m_PMS == PMState.STATIC, 5));
+    }
 
     // ---------------------------------------------------------------- mail
 
-    sealed class Mailbox
+    /// <summary>
+    /// What the table can't hold yet, set on its objects: the mail list's shaco.ListView (Scenes.FindType looks in the
+    /// game, UI and engine assemblies only) and GetEmialDetail.m_IndexID (a [Serializable] EmailID that Unity's
+    /// serializer would make).
+    /// </summary>
+    static void MailListView()
     {
-        public OpenEmail Open;
-        public shaco.ListView List;
-        public GetEmialDetail Detail, Attach;
-        public GetEmail Button;
-        public GameObject Panel;
+        var mail = PM.m_Panels[(int)MainPanelName.TRANSACTION_DETAILS];
+        var open = mail.GetComponentInChildren<OpenEmail>(true);
+        open.m_List = open.gameObject.AddComponent<shaco.ListView>();
+        open.m_List.itemPrefab = UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects()
+            .First(g => g.name == "MailPrefabs").transform.Find("MailRow").gameObject;
+        foreach (var d in mail.GetComponentsInChildren<GetEmialDetail>(true)) d.m_IndexID = new EmailID();
     }
 
-    /// <summary>Panel 6 (mail list) with its rows and the two detail views, opened by the GetEmail button.</summary>
-    static Mailbox Mail(Lobby l)
-    {
-        var m = new Mailbox { Panel = l.Panels[(int)MainPanelName.TRANSACTION_DETAILS] };
-        var row = Lobby.Prefab("MailRow", typeof(Image));
-        var mail = row.AddComponent<EmailBySocket>();
-        mail.m_im = row.GetComponent<Image>();
-        mail.m_Title = Child(row, "Title", typeof(Text)).GetComponent<Text>();
-        mail.m_Time = Child(row, "Time", typeof(Text)).GetComponent<Text>();
-        mail.m_UpIm = Child(row, "Up", typeof(Image)).GetComponent<Image>();
-        mail.m_spr = new Sprite[2];
-        GetEmialDetail View(string name, bool attachments)
-        {
-            var go = Off(name);
-            var d = go.AddComponent<GetEmialDetail>();
-            d.m_PM = l.PM;
-            d.m_IndexID = new EmailID();       // a serialized field: never null in a scene
-            d.m_Detail = Child(go, "Content", typeof(Text)).GetComponent<Text>();
-            d.m_Accessory = attachments ? Child(go, "Attachments", typeof(Text)).GetComponent<Text>() : null;
-            return d;
-        }
-        m.Detail = View("MailDetail", false);
-        m.Attach = View("MailAttachments", true);
-        m.Open = l.Add<OpenEmail>(o =>
-        {
-            o.m_PM = l.PM;
-            o.m_List = o.gameObject.AddComponent<shaco.ListView>();
-            o.m_List.itemPrefab = row;
-            o.EDel = m.Detail.gameObject;
-            o.EAcc = m.Attach.gameObject;
-            o.tip2 = Off("NoMail");
-            o.m_MsgPrefabs = MsgPrefab("MailTip");
-        }, m.Panel, "Email");
-        m.List = m.Open.m_List;
-        m.Button = l.Add<GetEmail>(b => b.m_SSL = l.PM, l.Panels[0]);
-        OpenEmail.m_EmailInfoQueue = new System.Collections.Generic.Queue<EmailStatus>();
-        return m;
-    }
-
-    static EmailBySocket[] Rows(Mailbox m) => m.Open.GetComponentsInChildren<EmailBySocket>();
+    static EmailBySocket[] Rows() => On<OpenEmail>().GetComponentsInChildren<EmailBySocket>();
 
     [Fact]
-    public void E1_MailboxListsTheMailsAndTheBadgeShowsUnread()
+    public void E1_E4_AnEmptyMailboxShowsItsTipThenANewMailLightsTheBadgeAndIsListed()
     {
-        using (var l = Lobby.Enter())
-        {
-            var badge = l.Add<EmailMessage>(e => e.gameObject.AddComponent<Image>(), l.Panels[0]);
-            var m = Mail(l);
-            Engine.RunFor(1.2f);
-            Assert.False(badge.m_ImBt.enabled);
-            l.Gateway.AddMail(l.RoleId, "Welcome", "Hello commander", new MailAttachment(4, 100));
-            Assert.True(Engine.RunUntil(() => badge.m_ImBt.enabled, 5));   // E4: the unread badge
+        uint id = Home();
+        MailListView();
+        Open(6, On<GetEmail>().ClickGetEmail);
+        Engine.RunFor(0.5f);
+        Assert.Empty(Rows());
+        Assert.True(On<OpenEmail>().tip2.activeSelf);
+        Back(() => Engine.PressKey(KeyCode.Escape));            // the mail panel's EscBackMain
 
-            m.Button.ClickGetEmail();
-            Assert.True(Engine.RunUntil(() => m.Panel.activeSelf && Rows(m).Length == 1, 5));
-            Engine.RunFrames(2);
-            Assert.Equal("Welcome", Rows(m)[0].m_Title.text);
-            Assert.False(m.Open.tip2.activeSelf);
-        }
-    }
+        var badge = On<EmailMessage>();
+        Engine.RunFor(1.2f);
+        Assert.False(badge.m_ImBt.enabled);
+        Gw.AddMail(id, "Welcome", "Hello commander", new MailAttachment(4, 100));
+        Assert.True(Engine.RunUntil(() => badge.m_ImBt.enabled, 5));
 
-    [Fact]
-    public void E1_AnEmptyMailboxShowsTheNoMailTip()
-    {
-        using (var l = Lobby.Enter())
-        {
-            var m = Mail(l);
-            m.Button.ClickGetEmail();
-            Assert.True(Engine.RunUntil(() => m.Panel.activeSelf, 5));
-            Engine.RunFor(0.5f);
-            Assert.Empty(Rows(m));
-            Assert.True(m.Open.tip2.activeSelf);
-        }
+        Open(6, On<GetEmail>().ClickGetEmail);
+        Assert.True(Engine.RunUntil(() => Rows().Length == 1, 5));
+        Engine.RunFrames(2);
+        Assert.Equal("Welcome", Rows()[0].m_Title.text);
+        Assert.False(On<OpenEmail>().tip2.activeSelf);
     }
 
     [Fact]
     public void E2_E3_ReadingAMailShowsItsAttachmentsWhichCanBeTakenOnce()
     {
-        using (var l = Lobby.Enter())
-        {
-            l.Gateway.AddMail(l.RoleId, "Reward", "Your reward", new MailAttachment(4, 100));
-            var m = Mail(l);
-            m.Button.ClickGetEmail();
-            Assert.True(Engine.RunUntil(() => Rows(m).Length == 1, 5));
-            Engine.RunFrames(2);
-            Rows(m)[0].SetOpen();
-            Assert.True(m.Attach.gameObject.activeSelf);
-            Assert.True(Engine.RunUntil(() => m.Attach.m_Detail.text == "Your reward", 5));
-            Assert.Equal(ParXmlLanguage.LangList[291] + "100" + ParXmlLanguage.LangList[142], m.Attach.m_Accessory.text);
+        uint id = Home(r => Gw.AddMail(r.RoleId, "Reward", "Your reward", new MailAttachment(4, 100)));
+        MailListView();
+        Open(6, On<GetEmail>().ClickGetEmail);
+        Assert.True(Engine.RunUntil(() => Rows().Length == 1, 5));
+        Engine.RunFrames(2);
+        Rows()[0].SetOpen();
+        var attach = On<GetEmialDetail>("MailAttach");
+        Assert.True(Engine.RunUntil(() => attach.m_Detail.text == "Your reward", 5));
+        Assert.Equal(L(291) + "100" + L(142), attach.m_Accessory.text);
 
-            uint gold = l.Role.Gold;
-            m.Attach.ClickToGetAccessory();
-            Assert.True(Engine.RunUntil(() => Texts(m.Open.gameObject).Contains(ParXmlLanguage.LangList[119]), 5));
-            Assert.Equal(gold + 100, l.Role.Gold);
-
-            m.Attach.ClickToGetAccessory();                    // taken already: code 4
-            Assert.True(Engine.RunUntil(() => Texts(m.Open.gameObject).Contains(ParXmlLanguage.LangList[120]), 5));
-        }
+        uint gold = Gw.RoleOf(id).Gold;
+        attach.ClickToGetAccessory();
+        Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(119)), 5));
+        Assert.Equal(gold + 100, Gw.RoleOf(id).Gold);
+        attach.ClickToGetAccessory();                           // taken already: code 4
+        Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(120)), 5));
     }
 
     // ---------------------------------------------------------------- CDK, gift codes, lottery
 
-    static void TopAndTips(Lobby l)
+    static GameObject CdkWin => GameObject.FindWithTag("OtherPanel").GetComponent<OtherPanelManage>().m_ChildWin[2];
+
+    /// <summary>The home's CDK button opens window 2, once the start's "000" probe is answered.</summary>
+    static CDK_Msg OpenCdk()
     {
-        TestHost.Make<SliderControl>(null, "Top", "Top");
-        new GameObject("WalletTips") { tag = "WalletTips" };
+        Assert.True(Engine.RunUntil(() => !On<CDKIsACT>().b_StartSendMsg, 5));
+        On<CDK_WindowManager>("CdkButton").ActOpen();
+        Engine.Frame();
+        return CdkWin.GetComponent<CDK_Msg>();
     }
 
     [Fact]
-    public void C1_AnActivatedAccountShowsTheActivatedBadge()
+    public void C1_AnActivatedAccountShowsTheBadgeAndTheCdkWindowSaysSo()
     {
-        using (var l = Lobby.Enter())
-        {
-            l.Seed(r => r.CdkActive = true);
-            var badge = new GameObject("Activated");
-            var act = l.Add<CDKIsACT>(c => { c.MainIsActIma = badge; Child(c.gameObject, "c0"); Child(c.gameObject, "c1"); }, l.Panels[0]);
-            Assert.True(Engine.RunUntil(() => CDKIsACT.CDK_Act, 5));
-            Engine.Frame();
-            Assert.True(badge.activeSelf);
-            Assert.True(act.transform.GetChild(1).gameObject.activeSelf);
-        }
-    }
-
-    static CDK_Msg CdkWindow(Lobby l, out GameObject[] win)
-    {
-        TopAndTips(l);
-        var w = new[] { new GameObject("Input"), Off("Success"), Off("Failure") };
-        win = w;
-        return l.Add<CDK_Msg>(c =>
-        {
-            c.obj_ = Lobby.TipPrefab();
-            c.m_Text = new GameObject("FailText").AddComponent<Text>();
-            c.gameObject.AddComponent<CDK_WindowManager>().Win = w;
-            c.gameObject.AddComponent<CDK_ReciveMsg>().CDKErrorTip = c.m_Text;
-        });
+        Home(r => r.CdkActive = true);
+        Assert.True(Engine.RunUntil(() => CDKIsACT.CDK_Act, 5));
+        Engine.Frame();
+        var act = On<CDKIsACT>();
+        Assert.True(act.MainIsActIma.activeSelf);
+        Assert.True(act.transform.GetChild(1).gameObject.activeSelf);
+        OpenCdk();
+        Assert.False(CdkWin.activeSelf);
+        Assert.Contains(L(127), Tips());
     }
 
     [Fact]
     public void C2_RedeemingACdkActivatesTheAccount()
     {
-        using (var l = Lobby.Enter())
-        {
-            CDKIsACT.CDK_Act = false;
-            string code = Guid.NewGuid().ToString("N").Substring(0, 8);
-            l.Gateway.AddCdk(code);
-            var cdk = CdkWindow(l, out var win);
-            Engine.Frame();
-            cdk.WriteCDK(code);
-            cdk.OnClick();
-            Assert.True(Engine.RunUntil(() => win[1].activeSelf, 5));
-            Assert.True(CDKIsACT.CDK_Act);
-            Assert.True(l.Role.CdkActive);
-            Assert.Contains("{" + l.RoleId + "_1}", File.ReadAllText(Path.Combine(Application.persistentDataPath, "b_CDK.yy")));
-        }
+        uint id = Home();
+        string code = NewName("").Substring(0, 8);
+        Gw.AddCdk(code);
+        var cdk = OpenCdk();
+        cdk.WriteCDK(code);
+        cdk.OnClick();
+        Assert.True(Engine.RunUntil(() => cdk.GetComponent<CDK_WindowManager>().Win[1].activeSelf, 5));
+        Assert.True(CDKIsACT.CDK_Act);
+        Assert.True(Gw.RoleOf(id).CdkActive);
+        Assert.Contains("{" + id + "_1}", File.ReadAllText(Path.Combine(Application.persistentDataPath, "b_CDK.yy")));
     }
 
     [Fact]
     public void C2_AnUnknownOrShortCdkShowsTheFailureWindow()
     {
-        using (var l = Lobby.Enter())
-        {
-            CDKIsACT.CDK_Act = false;
-            var cdk = CdkWindow(l, out var win);
-            Engine.Frame();
-            cdk.WriteCDK("123");                                // local check: not 8 characters
-            cdk.OnClick();
-            Assert.True(win[2].activeSelf);
-            Assert.Equal(ParXmlLanguage.LangList[129], cdk.m_Text.text);
+        uint id = Home();
+        var cdk = OpenCdk();
+        var failure = cdk.GetComponent<CDK_WindowManager>().Win[2];
+        cdk.WriteCDK("ZZZZ9999");                               // server: unknown code (1)
+        cdk.OnClick();
+        Assert.True(Engine.RunUntil(() => failure.activeSelf, 5));
+        Assert.Equal(L(129), cdk.m_Text.text);
+        Assert.False(CDKIsACT.CDK_Act);
+        Assert.False(Gw.RoleOf(id).CdkActive);
 
-            win[2].SetActive(false);
-            cdk.m_Text.text = "";
-            cdk.WriteCDK("ZZZZ9999");                           // server: unknown code (1)
-            cdk.OnClick();
-            Assert.True(Engine.RunUntil(() => win[2].activeSelf, 5));
-            Assert.Equal(ParXmlLanguage.LangList[129], cdk.m_Text.text);
-            Assert.False(CDKIsACT.CDK_Act);
-            Assert.False(l.Role.CdkActive);
-        }
+        cdk.GetComponent<CDK_WindowManager>().CloseWin(2);
+        cdk.WriteCDK("123");                                    // local check: not 8 characters
+        cdk.OnClick();
+        Assert.True(failure.activeSelf);
+        Assert.Equal(L(129), cdk.m_Text.text);
     }
 
-    static SetGifeCode GiftPanel(Lobby l) =>
-        l.Add<SetGifeCode>(g =>
-        {
-            g.m_PM = l.PM;
-            g.m_CodeObj = Off("GiftPopup", typeof(RectTransform));
-            Child(g.m_CodeObj, "Text", typeof(RectTransform), typeof(Text));
-        }, l.Panels[(int)MainPanelName.GameCode]);
+    /// <summary>Panel 13: types the code (none for null), sends it, reads the popup, goes back home.</summary>
+    static string GiftCode(string code)
+    {
+        Open(13);
+        var gift = On<SetGifeCode>();
+        if (code != null) gift.SetCode(code);
+        gift.SendCode();
+        Assert.True(Engine.RunUntil(() => gift.m_CodeObj.activeSelf, 5));
+        string tip = gift.m_CodeObj.GetComponentInChildren<Text>().text;
+        Back();
+        return tip;
+    }
 
     [Fact]
     public void C3_AGiftCodeIsRedeemedOnceAndItsRewardArrivesByMail()
     {
-        using (var l = Lobby.Enter())
-        {
-            l.Panels[(int)MainPanelName.GameCode].SetActive(true);
-            string code = "G" + Guid.NewGuid().ToString("N").Substring(0, 7);
-            l.Gateway.AddGiftCode(code, 5, null, new MailAttachment(4, 50));
-            var gift = GiftPanel(l);
-            gift.SetCode(code);
-            gift.SendCode();
-            Assert.True(Engine.RunUntil(() => gift.m_CodeObj.activeSelf, 5));
-            Assert.Equal(ParXmlLanguage.LangList[100], gift.m_CodeObj.transform.GetChild(0).GetComponent<Text>().text);
-            Assert.False(gift.gameObject.activeSelf);
-            Assert.Contains(l.Role.Mails, x => x.Attachments.Any(a => a.Type == 4 && a.Param[0] == 50));
-
-            var again = GiftPanel(l);                          // the same code a second time: already got (4)
-            again.SetCode(code);
-            again.SendCode();
-            Assert.True(Engine.RunUntil(() => again.m_CodeObj.activeSelf, 5));
-            Assert.Equal(ParXmlLanguage.LangList[94], again.m_CodeObj.transform.GetChild(0).GetComponent<Text>().text);
-
-            var empty = GiftPanel(l);                          // nothing typed: local prompt
-            empty.SendCode();
-            Assert.Equal(ParXmlLanguage.LangList[93], empty.m_CodeObj.transform.GetChild(0).GetComponent<Text>().text);
-        }
-    }
-
-    static StartDrawReward Lottery(Lobby l, out AloneDrawAnim[] boxes)
-    {
-        var panel = l.Panels[(int)MainPanelName.DrawReward];
-        var audio = TestHost.Make<DR_AudioCtrl>(a => a.m_AC = new AudioClip[3]);
-        var sdr = l.Add<StartDrawReward>(s =>
-        {
-            s.m_PM = l.PM;
-            s.m_Audio = audio;
-            s.m_TxtOBj = Enumerable.Range(0, 3).Select(i => new GameObject("Progress" + i).AddComponent<Text>()).ToArray();
-            s.m_sliderObj = Enumerable.Range(0, 3).Select(i => new GameObject("Bar" + i).AddComponent<Slider>()).ToArray();
-            s.m_EndObj = Enumerable.Range(0, 3).Select(i =>
-            {
-                var prize = Off("Prize" + i).AddComponent<SetRewardIndex>();
-                prize.m_curIndex = i;
-                prize.m_curIm = Child(prize.gameObject, "Icon", typeof(Image)).GetComponent<Image>();
-                prize.m_Txt = Child(prize.gameObject, "Text", typeof(Text)).GetComponent<Text>();
-                prize.m_Sprs = new Sprite[7];
-                return prize;
-            }).ToArray();
-        }, panel);
-        boxes = Enumerable.Range(0, 3).Select(i => l.Add<AloneDrawAnim>(b => { b.m_SDR = sdr; b.m_curID = i; b.m_AudioCtrl = audio; }, panel)).ToArray();
-        StartDrawReward.m_QueGift.Clear();
-        panel.SetActive(true);                                  // panel 19 opened: OnEnable asks for the draw state
-        return sdr;
+        uint id = Home();
+        string code = NewName("G").Substring(0, 8);
+        Gw.AddGiftCode(code, 5, null, new MailAttachment(4, 50));
+        Assert.Equal(L(93), GiftCode(null));                    // nothing typed: local prompt
+        Assert.Equal(L(100), GiftCode(code));
+        Assert.Contains(Gw.RoleOf(id).Mails, x => x.Attachments.Any(a => a.Type == 4 && a.Param[0] == 50));
+        Assert.Equal(L(94), GiftCode(code));                    // the same code again: already got (4)
     }
 
     [Fact]
     public void C4_TheLotteryPanelShowsEachBoxProgress()
     {
-        using (var l = Lobby.Enter())
-        {
-            l.Seed(r => r.GamePoint = 250);
-            var sdr = Lottery(l, out var boxes);
-            Assert.True(Engine.RunUntil(() => sdr.m_TxtOBj[0].text == "250 / 200 积分", 5));
-            Assert.Equal("250 / 2000 积分", sdr.m_TxtOBj[1].text);
-            Assert.Equal(1f, sdr.m_sliderObj[0].value);
-            Assert.Equal(0.125f, sdr.m_sliderObj[1].value, 3);
-            Assert.Equal(new[] { 1, 0, 0 }, sdr.m_curDrawState);
-            Engine.Frame();
-            Assert.Equal(1, boxes[0].m_rewardState);          // the first box can be opened
-            Assert.Equal(0, boxes[1].m_rewardState);
-        }
+        Home(r => r.GamePoint = 250);
+        var sdr = Open(19).GetComponent<StartDrawReward>();
+        Assert.True(Engine.RunUntil(() => sdr.m_TxtOBj[0].text == "250 / 200 积分", 5));
+        Assert.Equal("250 / 2000 积分", sdr.m_TxtOBj[1].text);
+        Assert.Equal(1f, sdr.m_sliderObj[0].value);
+        Assert.Equal(0.125f, sdr.m_sliderObj[1].value, 3);
+        Assert.Equal(new[] { 1, 0, 0 }, sdr.m_curDrawState);
+        Engine.Frame();
+        Assert.Equal(1, On<AloneDrawAnim>("LotteryChest0").m_rewardState);     // the first box can be opened
+        Assert.Equal(0, On<DrawAnim>("LotteryBox1").m_rewardState);
     }
 
     [Fact]
     public void C5_OpeningAReadyBoxShowsThePrizeAndALockedBoxGivesNothing()
     {
-        using (var l = Lobby.Enter())
-        {
-            l.Seed(r => r.GamePoint = 250);
-            var sdr = Lottery(l, out var boxes);
-            Assert.True(Engine.RunUntil(() => sdr.m_curDrawState[0] == 1, 5));
-            Engine.Frame();
-            uint acet = l.Role.Acet;
-            boxes[0].FingerPressDown();
-            boxes[0].FingerPressUp();                          // opens after the 2.3 s box animation
-            Assert.True(Engine.RunUntil(() => sdr.m_EndObj[0].gameObject.activeSelf, 6));
-            Assert.Contains(sdr.m_EndObj[0].m_Txt.text, new[] { "88枚ACET", "68枚ACET", "28枚ACET" });
-            Assert.Equal(2, sdr.m_curDrawState[0]);
-            Assert.Contains(6u, l.Role.LotteryDrawn);
-            Assert.True(l.Role.Acet > acet);
+        uint id = Home(r => r.GamePoint = 2500);
+        var sdr = Open(19).GetComponent<StartDrawReward>();
+        Assert.True(Engine.RunUntil(() => sdr.m_curDrawState[1] == 1, 5));
+        Engine.Frame();
+        uint acet = Gw.RoleOf(id).Acet;
+        var chest = On<AloneDrawAnim>("LotteryChest0");
+        chest.FingerPressDown();
+        chest.FingerPressUp();                                  // opens after the 2.3 s box animation
+        Assert.True(Engine.RunUntil(() => sdr.m_EndObj[0].gameObject.activeSelf, 6));
+        Assert.Contains(sdr.m_EndObj[0].m_Txt.text, new[] { "88枚ACET", "68枚ACET", "28枚ACET" });
+        var box = On<DrawAnim>("LotteryBox1");
+        for (int i = 0; i < 6; i++) { box.FingerPressDown(); box.FingerPressUp(); }   // the sixth press draws
+        Assert.True(Engine.RunUntil(() => sdr.m_EndObj[1].gameObject.activeSelf, 5));
+        Assert.Equal(new[] { 2, 2, 0 }, sdr.m_curDrawState);
+        Assert.True(Gw.RoleOf(id).Acet > acet);
 
-            sdr.SendLottery(1);                                // 250 of 2000 points: refused (not drawable)
-            Engine.RunFor(1);
-            Assert.False(sdr.m_EndObj[1].gameObject.activeSelf);
-            Assert.Equal(0, sdr.m_curDrawState[1]);
-            Assert.DoesNotContain(7u, l.Role.LotteryDrawn);
-        }
+        sdr.SendLottery(2);                                     // 2500 of 20000 points: refused
+        Engine.RunFor(1);
+        Assert.False(sdr.m_EndObj[2].gameObject.activeSelf);
+        Assert.Equal(0, sdr.m_curDrawState[2]);
+        Assert.DoesNotContain(8u, Gw.RoleOf(id).LotteryDrawn);
     }
 
     // ---------------------------------------------------------------- rename
 
-    static (ID_ChangeMsg msg, ID_Change win) RenameWindow(Lobby l)
+    /// <summary>The home's rename button opens OtherPanel window 3.</summary>
+    static ID_ChangeMsg OpenRename()
     {
-        TopAndTips(l);
-        ID_ChangeMsg msg = null;
-        var win = l.Add<ID_Change>(w =>
-        {
-            w.Tip = Lobby.TipPrefab();
-            w.CHANG_Fee = new GameObject("Fee").AddComponent<Text>();
-            w.PAY_Fee = new GameObject("PayFee").AddComponent<Text>();
-            w.FeeTip = new GameObject("FeeTip").AddComponent<Text>();
-            Child(w.gameObject, "Input");
-            Child(w.gameObject, "PayDialog").SetActive(false);
-            Child(w.gameObject, "Recharge").SetActive(false);
-            msg = w.gameObject.AddComponent<ID_ChangeMsg>();
-            msg.Tip = w.Tip;
-            msg.NewID_UPDATE = new GameObject("NewName").AddComponent<Text>();
-        });
-        return (msg, win);
+        On<OpenWindow>().OpenIDChangePanel(3);
+        Engine.Frame();
+        return On<ID_ChangeMsg>();
     }
-
-    static string[] TipTexts() => GameObject.FindGameObjectWithTag("WalletTips").GetComponentsInChildren<Text>(true).Select(t => t.text).ToArray();
 
     [Fact]
     public void I1_RenameChecksTheNameThenPaysAndShowsTheNewName()
     {
-        using (var l = Lobby.Enter())
-        {
-            BattleSocketMsg.Ins.m_Msg_IC = ID_Change.ChangeIDMsg.Null_Msg;
-            var (msg, win) = RenameWindow(l);
-            string name = "Tk" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            msg.WriteNewID(name);
-            msg.SendIDChangeMsg();
-            Assert.True(Engine.RunUntil(() => win.transform.GetChild(1).gameObject.activeSelf, 5));   // name OK → pay dialog
-            msg.SendIDChangePayMsg();
-            Assert.True(Engine.RunUntil(() => !win.gameObject.activeSelf, 5));
-            Assert.Equal(name, PeopleData.GetInstance().m_Attribute.m_strRoleName);
-            Assert.Equal(name, l.Role.Name);
-            Assert.Contains(ParXmlLanguage.LangList[51], TipTexts());
-        }
+        uint id = Home();
+        var msg = OpenRename();
+        var win = msg.transform.parent;
+        string name = NewName("Tk");
+        msg.WriteNewID(name);
+        msg.SendIDChangeMsg();
+        Assert.True(Engine.RunUntil(() => win.GetChild(1).gameObject.activeSelf, 5));   // name OK: pay dialog
+        msg.SendIDChangePayMsg();
+        Assert.True(Engine.RunUntil(() => !win.gameObject.activeSelf, 5));
+        Assert.Equal(name, PeopleData.GetInstance().m_Attribute.m_strRoleName);
+        Assert.Equal(name, Gw.RoleOf(id).Name);
+        Assert.Contains(L(51), Tips());
     }
 
     [Fact]
     public void I1_ATakenOrInvalidNameIsRefused()
     {
-        using (var l = Lobby.Enter())
-        {
-            BattleSocketMsg.Ins.m_Msg_IC = ID_Change.ChangeIDMsg.Null_Msg;
-            var other = TestHost.Server.Gateway.CreateRole(TestHost.Server.Accounts.RoleIdOf("other" + Guid.NewGuid().ToString("N").Substring(0, 8)));
-            var (msg, win) = RenameWindow(l);
-            msg.WriteNewID("a b");                              // local check: not letters/digits
-            msg.SendIDChangeMsg();
-            Assert.Contains(ParXmlLanguage.LangList[59], TipTexts());
+        Home();
+        var other = Gw.CreateRole(Server.Accounts.RoleIdOf(NewName("other")));
+        var msg = OpenRename();
+        msg.WriteNewID("a b");                                  // local check: not letters/digits
+        msg.SendIDChangeMsg();
+        Assert.Contains(L(59), Tips());
 
-            msg.WriteNewID(other.Name);                         // server: exists (2)
-            msg.SendIDChangeMsg();
-            Assert.True(Engine.RunUntil(() => TipTexts().Contains(ParXmlLanguage.LangList[52]), 5));
-            Assert.False(win.transform.GetChild(1).gameObject.activeSelf);
-        }
+        msg.WriteNewID(other.Name);                             // server: exists (2)
+        msg.SendIDChangeMsg();
+        Assert.True(Engine.RunUntil(() => Tips().Contains(L(52)), 5));
+        Assert.False(msg.transform.parent.GetChild(1).gameObject.activeSelf);
+        On<ID_Change>().Close_IDChangePanel();
     }
 
     // ---------------------------------------------------------------- broadcasts, ticker, invite data
@@ -384,49 +283,31 @@ public class MailGiftTests
     [Fact]
     public void M1_ServerChatAndBroadcastsScrollOnTheBoard()
     {
-        using (var l = Lobby.Enter())
-        {
-            var row = Lobby.Prefab("BoardRow", typeof(DesByTime));
-            Child(row, "Bg");
-            Child(row, "Line", typeof(Animator), typeof(Text));
-            var board = l.Add<GetInsSystemMsg>(g => g.m_PreFabs = row, l.Panels[0]);
-            Engine.Frame();
-            l.Gateway.PushChat("maintenance at noon", l.RoleId);
-            Assert.True(Engine.RunUntil(() => Texts(board.gameObject).Contains("<color=#ff0000>maintenance at noon</color>"), 5));
-        }
+        uint id = Home();
+        var board = On<GetInsSystemMsg>();
+        Gw.PushChat("maintenance at noon", id);
+        Assert.True(Engine.RunUntil(() => Texts(board).Contains("<color=#ff0000>maintenance at noon</color>"), 5));
     }
 
     [Fact]
     public void M2_TheTickerScrollsQueuedMessages()
     {
-        using (var l = Lobby.Enter())
-        {
-            productslider.DanMuStrings.Clear();
-            var layer = new GameObject("TickerLayer");
-            var ticker = l.Add<productslider>(p => { p.Textslidermessage = Lobby.Prefab("TickerLine", typeof(RectTransform), typeof(Text)); p.Textslidermessage_parents = layer; });
-            productslider.DanMuStrings.Enqueue("garage ready");
-            Assert.True(Engine.RunUntil(() => Texts(layer).Contains("garage ready"), 5));
-        }
+        Home();
+        var ticker = On<productslider>();
+        productslider.DanMuStrings.Enqueue("garage ready");    // as TankManage queues it
+        Assert.True(Engine.RunUntil(() => Texts(ticker).Contains("garage ready"), 5));
     }
 
     [Fact]
     public void M3_InviteCodeAndInvitedFriendsAreShown()
     {
-        Lobby.NewGame();
-        string first = Lobby.AccountLogin();
-        uint role = TestHost.Server.Accounts.RoleIdOf(first);
-        string code = TestHost.Server.Gateway.CreateRole(role).InviteCode;
-        Assert.Equal(0, TestHost.Server.Accounts.Register("f" + Guid.NewGuid().ToString("N").Substring(0, 10), LoginAndCreate.Md5Sum("x1234567"), inviteCode: code));
-        using (var l = Lobby.Build())
-        {
-            Assert.True(Engine.RunUntil(() => l.Panels[0].activeSelf, 10));
-            var invite = l.Add<GetInviteCode>(g => { g.m_txt = new GameObject("Code").AddComponent<Text>(); g.m_tx1 = new GameObject("Count").AddComponent<Text>(); g.m_tx2 = new GameObject("Bonus").AddComponent<Text>(); }, l.Panels[0]);
-            var friends = l.Add<GetFriendNum>(g => g.m_BtText = new GameObject("Btn").AddComponent<Text>(), l.Panels[0]);
-            Engine.RunFrames(3);
-            Assert.Equal(code, invite.m_txt.text);
-            Assert.Equal(ParXmlLanguage.LangList[288] + "1/5", invite.m_tx1.text);
-            Assert.Equal(ParXmlLanguage.LangList[160] + "+100", invite.m_tx2.text);
-            Assert.Equal(ParXmlLanguage.LangList[47] + "1/5", friends.m_BtText.text);
-        }
+        string code = null;
+        Home(r => Assert.Equal(0, Server.Accounts.Register(NewName("f"), LoginAndCreate.Md5Sum("x1234567"), inviteCode: code = r.InviteCode)));
+        Engine.RunFrames(3);
+        var invite = On<GetInviteCode>();
+        Assert.Equal(code, invite.m_txt.text);
+        Assert.Equal(L(288) + "1/5", invite.m_tx1.text);
+        Assert.Equal(L(160) + "+100", invite.m_tx2.text);
+        Assert.Equal(L(47) + "1/5", On<GetFriendNum>().m_BtText.text);
     }
 }
