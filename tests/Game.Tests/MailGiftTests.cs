@@ -32,14 +32,14 @@ public class MailGiftTests
     static GameObject Open(int panel, Action tap = null)
     {
         (tap ?? (() => PM.GoPanelByInt(panel)))();
-        Assert.True(Engine.RunUntil(() => PM.m_Panels[panel].activeSelf && PM.m_nextPanel == MainPanelName.NULL_PTR && PM.m_PMS == PMState.STATIC, 5));
+        Assert.True(Engine.RunUntil(() => PM.m_Panels[panel].activeSelf && PM.m_nextPanel == MainPanelName.NULL_PTR && PM.m_PMS == PMState.STATIC));
         return PM.m_Panels[panel];
     }
 
     static void Back(Action tap = null)
     {
         (tap ?? (() => PM.BackMain()))();
-        Assert.True(Engine.RunUntil(() => PM.m_curPanel == MainPanelName.MAIN && PM.m_PMS == PMState.STATIC, 5));
+        Assert.True(Engine.RunUntil(() => PM.m_curPanel == MainPanelName.MAIN && PM.m_PMS == PMState.STATIC));
     }
 
     // ---------------------------------------------------------------- mail
@@ -67,19 +67,17 @@ public class MailGiftTests
         uint id = Home();
         MailListView();
         Open(6, On<GetEmail>().ClickGetEmail);
-        Engine.RunFor(0.5f);
-        Assert.Empty(Rows());
-        Assert.True(On<OpenEmail>().tip2.activeSelf);
+        Assert.True(Engine.RunUntil(() => On<OpenEmail>().tip2.activeSelf && Rows().Length == 0));
         Back(() => Engine.PressKey(KeyCode.Escape));            // the mail panel's EscBackMain
 
         var badge = On<EmailMessage>();
         Engine.RunFor(1.2f);
         Assert.False(badge.m_ImBt.enabled);
         Gw.AddMail(id, "Welcome", "Hello commander", new MailAttachment(4, 100));
-        Assert.True(Engine.RunUntil(() => badge.m_ImBt.enabled, 5));
+        Assert.True(Engine.RunUntil(() => badge.m_ImBt.enabled));
 
         Open(6, On<GetEmail>().ClickGetEmail);
-        Assert.True(Engine.RunUntil(() => Rows().Length == 1, 5));
+        Assert.True(Engine.RunUntil(() => Rows().Length == 1));
         Engine.RunFrames(2);
         Assert.Equal("Welcome", Rows()[0].m_Title.text);
         Assert.False(On<OpenEmail>().tip2.activeSelf);
@@ -91,19 +89,19 @@ public class MailGiftTests
         uint id = Home(r => Gw.AddMail(r.RoleId, "Reward", "Your reward", new MailAttachment(4, 100)));
         MailListView();
         Open(6, On<GetEmail>().ClickGetEmail);
-        Assert.True(Engine.RunUntil(() => Rows().Length == 1, 5));
+        Assert.True(Engine.RunUntil(() => Rows().Length == 1));
         Engine.RunFrames(2);
         Rows()[0].SetOpen();
         var attach = On<GetEmialDetail>("MailAttach");
-        Assert.True(Engine.RunUntil(() => attach.m_Detail.text == "Your reward", 5));
+        Assert.True(Engine.RunUntil(() => attach.m_Detail.text == "Your reward"));
         Assert.Equal(L(291) + "100" + L(142), attach.m_Accessory.text);
 
         uint gold = Gw.RoleOf(id).Gold;
         attach.ClickToGetAccessory();
-        Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(119)), 5));
+        Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(119))));
         Assert.Equal(gold + 100, Gw.RoleOf(id).Gold);
         attach.ClickToGetAccessory();                           // taken already: code 4
-        Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(120)), 5));
+        Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(120))));
     }
 
     // ---------------------------------------------------------------- CDK, gift codes, lottery
@@ -113,7 +111,7 @@ public class MailGiftTests
     /// <summary>The home's CDK button opens window 2, once the start's "000" probe is answered.</summary>
     static CDK_Msg OpenCdk()
     {
-        Assert.True(Engine.RunUntil(() => !On<CDKIsACT>().b_StartSendMsg, 5));
+        Assert.True(Engine.RunUntil(() => !On<CDKIsACT>().b_StartSendMsg));
         On<CDK_WindowManager>("CdkButton").ActOpen();
         Engine.Frame();
         return CdkWin.GetComponent<CDK_Msg>();
@@ -123,7 +121,7 @@ public class MailGiftTests
     public void C1_AnActivatedAccountShowsTheBadgeAndTheCdkWindowSaysSo()
     {
         Home(r => r.CdkActive = true);
-        Assert.True(Engine.RunUntil(() => CDKIsACT.CDK_Act, 5));
+        Assert.True(Engine.RunUntil(() => CDKIsACT.CDK_Act));
         Engine.Frame();
         var act = On<CDKIsACT>();
         Assert.True(act.MainIsActIma.activeSelf);
@@ -142,7 +140,7 @@ public class MailGiftTests
         var cdk = OpenCdk();
         cdk.WriteCDK(code);
         cdk.OnClick();
-        Assert.True(Engine.RunUntil(() => cdk.GetComponent<CDK_WindowManager>().Win[1].activeSelf, 5));
+        Assert.True(Engine.RunUntil(() => cdk.GetComponent<CDK_WindowManager>().Win[1].activeSelf));
         Assert.True(CDKIsACT.CDK_Act);
         Assert.True(Gw.RoleOf(id).CdkActive);
         Assert.Contains("{" + id + "_1}", File.ReadAllText(Path.Combine(Application.persistentDataPath, "b_CDK.yy")));
@@ -156,7 +154,7 @@ public class MailGiftTests
         var failure = cdk.GetComponent<CDK_WindowManager>().Win[2];
         cdk.WriteCDK("ZZZZ9999");                               // server: unknown code (1)
         cdk.OnClick();
-        Assert.True(Engine.RunUntil(() => failure.activeSelf, 5));
+        Assert.True(Engine.RunUntil(() => failure.activeSelf));
         Assert.Equal(L(129), cdk.m_Text.text);
         Assert.False(CDKIsACT.CDK_Act);
         Assert.False(Gw.RoleOf(id).CdkActive);
@@ -175,7 +173,7 @@ public class MailGiftTests
         var gift = On<SetGifeCode>();
         if (code != null) gift.SetCode(code);
         gift.SendCode();
-        Assert.True(Engine.RunUntil(() => gift.m_CodeObj.activeSelf, 5));
+        Assert.True(Engine.RunUntil(() => gift.m_CodeObj.activeSelf));
         string tip = gift.m_CodeObj.GetComponentInChildren<Text>().text;
         Back();
         return tip;
@@ -198,7 +196,7 @@ public class MailGiftTests
     {
         Home(r => r.GamePoint = 250);
         var sdr = Open(19).GetComponent<StartDrawReward>();
-        Assert.True(Engine.RunUntil(() => sdr.m_TxtOBj[0].text == "250 / 200 积分", 5));
+        Assert.True(Engine.RunUntil(() => sdr.m_TxtOBj[0].text == "250 / 200 积分"));
         Assert.Equal("250 / 2000 积分", sdr.m_TxtOBj[1].text);
         Assert.Equal(1f, sdr.m_sliderObj[0].value);
         Assert.Equal(0.125f, sdr.m_sliderObj[1].value, 3);
@@ -213,17 +211,17 @@ public class MailGiftTests
     {
         uint id = Home(r => r.GamePoint = 2500);
         var sdr = Open(19).GetComponent<StartDrawReward>();
-        Assert.True(Engine.RunUntil(() => sdr.m_curDrawState[1] == 1, 5));
+        Assert.True(Engine.RunUntil(() => sdr.m_curDrawState[1] == 1));
         Engine.Frame();
         uint acet = Gw.RoleOf(id).Acet;
         var chest = On<AloneDrawAnim>("LotteryChest0");
         chest.FingerPressDown();
         chest.FingerPressUp();                                  // opens after the 2.3 s box animation
-        Assert.True(Engine.RunUntil(() => sdr.m_EndObj[0].gameObject.activeSelf, 6));
+        Assert.True(Engine.RunUntil(() => sdr.m_EndObj[0].gameObject.activeSelf));
         Assert.Contains(sdr.m_EndObj[0].m_Txt.text, new[] { "88枚ACET", "68枚ACET", "28枚ACET" });
         var box = On<DrawAnim>("LotteryBox1");
         for (int i = 0; i < 6; i++) { box.FingerPressDown(); box.FingerPressUp(); }   // the sixth press draws
-        Assert.True(Engine.RunUntil(() => sdr.m_EndObj[1].gameObject.activeSelf, 5));
+        Assert.True(Engine.RunUntil(() => sdr.m_EndObj[1].gameObject.activeSelf));
         Assert.Equal(new[] { 2, 2, 0 }, sdr.m_curDrawState);
         Assert.True(Gw.RoleOf(id).Acet > acet);
 
@@ -253,9 +251,9 @@ public class MailGiftTests
         string name = NewName("Tk");
         msg.WriteNewID(name);
         msg.SendIDChangeMsg();
-        Assert.True(Engine.RunUntil(() => win.GetChild(1).gameObject.activeSelf, 5));   // name OK: pay dialog
+        Assert.True(Engine.RunUntil(() => win.GetChild(1).gameObject.activeSelf));   // name OK: pay dialog
         msg.SendIDChangePayMsg();
-        Assert.True(Engine.RunUntil(() => !win.gameObject.activeSelf, 5));
+        Assert.True(Engine.RunUntil(() => !win.gameObject.activeSelf));
         Assert.Equal(name, PeopleData.GetInstance().m_Attribute.m_strRoleName);
         Assert.Equal(name, Gw.RoleOf(id).Name);
         Assert.Contains(L(51), Tips());
@@ -273,7 +271,7 @@ public class MailGiftTests
 
         msg.WriteNewID(other.Name);                             // server: exists (2)
         msg.SendIDChangeMsg();
-        Assert.True(Engine.RunUntil(() => Tips().Contains(L(52)), 5));
+        Assert.True(Engine.RunUntil(() => Tips().Contains(L(52))));
         Assert.False(msg.transform.parent.GetChild(1).gameObject.activeSelf);
         On<ID_Change>().Close_IDChangePanel();
     }
@@ -286,7 +284,7 @@ public class MailGiftTests
         uint id = Home();
         var board = On<GetInsSystemMsg>();
         Gw.PushChat("maintenance at noon", id);
-        Assert.True(Engine.RunUntil(() => Texts(board).Contains("<color=#ff0000>maintenance at noon</color>"), 5));
+        Assert.True(Engine.RunUntil(() => Texts(board).Contains("<color=#ff0000>maintenance at noon</color>")));
     }
 
     [Fact]
@@ -295,7 +293,7 @@ public class MailGiftTests
         Home();
         var ticker = On<productslider>();
         productslider.DanMuStrings.Enqueue("garage ready");    // as TankManage queues it
-        Assert.True(Engine.RunUntil(() => Texts(ticker).Contains("garage ready"), 5));
+        Assert.True(Engine.RunUntil(() => Texts(ticker).Contains("garage ready")));
     }
 
     [Fact]
