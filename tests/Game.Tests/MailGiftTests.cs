@@ -23,7 +23,6 @@ public class MailGiftTests
     static uint Home(Action<GameServer.Role> seed = null)
     {
         uint id = EnterLobby(seed);
-        CDK_ReciveMsg.m_QueenCDK.Clear();                       // a CDK probe answer the last test's start left
         Engine.Frame();
         return id;
     }
@@ -44,28 +43,12 @@ public class MailGiftTests
 
     // ---------------------------------------------------------------- mail
 
-    /// <summary>
-    /// What the table can't hold yet, set on its objects: the mail list's shaco.ListView (Scenes.FindType looks in the
-    /// game, UI and engine assemblies only) and GetEmialDetail.m_IndexID (a [Serializable] EmailID that Unity's
-    /// serializer would make).
-    /// </summary>
-    static void MailListView()
-    {
-        var mail = PM.m_Panels[(int)MainPanelName.TRANSACTION_DETAILS];
-        var open = mail.GetComponentInChildren<OpenEmail>(true);
-        open.m_List = open.gameObject.AddComponent<shaco.ListView>();
-        open.m_List.itemPrefab = UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects()
-            .First(g => g.name == "MailPrefabs").transform.Find("MailRow").gameObject;
-        foreach (var d in mail.GetComponentsInChildren<GetEmialDetail>(true)) d.m_IndexID = new EmailID();
-    }
-
     static EmailBySocket[] Rows() => On<OpenEmail>().GetComponentsInChildren<EmailBySocket>();
 
     [Fact]
     public void E1_E4_AnEmptyMailboxShowsItsTipThenANewMailLightsTheBadgeAndIsListed()
     {
         uint id = Home();
-        MailListView();
         Open(6, On<GetEmail>().ClickGetEmail);
         Assert.True(Engine.RunUntil(() => On<OpenEmail>().tip2.activeSelf && Rows().Length == 0));
         Back(() => Engine.PressKey(KeyCode.Escape));            // the mail panel's EscBackMain
@@ -87,7 +70,6 @@ public class MailGiftTests
     public void E2_E3_ReadingAMailShowsItsAttachmentsWhichCanBeTakenOnce()
     {
         uint id = Home(r => Gw.AddMail(r.RoleId, "Reward", "Your reward", new MailAttachment(4, 100)));
-        MailListView();
         Open(6, On<GetEmail>().ClickGetEmail);
         Assert.True(Engine.RunUntil(() => Rows().Length == 1));
         Engine.RunFrames(2);

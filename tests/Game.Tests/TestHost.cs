@@ -91,6 +91,7 @@ public static class TestHost
         BattleSocketMsg.Ins.m_Msg_RWI.Clear();
         BattleSocketMsg.Ins.m_BRA.m_listAttr.Clear();
         TankData.GetInstance().QueueClear();
+        CDK_ReciveMsg.m_QueenCDK.Clear();
         JFSocketInfo.Ins.isRecevice = false;
         JFSocketInfo.Ins.m_Info = SockeInfo.NULL_INFO;
 
