@@ -22,9 +22,7 @@ namespace DG.Tweening
         internal TweenCallback onComplete;
         internal Ease ease = Ease.Linear;      // kept only; progress is always linear
 
-        public bool IsActive() => !finished;
-
-        // Advances by dt; returns true when the tween is over (completed, killed or its target gone).
+        // Advances by dt; returns true when the tween is over (completed or its target gone).
         internal bool Step(float dt)
         {
             if (finished) return true;
@@ -44,18 +42,6 @@ namespace DG.Tweening
             var cb = onComplete; onComplete = null;
             if (cb == null) return;
             try { cb(); } catch (Exception e) { Debug.LogException(e); }
-        }
-
-        internal void Kill(bool complete)
-        {
-            if (finished) return;
-            if (complete && target != null)
-            {
-                if (!started) { started = true; onStart?.Invoke(); }
-                apply(1f);
-                Finish();
-            }
-            finished = true;
         }
     }
 
@@ -109,11 +95,6 @@ namespace DG.Tweening
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-    }
-
-    public static class TweenExtensions
-    {
-        public static void Kill(this Tween t, bool complete = false) => t.Kill(complete);
     }
 
     public static class ShortcutExtensions

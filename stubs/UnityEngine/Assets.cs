@@ -14,15 +14,11 @@ using LitJson;
 namespace UnityEngine
 {
     public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, BGRA32 = 14 }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     /// <summary>Holds RGBA pixels (row 0 = bottom, as in Unity); PNG/JPG through System.Drawing (libgdiplus under Mono).</summary>
@@ -32,35 +28,13 @@ namespace UnityEngine
         public TextureFormat format { get; private set; }
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) { format = textureFormat; Alloc(width, height); }
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear) : this(width, height, textureFormat, mipChain) { }
         void Alloc(int w, int h) { m_W = Math.Max(1, w); m_H = Math.Max(1, h); m_Pixels = new Color32[m_W * m_H]; }
         public override int width { get => m_W; set { } }
         public override int height { get => m_H; set { } }
-        public static Texture2D whiteTexture { get { var t = new Texture2D(4, 4); t.Fill(new Color32(255, 255, 255, 255)); return t; } }
-        public static Texture2D blackTexture { get { var t = new Texture2D(4, 4); t.Fill(new Color32(0, 0, 0, 255)); return t; } }
         internal void Fill(Color32 c) { for (int i = 0; i < m_Pixels.Length; i++) m_Pixels[i] = c; }
-        int Index(int x, int y) => Mathf.Clamp(y, 0, m_H - 1) * m_W + Mathf.Clamp(x, 0, m_W - 1);
-        public void SetPixel(int x, int y, Color color) { if (x >= 0 && y >= 0 && x < m_W && y < m_H) m_Pixels[y * m_W + x] = color; }
-        public Color GetPixel(int x, int y) => m_Pixels[Index(x, y)];
-        public Color[] GetPixels() => Array.ConvertAll(m_Pixels, c => (Color)c);
-        public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
-        {
-            var r = new Color[blockWidth * blockHeight];
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) r[j * blockWidth + i] = m_Pixels[Index(x + i, y + j)];
-            return r;
-        }
-        public void SetPixels(Color[] colors) { if (colors.Length < m_Pixels.Length) throw new ArgumentException("Array size must be at least width*height"); for (int i = 0; i < m_Pixels.Length; i++) m_Pixels[i] = colors[i]; }
-        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
-        {
-            for (int j = 0; j < blockHeight; j++) for (int i = 0; i < blockWidth; i++) SetPixel(x + i, y + j, colors[j * blockWidth + i]);
-        }
         public Color32[] GetPixels32() => (Color32[])m_Pixels.Clone();
         public void SetPixels32(Color32[] colors) { if (colors.Length < m_Pixels.Length) throw new ArgumentException("Array size must be at least width*height"); Array.Copy(colors, m_Pixels, m_Pixels.Length); }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-        public bool Resize(int width, int height) { Alloc(width, height); return true; }
-        public bool Resize(int width, int height, TextureFormat format, bool hasMipMap) { this.format = format; return Resize(width, height); }
 
         public bool LoadImage(byte[] data) => LoadImage(data, false);
         public bool LoadImage(byte[] data, bool markNonReadable)
@@ -85,12 +59,6 @@ namespace UnityEngine
                 for (int x = 0; x < m_W; x++) { var c = m_Pixels[y * m_W + x]; bmp.SetPixel(x, m_H - 1 - y, System.Drawing.Color.FromArgb(c.a, c.r, c.g, c.b)); }
             return bmp;
         }
-        public byte[] EncodeToPNG()
-        {
-            try { using (var bmp = ToBitmap()) { var ms = new MemoryStream(); bmp.Save(ms, ImageFormat.Png); return ms.ToArray(); } }
-            catch (Exception e) { Debug.LogWarning("EncodeToPNG via System.Drawing failed (" + e.Message + "); using the built-in encoder"); return Png.Encode(m_Pixels, m_W, m_H); }
-        }
-        public byte[] EncodeToJPG() => EncodeToJPG(75);
         public byte[] EncodeToJPG(int quality)
         {
             using (var bmp = ToBitmap())
@@ -102,35 +70,6 @@ namespace UnityEngine
                 bmp.Save(ms, enc, ps);
                 return ms.ToArray();
             }
-        }
-    }
-
-    static class Png
-    {
-        static uint[] s_Crc;
-        static uint Crc(byte[] b, int off, int len)
-        {
-            if (s_Crc == null) { s_Crc = new uint[256]; for (uint n = 0; n < 256; n++) { uint c = n; for (int k = 0; k < 8; k++) c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1; s_Crc[n] = c; } }
-            uint r = 0xFFFFFFFFu; for (int i = off; i < off + len; i++) r = s_Crc[(r ^ b[i]) & 0xFF] ^ (r >> 8); return r ^ 0xFFFFFFFFu;
-        }
-        static void Chunk(Stream s, string type, byte[] data)
-        {
-            var b = new byte[data.Length + 4]; Encoding.ASCII.GetBytes(type, 0, 4, b, 0); Array.Copy(data, 0, b, 4, data.Length);
-            void U32(uint v) { s.WriteByte((byte)(v >> 24)); s.WriteByte((byte)(v >> 16)); s.WriteByte((byte)(v >> 8)); s.WriteByte((byte)v); }
-            U32((uint)data.Length); s.Write(b, 0, b.Length); U32(Crc(b, 0, b.Length));
-        }
-        internal static byte[] Encode(Color32[] px, int w, int h)
-        {
-            var raw = new MemoryStream();
-            for (int y = h - 1; y >= 0; y--) { raw.WriteByte(0); for (int x = 0; x < w; x++) { var c = px[y * w + x]; raw.WriteByte(c.r); raw.WriteByte(c.g); raw.WriteByte(c.b); raw.WriteByte(c.a); } }
-            byte[] rb = raw.ToArray(); uint a = 1, b2 = 0; foreach (var x in rb) { a = (a + x) % 65521; b2 = (b2 + a) % 65521; }
-            var z = new MemoryStream(); z.WriteByte(0x78); z.WriteByte(0x9C);
-            using (var d = new DeflateStream(z, CompressionMode.Compress, true)) d.Write(rb, 0, rb.Length);
-            uint ad = (b2 << 16) | a; z.WriteByte((byte)(ad >> 24)); z.WriteByte((byte)(ad >> 16)); z.WriteByte((byte)(ad >> 8)); z.WriteByte((byte)ad);
-            var o = new MemoryStream(); o.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
-            var ih = new byte[13]; ih[0] = (byte)(w >> 24); ih[1] = (byte)(w >> 16); ih[2] = (byte)(w >> 8); ih[3] = (byte)w; ih[4] = (byte)(h >> 24); ih[5] = (byte)(h >> 16); ih[6] = (byte)(h >> 8); ih[7] = (byte)h; ih[8] = 8; ih[9] = 6;
-            Chunk(o, "IHDR", ih); Chunk(o, "IDAT", z.ToArray()); Chunk(o, "IEND", new byte[0]);
-            return o.ToArray();
         }
     }
 
@@ -156,7 +95,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] m_Bytes;
-        public TextAsset() : this("") { }
         public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         public TextAsset(string text, string name) : this(text) { this.name = name; }
         internal TextAsset(byte[] bytes, string name) { m_Bytes = bytes ?? new byte[0]; this.name = name; }
@@ -168,26 +106,19 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
             }
         }
-        public byte[] bytes => (byte[])m_Bytes.Clone();
         public override string ToString() => text;
     }
 
-    public class Font : Object { public Font() { } public Font(string name) { this.name = name; } public int fontSize { get; set; } }
-    public class Shader : Object { public static Shader Find(string name) => new Shader { name = name }; }
+    public class Font : Object { public Font(string name) { this.name = name; } }
+    public class Shader : Object { }
     public class Material : Object
     {
         public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { shader = source.shader; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; mainTexture = source.mainTexture; color = source.color; name = source.name; }
         public Shader shader { get; set; }
         public Vector2 mainTextureOffset { get; set; }
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
-        public Texture mainTexture { get; set; }
-        public Color color { get; set; } = Color.white;
     }
     public sealed class AudioClip : Object
     {
-        public float length { get; set; }
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name, length = frequency > 0 ? (float)lengthSamples / frequency : 0 };
     }
 
     /// <summary>Stand-in bundle format: a zip archive whose entries are the assets.</summary>
@@ -200,7 +131,6 @@ namespace UnityEngine
         AssetBundle() { }
 
         public static AssetBundle LoadFromFile(string path) => LoadFromFile(path, 0, 0);
-        public static AssetBundle LoadFromFile(string path, uint crc) => LoadFromFile(path, crc, 0);
         public static AssetBundle LoadFromFile(string path, uint crc, ulong offset)
         {
             if (string.IsNullOrEmpty(path) || !File.Exists(path)) { Debug.LogError("Unable to open archive file: " + path); return null; }
@@ -214,7 +144,6 @@ namespace UnityEngine
             if (ab == null) Debug.LogError("Failed to read data for the AssetBundle '" + path + "'.");
             return ab;
         }
-        public static AssetBundle LoadFromMemory(byte[] binary) => FromBytes(binary, null);
         static AssetBundle FromBytes(byte[] data, string path)
         {
             var ab = new AssetBundle { m_Path = path, name = path != null ? Path.GetFileName(path) : "" };
@@ -243,8 +172,6 @@ namespace UnityEngine
             return null;
         }
         public bool Contains(string name) => Match(name) != null;
-        public string[] GetAllAssetNames() => m_Entries.Keys.ToArray();
-        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         public Object LoadAsset(string name, Type type)
         {
@@ -268,7 +195,6 @@ namespace UnityEngine
             if (type.IsAssignableFrom(typeof(TextAsset))) return new TextAsset(bytes, n);
             return null;
         }
-        public T[] LoadAllAssets<T>() where T : Object => m_Entries.Keys.Select(k => LoadAsset(k, typeof(T)) as T).Where(x => x != null).ToArray();
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) lock (m_Cache) foreach (var o in m_Cache.Values) o.m_Destroyed = true;
@@ -276,15 +202,12 @@ namespace UnityEngine
             m_Destroyed = true;
         }
         public static void UnloadAllAssetBundles(bool unloadAllObjects) { AssetBundle[] all; lock (s_Loaded) all = s_Loaded.ToArray(); foreach (var b in all) b.Unload(unloadAllObjects); }
-        public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles() { lock (s_Loaded) return s_Loaded.ToArray(); }
     }
 
     /// <summary>The game's art is not available: sprites load as blank placeholders named after the path; everything else is absent.</summary>
     public static class Resources
     {
         static readonly Dictionary<string, Sprite> s_Sprites = new Dictionary<string, Sprite>();
-        public static Object Load(string path) => null;
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (path == null || systemTypeInstance != typeof(Sprite)) return null;
@@ -294,8 +217,6 @@ namespace UnityEngine
                 return s;
             }
         }
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
-        public static void UnloadAsset(Object assetToUnload) { }
     }
 
     /// <summary>JsonUtility rules (public and [SerializeField] fields of serializable types, missing keys keep their value) on LitJson.</summary>
@@ -352,11 +273,6 @@ namespace UnityEngine
             object o = typeof(Object).IsAssignableFrom(type) ? throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'") : Activator.CreateInstance(type, true);
             Populate(o, d);
             return o;
-        }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrEmpty(json) || objectToOverwrite == null) return;
-            Populate(objectToOverwrite, Parse(json));
         }
         static JsonData Parse(string json)
         {

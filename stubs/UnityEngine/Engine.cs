@@ -27,8 +27,6 @@ namespace UnityEngine
         // ---- host API ----
         /// <summary>Called by SceneManager.LoadScene after the old scene's objects are gone, with the scene name.</summary>
         public static Action<string> SceneLoader;
-        /// <summary>Build-index → scene name table for SceneManager.LoadScene(int).</summary>
-        public static readonly List<string> SceneNames = new List<string>();
         /// <summary>Every scene loaded since the last Reset, in order.</summary>
         public static readonly List<string> LoadedScenes = new List<string>();
         /// <summary>Set by Application.Quit.</summary>
@@ -43,7 +41,6 @@ namespace UnityEngine
         public static event Action Updating;
         /// <summary>Raised at the end of Reset (for other stand-ins that keep static state).</summary>
         public static event Action Resetting;
-        public static bool InFrame => s_InFrame;
 
         public static void PressKey(KeyCode k) => Input.Press(k);
 
@@ -132,7 +129,7 @@ namespace UnityEngine
         /// <summary>
         /// Destroys every object (DontDestroyOnLoad ones too, with OnDisable/OnDestroy), drops pending invokes, coroutines,
         /// destroys and scene loads, pressed keys, the Quit flag, exceptions, loaded scenes and asset bundles; resets Time and
-        /// the device settings (platform, language, screen, memory...). Keeps persistentDataPath, SceneLoader and SceneNames.
+        /// the device settings (platform, language, screen, memory...). Keeps persistentDataPath and SceneLoader.
         /// </summary>
         public static void Reset()
         {
@@ -155,7 +152,6 @@ namespace UnityEngine
         internal static void Register(GameObject go) { lock (Gate) s_Objects.Add(go); }
         internal static GameObject[] AllObjects() { lock (Gate) return s_Objects.FindAll(o => !o.m_Destroyed).ToArray(); }
         static MonoBehaviour[] Behaviours() { lock (Gate) return s_Behaviours.FindAll(o => !o.m_Destroyed).ToArray(); }
-        internal static int RootIndex(Transform t) { int i = 0; foreach (var go in AllObjects()) { if (go.m_Transform == t) return i; if (go.m_Transform.m_Parent == null) i++; } return -1; }
         internal static GameObject[] Roots() => Array.FindAll(AllObjects(), o => o.m_Transform.m_Parent == null);
 
         // ---- messages ----
@@ -190,17 +186,6 @@ namespace UnityEngine
             Debug.LogException(e);
         }
         internal static void RaiseLog(LogType type, string text) { try { Log?.Invoke(type, text); } catch { } }
-
-        internal static void SendMessageTo(GameObject go, string method, object value, bool down)
-        {
-            foreach (var c in go.Comps())
-                if (c is MonoBehaviour b && !b.m_Destroyed)
-                {
-                    var m = value != null ? FindMethod(b.GetType(), method, 1) ?? FindMethod(b.GetType(), method, 0) : FindMethod(b.GetType(), method, 0) ?? FindMethod(b.GetType(), method, 1);
-                    if (m != null) Call(b, m, m.GetParameters().Length == 1 ? new[] { value } : new object[0]);
-                }
-            if (down) foreach (var t in go.m_Transform.Children()) if (t.m_GameObject.activeInHierarchy) SendMessageTo(t.m_GameObject, method, value, true);
-        }
 
         // ---- activation ----
         internal static void Activate(GameObject go)
@@ -419,15 +404,6 @@ namespace UnityEngine
         {
             lock (Gate) s_Invokes.Add(new InvokeEntry { b = b, name = name, due = Time.time + time, repeat = repeat });
         }
-        internal static void CancelInvokes(MonoBehaviour b, string name)
-        {
-            lock (Gate) foreach (var e in s_Invokes) if (e.b == (object)b && (name == null || e.name == name)) e.dead = true;
-        }
-        internal static bool IsInvoking(MonoBehaviour b, string name)
-        {
-            lock (Gate) foreach (var e in s_Invokes) if (!e.dead && e.b == (object)b && (name == null || e.name == name)) return true;
-            return false;
-        }
         static void RunInvokes()
         {
             InvokeEntry[] all;
@@ -579,7 +555,6 @@ namespace UnityEngine
     }
     public sealed class WaitForSeconds : YieldInstruction { internal float m_Seconds; public WaitForSeconds(float seconds) { m_Seconds = seconds; } }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -587,31 +562,10 @@ namespace UnityEngine
         public bool MoveNext() => keepWaiting;
         public virtual void Reset() { }
     }
-    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float m_Until = -1;
-        public float waitTime { get; set; }
-        public WaitForSecondsRealtime(float time) { waitTime = time; }
-        public override bool keepWaiting
-        {
-            get
-            {
-                if (m_Until < 0) m_Until = Time.realtimeSinceStartup + waitTime;
-                bool w = Time.realtimeSinceStartup < m_Until; if (!w) m_Until = -1; return w;
-            }
-        }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction { readonly Func<bool> m_P; public WaitUntil(Func<bool> predicate) { m_P = predicate; } public override bool keepWaiting => !m_P(); }
-    public sealed class WaitWhile : CustomYieldInstruction { readonly Func<bool> m_P; public WaitWhile(Func<bool> predicate) { m_P = predicate; } public override bool keepWaiting => m_P(); }
     public class AsyncOperation : YieldInstruction
     {
-        volatile bool m_Done; Action<AsyncOperation> m_Completed;
-        internal volatile float m_Progress;
+        volatile bool m_Done;
         public bool isDone => m_Done;
-        public float progress => m_Done ? 1f : m_Progress;
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed { add { if (m_Done) value(this); else m_Completed += value; } remove { m_Completed -= value; } }
-        internal void Finish() { m_Progress = 1f; m_Done = true; m_Completed?.Invoke(this); }
+        internal void Finish() { m_Done = true; }
     }
 }

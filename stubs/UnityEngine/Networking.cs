@@ -86,10 +86,7 @@ namespace UnityEngine
         readonly List<Tuple<string, byte[], string, string>> m_Files = new List<Tuple<string, byte[], string, string>>();
         readonly string m_Boundary = "----StandInBoundary" + Guid.NewGuid().ToString("N").Substring(0, 16);
         public void AddField(string fieldName, string value) => m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? ""));
-        public void AddField(string fieldName, string value, Encoding e) => AddField(fieldName, value);
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
         public void AddBinaryData(string fieldName, byte[] contents) => AddBinaryData(fieldName, contents, null, null);
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName) => AddBinaryData(fieldName, contents, fileName, null);
         public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
             => m_Files.Add(Tuple.Create(fieldName, contents ?? new byte[0], fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"));
         public Dictionary<string, string> headers => new Dictionary<string, string>
@@ -127,7 +124,6 @@ namespace UnityEngine
         public string url { get; }
         public WWW(string url) : this(url, null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
@@ -138,15 +134,8 @@ namespace UnityEngine
         public string error => m_Job.done ? m_Job.error : null;
         public byte[] bytes => m_Job.done ? m_Job.body ?? new byte[0] : new byte[0];
         public string text => m_Job.done ? Http.Decode(m_Job.body) : "";
-        public int bytesDownloaded => (int)m_Job.got;
         public float progress => m_Job.done ? 1f : m_Job.total > 0 ? Math.Min(0.99f, (float)m_Job.got / m_Job.total) : 0f;
-        public float uploadProgress => m_Job.done || m_Job.toSend == 0 ? 1f : (float)m_Job.sent / m_Job.toSend;
-        public Dictionary<string, string> responseHeaders => m_Job.done ? new Dictionary<string, string>(m_Job.headers) : new Dictionary<string, string>();
-        public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
-        public AssetBundle assetBundle => AssetBundle.LoadFromMemory(bytes);
         public void Dispose() { if (!m_Job.done) m_Job.aborted = true; }
-        public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
-        public static string UnEscapeURL(string s) => WebUtility.UrlDecode(s);
     }
 }
 
@@ -156,7 +145,6 @@ namespace UnityEngine.Networking
     {
         internal byte[] m_Data;
         public bool isDone { get; internal set; }
-        public byte[] data => m_Data;
         public string text => m_Data == null ? "" : Http.Decode(m_Data);
         public virtual void Dispose() { }
     }
@@ -164,7 +152,6 @@ namespace UnityEngine.Networking
     public class UploadHandler : IDisposable
     {
         internal byte[] m_Data;
-        public byte[] data => m_Data;
         public string contentType { get; set; }
         public float progress { get; internal set; }
         public virtual void Dispose() { }
@@ -175,29 +162,18 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress = 0, Success = 1, ConnectionError = 2, ProtocolError = 3, DataProcessingError = 4 }
-        public const string kHttpVerbGET = "GET", kHttpVerbHEAD = "HEAD", kHttpVerbPOST = "POST", kHttpVerbPUT = "PUT", kHttpVerbCREATE = "CREATE", kHttpVerbDELETE = "DELETE";
+        public const string kHttpVerbGET = "GET";
         readonly Dictionary<string, string> m_Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         Http.Job m_Job; UnityWebRequestAsyncOperation m_Op;
-        public UnityWebRequest() : this(null, kHttpVerbGET) { }
-        public UnityWebRequest(string url) : this(url, kHttpVerbGET) { }
         public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
-        public UnityWebRequest(string url, string method, DownloadHandler downloadHandler, UploadHandler uploadHandler) : this(url, method) { this.downloadHandler = downloadHandler; this.uploadHandler = uploadHandler; }
         public string url { get; set; }
-        public Uri uri { get => new Uri(url); set => url = value.ToString(); }
         public string method { get; set; }
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public int timeout { get; set; }
-        public int redirectLimit { get; set; } = 32;
-        public bool chunkedTransfer { get; set; }
-        public bool useHttpContinue { get; set; } = true;
         public bool disposeDownloadHandlerOnDispose { get; set; } = true;
         public bool disposeUploadHandlerOnDispose { get; set; } = true;
         public void SetRequestHeader(string name, string value) => m_Headers[name] = value;
-        public string GetRequestHeader(string name) => m_Headers.TryGetValue(name, out var v) ? v : null;
-        public string GetResponseHeader(string name) => m_Job != null && m_Job.done && m_Job.headers.TryGetValue(name, out var v) ? v : null;
-        public Dictionary<string, string> GetResponseHeaders() => m_Job != null && m_Job.done ? new Dictionary<string, string>(m_Job.headers) : null;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -216,42 +192,13 @@ namespace UnityEngine.Networking
             }) { IsBackground = true }.Start();
             return m_Op;
         }
-        public AsyncOperation Send() => SendWebRequest();
-        public void Abort() { if (m_Job != null) m_Job.aborted = true; }
         public bool isDone => m_Op != null && m_Op.isDone;
-        public bool isNetworkError => isDone && m_Job.networkError;
-        public bool isHttpError => isDone && !m_Job.networkError && m_Job.code >= 400;
-        public Result result => !isDone ? Result.InProgress : isNetworkError ? Result.ConnectionError : isHttpError ? Result.ProtocolError : Result.Success;
-        public string error => !isDone ? null : m_Job.networkError ? m_Job.error : m_Job.code >= 400 ? "HTTP/1.1 " + m_Job.code + " " + m_Job.status : null;
         public long responseCode => isDone && !m_Job.networkError ? m_Job.code : 0;
-        public float downloadProgress => m_Job == null ? -1f : isDone ? 1f : m_Job.total > 0 ? Math.Min(0.99f, (float)m_Job.got / m_Job.total) : 0f;
-        public float uploadProgress => m_Job == null ? -1f : isDone || m_Job.toSend == 0 ? 1f : (float)m_Job.sent / m_Job.toSend;
-        public ulong downloadedBytes => m_Job == null ? 0 : (ulong)m_Job.got;
-        public ulong uploadedBytes => m_Job == null ? 0 : (ulong)m_Job.sent;
         public void Dispose()
         {
             if (m_Job != null && !m_Job.done) m_Job.aborted = true;
             if (disposeDownloadHandlerOnDispose) downloadHandler?.Dispose();
             if (disposeUploadHandlerOnDispose) uploadHandler?.Dispose();
         }
-
-        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, kHttpVerbGET, new DownloadHandlerBuffer(), null);
-        public static UnityWebRequest Delete(string uri) => new UnityWebRequest(uri, kHttpVerbDELETE);
-        public static UnityWebRequest Head(string uri) => new UnityWebRequest(uri, kHttpVerbHEAD);
-        public static UnityWebRequest Put(string uri, byte[] bodyData) => new UnityWebRequest(uri, kHttpVerbPUT, new DownloadHandlerBuffer(), new UploadHandlerRaw(bodyData));
-        public static UnityWebRequest Put(string uri, string bodyData) => Put(uri, Encoding.UTF8.GetBytes(bodyData ?? ""));
-        public static UnityWebRequest Post(string uri, string postData)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(Encoding.UTF8.GetBytes(WebUtility.UrlEncode(postData ?? "")) ) { contentType = "application/x-www-form-urlencoded" });
-            return r;
-        }
-        public static UnityWebRequest Post(string uri, WWWForm formData)
-        {
-            var r = new UnityWebRequest(uri, kHttpVerbPOST, new DownloadHandlerBuffer(), new UploadHandlerRaw(formData.data));
-            foreach (var h in formData.headers) r.SetRequestHeader(h.Key, h.Value);
-            return r;
-        }
-        public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
-        public static string UnEscapeURL(string s) => WebUtility.UrlDecode(s);
     }
 }

@@ -12,23 +12,17 @@ namespace UnityEngine
     {
         static readonly Stopwatch s_Clock = Stopwatch.StartNew();
         static double s_LastFrame = -1;
-        static float s_DeltaTime, s_FixedDeltaTime = 0.02f, s_UnscaledDelta;
+        static float s_DeltaTime, s_FixedDeltaTime = 0.02f;
         static bool s_InFixed;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float fixedTime { get; private set; }
-        public static float timeSinceLevelLoad => time;
         public static float deltaTime => s_InFixed ? s_FixedDeltaTime : s_DeltaTime;
-        public static float unscaledDeltaTime => s_UnscaledDelta;
-        public static float smoothDeltaTime => s_DeltaTime;
         public static float fixedDeltaTime { get => s_FixedDeltaTime; set => s_FixedDeltaTime = Math.Max(0.0001f, value); }
-        public static float fixedUnscaledDeltaTime => s_FixedDeltaTime;
         /// <summary>Largest deltaTime of one frame (as in Unity, 1/3 s); settable.</summary>
         public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup => (float)s_Clock.Elapsed.TotalSeconds;
-        public static bool inFixedTimeStep => s_InFixed;
 
         internal static void Advance()
         {
@@ -36,7 +30,7 @@ namespace UnityEngine
             float raw = s_LastFrame < 0 ? 1f / 30f : (float)(now - s_LastFrame);
             s_LastFrame = now;
             raw = Math.Min(Math.Max(raw, 0f), maximumDeltaTime);
-            s_UnscaledDelta = raw; s_DeltaTime = raw * timeScale;
+            s_DeltaTime = raw * timeScale;
             time += s_DeltaTime; unscaledTime += raw; frameCount++;
         }
         internal static void RunFixedSteps(Action step)
@@ -51,7 +45,7 @@ namespace UnityEngine
         }
         internal static void ResetState()
         {
-            s_LastFrame = -1; s_DeltaTime = s_UnscaledDelta = 0; time = unscaledTime = fixedTime = 0; frameCount = 0;
+            s_LastFrame = -1; s_DeltaTime = 0; time = unscaledTime = fixedTime = 0; frameCount = 0;
             s_FixedDeltaTime = 0.02f; timeScale = 1f; maximumDeltaTime = 1f / 3f;
         }
     }
@@ -61,7 +55,6 @@ namespace UnityEngine
     public static class Debug
     {
         static readonly object s_Out = new object();
-        public static bool isDebugBuild => true;
         static readonly string[] s_Names = { "Error", "Assert", "Warning", "Log", "Exception" };
         internal static void Write(LogType type, string text)
         {
@@ -72,21 +65,9 @@ namespace UnityEngine
         }
         static string S(object m) => m == null ? "Null" : m.ToString();
         public static void Log(object message) => Write(LogType.Log, S(message));
-        public static void Log(object message, Object context) => Write(LogType.Log, S(message));
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, S(message));
-        public static void LogWarning(object message, Object context) => Write(LogType.Warning, S(message));
-        public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
         public static void LogError(object message) => Write(LogType.Error, S(message));
-        public static void LogError(object message, Object context) => Write(LogType.Error, S(message));
-        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
         public static void LogException(Exception exception) => Write(LogType.Exception, exception == null ? "Null" : exception.GetType().FullName + ": " + exception.Message + "\n" + exception.StackTrace);
-        public static void LogException(Exception exception, Object context) => LogException(exception);
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, S(message)); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void Break() { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
@@ -106,24 +87,11 @@ namespace UnityEngine
             get { if (s_Persistent == null) s_Persistent = Path.Combine(Path.GetTempPath(), "unity-persistent"); Directory.CreateDirectory(s_Persistent); return s_Persistent; }
             set => s_Persistent = value;
         }
-        public static string dataPath { get; set; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
-        public static string streamingAssetsPath { get; set; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StreamingAssets");
-        public static string temporaryCachePath => Path.GetTempPath();
         /// <summary>Settable; Android by default (the game's phone branch).</summary>
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage { get; set; } = LanguageFromCulture();
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static bool isFocused { get; set; } = true;
-        public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
-        public static string version { get; set; } = "2.0";
-        public static string identifier { get; set; } = "com.headless.tankgame";
-        public static string productName { get; set; } = "TankGame";
-        public static string companyName { get; set; } = "Headless";
-        public static string unityVersion => "2018.4.0f1";
         /// <summary>Every URL passed to OpenURL since the last Reset.</summary>
         public static readonly List<string> OpenedURLs = new List<string>();
         public static string LastOpenedURL => OpenedURLs.Count > 0 ? OpenedURLs[OpenedURLs.Count - 1] : null;
@@ -131,7 +99,6 @@ namespace UnityEngine
         public static event LogCallback logMessageReceivedThreaded;
         public static void OpenURL(string url) { lock (OpenedURLs) OpenedURLs.Add(url); Debug.Log("Application.OpenURL: " + url); }
         public static void Quit() { if (Engine.QuitRequested) return; Engine.QuitRequested = true; Debug.Log("Application.Quit"); Engine.Broadcast("OnApplicationQuit"); }
-        public static void Quit(int exitCode) => Quit();
         internal static void RaiseLog(string text, LogType type) { try { logMessageReceived?.Invoke(text, "", type); logMessageReceivedThreaded?.Invoke(text, "", type); } catch { } }
         internal static void ResetState()
         {
@@ -154,15 +121,6 @@ namespace UnityEngine
         A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109, N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
         Delete = 127, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Menu = 319, Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
     }
-    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
-    public struct Touch
-    {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
-    }
 
     public static class Input
     {
@@ -172,40 +130,18 @@ namespace UnityEngine
         internal static void NextFrame() { lock (s_Gate) { s_Current = s_Pending; s_Pending = new HashSet<KeyCode>(); } }
         internal static void ResetState() { lock (s_Gate) { s_Current = new HashSet<KeyCode>(); s_Pending = new HashSet<KeyCode>(); } }
         public static bool GetKeyDown(KeyCode key) { lock (s_Gate) return s_Current.Contains(key); }
-        public static bool GetKey(KeyCode key) { lock (s_Gate) return s_Current.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
-        public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
-        public static bool GetMouseButtonUp(int button) => false;
-        public static bool anyKey { get { lock (s_Gate) return s_Current.Count > 0; } }
-        public static bool anyKeyDown => anyKey;
-        public static Vector3 mousePosition { get; set; }
-        public static int touchCount => 0;
-        public static Touch[] touches => new Touch[0];
-        public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static float GetAxis(string axisName) => 0f;
     }
 
     public static class Screen
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static float dpi { get; set; } = 320f;
-        public static bool fullScreen { get; set; } = true;
-        public static int sleepTimeout { get; set; }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 
     public static class SystemInfo
     {
         public static string deviceUniqueIdentifier { get; set; } = "4f1c2a9e7b3d4c5e8a6b0d1e2f3a4b5c";
         public static int systemMemorySize { get; set; } = 4096;
-        public static string deviceModel { get; set; } = "Headless";
-        public static string deviceName { get; set; } = "headless";
-        public static string operatingSystem { get; set; } = "Android OS 9 / API-28";
-        public static int graphicsMemorySize { get; set; } = 1024;
-        public static int processorCount => Environment.ProcessorCount;
     }
 
     public static class Graphics
@@ -233,34 +169,13 @@ namespace UnityEngine.SceneManagement
     {
         internal string m_Name;
         public string name => m_Name;
-        public int buildIndex => Engine.SceneNames.IndexOf(m_Name);
-        public bool isLoaded => true;
-        public bool IsValid() => m_Name != null;
-        public int rootCount => GetRootGameObjects().Length;
-        public GameObject[] GetRootGameObjects() => Array.FindAll(Engine.Roots(), g => !g.m_DontDestroy);
     }
     public static class SceneManager
     {
         internal static string s_Active = "";
         public static event Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static int sceneCount => 1;
-        public static int sceneCountInBuildSettings => Engine.SceneNames.Count;
         public static Scene GetActiveScene() => new Scene { m_Name = s_Active };
         public static void LoadScene(string sceneName) => Engine.RequestLoad(sceneName);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => Engine.RequestLoad(sceneName);
-        public static void LoadScene(int sceneBuildIndex)
-        {
-            if (sceneBuildIndex < 0 || sceneBuildIndex >= Engine.SceneNames.Count) { Debug.LogError("Cannot load scene: Invalid scene index " + sceneBuildIndex); return; }
-            Engine.RequestLoad(Engine.SceneNames[sceneBuildIndex]);
-        }
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            var op = new AsyncOperation();
-            Engine.RequestLoad(sceneName);
-            if (Engine.InFrame) { Events.UnityAction<Scene, LoadSceneMode> h = null; h = (s, m) => { sceneLoaded -= h; op.Finish(); }; sceneLoaded += h; }
-            else op.Finish();
-            return op;
-        }
         internal static void RaiseLoaded() { try { sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single); } catch (Exception e) { Engine.ReportException(e); } }
     }
 }
