@@ -1,6 +1,5 @@
 using Devices;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// 相册选图：实名认证时放入 RealNameWriteEnd.RealNameTex[i]，二维码时读出地址放入 WalletQR.BackQRLocation
@@ -18,11 +17,6 @@ public class AvatarSample : MonoBehaviour
     public static ENUM_AVATAR_RESULT m_Result;
 
     /// <summary>
-    /// 实名认证三张照片的显示 (正面、反面、手持)，可不设
-    /// </summary>
-    public RawImage[] m_Photos;
-
-    /// <summary>
     /// 按钮：打开相册选一张图 (实名认证时 index 为照片序号 0..2)
     /// </summary>
     public void OpenAlbum(int index)
@@ -37,10 +31,6 @@ public class AvatarSample : MonoBehaviour
         if (m_AvatarType == AvatarSampleType.RealName && index >= 0 && index < RealNameWriteEnd.RealNameTex.Length)
         {
             RealNameWriteEnd.RealNameTex[index] = tex;
-            if (m_Photos != null && index < m_Photos.Length && m_Photos[index] != null)
-            {
-                m_Photos[index].texture = tex;
-            }
             m_Result = ENUM_AVATAR_RESULT.eResult_Picture;
         }
         else if (m_AvatarType == AvatarSampleType.QRCode)

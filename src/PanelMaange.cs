@@ -10,7 +10,6 @@ public class PanelMaange : MonoBehaviour
     /// Indexed by PanelName cast to int (INDEX to SUCCESS_CHANGE).
     /// </summary>
     public GameObject[] m_Panels;
-    public PanelName m_prePanel = PanelName.NULL_PANEL;
     public PanelName m_curPanel = PanelName.INDEX;
     public PanelName m_nextPanel = PanelName.NULL_PANEL;
 
@@ -42,7 +41,6 @@ public class PanelMaange : MonoBehaviour
             {
                 m_Panels[(int)m_curPanel].SetActive(false);
             }
-            m_prePanel = m_curPanel;
             m_curPanel = m_nextPanel;
         }
         m_nextPanel = PanelName.NULL_PANEL;

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PasswordBitPan : MonoBehaviour
 {
-    public const int MIN_BIT = 6;
+    public const int MIN_BIT = 8;
     public const int MAX_BIT = 16;
     /// <summary>
     /// True when the password has MIN_BIT to MAX_BIT characters.
