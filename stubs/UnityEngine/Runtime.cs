@@ -169,6 +169,7 @@ namespace UnityEngine.SceneManagement
     {
         internal string m_Name;
         public string name => m_Name;
+        public GameObject[] GetRootGameObjects() => Array.FindAll(Engine.Roots(), g => !g.m_DontDestroy);
     }
     public static class SceneManager
     {
