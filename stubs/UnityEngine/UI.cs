@@ -130,6 +130,7 @@ namespace UnityEngine.UI
         public bool interactable { get => m_Interactable; set => m_Interactable = value; }
         /// <summary>The target graphic as an Image (falls back to an Image on the same object).</summary>
         public Image image { get => m_TargetGraphic as Image ?? GetComponent<Image>(); set => m_TargetGraphic = value; }
+        public virtual bool IsInteractable() => m_Interactable;
     }
 
     public class Button : Selectable
@@ -139,7 +140,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
     }
 
-    public class Toggle : Selectable
+    public class Toggle : Selectable, IPointerClickHandler
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         [SerializeField] bool m_IsOn;
@@ -160,6 +161,7 @@ namespace UnityEngine.UI
             if (was != m_IsOn && sendCallback) m_OnValueChanged.Invoke(m_IsOn);
         }
         internal override void AfterClone() { if (m_Group != null) m_Group.RegisterToggle(this); }
+        public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) isOn = !isOn; }
     }
 
     public class ToggleGroup : UIBehaviour
