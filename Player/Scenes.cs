@@ -373,13 +373,12 @@ public static class Scenes
             "-Panels/TradePassword | PassChange BitInPanelManage | m_Pre>WalletTip",
             "TradePassword/TradePassSms | PhoneCodeTimer PhoneCode Image Button | PhoneCodeExist=true m_PhoneCode>TradePassSms m_CodeType=ForgetTrans m_UnClick=1 m_backTime=60 m_curBt>TradePassSms m_nText>TradePassSmsText m_spr:2",
             "TradePassword/TradePassSmsText | Text",
-            // panel 18: the real-name form, the three ID photos, the uploading/result window
+            // panel 18: the real-name form, the ID photos' picker, the uploading/result window
             "-Panels/RealName | RealNameWriteEnd HttpMsgBack RealNameClickLimit Button BitInPanelManage | Msg>WalletTip m_Loading>RealNameLoading SucPan>RealNameLoading",
             "-RealName/RealNameLoading",
             "RealNameLoading/RealNameLoadingIcon",
             "RealNameLoading/RealNameLoadingText | Text",
-            "RealName/RealNamePhotos | AvatarSample | m_Photos>RealNamePhoto*",
-            "RealNamePhotos/RealNamePhoto*3 | RawImage",
+            "RealName/RealNamePhotos | AvatarSample",
             // OtherPanel windows 1 (no trade password) and 4 (real-name state: 0 verified, 1 not yet, 2 under review,
             // 3 rejected); window 0, unused, keeps RealNameWin at OtherPanel's child 4, where RealNameType finds it
             "-OtherPanel/OtherWin0",
