@@ -49,23 +49,6 @@ public static class TestHost
         return dir;
     }
 
-    /// <summary>An inactive GameObject with these components (a panel, or a prefab's template).</summary>
-    public static GameObject Off(string name, params Type[] comps)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        foreach (var c in comps) go.AddComponent(c);
-        return go;
-    }
-
-    /// <summary>A GameObject with these components under parent.</summary>
-    public static GameObject Child(GameObject parent, string name, params Type[] comps)
-    {
-        var go = new GameObject(name, comps);
-        go.transform.SetParent(parent.transform);
-        return go;
-    }
-
     /// <summary>
     /// The lobby as the start reaches it on a later run: a new data folder with the first-run guide done and an account
     /// registered on the stand-in server and saved in count.yy; the Player's first scene (version check, downloads),
@@ -112,22 +95,4 @@ public static class TestHost
 
     /// <summary>An 11-digit phone number not used before in this run.</summary>
     public static string NewPhone() => "139" + ((uint)Guid.NewGuid().GetHashCode() % 100000000).ToString("D8");
-
-    /// <summary>
-    /// A GameObject holding the script T as a loaded scene would give it: its engine-typed references
-    /// filled with blank objects, then setup, then activated (Awake and OnEnable run).
-    /// </summary>
-    public static T Make<T>(Action<T> setup = null, string name = null, string tag = null) where T : Component
-    {
-        GameObject go = new GameObject(name ?? typeof(T).Name);
-        go.SetActive(false);
-        if (tag != null)
-            go.tag = tag;
-        T t = go.AddComponent<T>();
-        Engine.FillBlankReferences(t);
-        if (setup != null)
-            setup(t);
-        go.SetActive(true);
-        return t;
-    }
 }
