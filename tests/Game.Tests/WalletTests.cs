@@ -46,11 +46,12 @@ public class WalletTests : IDisposable
     static void Reached(MainPanelName panel) =>
         Assert.True(Engine.RunUntil(() => PM.m_curPanel == panel && PM.m_PMS == PMState.STATIC), "panel " + panel);
 
-    /// <summary>A verified role (seed sets it up) in the lobby; the home's wallet button (the real-name gate) opens panel 9, which asks the gateway.</summary>
-    WalletPanelManager Wallet(Action<GameServer.Role> seed = null)
+    /// <summary>A verified role (seed sets it up) in the lobby, onHome tapped there; the home's wallet button (the real-name gate) opens panel 9, which asks the gateway.</summary>
+    WalletPanelManager Wallet(Action<GameServer.Role> seed = null, Action onHome = null)
     {
         m_Id = EnterLobby(r => { r.IdCardVerify = 1; seed?.Invoke(r); });
         Assert.True(Engine.RunUntil(() => !On<MainQRCode>().m_Recieve), "home QR code answered");
+        onHome?.Invoke();
         WalletLogs.c_MyLog = new m_TransLog();
         On<RealNameType>().GetResultType(3);
         Reached(MainPanelName.BIT_IN);
@@ -186,8 +187,7 @@ public class WalletTests : IDisposable
             GiveWallet(r, NewAddress());
             r.Acet = 100;
             Server.Gateway.AddBagItem(r, Card, 1);
-        });
-        PM.GetBattle().SendMessage(new BattleBagMsg(), BattleSockeInfo.BAG);
+        }, () => On<GetBagRequest>().SendMsg());
         Assert.True(Engine.RunUntil(() => PeopleData.GetInstance().m_BagItem.GetNumberById(Card) == 1), "bag");
         pan.SwitchPanel(true);
         pan.OpenCard();
