@@ -305,8 +305,6 @@ public static class Scenes
             // the tip the wallet, trade-password and real-name scripts clone under WalletTips
             "WalletTip | Text",
             "WalletSmsTimer | SendCodeTimer | m_BackTime:3",
-            // the SMS buttons (PhoneCodeTimer) start clickable by themselves: SendCodeTimer, which would set them, needs
-            // m_BackTime:3, a float array the table can't write yet
             // panel 9: page 0 (address, QR window, log slide-in), page 1 (transfer out: card, address, amount); the windows
             "-Panels/Wallet | WalletMSG WalletRecieveMsg WalletPanelManager TransPassJudge WalletClear WalletQR BitInPanelManage | Tips>WalletTip Tip>WalletTip m_Toggle>WalletAgreeBt M_Toggle>WalletAgree WalletPanel>WalletMain,WalletOut FirstPass>WalletFirstPass OpenWalletWin>WalletOpenWin NoMoney>WalletNoMoney SafeTip>WalletSafeTip TradePass>WalletTradePass MyCard>WalletCards MyCardPan>WalletCardPan Suc>WalletSuc MyQRCode>WalletQRWin QuaryMyTransPan>WalletHandled QuartMyTransPanAgain>WalletConfirm OpenItem>WalletCardBt m_Amount>WalletAmount m_Fee>WalletFee m_AllAmount>WalletTotal m_AmountTip>WalletRange TransOUTTips>WalletConfirmText QR_RawImage>WalletQRImage QRLoacation>WalletTarget MyLoacation>WalletAddress S_MyLoacation>WalletAddressFull",
             "Wallet/WalletMain | WalletWindowsSet ESC_WalletBackMain | SafeTips>WalletSafeTip FirstSet>WalletFirstPass TransAccTipInside>WalletTipIn TransAccTipOutside>WalletTipOut TransOut>WalletTradePass Mask>WalletMask Mask_>WalletMaskSet TransLog>WalletLogs TradeSucess>WalletSuc",
