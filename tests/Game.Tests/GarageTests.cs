@@ -152,7 +152,6 @@ public class GarageTests
         Assert.Equal(0, move.m_curGarage);
         Assert.Equal(0f, move.m_UI_Pos[2].localPosition.x, 3);
 
-        SliderControl.m_UIPL = UIPanelLayer.Main;                      // no popup left open by an earlier test
         Engine.PressKey(KeyCode.Escape);                               // back to the home panel
         Engine.RunFrames(2);
         var pm = On<PanelManage>();

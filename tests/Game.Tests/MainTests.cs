@@ -264,7 +264,6 @@ public class MainTests
     {
         EnterLobby();
         var pm = On<PanelManage>();
-        SliderControl.m_UIPL = UIPanelLayer.Main;
         var popup = OpenRanks();
         Assert.Equal(UIPanelLayer.Two, SliderControl.m_UIPL);
         Engine.RunFor(0.5f);

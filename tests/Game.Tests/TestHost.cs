@@ -67,6 +67,7 @@ public static class TestHost
         if (seed != null)
             lock (server.Gateway.Sync) seed(server.Gateway.CreateRole(roleId));
         File.WriteAllText(Path.Combine(dir, "count.yy"), "{1&1&" + account.Length + "&" + account + "&32&" + md5 + "&" + password + "}");
+        // the game's statics as a new process has them: no replies queued by an earlier test's lobby, no popup open
         countdown.Gow = false;
         LoginError.bGoLogin = false;
         BatReLogin.isBackground = false;
@@ -75,6 +76,10 @@ public static class TestHost
         BattleSocketMsg.Ins.m_BRA.m_listAttr.Clear();
         TankData.GetInstance().QueueClear();
         CDK_ReciveMsg.m_QueenCDK.Clear();
+        StartDrawReward.m_QueGift.Clear();
+        StartDrawReward.m_StartOpen = false;
+        SetGifeCode.m_GetValue.Clear();
+        SliderControl.m_UIPL = UIPanelLayer.Main;
         JFSocketInfo.Ins.isRecevice = false;
         JFSocketInfo.Ins.m_Info = SockeInfo.NULL_INFO;
 
