@@ -23,7 +23,7 @@ public static class Scenes
     // Other engine references get blank objects (Engine.FillBlankReferences); references to game scripts get the
     // scene's object holding that script. An object whose tag is already held by an object kept through scene
     // loads (DontDestroyOnLoad) is not made again. The first scene has no name in the code; here it is "Start".
-    public static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
+    static readonly Dictionary<string, string[]> Table = new Dictionary<string, string[]>
     {
         ["Start"] = new[] {
             "-SystemUpdate",
