@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not Unity): engine components that only keep state headless (Animator, AudioSource, Camera, Renderer, LineRenderer, ParticleSystem).
+// Stand-in for the Unity engine (not Unity): engine components that only keep state headless (Animator, which also fires its clips' animation events, AudioSource, Camera, Renderer, LineRenderer, ParticleSystem).
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +9,10 @@ namespace UnityEngine
         [NonSerialized] readonly Dictionary<string, object> m_Params = new Dictionary<string, object>();
         [NonSerialized] readonly List<string> m_Played = new List<string>();
         public float speed { get; set; } = 1f;
-        public void Play(string stateName) => m_Played.Add(stateName);
+        /// <summary>The animation events of the controller's clips (as the clip assets hold them): state name, event functionName.</summary>
+        [NonSerialized] public readonly List<KeyValuePair<string, string>> events = new List<KeyValuePair<string, string>>();
+        /// <summary>Plays the state; its clip's animation events call their functions on this object, as SendMessage does.</summary>
+        public void Play(string stateName) { m_Played.Add(stateName); foreach (var e in events) if (e.Key == stateName) gameObject.SendMessage(e.Value); }
         public void SetInteger(string name, int value) => m_Params[name] = value;
         public void SetBool(string name, bool value) => m_Params[name] = value;
         public void SetTrigger(string name) => m_Params[name] = true;

@@ -101,6 +101,8 @@ namespace UnityEngine
             lock (Engine.Gate) foreach (var c in m_Components) if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
             return null;
         }
+        /// <summary>Calls the method named methodName on every script of this object that has one.</summary>
+        public void SendMessage(string methodName) { foreach (var b in GetComponents<MonoBehaviour>()) Engine.Send(b, methodName); }
         public T[] GetComponents<T>() { var r = new List<T>(); foreach (var c in Comps()) if (c is T t && !c.m_Destroyed) r.Add(t); return r.ToArray(); }
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) { var a = Collect<T>(includeInactive, true); return a.Count > 0 ? a[0] : default(T); }
