@@ -19,6 +19,7 @@ public static class Scenes
     //   field>A,B*    the table's objects named A, B0, B1.. (the object, or its component of the field's type; an array
     //                 takes them in order); a name with no line of its own gets a blank inactive object
     //   event>A.M     a UnityEvent calls method M of the table's object A
+    //   clip>S.M      the object's Animator playing state S calls method M of the object's scripts (the clip's animation event)
     // Fields are the game scripts' and the engine components' (Toggle m_IsOn, InputField m_Placeholder...).
     // Other engine references get blank objects (Engine.FillBlankReferences); references to game scripts get the
     // scene's object holding that script. An object whose tag is already held by an object kept through scene
@@ -242,12 +243,13 @@ public static class Scenes
             "Garages/GarageMove | GarageMoveControl ClickSpedd | m_UI_Pos:5 m_Msg>GarageEdgeTip m_Anims:2",
             "-Panels/Missions | ESCGameToMain",
             "Missions/KRManage | KRManage KRDataHandle KRSceneCtrl KRAudioCtrl | m_CCtrl>KRCar* m_Base>KRBase m_Ruins>KRRuins m_UpText>KRUpText m_KR_Camera>KRCamera m_NoCoin_Obj>KRNoCoin m_NoAcet_obj>KRNoAcet m_Click_Clip:5 m_Play_Clip:5",
-            "Missions/KRCar*5 | CarControl | m_curState=STATIC_IN_LIBRARY m_KR_Camera>KRCamera m_Frame>KRFrame# m_Base_Light>KRLight# m_EndWin>KREndWin",
+            "Missions/KRCar*5 | CarControl | m_curState=STATIC_IN_LIBRARY m_KR_Camera>KRCamera m_Frame>KRFrame# m_Base_Light>KRLight# m_EndWin>KRShock",
             "Missions/KRPick*5 | Button Image BtShowCar | m_curIndex=# m_CarObj>KRPicked# m_Spr:3",
             "Missions/KRTime*5 | Image KR_Timetick | m_curIndex=#",
             "-Missions/KRCarDetail | CarMsgDataGet | m_Msg_Cost>KRCost",
             "-Missions/KRCost | SystemCostSet",
-            "Missions/KREndWin | Animator EndImaAnim | m_Anim>KREndWin m_SysCost>KRCost",
+            "-Missions/KREndWin | Animator EndImaAnim | m_Anim>KREndWin m_SysCost>KRCost",
+            "Missions/KRShock | Animator AnimEvent | m_Obj>KREndWin clip>CarShock.OpenEndWin",
             "Missions/KRIdle | HangUp | m_Obj>KRIdleSum",
 
             // mail and its badge, tickers and invites, CDK, panel 6 mail, 13 gift code, 19 lottery; CDK and rename windows
@@ -491,6 +493,7 @@ public static class Scenes
     static void Refer(GameObject go, string set, Dictionary<string, GameObject> named, List<(GameObject, bool)> made)
     {
         string name = set.Substring(0, set.IndexOf('>'));
+        if (name == "clip") { go.GetComponent<Animator>().events.Add(new KeyValuePair<string, string>(set.Substring(5, set.IndexOf('.') - 5), set.Substring(set.IndexOf('.') + 1))); return; }
         var owners = go.GetComponents<Component>().Select(c => (c, FieldOf(c.GetType(), name))).Where(x => x.Item2 != null).ToList();
         if (owners.Count == 0) throw new ArgumentException("Player: no field " + name + " on " + go.name);
         if (owners[0].Item2.FieldType == typeof(UnityEngine.Events.UnityEvent)) { Listen(owners[0].c, owners[0].Item2, set.Substring(name.Length + 1), named); return; }

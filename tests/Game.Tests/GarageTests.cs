@@ -228,24 +228,27 @@ public class GarageTests
     }
 
     [Fact]
-    public void K4_IdleModeSummarisesTheAcetEarnedMeanwhile()
+    public void K4_IdleModeSendsCollectsAndSendsAgainThenSummarisesTheAcetEarned()
     {
-        var krm = Missions(out uint id);
+        Missions(out uint id, r => { r.Acet = 100; r.Mission.Vehicle = 0; r.Mission.End = DateTime.UtcNow.AddSeconds(-5); r.Mission.Notified = true; });
         var idle = On<HangUp>();
-        var cost = On<EndImaAnim>().m_SysCost;
+        var endWin = On<AnimEvent>().m_Obj;
         idle.SetID(2);
         idle.SetHandup();
         Engine.Frame();
         Assert.Equal("挂机中..", idle.m_upTxt.text);
-        Assert.True(Engine.RunUntil(() => krm.m_KRSC.m_NoAcet_obj.activeSelf, 5));   // it sent mission 2 by itself (no ACET for it)
-        Assert.Equal(1, cost.m_index);
+        for (int round = 0; round < 2; round++)
+        {
+            Seed(id, r => r.Mission.End = DateTime.UtcNow);                                    // the car out comes back at once
+            Assert.True(Engine.RunUntil(() => endWin.activeSelf, 20), "reward window " + round);   // its reward, taken by itself
+            Assert.True(Engine.RunUntil(() => !endWin.activeSelf && Role(id).Mission.Vehicle == 1, 5), "sent " + round);   // mission 2 sent by itself
+        }
 
-        Seed(id, r => r.Acet += 5);
         Assert.True(Engine.RunUntil(() => PeopleData.GetInstance().m_Attribute.m_dwACET == Role(id).Acet, 5));
         idle.SetHandup();
         Engine.Frame();
         Assert.True(idle.m_Obj.activeSelf);
-        Assert.Equal("当前收益:5", idle.m_MidTxt.text);
+        Assert.Equal("当前收益:" + ((int)Role(id).Acet - 100), idle.m_MidTxt.text);
         Assert.Equal("停止中..", idle.m_upTxt.text);
     }
 
