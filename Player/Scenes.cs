@@ -120,7 +120,7 @@ public static class Scenes
 
             // account: panel 10 change password, panel 5 and the home's account-safety prompt
             "-Panels/ChangePassword | EscBackPre",
-            "ChangePassword/CPForm | InputField LoginAndCreate PasswordPan | m_Msg:Text m_Pos>ChangePassword",
+            "ChangePassword/CPForm | InputField LoginAndCreate PasswordPan SetLogin | m_Msg:Text m_Prefabs:Text m_Pos>ChangePassword",
             "-Panels/AccountSafe | EscBackMain",
             "Home/AccountSafeTip | AccountSafePanel | Btn>AccountSafe",
 

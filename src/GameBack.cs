@@ -147,9 +147,10 @@ public class GameBack : MonoBehaviour
             GameObject temp = GameObject.Instantiate(m_Prefabs, transform.parent);
             temp.GetComponent<Text>().text = ParXmlLanguage.LangList[14];
             temp.GetComponent<RectTransform>().SetAsLastSibling();
-            // Moves to the success panel and deletes the stored password, so it has to be entered
-            // again.
-            GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelMaange>().SetNexPanelByName(PanelName.SUCCESS_CHANGE);
+            // Moves to the success panel (the Login scene's; Main's panel 10 has none) and deletes
+            // the stored password, so it has to be entered again.
+            PanelMaange pm = GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelMaange>();
+            if (pm != null) pm.SetNexPanelByName(PanelName.SUCCESS_CHANGE);
             PeopleData.GetInstance().DeleteInfoPassWord();
         }
         else if (code == 1)

@@ -234,16 +234,18 @@ public class LoginTests
         return lac;
     }
 
-    [Fact]
-    public void A7_ChangePasswordWhileLoggedIn()
+    [Theory]
+    [InlineData("oldpass1", 14)] // changed: the saved password goes
+    [InlineData("wrongpw1", 16)] // old password wrong
+    public void A7_ChangePasswordWhileLoggedIn(string old, int tip)
     {
-        LoginAndCreate lac = ChangePasswordPanel("oldpass1", "newpass1", "newpass1");
+        LoginAndCreate lac = ChangePasswordPanel(old, "newpass1", "newpass1");
         lac.ChangePassword();
-        Assert.True(Engine.RunUntil(() => JFSocketInfo.Ins.m_Info == SockeInfo.FORGET_PASSWORD));
-        Assert.Equal(0, JFSocketInfo.Ins.m_CPaInfo.m_btHandleResult);
-        Assert.Equal(0, Accounts.CheckLogin(PeopleData.GetInstance().m_curAcc.m_Account, Md5("newpass1")));
-        JFSocketInfo.Ins.isRecevice = false;
-        JFSocketInfo.Ins.m_Info = SockeInfo.NULL_INFO;
+        Assert.True(Engine.RunUntil(() => Tip(lac.m_Pos) == Lang(tip)));   // on panel 10
+        Assert.Equal(SockeInfo.NULL_INFO, JFSocketInfo.Ins.m_Info);         // read there, none left for the Login scene
+        string acc = PeopleData.GetInstance().m_curAcc.m_Account;
+        Assert.Equal(tip == 14 ? 0 : 2, Accounts.CheckLogin(acc, Md5("newpass1")));
+        Assert.Equal(tip == 14, PeopleData.GetInstance().m_AccLists.Find(a => a.m_Account == acc).m_Password == null);
 
         On<EscBackPre>().OnClick();   // back
         Assert.True(Engine.RunUntil(() => On<PanelManage>().m_curPanel == MainPanelName.MAIN));
