@@ -124,7 +124,7 @@ public static class Scenes
             "-Panels/AccountSafe | EscBackMain",
             "Home/AccountSafeTip | AccountSafePanel | Btn>AccountSafe",
 
-            // bag (on the home panel), panel 4 auction house, panel 17 tank assets
+            // bag (outside the panels), panel 4 auction house, panel 17 tank assets
             // copies' templates: on, under an inactive holder, so the copies come out on
             "-BagPrefabs",
             "BagPrefabs/BagSlot | Slot | m_ChildObj>BagItemTip GoodsPrefab>BagGoods",
@@ -150,8 +150,8 @@ public static class Scenes
             "AuctionMyRow/MyRowPrice | Text",
             "AuctionMyRow/MyRowBuyOut | Text",
             // the bag button (BagInter) and the bag: tabs items/tanks, the item tip and the tank detail with their sell buttons
-            "Home/Bag#BagInter | BagMove BagMoveAnim BagMoveCtl GetBagRequest | m_Bag>BagFrame m_KP>Knapsack",
-            "-Home/Knapsack#KnapsackPanel | KnapsackPanel GetCurID | childList>BagFrame",
+            "Bag#BagInter | BagMove BagMoveAnim BagMoveCtl GetBagRequest | m_Bag>BagFrame m_KP>Knapsack",
+            "-Knapsack#KnapsackPanel | KnapsackPanel GetCurID | childList>BagFrame",
             "Knapsack/BagFrame | CanvasGroup BagPanelManager | BagClose>Bag m_Toggle>BagTab0,BagTab1 Item>BagItems,BagTanks Pre_Slot>BagSlot Goods>BagItems DetilesPan>BagItemTip,DetailTank m_BackPre>BagBackPre m_NoItemTips>BagEmpty",
             "BagFrame/BagTab0 | Toggle",
             "BagTab0/BagTab0Bg | Image",

@@ -28,11 +28,11 @@ public class BagAuctionTests
         return Gw.RoleOf(EnterLobby(seed));
     }
 
-    /// <summary>The bag button's bar tap; the first open shows the tanks tab (both tabs start off), so the items tab is tapped.</summary>
-    static BagPanelManager OpenBag()
+    /// <summary>The bag button's bar tap (or the given button); the first open shows the tanks tab (both tabs start off), so the items tab is tapped.</summary>
+    static BagPanelManager OpenBag(Action open = null)
     {
         var anim = On<BagMoveAnim>();
-        anim.BagClick();
+        (open ?? anim.BagClick)();
         Assert.True(Engine.RunUntil(() => anim.m_curBagState, 5));
         var bag = On<BagPanelManager>();
         bag.m_Toggle[0].OnPointerClick(null);
@@ -152,7 +152,8 @@ public class BagAuctionTests
     {
         var role = Enter(r => { r.IdCardVerify = 1; Gw.AddBagItem(r, Card, 3); });
         GetBag(1);
-        OpenBag();
+        Open(MainPanelName.Auction);
+        OpenBag(AM.m_AuCtrl.GoSell);                              // AU6: the auction house's sell button opens the bag over it
         var bag = On<BagMoveAnim>();
         On<Slot>().SetPointerDown();                               // picks the item (its tip)
         On<BagToAuction>("BagItemSell").GoAuction();
