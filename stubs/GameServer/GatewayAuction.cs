@@ -158,9 +158,9 @@ namespace GameServer
                 }
                 case 2:
                 {
-                    var a = auctions.FirstOrDefault(x => x.Uid == id) ?? (closedAuctions.TryGetValue(id, out var c) ? c : null);
-                    w.U16((ushort)(a == null ? 0 : 1));
-                    if (a != null) Row(w, a);
+                    var a = auctions.FirstOrDefault(x => x.Uid == id);
+                    if (a == null) { w = Wire.Head(42018).U8(0).U32(id); break; } // ended (settled or expired): the client reloads its page
+                    w.U16(1); Row(w, a);
                     break;
                 }
                 case 3:

@@ -361,6 +361,10 @@ public class BagAuctionTests
         var row = Row(ending.Uid);
         Row(other.Uid);
         Assert.True(Engine.RunUntil(() => !row.gameObject.activeSelf, 8));
+        // ended: the gateway has no such listing, the page is reloaded without it and nothing shows it again
+        Assert.True(Engine.RunUntil(() => AM.m_AGList.m_curList.m_AguList.All(x => x.m_uid != ending.Uid), 5));
+        Engine.RunFrames(30);
+        Assert.DoesNotContain(AM.m_AL.m_curListView, r => r.gameObject.activeSelf && r.m_curAGU?.m_uid == ending.Uid);
         Assert.True(Row(other.Uid).gameObject.activeSelf);
     }
 }
