@@ -43,11 +43,11 @@ public class SetInfoStr : MonoBehaviour
         m_AC.SetGoodsIDBuy(m_AM.m_curSelectAGU.m_uid);
         m_AC.SetGoodsMaxPrice();
         m_AC.SetMoneyType(m_AM.m_curSelectAGU.m_CoinType);
-        // Coin prices have a whole part and a fractional part padded to four digits, e.g. maxPrice
-        // 12 with maxPricePoint 50 shows as 12.0050.
+        // Coin prices have a whole part and a fractional part in 1e-7 units shown to four digits, e.g. maxPrice
+        // 15 with maxPricePoint 500000 shows as 15.0500.
         if (m_AM.m_curSelectAGU.m_CoinType== MoneyType.ACET)
         {
-            m_Text.text = ParXmlLanguage.LangList[420] + m_AM.m_curSelectAGU.name + ParXmlLanguage.LangList[421] + m_AM.m_curSelectAGU.maxPrice + "." + m_AM.m_curSelectAGU.maxPricePoint.ToString("0000") + "ACET" + ParXmlLanguage.LangList[422];
+            m_Text.text = ParXmlLanguage.LangList[420] + m_AM.m_curSelectAGU.name + ParXmlLanguage.LangList[421] + m_AM.m_curSelectAGU.GetMaxPriceStr() + "ACET" + ParXmlLanguage.LangList[422];
         }
         else
         {
