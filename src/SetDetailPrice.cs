@@ -213,14 +213,15 @@ public class SetDetailPrice : MonoBehaviour
     }
     private void Update()
     {
-        // Waits for the trend data to arrive, then draws it once.
+        // Waits for the trend data to arrive, then draws it once for each m_isPair signal.
         if (m_curPriceInfo == null)
         {
             m_curPriceInfo = m_AM.m_AllGoodsList.FindGoodsInfoById((uint)m_curSelectId);
-            if (m_curPriceInfo != null)
-            {
-                SetLine();
-            }
+        }
+        if (m_curPriceInfo != null && m_curPriceInfo.m_isPair)
+        {
+            SetLine();
+            m_curPriceInfo.m_isPair = false;
         }
     }
 }
