@@ -22,6 +22,12 @@ public class WalletRecieveMsg : MonoBehaviour
 
     //清除内容
     private WalletClear m_MessageClear;
+
+    // One-shot flags for WalletWindowsSet, set by the reply branch each stands for; it clears them.
+    public static bool FirstOpen;
+    public static bool FirstPassSet;
+    public static bool TransOK;
+    public static bool TransConfirm;
     /// <summary>
     /// Cached from sibling components on the same object and the scene object tagged WalletTips;
     /// InitTransMsg assumes all four exist, so this must run before the first queued reply is
@@ -48,6 +54,7 @@ public class WalletRecieveMsg : MonoBehaviour
         if (RWI == RecieveWalletInfo._Transaction_Result_Not_Open_)
         {
             m_WalletPanelManager.OpenSafeTip();
+            FirstOpen = true;
             // Every branch, the fallback included, dequeues exactly one entry; Update re-peeks the
             // queue head each frame, so a branch that skipped the dequeue would repeat forever.
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
@@ -103,6 +110,7 @@ public class WalletRecieveMsg : MonoBehaviour
             // without another request.
             WalletQR.QR_WalletLocation = BattleSocketMsg.Ins.m_BRTM.str_Adress;
             m_WalletPanelManager.CloseTicketsPan();
+            FirstPassSet = true;
             m_MessageClear.ClearPassInput();
             m_MessageClear.ClearPhoneCode();
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
@@ -112,6 +120,7 @@ public class WalletRecieveMsg : MonoBehaviour
         else if(RWI == RecieveWalletInfo._Transaction_Result_Query_Trade_Success_)
         {
             m_WalletPanelManager.OpenPass();
+            TransOK = true;
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易信息已经处理
@@ -245,6 +254,7 @@ public class WalletRecieveMsg : MonoBehaviour
             if(WalletLogs.SucLogItem.m_strSender == WalletQR.QR_WalletLocation)
             {
                 m_WalletPanelManager.OpenSuc();
+                TransConfirm = true;
             }
             m_WalletMessage.TransActionLog();
             

@@ -20,6 +20,7 @@ public class WalletWindowsSet : MonoBehaviour
     public GameObject Mask_;
     public GameObject TransLog;
     public GameObject TradeSucess;
+    public TransPassJudge m_Message;
 
     // Use this for initialization
     void Start()
@@ -41,33 +42,33 @@ public class WalletWindowsSet : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (WalletEventHandle.FirstOpen)
+        if (WalletRecieveMsg.FirstOpen)
         {
             JudgeFirstOpen();
-            WalletEventHandle.FirstOpen = false;
+            WalletRecieveMsg.FirstOpen = false;
         }
 
         // After the first password is set, the code and both password entries are cleared so they
         // cannot be reused.
-        if (WalletEventHandle.FirstPassSet)
+        if (WalletRecieveMsg.FirstPassSet)
         {
             SuccessFirstCreatPass();
-            WalletEventHandle.FirstPassSet = false;
+            WalletRecieveMsg.FirstPassSet = false;
             PhoneCode.m_Code = null;
-            TransPassjudge.TransPass = null;
-            TransPassjudge.Confirm_TransPass = null;
+            m_Message.TransPass = null;
+            m_Message.Confirm_TransPass = null;
         }
 
-        if (WalletEventHandle.TransOK)
+        if (WalletRecieveMsg.TransOK)
         {
             TransOutPass();
-            WalletEventHandle.TransOK = false;
+            WalletRecieveMsg.TransOK = false;
         }
 
-        if (WalletEventHandle.TransConfirm)
+        if (WalletRecieveMsg.TransConfirm)
         {
             TransOutPassIsOK();
-            WalletEventHandle.TransConfirm = false;
+            WalletRecieveMsg.TransConfirm = false;
         }
 
 
@@ -139,8 +140,8 @@ public class WalletWindowsSet : MonoBehaviour
     {
         TransOut.SetActive(false);
         Mask.SetActive(false);
-        TransPassjudge.TransPass = null;
-        TransPassjudge.TransPhoneCode = null;
+        m_Message.TransPass = null;
+        m_Message.TransPhoneCode = null;
     }
 
     /// <summary>

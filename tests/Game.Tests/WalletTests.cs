@@ -152,8 +152,9 @@ public class WalletTests : IDisposable
         var pan = Wallet(r => r.Gold = 500);
         Assert.True(pan.SafeTip.activeSelf, "not opened: safety tip");
         On<ToggleStart>().SafeTipsConfirm(true);
-        On<WalletWindowsSet>().CreatFirstPassSet();
-        Assert.True(pan.FirstPass.activeSelf);
+        var set = On<WalletWindowsSet>();
+        set.CreatFirstPassSet();
+        Assert.True(pan.FirstPass.activeSelf && set.Mask_.activeSelf);
         var judge = On<TransPassJudge>();
         judge.WritePass(TradePwd);
         judge.WriteConfirmPass(confirm);
@@ -171,6 +172,7 @@ public class WalletTests : IDisposable
 
         wallet.SendCreatMsg();
         Assert.True(Engine.RunUntil(() => Tips().Contains(L(500))));
+        Assert.True(Engine.RunUntil(() => !set.Mask_.activeSelf), "first-password mask hidden");
         Assert.False(pan.OpenWalletWin.activeSelf);
         Assert.Equal(Role.Wallet.Address, WalletQR.QR_WalletLocation);
         Assert.Equal(Md5(TradePwd), Role.Wallet.TradePassword);
