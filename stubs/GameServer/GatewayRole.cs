@@ -40,7 +40,7 @@ namespace GameServer
     {
         public ulong OrderId;
         public uint Time, Acet, AcetPoint, SenderRole, TargetRole;
-        public byte Type, Status; // type 0 transfer out / 1 transfer in; status 1 done
+        public byte Type, Status; // type 0 transfer out / 1 transfer in; status 4 done, 5 failed
         public string Sender = "", Target = "";
     }
 

@@ -106,8 +106,8 @@ namespace GameServer
                     AddAcet(to, units);
                     if (item != 0) RemoveBagItem(role, item, 1);
                     uint now = NowUnix; ulong order = nextOrder++;
-                    var outLog = new WalletLog { OrderId = order, Time = now, Acet = a, AcetPoint = ap, SenderRole = role.RoleId, TargetRole = to.RoleId, Type = 0, Status = 1, Sender = wal.Address, Target = to.Wallet.Address };
-                    var inLog = new WalletLog { OrderId = order, Time = now, Acet = a, AcetPoint = ap, SenderRole = role.RoleId, TargetRole = to.RoleId, Type = 1, Status = 1, Sender = wal.Address, Target = to.Wallet.Address };
+                    var outLog = new WalletLog { OrderId = order, Time = now, Acet = a, AcetPoint = ap, SenderRole = role.RoleId, TargetRole = to.RoleId, Type = 0, Status = 4, Sender = wal.Address, Target = to.Wallet.Address };
+                    var inLog = new WalletLog { OrderId = order, Time = now, Acet = a, AcetPoint = ap, SenderRole = role.RoleId, TargetRole = to.RoleId, Type = 1, Status = 4, Sender = wal.Address, Target = to.Wallet.Address };
                     wal.Log.Add(outLog); to.Wallet.Log.Add(inLog);
                     byte[] Done(WalletLog l) => Wire.Head(42010).U8(6).U64(l.OrderId).U32(l.Time).U32(l.TargetRole).U32(l.Acet).U32(l.AcetPoint).U8(l.Type).U8(l.Status).Str16(l.Target).Str16(l.Sender).ToArray();
                     s.Send(Done(outLog));

@@ -233,6 +233,9 @@ public class WalletTests : IDisposable
         Assert.True(Engine.RunUntil(() => pan.Suc.activeSelf), "trade success");
         Assert.Equal(20u, other.Acet);
         Assert.Equal(0, Role.BagCount(Card));
+        pan.SwitchPanel(false);
+        On<WalletWindowsSet>().TransLogAction();
+        Assert.True(Engine.RunUntil(() => Find<Text>("WalletLog0Text3")?.text.Contains(L(375)) == true), "listed as done");
     }
 
     [Theory]
