@@ -199,7 +199,7 @@ public class WalletTests : IDisposable
         card.OnClick();
         Engine.Frame();
         Assert.True(card.transform.GetChild(3).gameObject.activeSelf);
-        Assert.Contains("ACET", On<TransPassJudge>().m_AmountTip.text);
+        Assert.EndsWith("10-100 ACET", On<TransPassJudge>().m_AmountTip.text);
         return pan;
     }
 
@@ -220,6 +220,9 @@ public class WalletTests : IDisposable
         var judge = On<TransPassJudge>();
         var wallet = On<WalletMSG>();
         judge.WriteLocation(theirs);
+        judge.WriteAmount("150");
+        wallet.TradeConfirm();
+        Assert.True(Engine.RunUntil(() => Tips().Contains(L(80) + "100.0000ACET")), "over the card's range");
         judge.WriteAmount("20");
         Assert.Equal("0.2000", judge.m_Fee.text);
         wallet.TradeConfirm();
