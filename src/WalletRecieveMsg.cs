@@ -23,7 +23,9 @@ public class WalletRecieveMsg : MonoBehaviour
     //清除内容
     private WalletClear m_MessageClear;
 
-    // One-shot flags for WalletWindowsSet, set by the reply branch each stands for; it clears them.
+    // One-shot flags WalletWindowsSet reads and clears. FirstOpen and FirstPassSet are set by their reply
+    // branches; TransOK and TransConfirm stay unset: the transfer page answers those replies itself (OpenPass,
+    // OpenSuc, whose panel closes on its own), and WalletWindowsSet would reopen both later and leave Escape off.
     public static bool FirstOpen;
     public static bool FirstPassSet;
     public static bool TransOK;
@@ -120,7 +122,6 @@ public class WalletRecieveMsg : MonoBehaviour
         else if(RWI == RecieveWalletInfo._Transaction_Result_Query_Trade_Success_)
         {
             m_WalletPanelManager.OpenPass();
-            TransOK = true;
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易信息已经处理
@@ -254,7 +255,6 @@ public class WalletRecieveMsg : MonoBehaviour
             if(WalletLogs.SucLogItem.m_strSender == WalletQR.QR_WalletLocation)
             {
                 m_WalletPanelManager.OpenSuc();
-                TransConfirm = true;
             }
             m_WalletMessage.TransActionLog();
             
