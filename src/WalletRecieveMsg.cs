@@ -22,6 +22,14 @@ public class WalletRecieveMsg : MonoBehaviour
 
     //清除内容
     private WalletClear m_MessageClear;
+
+    // One-shot flags WalletWindowsSet reads and clears. FirstOpen and FirstPassSet are set by their reply
+    // branches; TransOK and TransConfirm stay unset: the transfer page answers those replies itself (OpenPass,
+    // OpenSuc, whose panel closes on its own), and WalletWindowsSet would reopen both later and leave Escape off.
+    public static bool FirstOpen;
+    public static bool FirstPassSet;
+    public static bool TransOK;
+    public static bool TransConfirm;
     /// <summary>
     /// Cached from sibling components on the same object and the scene object tagged WalletTips;
     /// InitTransMsg assumes all four exist, so this must run before the first queued reply is
@@ -48,6 +56,7 @@ public class WalletRecieveMsg : MonoBehaviour
         if (RWI == RecieveWalletInfo._Transaction_Result_Not_Open_)
         {
             m_WalletPanelManager.OpenSafeTip();
+            FirstOpen = true;
             // Every branch, the fallback included, dequeues exactly one entry; Update re-peeks the
             // queue head each frame, so a branch that skipped the dequeue would repeat forever.
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
@@ -103,6 +112,7 @@ public class WalletRecieveMsg : MonoBehaviour
             // without another request.
             WalletQR.QR_WalletLocation = BattleSocketMsg.Ins.m_BRTM.str_Adress;
             m_WalletPanelManager.CloseTicketsPan();
+            FirstPassSet = true;
             m_MessageClear.ClearPassInput();
             m_MessageClear.ClearPhoneCode();
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();

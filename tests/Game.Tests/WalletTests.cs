@@ -152,8 +152,9 @@ public class WalletTests : IDisposable
         var pan = Wallet(r => r.Gold = 500);
         Assert.True(pan.SafeTip.activeSelf, "not opened: safety tip");
         On<ToggleStart>().SafeTipsConfirm(true);
-        On<WalletWindowsSet>().CreatFirstPassSet();
-        Assert.True(pan.FirstPass.activeSelf);
+        var set = On<WalletWindowsSet>();
+        set.CreatFirstPassSet();
+        Assert.True(pan.FirstPass.activeSelf && set.Mask_.activeSelf);
         var judge = On<TransPassJudge>();
         judge.WritePass(TradePwd);
         judge.WriteConfirmPass(confirm);
@@ -171,6 +172,7 @@ public class WalletTests : IDisposable
 
         wallet.SendCreatMsg();
         Assert.True(Engine.RunUntil(() => Tips().Contains(L(500))));
+        Assert.True(Engine.RunUntil(() => !set.Mask_.activeSelf), "first-password mask hidden");
         Assert.False(pan.OpenWalletWin.activeSelf);
         Assert.Equal(Role.Wallet.Address, WalletQR.QR_WalletLocation);
         Assert.Equal(Md5(TradePwd), Role.Wallet.TradePassword);
@@ -197,7 +199,7 @@ public class WalletTests : IDisposable
         card.OnClick();
         Engine.Frame();
         Assert.True(card.transform.GetChild(3).gameObject.activeSelf);
-        Assert.Contains("ACET", On<TransPassJudge>().m_AmountTip.text);
+        Assert.EndsWith("10-100 ACET", On<TransPassJudge>().m_AmountTip.text);
         return pan;
     }
 
@@ -218,6 +220,9 @@ public class WalletTests : IDisposable
         var judge = On<TransPassJudge>();
         var wallet = On<WalletMSG>();
         judge.WriteLocation(theirs);
+        judge.WriteAmount("150");
+        wallet.TradeConfirm();
+        Assert.True(Engine.RunUntil(() => Tips().Contains(L(80) + "100.0000ACET")), "over the card's range");
         judge.WriteAmount("20");
         Assert.Equal("0.2000", judge.m_Fee.text);
         wallet.TradeConfirm();
@@ -231,6 +236,9 @@ public class WalletTests : IDisposable
         Assert.True(Engine.RunUntil(() => pan.Suc.activeSelf), "trade success");
         Assert.Equal(20u, other.Acet);
         Assert.Equal(0, Role.BagCount(Card));
+        pan.SwitchPanel(false);
+        On<WalletWindowsSet>().TransLogAction();
+        Assert.True(Engine.RunUntil(() => Find<Text>("WalletLog0Text3")?.text.Contains(L(375)) == true), "listed as done");
     }
 
     [Theory]
