@@ -100,7 +100,7 @@ public class GetEmialDetail : MonoBehaviour
         else if (PeopleData.GetInstance().m_BRM.m_sttEmailInfo.mm_objAccess[index].m_btType == (int)EmailAccess.ext_sk)
         {
             _Description = "ACET";
-            _TextTitle = PeopleData.GetInstance().m_BRM.m_sttEmailInfo.mm_objAccess[index].m_dwParam[0].ToString() + "." + PeopleData.GetInstance().m_BRM.m_sttEmailInfo.mm_objAccess[index].m_dwParam[1].ToString();
+            _TextTitle = PeopleData.GetInstance().m_BRM.m_sttEmailInfo.mm_objAccess[index].m_dwParam[0].ToString() + "." + PeopleData.GetInstance().m_BRM.m_sttEmailInfo.mm_objAccess[index].m_dwParam[1].ToString("0000000");
         }
         else if (PeopleData.GetInstance().m_BRM.m_sttEmailInfo.mm_objAccess[index].m_btType == (int)EmailAccess.ext_vehicle)
         {

@@ -69,19 +69,21 @@ public class MailGiftTests
     [Fact]
     public void E2_E3_ReadingAMailShowsItsAttachmentsWhichCanBeTakenOnce()
     {
-        uint id = Home(r => Gw.AddMail(r.RoleId, "Reward", "Your reward", new MailAttachment(4, 100)));
+        uint id = Home(r => Gw.AddMail(r.RoleId, "Reward", "Your reward", new MailAttachment(4, 100), new MailAttachment(6, 2, 500000)));
         Open(6, On<GetEmail>().ClickGetEmail);
         Assert.True(Engine.RunUntil(() => Rows().Length == 1));
         Engine.RunFrames(2);
         Rows()[0].SetOpen();
         var attach = On<GetEmialDetail>("MailAttach");
         Assert.True(Engine.RunUntil(() => attach.m_Detail.text == "Your reward"));
-        Assert.Equal(L(291) + "100" + L(142), attach.m_Accessory.text);
+        Assert.Equal(L(291) + "100" + L(142) + "\n" + L(291) + "2.0500000ACET", attach.m_Accessory.text);   // 2.05 ACET
 
         uint gold = Gw.RoleOf(id).Gold;
+        long acet = Gw.RoleOf(id).AcetUnits;
         attach.ClickToGetAccessory();
         Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(119))));
         Assert.Equal(gold + 100, Gw.RoleOf(id).Gold);
+        Assert.Equal(acet + 20500000, Gw.RoleOf(id).AcetUnits);
         attach.ClickToGetAccessory();                           // taken already: code 4
         Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(120))));
     }
