@@ -31,7 +31,7 @@ public class StartDrawReward : MonoBehaviour
     public DR_AudioCtrl m_Audio;
     static public Queue<BattleReceviceGift> m_QueGift = new Queue<BattleReceviceGift>();
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         m_StartOpen = false;
     }

@@ -10,10 +10,13 @@ public class TimeCtrl : MonoBehaviour
     public GameObject m_ActiveObj;
     BattleSocket m_Socket;
     bool m_isFirst=true;
+    void Awake()
+    {
+        StartDrawReward.m_StartOpen = false;
+    }
     // Use this for initialization
     void Start()
     {
-        StartDrawReward.m_StartOpen = false;
         m_isFirst = true;
     }
     void OnEnable()

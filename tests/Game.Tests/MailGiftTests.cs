@@ -179,8 +179,10 @@ public class MailGiftTests
     public void C4_TheLotteryPanelShowsEachBoxProgress()
     {
         Home(r => r.GamePoint = 250);
+        Assert.True(Engine.RunUntil(() => On<TimeCtrl>().m_ActiveObj.activeSelf));   // the lottery is open: the home's badge
         var sdr = Open(19).GetComponent<StartDrawReward>();
         Assert.True(Engine.RunUntil(() => sdr.m_TxtOBj[0].text == "250 / 200 积分"));
+        Assert.True(StartDrawReward.m_StartOpen);                                    // the panel's first opening keeps it
         Assert.Equal("250 / 2000 积分", sdr.m_TxtOBj[1].text);
         Assert.Equal(1f, sdr.m_sliderObj[0].value);
         Assert.Equal(0.125f, sdr.m_sliderObj[1].value, 3);
