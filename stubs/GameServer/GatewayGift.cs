@@ -24,6 +24,9 @@ namespace GameServer
         /// <summary>Lottery boxes: gift ids 6, 7, 8 and the game points each needs.</summary>
         public uint[] LotteryThresholds = { 200, 2000, 20000 };
         public bool LotteryOpen = true;
+        /// <summary>Each box's prize by level 1-6 as the game's SetRewardIndex labels it: ACET, or a tank of tank.xml
+        /// (光辉坦克 10001, 幽灵坦克 10002, 堡垒坦克 10003, 50霸道 10004).</summary>
+        static readonly int[][] LotteryPrizes = { new[] { 88, 68, 28, 18, 8, 2 }, new[] { 10001, 10002, 188, 88, 28, 8 }, new[] { 10004, 10001, 10002, 10003, 666, 88 } };
 
         public GiftCode AddGiftCode(string code, int uses = 1, DateTime? expiresUtc = null, params MailAttachment[] rewards)
         {
@@ -83,8 +86,11 @@ namespace GameServer
                 if (role.LotteryDrawn.Contains(id)) { s.Send(Gift(13, 0, 0, 0, id)); return; }
                 if (role.GamePoint < LotteryThresholds[id - 6]) { s.Send(Gift(10, 0, 0, 0, id)); return; }
                 role.LotteryDrawn.Add(id);
-                byte lev = (byte)rng.Next(1, 4);
-                uint acet = (uint)(lev * new[] { 1, 5, 50 }[id - 6]);
+                byte lev; int prize;
+                do { lev = (byte)rng.Next(1, 7); prize = LotteryPrizes[id - 6][lev - 1]; }
+                while (prize > 9999 && GrantVehicle(role, prize) == 0);     // a sold-out tank is drawn again
+                if (prize > 9999) { s.Send(Gift(11, lev, 3, (uint)prize, id)); return; }
+                uint acet = (uint)prize;
                 AddAcet(role, Money.Of(acet, 0));
                 s.Send(Gift(11, lev, 2, acet, id));
                 PushSystemMessage(4, "", role.RoleId, acet, 0, role.Name);

@@ -200,16 +200,21 @@ public class MailGiftTests
         Assert.True(Engine.RunUntil(() => sdr.m_curDrawState[1] == 1));
         Engine.Frame();
         uint acet = Gw.RoleOf(id).Acet;
+        int tanks = Gw.RoleOf(id).Vehicles.Count;
         var chest = On<AloneDrawAnim>("LotteryChest0");
         chest.FingerPressDown();
         chest.FingerPressUp();                                  // opens after the 2.3 s box animation
         Assert.True(Engine.RunUntil(() => sdr.m_EndObj[0].gameObject.activeSelf));
-        Assert.Contains(sdr.m_EndObj[0].m_Txt.text, new[] { "88枚ACET", "68枚ACET", "28枚ACET" });
+        acet += uint.Parse(sdr.m_EndObj[0].m_Txt.text.Replace("枚ACET", ""));      // box 0 gives ACET only
+        Assert.Equal(acet, Gw.RoleOf(id).Acet);
         var box = On<DrawAnim>("LotteryBox1");
         for (int i = 0; i < 6; i++) { box.FingerPressDown(); box.FingerPressUp(); }   // the sixth press draws
         Assert.True(Engine.RunUntil(() => sdr.m_EndObj[1].gameObject.activeSelf));
         Assert.Equal(new[] { 2, 2, 0 }, sdr.m_curDrawState);
-        Assert.True(Gw.RoleOf(id).Acet > acet);
+        string prize = sdr.m_EndObj[1].m_Txt.text;                              // box 1: a tank or ACET
+        bool tank = prize.EndsWith("坦克");
+        Assert.Equal(acet + (tank ? 0 : uint.Parse(prize.Replace("枚ACET", ""))), Gw.RoleOf(id).Acet);
+        Assert.Equal(tanks + (tank ? 1 : 0), Gw.RoleOf(id).Vehicles.Count);
 
         sdr.SendLottery(2);                                     // 2500 of 20000 points: refused
         Engine.RunFor(1);
