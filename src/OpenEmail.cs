@@ -92,6 +92,8 @@ public class OpenEmail : MonoBehaviour
     /// </summary>
     public void updateEmailList()
     {
+        // Counted before the rows: a mail the receive thread adds meanwhile makes Update draw the list again.
+        m_Number = PeopleData.GetInstance().m_BRM != null ? PeopleData.GetInstance().m_BRM.m_vecEmail.Count : 0;
         this.m_List.clearItem(true);
         //插入新的Item
         if (PeopleData.GetInstance().m_BRM != null)
@@ -119,7 +121,6 @@ public class OpenEmail : MonoBehaviour
             tip2.SetActive(true);
         }
         
-        m_Number = PeopleData.GetInstance().m_BRM != null ? PeopleData.GetInstance().m_BRM.m_vecEmail.Count : 0;
     }
 	// Update is called once per frame
 	void Update () 
