@@ -344,6 +344,7 @@ public class BattleSocket
             BattleReceviceMail tmp = m_converter.ByteToBRM(destMsgData);
             if (tmp.m_btByte == 2)
             {
+                lock (PeopleData.GetInstance().m_BRM.m_vecEmail)   // OpenEmail sorts this list on the main thread
                 for (int i = 0; i < tmp.m_vecEmail.Count; ++i)
                 {
                     bool have = false;
@@ -362,6 +363,7 @@ public class BattleSocket
             }
             else if (tmp.m_btByte == 1)
             {
+                lock (PeopleData.GetInstance().m_BRM.m_vecEmail)
                 for (int i = 0; i < tmp.m_vecEmail.Count; ++i)
                 {
                     bool have = false;

@@ -99,7 +99,8 @@ public class OpenEmail : MonoBehaviour
         if (PeopleData.GetInstance().m_BRM != null)
         {
 
-            PeopleData.GetInstance().m_BRM.m_vecEmail.Sort((x, y) => x.m_dwSendTime.CompareTo(y.m_dwSendTime));
+            lock (PeopleData.GetInstance().m_BRM.m_vecEmail)   // the receive thread walks and fills it (BattleSocket)
+                PeopleData.GetInstance().m_BRM.m_vecEmail.Sort((x, y) => x.m_dwSendTime.CompareTo(y.m_dwSendTime));
             for (int _I = 0; _I < PeopleData.GetInstance().m_BRM.m_vecEmail.Count; ++_I)
             {
                 this.m_List.oneInsertItem();

@@ -430,6 +430,7 @@ public class PeopleData
     /// </summary>
     public bool SetEmailToOpen(EmailID eid, byte m_Status)
     {
+        lock (this.m_BRM.m_vecEmail)
         foreach (SimpleEmialInfo info in this.m_BRM.m_vecEmail)
         {
             if ((info.m_objID.m_dwID == eid.m_dwID) && (info.m_objID.m_btType == eid.m_btType))
