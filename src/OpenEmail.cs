@@ -92,12 +92,15 @@ public class OpenEmail : MonoBehaviour
     /// </summary>
     public void updateEmailList()
     {
+        // Counted before the rows: a mail the receive thread adds meanwhile makes Update draw the list again.
+        m_Number = PeopleData.GetInstance().m_BRM != null ? PeopleData.GetInstance().m_BRM.m_vecEmail.Count : 0;
         this.m_List.clearItem(true);
         //插入新的Item
         if (PeopleData.GetInstance().m_BRM != null)
         {
 
-            PeopleData.GetInstance().m_BRM.m_vecEmail.Sort((x, y) => x.m_dwSendTime.CompareTo(y.m_dwSendTime));
+            lock (PeopleData.GetInstance().m_BRM.m_vecEmail)   // the receive thread walks and fills it (BattleSocket)
+                PeopleData.GetInstance().m_BRM.m_vecEmail.Sort((x, y) => x.m_dwSendTime.CompareTo(y.m_dwSendTime));
             for (int _I = 0; _I < PeopleData.GetInstance().m_BRM.m_vecEmail.Count; ++_I)
             {
                 this.m_List.oneInsertItem();
@@ -119,7 +122,6 @@ public class OpenEmail : MonoBehaviour
             tip2.SetActive(true);
         }
         
-        m_Number = PeopleData.GetInstance().m_BRM != null ? PeopleData.GetInstance().m_BRM.m_vecEmail.Count : 0;
     }
 	// Update is called once per frame
 	void Update () 

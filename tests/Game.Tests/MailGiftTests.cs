@@ -69,19 +69,21 @@ public class MailGiftTests
     [Fact]
     public void E2_E3_ReadingAMailShowsItsAttachmentsWhichCanBeTakenOnce()
     {
-        uint id = Home(r => Gw.AddMail(r.RoleId, "Reward", "Your reward", new MailAttachment(4, 100)));
+        uint id = Home(r => Gw.AddMail(r.RoleId, "Reward", "Your reward", new MailAttachment(4, 100), new MailAttachment(6, 2, 500000)));
         Open(6, On<GetEmail>().ClickGetEmail);
         Assert.True(Engine.RunUntil(() => Rows().Length == 1));
         Engine.RunFrames(2);
         Rows()[0].SetOpen();
         var attach = On<GetEmialDetail>("MailAttach");
         Assert.True(Engine.RunUntil(() => attach.m_Detail.text == "Your reward"));
-        Assert.Equal(L(291) + "100" + L(142), attach.m_Accessory.text);
+        Assert.Equal(L(291) + "100" + L(142) + "\n" + L(291) + "2.0500000ACET", attach.m_Accessory.text);   // 2.05 ACET
 
         uint gold = Gw.RoleOf(id).Gold;
+        long acet = Gw.RoleOf(id).AcetUnits;
         attach.ClickToGetAccessory();
         Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(119))));
         Assert.Equal(gold + 100, Gw.RoleOf(id).Gold);
+        Assert.Equal(acet + 20500000, Gw.RoleOf(id).AcetUnits);
         attach.ClickToGetAccessory();                           // taken already: code 4
         Assert.True(Engine.RunUntil(() => Texts(On<OpenEmail>()).Contains(L(120))));
     }
@@ -177,8 +179,10 @@ public class MailGiftTests
     public void C4_TheLotteryPanelShowsEachBoxProgress()
     {
         Home(r => r.GamePoint = 250);
+        Assert.True(Engine.RunUntil(() => On<TimeCtrl>().m_ActiveObj.activeSelf));   // the lottery is open: the home's badge
         var sdr = Open(19).GetComponent<StartDrawReward>();
         Assert.True(Engine.RunUntil(() => sdr.m_TxtOBj[0].text == "250 / 200 积分"));
+        Assert.True(StartDrawReward.m_StartOpen);                                    // the panel's first opening keeps it
         Assert.Equal("250 / 2000 积分", sdr.m_TxtOBj[1].text);
         Assert.Equal(1f, sdr.m_sliderObj[0].value);
         Assert.Equal(0.125f, sdr.m_sliderObj[1].value, 3);
@@ -196,16 +200,21 @@ public class MailGiftTests
         Assert.True(Engine.RunUntil(() => sdr.m_curDrawState[1] == 1));
         Engine.Frame();
         uint acet = Gw.RoleOf(id).Acet;
+        int tanks = Gw.RoleOf(id).Vehicles.Count;
         var chest = On<AloneDrawAnim>("LotteryChest0");
         chest.FingerPressDown();
         chest.FingerPressUp();                                  // opens after the 2.3 s box animation
         Assert.True(Engine.RunUntil(() => sdr.m_EndObj[0].gameObject.activeSelf));
-        Assert.Contains(sdr.m_EndObj[0].m_Txt.text, new[] { "88枚ACET", "68枚ACET", "28枚ACET" });
+        acet += uint.Parse(sdr.m_EndObj[0].m_Txt.text.Replace("枚ACET", ""));      // box 0 gives ACET only
+        Assert.Equal(acet, Gw.RoleOf(id).Acet);
         var box = On<DrawAnim>("LotteryBox1");
         for (int i = 0; i < 6; i++) { box.FingerPressDown(); box.FingerPressUp(); }   // the sixth press draws
         Assert.True(Engine.RunUntil(() => sdr.m_EndObj[1].gameObject.activeSelf));
         Assert.Equal(new[] { 2, 2, 0 }, sdr.m_curDrawState);
-        Assert.True(Gw.RoleOf(id).Acet > acet);
+        string prize = sdr.m_EndObj[1].m_Txt.text;                              // box 1: a tank or ACET
+        bool tank = prize.EndsWith("坦克");
+        Assert.Equal(acet + (tank ? 0 : uint.Parse(prize.Replace("枚ACET", ""))), Gw.RoleOf(id).Acet);
+        Assert.Equal(tanks + (tank ? 1 : 0), Gw.RoleOf(id).Vehicles.Count);
 
         sdr.SendLottery(2);                                     // 2500 of 20000 points: refused
         Engine.RunFor(1);
