@@ -70,6 +70,12 @@ public static class QRHelper
         reader.Options.TryHarder = true;
         reader.Options.CharacterSet = "UTF-8";
         Result result = reader.Decode(new RGBLuminanceSource(rgba, w, h, RGBLuminanceSource.BitmapFormat.RGBA32));
+        // 约百分之一的二维码 (看内容) ZXing 的定位找不到；整张图就是二维码时 (生成的图)，按纯码再读一次
+        if (result == null)
+        {
+            reader.Options.PureBarcode = true;
+            result = reader.Decode(new RGBLuminanceSource(rgba, w, h, RGBLuminanceSource.BitmapFormat.RGBA32));
+        }
         return result == null ? null : result.Text;
     }
 }

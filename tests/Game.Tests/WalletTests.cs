@@ -122,7 +122,7 @@ public class WalletTests : IDisposable
     public void W5_ScannedOrPickedQRCodeFillsTheAddress()
     {
         var pan = Wallet(r => GiveWallet(r, NewAddress()));
-        string target = NewAddress();
+        string target = "0x30adc6db30624c0780a50866a8025f9c0ce7c524";   // one of the ~1% of codes ZXing's locator misses
         DeviceCamera.Frame = QRHelper.GetQRTexturn(target, 256);
         pan.SwitchPanel(true);
         var qr = On<WalletQR>();
