@@ -381,6 +381,7 @@ public class BattleSocket
                 }
             }
             else if (tmp.m_btByte == 3)
+            lock (PeopleData.GetInstance().m_BRM.m_vecEmail)   // GetEmialDetail reads the detail under it: the id is written before the content
             {
                 PeopleData.GetInstance().m_BRM.m_btStatus = tmp.m_btStatus;
                 PeopleData.GetInstance().m_BRM.m_dwResult = tmp.m_dwResult;

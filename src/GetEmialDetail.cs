@@ -59,6 +59,7 @@ public class GetEmialDetail : MonoBehaviour
 	void Update () 
     {
         if (m_WaitDetail == true && PeopleData.GetInstance().m_BRM != null && PeopleData.GetInstance().m_BRM.m_sttEmailInfo.m_objID.m_dwID == m_IndexID.m_dwID)
+        lock (PeopleData.GetInstance().m_BRM.m_vecEmail)   // the receive thread writes the id before the content (BattleSocket)
         {
             //更新详情
             m_Detail.text = PeopleData.GetInstance().m_BRM.m_sttEmailInfo.m_strContent;
