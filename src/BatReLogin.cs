@@ -122,8 +122,8 @@ public class BatReLogin : MonoBehaviour {
                 if (m_SSL.GetBattle() == null)   //当战斗场景为空了还能进入update函数
                 {
                     BattleHandle.PrintLog("ReturnLog.log", "Battle == null");
-                    // This repeats every frame while the check fails, so several delayed calls can
-                    // be pending at once.
+                    // This repeats every frame while the check fails; m_rest lets only the first
+                    // one queue a delayed call.
                     ReloadScene();
                 }
                 else if ((m_SSL.GetBattle().clientSocket== null))
@@ -149,6 +149,8 @@ public class BatReLogin : MonoBehaviour {
     public void ReloadScene()
     {
 
+        if (m_rest) return;
+        m_rest = true;
         Invoke("WaitCloseBattle", 1.5f);
 
     }

@@ -102,5 +102,6 @@ public class CodeCtrl : MonoBehaviour
             UnityEngine.Debug.Log(request.downloadHandler.text);
 
         }
+        request.Dispose();
     }
 }

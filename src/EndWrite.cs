@@ -92,7 +92,7 @@ public class EndWrite : MonoBehaviour {
             }
             if (acc.isSafePassword == 1)
             {
-                str = str + "&" + acc.m_Len_Password + "&" + acc.m_Password + "&" + acc.m_NoMD5_Password + "}";
+                str = str + "&" + acc.m_Len_Password + "&" + acc.m_Password + "&" + "}";
             }
             else
             {

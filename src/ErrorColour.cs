@@ -167,5 +167,9 @@ public class ErrorColour : MonoBehaviour {
                 Index = 0;
             }
         }
+        else
+        {
+            Index = 0;
+        }
     }
 }

@@ -536,6 +536,10 @@ public class LoginAndCreate:MonoBehaviour
 
             SetLoginAmount(PeopleData.GetInstance().m_curAcc.m_Account);
             SetLoginPassword(PeopleData.GetInstance().m_curAcc.m_NoMD5_Password);
+            if (PeopleData.GetInstance().m_curAcc.m_NoMD5_Password == null)
+            {
+                SetLoginPasswordNoMD5(PeopleData.GetInstance().m_curAcc.m_Password);
+            }
             mJFSocket = new JFSocket();
             mJFSocket.StartConnect();
                 mJFSocket.SendMessage(m_Login, SockeInfo.LOGIN);

@@ -112,6 +112,8 @@ public class MainSceneReload : MonoBehaviour
             ||m_Login.strPassword == string.Empty|| m_Login.strPassword ==null)
         {
             SceneManager.LoadScene("Login");
+            mJFSocket.Closed();
+            return;
         }
         mJFSocket.SendMessage(m_Login, SockeInfo.LOGIN);
     }

@@ -85,6 +85,12 @@ public class PassChange : MonoBehaviour
 			obj.transform.localScale = new Vector3(1, 1, 1);
 			obj.GetComponent<Transform>().localPosition = new Vector3(0, -250, 0);
 		}
+		else if (Pass != ConfirmPass)
+		{
+			obj.GetComponent<Text>().text = ParXmlLanguage.LangList[66];
+			obj.transform.localScale = new Vector3(1, 1, 1);
+			obj.GetComponent<Transform>().localPosition = new Vector3(0, -250, 0);
+		}
 		else if (m_PhoneCode == null || m_PhoneCode != PhoneCode.m_Code)
 		{
 			obj.GetComponent<Text>().text = ParXmlLanguage.LangList[71];

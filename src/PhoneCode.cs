@@ -68,6 +68,8 @@ public class PhoneCode : MonoBehaviour {
         if (m_SC_Code.m_UnClick == 1) {
             m_strRandom = RandomString();
             m_SC_Code.m_UnClick = 2;
+            m_bAlSend = true;
+            m_backTime = 300;
             string lianjie = "%c4%fa%b5%c4%d1%e9%d6%a4%c2%eb%ca%c7%a3%ba" + m_strRandom + "%a3%ac%d3%d0%d0%a7%ca%b1%bc%e45%b7%d6%d6%d3%a1%a3%c7%eb%ce%f0%cf%f2%c8%ce%ba%ce%c8%cb%cc%e1%b9%a9%c4%fa%ca%d5%b5%bd%b5%c4%d1%e9%d6%a4%c2%eb";
             StartCoroutine(PhonePost(m_Mobile, lianjie));
 		}
@@ -79,6 +81,8 @@ public class PhoneCode : MonoBehaviour {
             
             m_strRandom = RandomString();
             m_PhoneCode.m_UnClick = 2;
+            m_bAlSend = true;
+            m_backTime = 300;
             string lianjie = "%c4%fa%b5%c4%d1%e9%d6%a4%c2%eb%ca%c7%a3%ba" + m_strRandom + "%a3%ac%d3%d0%d0%a7%ca%b1%bc%e45%b7%d6%d6%d3%a1%a3%c7%eb%ce%f0%cf%f2%c8%ce%ba%ce%c8%cb%cc%e1%b9%a9%c4%fa%ca%d5%b5%bd%b5%c4%d1%e9%d6%a4%c2%eb";
             StartCoroutine(PhonePost(m_Mobile, lianjie));
             PhoneCodeTimer.ResetPhoneCodeTime();
@@ -136,6 +140,7 @@ public class PhoneCode : MonoBehaviour {
 			m_backTime -= Time.deltaTime;
 			if (m_backTime <= 0) {
 				m_bAlSend = false;
+				if (m_Code == m_strRandom) m_Code = null;
 				m_strRandom = string.Empty;
 				m_backTime = 300;
 			}
@@ -186,6 +191,7 @@ public class PhoneCode : MonoBehaviour {
         {
             Debug.Log(request.downloadHandler.text);
         }
+        request.Dispose();
 
     }
 }

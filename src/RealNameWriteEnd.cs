@@ -123,6 +123,8 @@ public class RealNameWriteEnd : MonoBehaviour
         }
         else
         {
+            WriteName(Peo_name);
+            WriteIDNumber(id);
             LoadingReset();
 
             Tread_Pic = new Thread(new ThreadStart(PictureStart));

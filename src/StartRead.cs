@@ -107,6 +107,7 @@ public class StartRead : MonoBehaviour
         StateEventMgr.Ins.AddEventListener(EVENTID.EVENTID_LOGIN_SUCCED, LoginSucced, gameObject);
         StateEventMgr.Ins.AddEventListener(EVENTID.EVENTID_LOGIN_FAILED, LoginFailed, gameObject);
         StateEventMgr.Ins.AddEventListener(EVENTID.EVENTID_NETWORK_ERROR, VersionError, gameObject);
+        StateEventMgr.Ins.AddEventListener(EVENTID.EVENTID_VERSION_ERROR, VersionError, gameObject);
 	}
 
     void OnDestroy()
@@ -114,6 +115,7 @@ public class StartRead : MonoBehaviour
         StateEventMgr.Ins.RemoveListener(EVENTID.EVENTID_LOGIN_SUCCED, LoginSucced, gameObject);
         StateEventMgr.Ins.RemoveListener(EVENTID.EVENTID_LOGIN_FAILED, LoginFailed, gameObject);
         StateEventMgr.Ins.RemoveListener(EVENTID.EVENTID_NETWORK_ERROR, VersionError, gameObject);
+        StateEventMgr.Ins.RemoveListener(EVENTID.EVENTID_VERSION_ERROR, VersionError, gameObject);
     }
     public void GoUChain()
     {

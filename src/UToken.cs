@@ -39,8 +39,10 @@ public class UToken : MonoBehaviour {
     public void DelUrl(string str)
     {
         string[] strs = str.Split('&');
+        if (strs.Length < 2) return;
         string[] strToken = strs[0].Split('=');
         string[] strOpenID = strs[1].Split('=');
+        if (strToken.Length < 2 || strOpenID.Length < 2) return;
         SetToken(strToken[1]);
         SetOpenId(strOpenID[1]);
     }

@@ -99,8 +99,22 @@ public class LoginTests
         lac.LoginAccount();
         Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("Main")));
         Assert.Equal(acc, PeopleData.GetInstance().m_curAcc.m_Account);
-        string expected = password ? "{1&1&11&" + acc + "&32&" + Md5("secret12") + "&secret12}" : "{1&0&11&" + acc + "&0&&}";
+        string expected = password ? "{1&1&11&" + acc + "&32&" + Md5("secret12") + "&}" : "{1&0&11&" + acc + "&0&&}";
         Assert.True(Engine.RunUntil(() => File.Exists(Dir + "/count.yy") && File.ReadAllText(Dir + "/count.yy") == expected));
+    }
+
+    [Fact]
+    public void A2_SavedPasswordHash_LogsInFromTheForm()
+    {
+        string acc = NewPhone();
+        Accounts.Register(acc, Md5("secret12"));
+        Start("{1&1&11&" + acc + "&32&" + Md5("secret12") + "&}");
+        SkipLoadingTo("Main");
+        On<PanelManage>().BackGoLogin();
+        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes[Engine.LoadedScenes.Count - 1] == "Login"));
+        Engine.Frame();
+        On<LoginAndCreate>().LoginAccount();   // the saved account and password, nothing typed
+        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes[Engine.LoadedScenes.Count - 1] == "Main"));
     }
 
     [Theory]
@@ -152,6 +166,13 @@ public class LoginTests
 
         pc.WriteCode(PhoneCode.m_Code == "000000" ? "111111" : "000000");
         Assert.False(pc.m_pan.isTrue);
+
+        // five minutes after the send the code has expired
+        Time.timeScale = 1000;
+        Assert.True(Engine.RunUntil(() => Time.time > 301));
+        pc.WriteCode(Server.SmsCodes[phone]);
+        Assert.False(pc.m_pan.isTrue);
+        Assert.NotEqual(PhoneCode.m_WriteCode, PhoneCode.m_Code);   // as RegisterAccount compares them
     }
 
     // ---- A4 ----
@@ -392,5 +413,23 @@ public class LoginTests
         Start("{1&1&11&" + acc + "&32&" + Md5(saved) + "&" + saved + "}");
         Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains(scene), 20));   // the loading bar runs out
         Assert.Equal(new[] { "AssetLoad", "FileLoad", scene }, Engine.LoadedScenes.ToArray());
+    }
+
+    [Fact]
+    public void S8_AutoLoginVersionMismatch_ShowsTheDownloadTip()
+    {
+        string acc = NewPhone();
+        Accounts.Register(acc, Md5("secret12"));
+        Start("{1&1&11&" + acc + "&32&" + Md5("secret12") + "&}");
+        Assert.True(Engine.RunUntil(() => Engine.LoadedScenes.Contains("AssetLoad"), 20));
+        Server.Version = "2.1";   // the account server answers 6 (version error) to the client's 2.0
+        try
+        {
+            Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectOfType<StartRead>()?.m_DownloadTips.activeSelf == true, 20));
+        }
+        finally
+        {
+            Server.Version = "2.0";
+        }
     }
 }

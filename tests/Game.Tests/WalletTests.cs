@@ -308,15 +308,17 @@ public class WalletTests : IDisposable
         Reached(MainPanelName.BIT_IN);
     }
 
-    [Fact]
-    public void W8_WrongSmsCodeIsRefused()
+    [Theory]
+    [InlineData("112233", false, 71)]   // wrong SMS code
+    [InlineData("112234", true, 66)]    // confirmation differs
+    public void W8_MistakeIsRefused(string confirm, bool rightCode, int tip)
     {
         var change = ChangePanel();
         change.WritePass("112233");
-        change.WriteConfirmPass("112233");
-        change.WriteCode("111111");
+        change.WriteConfirmPass(confirm);
+        change.WriteCode(rightCode ? SmsCode() : "111111");
         change.Send();
-        Assert.Contains(L(71), Tips());
+        Assert.Contains(L(tip), Tips());
         Engine.RunFor(0.5f);
         Assert.Equal(Md5(TradePwd), Role.Wallet.TradePassword);
     }
@@ -370,10 +372,21 @@ public class WalletTests : IDisposable
         return On<RealNameWriteEnd>();
     }
 
-    [Fact]
-    public void A11_RealNameIsSentWithPhotosAndShownUnderReview()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]   // name and ID typed, the panel closed and opened again, then the photos
+    public void A11_RealNameIsSentWithPhotosAndShownUnderReview(bool reopened)
     {
         var form = RealNameForm();
+        form.WriteName("张三");
+        form.WriteIDNumber("11010519491231002X");
+        if (reopened)
+        {
+            PM.BackMain();
+            Reached(MainPanelName.MAIN);
+            On<RealNameType>().GetResultType(1);
+            Reached(MainPanelName.RealName);
+        }
         for (int i = 0; i < 3; i++)
         {
             PhotoAlbum.Picked = QRHelper.GetQRTexturn("photo " + i, 64);
@@ -381,8 +394,6 @@ public class WalletTests : IDisposable
         }
         Assert.All(RealNameWriteEnd.RealNameTex, t => Assert.NotNull(t));
 
-        form.WriteName("张三");
-        form.WriteIDNumber("11010519491231002X");
         form.SendMsg();
         var label = form.m_Loading.transform.GetChild(1).GetComponent<Text>();
         Assert.Equal("上传中", label.text);
