@@ -33,6 +33,7 @@ public class BattleSocket
     {
         m_ATRece = new PacketSecurity();
         m_ATRece.SetSecurityKey(256, SecurityCode.szSecurityRecvKey);
+        m_Bytes = null;//上次连接剩下的半个报文
     }
     public void StartConnect()
     {
@@ -503,10 +504,12 @@ public class BattleSocket
     //发送数据-敏感
     public void SendMessage(object obj, BattleSockeInfo type)
     {
-        if (!clientSocket.Connected)
+        Socket clientSocket = this.clientSocket;//接收线程的Closed会同时置空字段,用本地引用
+        if (clientSocket == null || !clientSocket.Connected)
         {
             Debug.Log("Send Error Connected is end");
-            clientSocket.Close();
+            if (clientSocket != null)
+                clientSocket.Close();
             return;
         }
         try
@@ -561,6 +564,8 @@ public class BattleSocket
                 Debug.Log(ex);
             }
         }
+        else if (clientSocket != null)
+            clientSocket.Close();//未连上的也要释放
         clientSocket = null;
         // the receive thread ends by itself when it calls this; aborting it from two threads at once crashes Mono
         if (m_thread != null && m_thread != Thread.CurrentThread)

@@ -70,10 +70,10 @@ public class JFSocket
 					clientSocket = new Socket(AddressFamily.InterNetworkV6, SocketType.Stream, ProtocolType.Tcp); 
 				}
 				IAsyncResult iarConnect = clientSocket.BeginConnect(iPEndPoint5, ConnectCallback, clientSocket);  
-				// Blocks the caller for up to 5000 ms. On timeout the socket is closed and
+				// Blocks the caller for up to 5000 ms. On timeout or a refused connect the socket is closed and
 				// NETWORK_ERROR is dispatched. On success a background receive thread starts.
 				bool success = iarConnect.AsyncWaitHandle.WaitOne(5000, true);   
-				if (!success)
+				if (!success || !clientSocket.Connected)
 				{  
 					Closed();
 					Debug.Log("connect Time Out");
@@ -101,7 +101,7 @@ public class JFSocket
 				}
 				IAsyncResult iarConnect = clientSocket.BeginConnect(iPEndPoint, ConnectCallback, clientSocket);  
 				bool success = iarConnect.AsyncWaitHandle.WaitOne(5000, true);   
-				if (!success)
+				if (!success || !clientSocket.Connected)
 				{  
 					Closed();
 					Debug.Log("connect Time Out");
@@ -123,7 +123,7 @@ public class JFSocket
 				clientSocket = new Socket(type, SocketType.Stream, ProtocolType.Tcp); 
 				IAsyncResult iarConnect = clientSocket.BeginConnect(iPEndPoint, ConnectCallback, clientSocket);  
 				bool success = iarConnect.AsyncWaitHandle.WaitOne(5000, true);   
-				if (!success)
+				if (!success || !clientSocket.Connected)
 				{  
 					Closed();
 					Debug.Log("connect Time Out");
@@ -346,13 +346,15 @@ public class JFSocket
 	}
 	public void Closed()
 	{
-		// Shutdown is attempted only on a connected socket. The field is always cleared and the
-		// receive thread aborted.
+		// Shutdown is attempted only on a connected socket; an unconnected one is only closed. The field is
+		// always cleared and the receive thread aborted.
 		if(clientSocket!=null&&clientSocket.Connected)
 		{
 			clientSocket.Shutdown(SocketShutdown.Both);
 			clientSocket.Close();
 		}
+		else if(clientSocket!=null)
+			clientSocket.Close();
 		clientSocket=null;
 		// the receive thread ends by itself when it calls this; aborting it from two threads at once crashes Mono
 		if(m_thread!=null&&m_thread!=Thread.CurrentThread)

@@ -37,7 +37,7 @@ public class NetworkInfo : MonoBehaviour
                 }
 
                 mac = string.Empty;
-                break;
+                continue;
                 
             }
 

@@ -183,6 +183,8 @@ public class XmlDownload : MonoBehaviour
     //配置文件名字
     private string DL_URL_TAIL = "xml_config";
     private int count;
+    //上次的Config.xml,后续下载失败时写回,下次启动再下载
+    private byte[] m_PreBytes;
     // Use this for initialization
     void Start()
     {
@@ -212,6 +214,7 @@ public class XmlDownload : MonoBehaviour
         {
             //从文件夹里读取Config.xml文件解析
             m_TConfig.m_preConfig = ParConfigXml(Application.persistentDataPath + "/ConfigData/Config.xml");
+            m_PreBytes = File.ReadAllBytes(Application.persistentDataPath + "/ConfigData/Config.xml");
         }
         DownloadXmlCfg();
 
@@ -253,6 +256,8 @@ public class XmlDownload : MonoBehaviour
             yield return www;//加载完成
             if (www.error != null)//加载是否有报错
             {
+                //用已有的文件继续
+                SceneManager.LoadScene("FileLoad");
             }
             else
             {
@@ -326,6 +331,10 @@ public class XmlDownload : MonoBehaviour
             yield return www;//加载完成
             if (www.error != null)//加载是否有报错
             {
+                //版本写回上次的,用已有的文件继续
+                if (m_PreBytes != null)
+                    File.WriteAllBytes(Application.persistentDataPath + "/ConfigData/Config.xml", m_PreBytes);
+                SceneManager.LoadScene("FileLoad");
             }
             else
             {
@@ -350,6 +359,10 @@ public class XmlDownload : MonoBehaviour
             yield return www;//加载完成
             if (www.error != null)//加载是否有报错
             {
+                //版本写回上次的,用已有的文件继续
+                if (m_PreBytes != null)
+                    File.WriteAllBytes(Application.persistentDataPath + "/ConfigData/Config.xml", m_PreBytes);
+                SceneManager.LoadScene("FileLoad");
             }
             else
             {

@@ -170,4 +170,30 @@ public class DownloadTests : IDisposable
         Assert.Equal(written, File.GetLastWriteTimeUtc(bundle));
         Assert.Equal("Login successful", ParXmlLanguage.LangList[0]);
     }
+
+    [Theory]
+    [InlineData("Config.xml")]   // the list itself
+    [InlineData("xml_config")]   // the tables, after the list gave them a new version
+    public void AFailedDownloadGoesOnWithTheSavedFilesAndTheNextStartAsksAgain(string missing)
+    {
+        string dir = StartGame(Language.English), served = TestHost.Server.DataDir;
+        RunTo("FileLoad");
+        byte[] saved = File.ReadAllBytes(dir + "/ConfigData/Config.xml");
+        string data = Path.Combine(Path.GetTempPath(), "game-data-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(data);
+        File.Copy(served + "/flag", data + "/flag");
+        if (missing != "Config.xml")
+            File.WriteAllText(data + "/Config.xml", File.ReadAllText(served + "/Config.xml").Replace("\"xml_config\" version=\"1\"", "\"xml_config\" version=\"2\""));
+        try
+        {
+            TestHost.Server.DataDir = data;
+            Engine.Reset();
+            Scenes.Build("Start");
+            RunTo("FileLoad");
+        }
+        finally { TestHost.Server.DataDir = served; }
+
+        Assert.DoesNotContain("AssetLoad", Engine.LoadedScenes);
+        Assert.Equal(saved, File.ReadAllBytes(dir + "/ConfigData/Config.xml"));
+    }
 }

@@ -76,6 +76,17 @@ public class SessionTests
     }
 
     [Fact]
+    public void B3_GoingToTheBackgroundAfterTheGatewayDroppedSendsNothing()
+    {
+        EnterLobby();
+        var battle = On<PanelManage>().GetBattle();
+        Gateway.DropAll();
+        Assert.True(Engine.RunUntil(() => battle.clientSocket == null, 5));
+        Engine.Broadcast("OnApplicationPause", true);
+        Assert.DoesNotContain(Engine.Exceptions, e => e is System.NullReferenceException);
+    }
+
+    [Fact]
     public void B4_DroppedSocketReloadsLogsInAgainAndReentersTheLobby()
     {
         uint id = EnterLobby();
