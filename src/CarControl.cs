@@ -141,8 +141,8 @@ public class CarControl : MonoBehaviour {
                 m_RunOpenObj[i].SetActive(false);
             }
             m_Frame.SetActive(false);
-            // The camera's Z is set from its own Y here, unlike the other resets, which keep Z.
-            m_KR_Camera.localPosition = new Vector3(0, m_KR_Camera.localPosition.y, m_KR_Camera.localPosition.y);
+            // The camera keeps its Y and Z here, like the other resets.
+            m_KR_Camera.localPosition = new Vector3(0, m_KR_Camera.localPosition.y, m_KR_Camera.localPosition.z);
             transform.localPosition = new Vector3(0, transform.localPosition.y, transform.localPosition.z);
             transform.localRotation = Quaternion.identity;
             m_Body.localRotation = Quaternion.identity;

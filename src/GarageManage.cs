@@ -35,7 +35,7 @@ public class GarageManage : MonoBehaviour {
     /// </summary>
     protected uint m_GetTime;
 
-    private void Start() {
+    private void Awake() {
         m_curState = GarageState.IDLE;
     }
 

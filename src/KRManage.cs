@@ -21,10 +21,9 @@ public class KRManage : MonoBehaviour
     private string headStr;
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
-        // Built in Start, so OnEnable on the first activation runs before this and sees headStr
-        // still null; the first queued message then lacks the prefix.
+        // Built in Awake, so OnEnable on the first activation already sees the prefix.
         headStr = " " + ParXmlLanguage.LangList[141] + ": ";
         m_bUpdate = false;
     }

@@ -160,11 +160,12 @@ public class TankAllTime {
 	}
 
 	/// <summary>
-	/// Moving m_MinTime changes the base of every stored value, so any deadline kept in m_KR_Time
-	/// is no longer measured from the same origin.
+	/// Moving m_MinTime changes the base of every stored value, so the deadline kept in m_KR_Time
+	/// is moved to the new origin with the same remaining time.
 	/// </summary>
 	public void ClearTime()
 	{
+		var krResidue = GetResidue_KR_Time();
 		for(int i=0; i<(int)GarageIndex.MAX; ++i)
 		{
 			m_ItemTime[i] = 0;
@@ -172,5 +173,6 @@ public class TankAllTime {
 		}
 
 		m_MinTime = System.DateTime.Now;
+		m_KR_Time = GetCurTime() + krResidue;
 	}
 }

@@ -19,12 +19,12 @@ public class TankAssetManager : MonoBehaviour {
 
 	/// <summary>
 	/// Pages still available to the right. GoRight lowers it and GoLeft raises it. Example: 12
-	/// tanks gives 12/5 = 2 right moves.
+	/// tanks gives (12-1)/5 = 2 right moves, 10 tanks gives 1.
 	/// </summary>
 	private float TweenTimes;
 	private float StartPosition;
 	private Vector3 StartVector;
-	void Start()
+	void Awake()
 	{
 		StartPosition = transform.localPosition.x;
 		StartVector = transform.localPosition;
@@ -68,7 +68,7 @@ public class TankAssetManager : MonoBehaviour {
 		if (TweenFinish)
 		{
 			TweenFinish= false;
-			// Left moves stop at the position recorded in Start.
+			// Left moves stop at the position recorded in Awake.
 			if(StartPosition != transform.localPosition.x)
 			{
 				float temp  = transform.localPosition.x;
@@ -96,7 +96,7 @@ public class TankAssetManager : MonoBehaviour {
 		// Sorts the shared vehicle list in place before indices are assigned, so index i follows
 		// the sorted order.
 		SortList();
-        TweenTimes = PeopleData.GetInstance().m_VehicleList.m_VehicleList.Count/5;
+        TweenTimes = (PeopleData.GetInstance().m_VehicleList.m_VehicleList.Count-1)/5;
 		// New instances get only m_curIndex. Reused children also call NewTankAssets to refresh
 		// their contents.
 		if (transform.childCount==0)

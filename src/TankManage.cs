@@ -15,9 +15,9 @@ public class TankManage : MonoBehaviour{
 	string headStr = "";
 
 	/// <summary>
-	/// headStr is built in Start, so OnEnable can run before it is set and use the empty prefix.
+	/// headStr is built in Awake, so OnEnable on the first activation already uses the prefix.
 	/// </summary>
-	void Start () 
+	void Awake () 
 	{
 		headStr = " "+ParXmlLanguage.LangList[89]+"：";
 	}

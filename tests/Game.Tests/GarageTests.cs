@@ -44,6 +44,20 @@ public class GarageTests
     }
 
     [Fact]
+    public void G1_FirstOpeningKeepsTheLoadedStateUntilTheServerAnswers()
+    {
+        EnterLobby();
+        var pm = On<PanelManage>();
+        lock (Server.Gateway.Sync)                                     // the load reply waits
+        {
+            pm.GoPanelByInt(8);
+            Assert.True(Engine.RunUntil(() => pm.m_Panels[8].activeSelf, 5));
+            Engine.RunFrames(2);                                       // the garages' OnEnable, then Start
+            Assert.Equal(GarageState.UNLOCKED, On<TankManage>().m_Garages[2].m_curState);
+        }
+    }
+
+    [Fact]
     public void G2_BuyingAGarageOpensItAndWithoutMoneyShowsTheNoCoinWindow()
     {
         var tm = Garages(out uint id);
@@ -159,6 +173,18 @@ public class GarageTests
         Assert.True(pm.m_Panels[(int)MainPanelName.MAIN].activeSelf);
     }
 
+    [Fact]
+    public void TankAssetsFirstOpeningKeepsTheListWhereTheSceneHasIt()
+    {
+        EnterLobby();
+        var pm = On<PanelManage>();
+        var list = pm.m_Panels[17].GetComponentInChildren<TankAssetManager>(true).transform;
+        list.localPosition = new Vector3(-200, 30, 0);                 // as the scene places it
+        pm.GoPanelByInt(17);
+        Assert.True(Engine.RunUntil(() => pm.m_Panels[17].activeSelf, 5));
+        Assert.Equal(new Vector3(-200, 30, 0), list.localPosition);
+    }
+
     // ---------------------------------------------------------------- mopping-up missions
 
     static KRManage Missions(out uint id, Action<GameServer.Role> seed = null)
@@ -181,6 +207,15 @@ public class GarageTests
         Assert.Equal(CarState.RUN_ROAD, On<CarControl>("KRCar2").m_curState);
         Assert.InRange(krm.m_curMoppingUpCountDownTime, 590u, 600u);
         Assert.StartsWith("00:09:", On<KR_Timetick>("KRTime2").m_Txt.text);
+    }
+
+    [Fact]
+    public void K1_CarsInTheLibraryKeepTheCameraDepth()
+    {
+        var camera = Missions(out _).m_KRSC.m_KR_Camera;
+        camera.localPosition = new Vector3(0, -2, -30);                // where a car at the base pins it
+        Engine.RunFrames(2);
+        Assert.Equal(new Vector3(0, -2, -30), camera.localPosition);
     }
 
     [Fact]
