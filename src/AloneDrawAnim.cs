@@ -73,10 +73,10 @@ public class AloneDrawAnim : MonoBehaviour
         // 未抽奖
         if (m_rewardState == 1)
         {
-            if (m_rewardState == 1)
+            if (!IsInvoking("OpenLottery"))
             {
                 // The draw request is sent 2.3 seconds after release so the open animation can
-                // play first; OpenLottery also sets state 2 so later taps do nothing.
+                // play first; a tap while it is pending schedules no second one.
                 Invoke("OpenLottery", 2.3f);
             }
         }

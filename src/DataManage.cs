@@ -38,7 +38,7 @@ public class DataManage : MonoBehaviour {
         {
             if (_Ins == null)
             {
-                _Ins = new DataManage();
+                _Ins = new GameObject("DataManage").AddComponent<DataManage>();
             }
             return _Ins;
         }

@@ -7,9 +7,8 @@ public class DownIns : UpIns {
     public override void Ins() {
         var go = Instantiate(m_prefab);
         go.transform.position = m_pos.position;
+        go.transform.gameObject.layer = LayerMask.NameToLayer("PreLi");
         for (var i = 0; i < go.transform.childCount; i++) {
-            // The root is set inside the loop, so a prefab with no children keeps its own layer.
-            go.transform.gameObject.layer = LayerMask.NameToLayer("PreLi");
             go.transform.GetChild(i).gameObject.layer = LayerMask.NameToLayer("PreLi");
         }
     }

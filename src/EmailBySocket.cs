@@ -43,8 +43,9 @@ public class EmailBySocket : MonoBehaviour {
         m_UpIm.overrideSprite = m_spr[0];
         m_im.enabled = true;
         m_EmailId = m_SEI.m_objID;
-        // Status 1 keeps the highlight sprite; any other status dims the row.
-        if (m_SEI.m_bStatus == 1) {
+        // As in Update: status 1, or a mail whose attachments are not yet taken (not status 3),
+        // keeps the highlight sprite; any other status dims the row.
+        if (m_SEI.m_bStatus == 1 || (m_SEI.m_bAccessory && m_SEI.m_bStatus != 3)) {
             m_UpIm.overrideSprite = m_spr[0];
         }
         else {

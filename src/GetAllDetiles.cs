@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class GetAllDetiles : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
+public class GetAllDetiles : MonoBehaviour, IPointerUpHandler, IPointerDownHandler
 {
     private PluginManager m_PluginManager;
     public WalletLogs m_WalletLogs;
@@ -30,7 +30,7 @@ public class GetAllDetiles : MonoBehaviour, IPointerClickHandler, IPointerDownHa
             Debug.Log("复制成功");
         }
     }
-    public void OnPointerClick(PointerEventData eventData)
+    public void OnPointerUp(PointerEventData eventData)
     {
         IsHoldOn = false;
         HoldTime = 1f;

@@ -91,7 +91,7 @@ public class KRAudioCtrl : MonoBehaviour
         {
             // m_bStartStop keeps repeated per-frame calls from stacking fades; whichever fade
             // finishes first clears it.
-            if (!m_bStartStop)
+            if (!m_bStartStop && (m_BgmAS.isPlaying || m_RunAS.isPlaying))
             {
                 m_bStartStop = true;
                 if (m_BgmAS.isPlaying)

@@ -9,11 +9,11 @@ public class Lead : MonoBehaviour
         //如果是英文，设置透明度
         if (StartLanguage.GlobalLang == Language.English)
         {
-            gameObject.GetComponent<Text>().color = new Color(197, 230, 253, 0);
+            gameObject.GetComponent<Text>().color = new Color32(197, 230, 253, 0);
         }
         else
         {
-            gameObject.GetComponent<Text>().color = new Color(197, 230, 253, 255);
+            gameObject.GetComponent<Text>().color = new Color32(197, 230, 253, 255);
         }
     }
 }

@@ -31,8 +31,7 @@ public class OnHandleEvent : MonoBehaviour
 
     public void Close() 
     {
-        // This sets the object active (true), so calling Close leaves it visible.
-        this.gameObject.SetActive(true);
+        this.gameObject.SetActive(false);
     }
 
     // Update is called once per frame

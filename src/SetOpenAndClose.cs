@@ -7,8 +7,7 @@ public class SetOpenAndClose : MonoBehaviour
     public List<GameObject> m_obj;
 
     /// <summary>
-    /// True would mean the objects are shown, but no code here sets it true, so ObjClick always
-    /// takes the open branch.
+    /// True while the objects are shown (OpenObj), so ObjClick closes them again.
     /// </summary>
     public bool m_curState;
     // Use this for initialization
@@ -48,6 +47,7 @@ public class SetOpenAndClose : MonoBehaviour
         {
             m_obj[i].SetActive(true);
         }
+        m_curState = true;
     }
 
     public void CloseObj()
@@ -56,6 +56,7 @@ public class SetOpenAndClose : MonoBehaviour
         {
             m_obj[i].SetActive(false);
         }
+        m_curState = false;
     }
 
     // Update is called once per frame

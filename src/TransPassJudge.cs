@@ -40,7 +40,7 @@ public class TransPassJudge : MonoBehaviour
 		}
 		else
 		{
-			TransAmount = "0";
+			TransAmount = string.Empty;
 			m_Fee.text = "0.0000";
 			m_Amount.text = string.Empty;
 			m_Amount.transform.GetChild(0).gameObject.SetActive(true);

@@ -98,6 +98,10 @@ public class WalletEventHandle : MonoBehaviour {
                     TransLogTransform.GetChild(i).GetChild(1).GetChild(5).GetComponent<Text>().text = "成功";
                 }
             }
+            for (int i = BattleSocketMsg.Ins.m_BRTM.m_lenTransactionLog; i < TransLogTransform.childCount; i++)
+            {
+                TransLogTransform.GetChild(i).gameObject.SetActive(false);
+            }
         }
         else if(RWI == RecieveWalletInfo._Transaction_Result_SetPassword_Success_)
         {

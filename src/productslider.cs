@@ -119,5 +119,6 @@ public class productslider : MonoBehaviour {
             GameObject fromGameObject = Textslider_queue.Dequeue();
             Destroy(fromGameObject);
         }
+        StartMove = true;
     }
 }

@@ -404,6 +404,10 @@ namespace UnityEngine
         {
             lock (Gate) s_Invokes.Add(new InvokeEntry { b = b, name = name, due = Time.time + time, repeat = repeat });
         }
+        internal static bool IsInvoking(MonoBehaviour b, string name)
+        {
+            lock (Gate) return s_Invokes.Exists(e => !e.dead && ReferenceEquals(e.b, b) && e.name == name);
+        }
         static void RunInvokes()
         {
             InvokeEntry[] all;

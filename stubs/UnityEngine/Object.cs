@@ -270,6 +270,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value) => Engine.StartCoroutineByName(this, methodName, value);
         public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.m_Method == methodName);
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
+        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
         public static void print(object message) => Debug.Log(message);
     }
 }

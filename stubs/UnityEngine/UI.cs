@@ -42,6 +42,7 @@ namespace UnityEngine.EventSystems
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 
     public class BaseEventData { public BaseEventData(EventSystem eventSystem) { } }
     public class PointerEventData : BaseEventData

@@ -173,7 +173,7 @@ public class GarageTests
     [Fact]
     public void K1_LoadShowsARunningMissionOnTheRoad()
     {
-        var krm = Missions(out _, r => { r.Mission.Vehicle = 2; r.Mission.End = DateTime.UtcNow.AddSeconds(600); });
+        var krm = Missions(out uint id, r => { r.Mission.Vehicle = 2; r.Mission.End = DateTime.UtcNow.AddSeconds(600); });
         Assert.True(krm.m_curCarState);
         Assert.Equal(2, krm.m_curCarIndex);
         Assert.True(krm.m_KRSC.m_Ruins.activeSelf);
@@ -181,6 +181,12 @@ public class GarageTests
         Assert.Equal(CarState.RUN_ROAD, On<CarControl>("KRCar2").m_curState);
         Assert.InRange(krm.m_curMoppingUpCountDownTime, 590u, 600u);
         Assert.StartsWith("00:09:", On<KR_Timetick>("KRTime2").m_Txt.text);
+
+        var audio = On<KRAudioCtrl>();                                 // the car's engine sound, faded out once it is back
+        Assert.True(audio.m_BgmAS.isPlaying);
+        Seed(id, r => r.Mission.End = DateTime.UtcNow);
+        Assert.True(Engine.RunUntil(() => On<CarControl>("KRCar2").m_curState == CarState.WAIT_TAP, 20), "back");
+        Assert.True(Engine.RunUntil(() => !audio.m_BgmAS.isPlaying, 2));
     }
 
     [Fact]

@@ -173,6 +173,10 @@ public class MailGiftTests
         Assert.Equal(L(100), GiftCode(code));
         Assert.Contains(Gw.RoleOf(id).Mails, x => x.Attachments.Any(a => a.Type == 4 && a.Param[0] == 50));
         Assert.Equal(L(94), GiftCode(code));                    // the same code again: already got (4)
+        var popup = Open(13).GetComponent<SetOpenAndClose>();
+        popup.ObjClick();
+        popup.ObjClick();                                       // the second tap hides it again
+        Assert.False(popup.m_obj[0].activeSelf);
     }
 
     [Fact]
@@ -202,9 +206,14 @@ public class MailGiftTests
         uint acet = Gw.RoleOf(id).Acet;
         int tanks = Gw.RoleOf(id).Vehicles.Count;
         var chest = On<AloneDrawAnim>("LotteryChest0");
-        chest.FingerPressDown();
-        chest.FingerPressUp();                                  // opens after the 2.3 s box animation
+        int drawn = 0;
+        Action<LogType, string> already = (t, s) => { if (s == "AlreadyLottery") drawn++; };
+        Engine.Log += already;
+        for (int i = 0; i < 2; i++) { chest.FingerPressDown(); chest.FingerPressUp(); }   // a second tap while it opens: one draw
         Assert.True(Engine.RunUntil(() => sdr.m_EndObj[0].gameObject.activeSelf));
+        Engine.RunFor(0.5f);
+        Engine.Log -= already;
+        Assert.Equal(0, drawn);
         acet += uint.Parse(sdr.m_EndObj[0].m_Txt.text.Replace("枚ACET", ""));      // box 0 gives ACET only
         Assert.Equal(acet, Gw.RoleOf(id).Acet);
         var box = On<DrawAnim>("LotteryBox1");
@@ -285,6 +294,11 @@ public class MailGiftTests
         var ticker = On<productslider>();
         productslider.DanMuStrings.Enqueue("garage ready");    // as TankManage queues it
         Assert.True(Engine.RunUntil(() => Texts(ticker).Contains("garage ready")));
+        ticker.createDanMuEntity("mission back");             // the older line starts moving up...
+        ticker.gameObject.SetActive(false);                   // ...and the ticker hides before it ends
+        ticker.gameObject.SetActive(true);
+        productslider.DanMuStrings.Enqueue("garage built");
+        Assert.True(Engine.RunUntil(() => Texts(ticker).Contains("garage built"), 3));
     }
 
     [Fact]
