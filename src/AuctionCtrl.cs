@@ -191,7 +191,7 @@ public class AuctionCtrl : MonoBehaviour
         // Text that does not parse leaves 0 rather than throwing.
         uint.TryParse(parts[0], out integerPart);
         m_MsgGoods.curPrice = integerPart;
-        // With no dot the fraction keeps its previous value.
+        // With no dot the fraction is 0.
         if (parts.Length > 1)
         {
             uint pointPart = 0;
@@ -206,6 +206,10 @@ public class AuctionCtrl : MonoBehaviour
             {
                 m_MsgGoods.curPricePoint = 0;
             }
+        }
+        else
+        {
+            m_MsgGoods.curPricePoint = 0;
         }
         // Setting the current price marks the entry as a general auction.
         m_MsgGoods.m_AS = AuctionState.General;
@@ -234,6 +238,10 @@ public class AuctionCtrl : MonoBehaviour
                 m_MsgGoods.maxPricePoint = 0;
             }
         }
+        else
+        {
+            m_MsgGoods.maxPricePoint = 0;
+        }
         // Setting a maximum price marks the entry as a fixed price.
         m_MsgGoods.m_AS = AuctionState.Fixed;
     }
@@ -245,7 +253,7 @@ public class AuctionCtrl : MonoBehaviour
     public void SetGoodsMaxPriceBySell(float maxPrice)
     {
         m_MsgGoods.maxPrice = (uint)maxPrice;
-        double Point = (maxPrice - m_MsgGoods.maxPrice) * 10000;
+        decimal Point = ((decimal)maxPrice - m_MsgGoods.maxPrice) * 10000;
         m_MsgGoods.maxPricePoint = (uint)Point * 1000;
         Debug.Log(Point);
         m_MsgGoods.m_AS = AuctionState.Fixed;
@@ -259,7 +267,7 @@ public class AuctionCtrl : MonoBehaviour
     {
         // Same four-digit split as the maximum price, but for the current bid from the slider.
         m_MsgGoods.curPrice = (uint)curPrice;
-        double Point = (curPrice - m_MsgGoods.curPrice) * 10000;
+        decimal Point = ((decimal)curPrice - m_MsgGoods.curPrice) * 10000;
 
         m_MsgGoods.curPricePoint = (uint)Point * 1000;
         Debug.Log(Point);

@@ -481,8 +481,9 @@ public class AuctionManage : MonoBehaviour
             Debug.Log(bag.m_dwBuyingPrice + " Buy");
             bag.m_dwBuyingPricePoint = agu.curPricePoint;
             // For a General auction the buy-now field is filled from the cached listing's current
-            // price. That listing must exist in m_AGList for this uid.
-            bag.m_dwBuyNow = m_AGList.SetAguByUid(agu.m_uid).curPrice;
+            // price, or from the selected listing when it is not on the main list's page (a search
+            // result, one of my sales or bids).
+            bag.m_dwBuyNow = (m_AGList.SetAguByUid(agu.m_uid) ?? m_curSelectAGU).curPrice;
         }
         else 
         {
@@ -530,8 +531,7 @@ public class AuctionManage : MonoBehaviour
             agu.isRepair = false;
             agu.maxPrice = BRAL.m_vecAuctionListAll[i].m_AuctionBuyOutPrice;
             agu.maxPricePoint = BRAL.m_vecAuctionListAll[i].m_AuctionBuyOutPricePoint;
-            // Same classification as in UpdatePageList. This path sets no m_CoinType, so these
-            // entries keep the default currency.
+            // Same classification as in UpdatePageList.
             if ((agu.maxPrice > 0 || (agu.maxPrice == 0 && agu.maxPricePoint > 0)) && agu.maxPrice == agu.curPrice)//判断是否有一口价，且拍卖价和一口价相同
             {
                 agu.m_AS = AuctionState.Preemption;
@@ -581,6 +581,7 @@ public class AuctionManage : MonoBehaviour
             {
                 agu.strFixed = string.Empty;
             }
+            agu.m_CoinType = BRAL.m_vecAuctionListAll[i].m_uAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD;
             a_l.m_AguList.Add(agu);
         }
         // Every entry from this reply goes into one list that always has index 0, whatever page is
@@ -973,13 +974,16 @@ public class AuctionManage : MonoBehaviour
                 temp.m_AuctionGoodsPrice = BRAG.m_ObjAuctionJoinerNum.m_AuctionBuyOutPrice;
                 temp.m_AuctionGoodsPricePoint = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPricePoint;
                 temp.m_BuyNum = BRAG.m_ObjAuctionJoinerNum.m_BuyOutNum;
-                // Each of these lines looks the item up again by uid and assumes it is present in
-                // the cached main list.
-                m_AGList.SetAguByUid(temp.m_Uid).curPrice = temp.m_AuctionGoodsPrice;
-                m_AGList.SetAguByUid(temp.m_Uid).curPricePoint = temp.m_AuctionGoodsPricePoint;
-                m_AGList.SetAguByUid(temp.m_Uid).maxPrice = temp.m_AuctionGoodsPrice;
-                m_AGList.SetAguByUid(temp.m_Uid).maxPricePoint = temp.m_AuctionGoodsPricePoint;
-                m_AGList.SetAguByUid(temp.m_Uid).m_AS = AuctionState.Preemption;
+                // The item is updated in the cached main list only when it is there: a search
+                // result or one of my sales or bids may not be on the current page.
+                if (m_AGList.SetAguByUid(temp.m_Uid) != null)
+                {
+                    m_AGList.SetAguByUid(temp.m_Uid).curPrice = temp.m_AuctionGoodsPrice;
+                    m_AGList.SetAguByUid(temp.m_Uid).curPricePoint = temp.m_AuctionGoodsPricePoint;
+                    m_AGList.SetAguByUid(temp.m_Uid).maxPrice = temp.m_AuctionGoodsPrice;
+                    m_AGList.SetAguByUid(temp.m_Uid).maxPricePoint = temp.m_AuctionGoodsPricePoint;
+                    m_AGList.SetAguByUid(temp.m_Uid).m_AS = AuctionState.Preemption;
+                }
                 Detail.Invoke();
                 ReloadView();
             }
@@ -988,8 +992,11 @@ public class AuctionManage : MonoBehaviour
                 temp.m_AuctionGoodsPrice = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPrice;
                 temp.m_AuctionGoodsPricePoint = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPricePoint;
                 temp.m_BuyNum = BRAG.m_ObjAuctionJoinerNum.m_BuyNum;
-                m_AGList.SetAguByUid(temp.m_Uid).curPrice = temp.m_AuctionGoodsPrice;
-                m_AGList.SetAguByUid(temp.m_Uid).curPricePoint = temp.m_AuctionGoodsPricePoint;
+                if (m_AGList.SetAguByUid(temp.m_Uid) != null)
+                {
+                    m_AGList.SetAguByUid(temp.m_Uid).curPrice = temp.m_AuctionGoodsPrice;
+                    m_AGList.SetAguByUid(temp.m_Uid).curPricePoint = temp.m_AuctionGoodsPricePoint;
+                }
                 Detail.Invoke();
                 ReloadView();
             }

@@ -19,14 +19,14 @@ public class BagMoveAnim : MonoBehaviour
     /// </summary>
     public void OpenBag()
     {
-        // The bag starts collapsed so it can grow first in width over 0.2s, then in height over
-        // 0.3s.
-        m_Bag.localScale = new Vector3(0f, 0f, 0f);
         m_Bag.parent.gameObject.SetActive(true);
         // m_inFlag blocks a second open or close while a tween is running; it is cleared only when
         // the last tween completes.
         if (!m_inFlag)
         {
+            // The bag starts collapsed so it can grow first in width over 0.2s, then in height over
+            // 0.3s.
+            m_Bag.localScale = new Vector3(0f, 0f, 0f);
             m_KP.ShowPanel();
             m_inFlag = true;
             m_Bag.DOScaleX(1f, 0.2f).OnComplete(() => {

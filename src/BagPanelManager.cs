@@ -89,8 +89,8 @@ public class BagPanelManager : MonoBehaviour
     {
         int GoodsCount = PeopleData.GetInstance().m_BagItem.m_curList.Count;
         int childcount = Goods.childCount;
-        // Only the missing slots are created; existing children are reused, so the grid never
-        // shrinks.
+        // Only the missing slots are created; existing children are reused, and those past the
+        // bag list's end are hidden.
         for (int i = 0; i < GoodsCount - childcount; i++)
         {
             GameObject pre = GameObject.Instantiate(Pre_Slot, Goods);
@@ -98,11 +98,13 @@ public class BagPanelManager : MonoBehaviour
             pre.SetActive(true);
         }
         childcount = Goods.childCount;
-        // Every child is filled from the bag list by index, so there must be no more children than
-        // bag entries, or this indexes past the list's end.
+        // Every child up to the bag list's end is shown and filled from the bag list by index.
         for (int i = 0; i < childcount; i++)
         {
             Slot slot = Goods.GetChild(i).GetComponent<Slot>();
+            slot.gameObject.SetActive(i < GoodsCount);
+            if (i >= GoodsCount)
+                continue;
             slot.m_SlotIndex = PeopleData.GetInstance().m_BagItem.m_curList[i].m_SlotIndex;
             KnapsackGoods TestGoods = KnapsackManager.GetIns.GetGoodsWithID((int)PeopleData.GetInstance().m_BagItem.m_curList[i].m_SlotItem.dwItemID);
             slot.StoreGoods(TestGoods, (int)PeopleData.GetInstance().m_BagItem.m_curList[i].m_SlotItem.itemNum);
@@ -114,9 +116,8 @@ public class BagPanelManager : MonoBehaviour
         m_BackPreLst = new GameObject[index];
         if (PeopleData.GetInstance().m_BagItem.m_curList.Count <= 9)
         {
-            // With 9 or fewer items, 9 placeholders means the bag is empty (or holds exactly 9),
-            // so the empty hint is shown instead.
-            if (index == 9)
+            // An empty bag shows the empty hint instead of placeholders.
+            if (PeopleData.GetInstance().m_BagItem.m_curList.Count == 0)
             {
                 m_NoItemTips.SetActive(true);
 

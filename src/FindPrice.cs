@@ -108,9 +108,8 @@ public class FindPrice : MonoBehaviour {
                 {
                     if (m_Objs[j].name == m_curList[i].ToString())
                     {
-                        // Tank versus goods is decided by the result position (below 8 is tank),
-                        // not by the entry's own attribute.
-                        if (i >= 8)
+                        // Tank versus goods is decided by the entry's own attribute.
+                        if (m_Objs[j].GetComponent<SelectItem>().m_AT != AuctionType.Assets)
                         {
                             existGoods = true;
                         }

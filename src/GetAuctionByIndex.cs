@@ -139,12 +139,13 @@ public class GetAuctionByIndex : MonoBehaviour
             m_NameText.color = Color.white;
             m_Num.text = m_curAGU.num.ToString();
             m_Num.color = Color.white;
-            // remainTime is used as ticks here but counted down as seconds in FixedUpdate.
-            TimeSpan ts = new TimeSpan((long)m_curAGU.remainTime);
+            // remainTime is in seconds, as FixedUpdate counts it down.
+            TimeSpan ts = TimeSpan.FromSeconds(m_curAGU.remainTime);
             m_Dt = m_ZeroDt + ts;
             m_curTime = (float)m_curAGU.remainTime;
-            // Days are folded into hours so the display does not wrap at 24 hours.
-            m_RemainTime.text = string.Format("{0:d2}:{1:d2}:{2:d2}", (m_Dt.Day * 24 + + m_Dt.Hour), m_Dt.Minute, m_Dt.Second);
+            // Days are folded into hours so the display does not wrap at 24 hours; the zero date is
+            // day 1.
+            m_RemainTime.text = string.Format("{0:d2}:{1:d2}:{2:d2}", ((m_Dt.Day - 1) * 24 + + m_Dt.Hour), m_Dt.Minute, m_Dt.Second);
             m_RemainTime.color = Color.white;
             m_SellName.text = m_curAGU.peopleName;
             m_SellName.color = Color.white;

@@ -43,6 +43,9 @@ public class BagList {
 
     public void SetItemDelete(RecieveBagMsg RBM) {
         for (int a = 0; a < m_curList.Count; ++a) {
+            if (RBM.map.Count == 0) {
+                m_curList[a].m_delete = true;
+            }
             for (int b = 0; b < RBM.map.Count; ++b) {
                 if (m_curList[a].m_SlotIndex == RBM.map[b].m_SlotIndex) {
                     break;

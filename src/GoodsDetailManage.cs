@@ -82,6 +82,7 @@ public class GoodsDetailManage : MonoBehaviour
     /// </summary>
     public void UpdateData()
     {
+        m_Seletct = m_AM.m_curSelectAGU;
         // Auctioning allows bidding only, Preemption allows buy-out only, any other state allows
         // both.
         if (m_Seletct.m_AS == AuctionState.General)
@@ -106,7 +107,6 @@ public class GoodsDetailManage : MonoBehaviour
             m_curBt.enabled = true;
         }
 
-        m_Seletct = m_AM.m_curSelectAGU;
         m_HeadItem.SetAttribute((int)m_Seletct.m_id, m_Seletct.m_AT);
         m_HeadItem.Init();
         m_curPrice.text = m_Seletct.GetCurPriceStr();

@@ -142,8 +142,8 @@ public class GoodsTrend
     }
     public void CopyData(GoodsTrend gt)
     {
-        // A null source leaves this trend unchanged.
-        if (gt == null)
+        // A null source, or this trend itself, leaves this trend unchanged.
+        if (gt == null || gt == this)
         {
             return;
         }

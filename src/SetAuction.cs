@@ -94,12 +94,11 @@ public class SetAuction : MonoBehaviour
         {
             m_GoldObj.SetActive(true);
         }
-        // m_curAgu still holds the item from the last opening at this point. UpdateData only
-        // replaces it with m_curSelectAGU afterwards, and the Update polling then looks up the
-        // price of the new item.
+        // UpdateData replaces m_curAgu with m_curSelectAGU first, so the price request and the
+        // median lookup are for the item being listed.
+        UpdateData();
         m_AM.GetAuctionPrice(m_curAgu.m_id);
         FindMidPrice();
-        UpdateData();
     }
 
     void OnDisable()
@@ -149,6 +148,7 @@ public class SetAuction : MonoBehaviour
             {
                 m_TankItemObj.SetActive(true);
             }
+            m_GoodsItem.SetActive(false);
             m_TankItemObj.GetComponent<GetAssetDataByNumber>().InitAssetData(m_curAgu);
         }
         else
@@ -157,6 +157,7 @@ public class SetAuction : MonoBehaviour
             {
                 m_GoodsItem.SetActive(true);
             }
+            m_TankItemObj.SetActive(false);
             m_GoodsItem.GetComponent<GetAssetDataByNumber>().InitAssetData(m_curAgu);
         }
     }
@@ -181,13 +182,16 @@ public class SetAuction : MonoBehaviour
                     m_curTail.text = "  ACET";
                     m_maxTail.text = "  ACET";
                     m_AC.SetMoneyType(MoneyType.ACET);
+                    m_MT = MoneyType.ACET;
                 }
                 else
                 {
                     m_curTail.text = "  " + ParXmlLanguage.LangList[50];
                     m_maxTail.text = "  " + ParXmlLanguage.LangList[50];
                     m_AC.SetMoneyType(MoneyType.GOLD);
+                    m_MT = MoneyType.GOLD;
                 }
+                UpdateMidPrice();
             }
         }
     }

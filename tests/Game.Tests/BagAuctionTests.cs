@@ -115,6 +115,27 @@ public class BagAuctionTests
     }
 
     [Fact]
+    public void BG1_BG2_ABagEmptiedOnTheGatewayReadsEmptyAndOpensEmptyOnAQuickDoubleTap()
+    {
+        var role = Enter(r => { r.IdCardVerify = 1; Gw.AddBagItem(r, Card, 3); });
+        GetBag(1);
+        var bag = OpenBag();
+        var anim = On<BagMoveAnim>();
+        anim.BagClick();
+        Assert.True(Engine.RunUntil(() => !anim.m_curBagState, 5));
+
+        lock (Gw.Sync) role.Bag.Clear();                           // emptied on the gateway: its bag reply has no slot
+        GetBag(0);
+        anim.BagClick();                                          // the slot made for the card is left over
+        Assert.True(Engine.RunUntil(() => anim.m_Bag.localScale.x == 1f && !anim.m_curBagState, 5));
+        anim.BagClick();                                          // tapped again while it opens
+        Assert.True(Engine.RunUntil(() => anim.m_curBagState, 5));
+        Assert.Equal(1f, anim.m_Bag.localScale.x);
+        Assert.True(bag.m_NoItemTips.activeSelf);
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<Slot>());
+    }
+
+    [Fact]
     public void BG4_BG5_TankAssetsShowSerialPointsAndBadgesAndGoToAuction()
     {
         var role = Enter(r => r.IdCardVerify = 1);
@@ -165,6 +186,7 @@ public class BagAuctionTests
 
         On<SetSellNum>().ChangeValue("5");                        // more than owned: refused
         ctrl.SetGoodsPriceByStr("3.5");
+        ctrl.SetMaxPriceByStr("8.5");
         ctrl.SendSell();
         Assert.True(Engine.RunUntil(() => Tips.Contains(ParXmlLanguage.LangList[443]), 5));
 
@@ -176,8 +198,42 @@ public class BagAuctionTests
         var listed = Gw.Auctions.Single(x => x.SellerRole == role.RoleId);
         Assert.Equal(2u, listed.Num);
         Assert.Equal(Money.Of(3, 5000000), listed.Price);
+        Assert.Equal(Money.Of(8, 0), listed.BuyOut);             // the whole number typed last, no fraction left over
         Assert.Equal(1, role.BagCount(Card));
         Assert.Equal("2", Row(listed.Uid).m_Num.text);              // the page is reloaded
+    }
+
+    [Fact]
+    public void BG5_AU6_ListingASecondItemShowsThatItemAndItsMedianPrice()
+    {
+        var role = Enter(r => { r.IdCardVerify = 1; Gw.AddBagItem(r, Card, 3); r.Vehicles.Add(10001u * 10000 + 1); });
+        var buyer = Gw.CreateRole(TestHost.Server.Accounts.RoleIdOf("buyer" + Guid.NewGuid().ToString("N").Substring(0, 8)));
+        var sold = new[] { Listing(Card, 1, 7), Listing(10001u * 10000 + 2, 1, 30) };    // sold before: the median prices
+        lock (Gw.Sync)
+        {
+            sold[1].IsVehicle = true;
+            foreach (var a in sold) { a.BidderRole = buyer.RoleId; a.BidderName = buyer.Name; a.Bids = 1; a.End = DateTime.UtcNow.AddSeconds(-1); }
+        }
+        GetBag(1);
+        Open(MainPanelName.Auction);
+        OpenBag(AM.m_AuCtrl.GoSell);
+        On<Slot>().SetPointerDown();
+        On<BagToAuction>("BagItemSell").GoAuction();
+        var sell = Panel(MainPanelName.Auction).GetComponentInChildren<SetAuction>(true);
+        Assert.True(Engine.RunUntil(() => sell.m_MidPrice.text == "7ACET", 5));
+        Engine.PressKey(KeyCode.Escape);                          // the sell page closes without listing
+        Engine.Frame();
+
+        On<SocketManage>().GetAssetList();                          // then the tank
+        Assert.True(Engine.RunUntil(() => PeopleData.GetInstance().m_VehicleList.m_VehicleList.Count == 1, 5));
+        Open(MainPanelName.TANK_ASSET);
+        Engine.Frame();
+        On<TankAssetManager>().GetComponentInChildren<GetAssetDataByID>().ClickOpenHope();
+        On<AssetToAuction>().GoAuction();
+        Assert.True(Engine.RunUntil(() => AM.m_AuCtrl.m_SellPanel.activeSelf, 5));
+        Assert.True(sell.m_TankItemObj.activeSelf);
+        Assert.False(sell.m_GoodsItem.activeSelf);
+        Assert.True(Engine.RunUntil(() => sell.m_MidPrice.text == "30ACET", 5));
     }
 
     // ---------------------------------------------------------------- auction house
@@ -200,6 +256,23 @@ public class BagAuctionTests
         Assert.Equal(5000000u, PeopleData.GetInstance().m_LockedAcet_Point);
         Assert.Equal(7u, PeopleData.GetInstance().m_LockedGold);
         Assert.True(AM.GetComponent<AuctionGuideInit>().m_Obj.activeSelf);      // the first visit's guide
+    }
+
+    [Fact]
+    public void AU1_AU8_AGoldListingOfTheFullListIsBidOnInGold()
+    {
+        var role = Enter(r => r.Gold = 50);
+        var a = Listing(2002, 1, 5);
+        lock (Gw.Sync) { a.Currency = 1; a.Start = a.Price = 5; }
+        PM.GoPanelByInt((int)MainPanelName.Auction);
+        // the full list's reply (its rows carry no seller name) is shown before or after the first page's
+        Assert.True(Engine.RunUntil(() => AM.m_AGList?.m_curList.m_AguList.Any(x => x.m_uid == a.Uid && x.peopleName == null) == true, 5));
+        AM.m_AL.m_curListView[0].ClickJoin();
+        On<GoodsDetailManage>().OpenAuctionWindow();
+        AM.m_AuCtrl.SetGoodsPriceByStr("6");
+        AM.m_AuCtrl.SendBuy();
+        Assert.True(Engine.RunUntil(() => Tips.Contains(ParXmlLanguage.LangList[442]), 5));
+        Assert.Equal(44u, role.Gold);
     }
 
     [Fact]
@@ -265,6 +338,50 @@ public class BagAuctionTests
     }
 
     [Fact]
+    public void AU4_AU7_AU8_AFoundListingNotOnTheListsPageShowsItsBiddersAndTakesABid()
+    {
+        var role = Enter(r => r.Acet = 20);
+        for (uint i = 0; i < 6; i++) Listing(2001, 1, 10 + i);
+        var a = Listing(2003, 1, 5);                              // on the list's second page
+        Open(MainPanelName.Auction);
+        var rows = AM.m_AL.m_curListView;
+        Assert.True(Engine.RunUntil(() => AM.m_AuCtrl.m_PageNum.text == "1/2", 5));
+        AM.RightNum();
+        Assert.True(Engine.RunUntil(() => !rows[1].gameObject.activeSelf, 5));
+        AM.LeftNum();                                             // the first page shows, without it
+        Assert.True(Engine.RunUntil(() => rows[5].gameObject.activeSelf && AM.m_AGList.m_curList.m_AguList.Count == 6, 5));
+        On<FindCtrl>().OnTextChange(StateValueParse.GetGoodsDataByID(2003).name);
+        On<SelectItemFind>("2003").ClickGo();
+        var found = AM.m_AL.m_curFindListView[0];
+        Assert.True(Engine.RunUntil(() => found.gameObject.activeSelf && found.m_curAGU?.m_uid == a.Uid, 5));
+        found.ClickJoin();
+        var detail = On<GoodsDetailManage>();
+        Assert.True(Engine.RunUntil(() => detail.m_JoinerNum.text == "0", 5));
+        detail.OpenAuctionWindow();
+        AM.m_AuCtrl.SetGoodsPriceByStr("6");
+        AM.m_AuCtrl.SendBuy();
+        Assert.True(Engine.RunUntil(() => Tips.Contains(ParXmlLanguage.LangList[442]), 5));
+        Assert.Equal(role.RoleId, a.BidderRole);
+    }
+
+    [Fact]
+    public void AU7_AListingsPageOffersTheButtonsOfThatListing()
+    {
+        Enter();
+        var bidOnly = Listing(2002, 1, 5);
+        var buyOut = Listing(2003, 1, 5, 12);
+        Open(MainPanelName.Auction);
+        Row(bidOnly.Uid).ClickJoin();
+        var detail = On<GoodsDetailManage>();
+        Assert.False(detail.m_maxBt.enabled);
+        Engine.PressKey(KeyCode.Escape);
+        Engine.Frame();
+        Row(buyOut.Uid).ClickJoin();                              // then one with a buy-out price
+        Assert.True(detail.m_maxBt.enabled);
+        Assert.True(detail.m_curBt.enabled);
+    }
+
+    [Fact]
     public void AU7_AU8_BiddingLocksTheAcetAndATooLowBidIsRefused()
     {
         var role = Enter(r => r.Acet = 20);
@@ -291,6 +408,9 @@ public class BagAuctionTests
         Assert.Equal(role.RoleId, a.BidderRole);
         Assert.True(Engine.RunUntil(() => detail.m_JoinerPriceName.text == role.Name, 5));   // I am the top bidder
         Assert.Equal("1", detail.m_JoinerNum.text);
+        ctrl.SetGoodsPriceByStr("7");                             // a whole number after a decimal: no fraction left over
+        ctrl.SendBuy();
+        Assert.True(Engine.RunUntil(() => Row(a.Uid).m_UpPrice.text == "7.0000", 5));
     }
 
     [Fact]
