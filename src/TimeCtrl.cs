@@ -13,11 +13,11 @@ public class TimeCtrl : MonoBehaviour
     void Awake()
     {
         StartDrawReward.m_StartOpen = false;
+        m_isFirst = true;
     }
     // Use this for initialization
     void Start()
     {
-        m_isFirst = true;
     }
     void OnEnable()
     {

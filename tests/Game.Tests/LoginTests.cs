@@ -156,6 +156,7 @@ public class LoginTests
         Login((int)PanelName.REGISTER);
         string phone = NewPhone();
         PhoneCode pc = GetSmsCode(phone);
+        float sent = Time.time;
         Assert.Equal(PhoneCode.m_Code, Server.SmsCodes[phone]);
         Assert.True(pc.m_pan.isTrue);
         Engine.Frame();
@@ -169,7 +170,7 @@ public class LoginTests
 
         // five minutes after the send the code has expired
         Time.timeScale = 1000;
-        Assert.True(Engine.RunUntil(() => Time.time > 301));
+        Assert.True(Engine.RunUntil(() => Time.time > sent + 301));
         pc.WriteCode(Server.SmsCodes[phone]);
         Assert.False(pc.m_pan.isTrue);
         Assert.NotEqual(PhoneCode.m_WriteCode, PhoneCode.m_Code);   // as RegisterAccount compares them
