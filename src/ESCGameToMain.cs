@@ -8,7 +8,7 @@ public class ESCGameToMain : MonoBehaviour {
     // Update is called once per frame
     private void Update() {
         // Escape returns to the main screen only when SliderControl.m_UIPL is 0.
-        if ((int) SliderControl.m_UIPL == 0 && Input.GetKeyDown(KeyCode.Escape)) {
+        if (SliderControl.m_UIPL == UIPanelLayer.Main && Input.GetKeyDown(KeyCode.Escape)) {
             m_PM.GameToMain();
         }
     }

@@ -11,7 +11,7 @@ public class EscBackSafetip : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if ((int)SliderControl.m_UIPL == 0)
+        if (SliderControl.m_UIPL == UIPanelLayer.Main)
         {
             if (Input.GetKeyDown(KeyCode.Escape))
             {
