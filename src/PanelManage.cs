@@ -134,10 +134,8 @@ public class PanelManage : MonoBehaviour
     /// </summary>
     public uint GetCurTime()
     {
-        uint a = 0;
-        DateTime b = new DateTime(1970, 1, 1, 0, 0, 0);
-        a = (uint)(DateTime.UtcNow - b).TotalSeconds;
-        return a;
+        DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0);
+        return (uint)(DateTime.UtcNow - epoch).TotalSeconds;
     }
     void Update()
     {
