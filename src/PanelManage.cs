@@ -295,14 +295,14 @@ public class PanelManage : MonoBehaviour
     {
         if(m_staticPanel != MainPanelName.NULL_PTR)
         {
-            m_Panels[14].SetActive(true);
+            m_Panels[(int)MainPanelName.RELOAD].SetActive(true);
         }
     }
     public void ReloadBack()
     {
         if(m_staticPanel != MainPanelName.NULL_PTR)
         {
-            m_Panels[14].SetActive(false);
+            m_Panels[(int)MainPanelName.RELOAD].SetActive(false);
             m_Panels[(int)m_staticPanel].SetActive(true);
             m_curPanel = m_staticPanel;
             m_staticPanel = MainPanelName.NULL_PTR;
@@ -312,7 +312,7 @@ public class PanelManage : MonoBehaviour
     }
     public void ReloadMain()
     {
-        m_Panels[14].SetActive(false);
+        m_Panels[(int)MainPanelName.RELOAD].SetActive(false);
         m_Panels[(int)MainPanelName.MAIN].SetActive(true);
         m_curPanel = MainPanelName.MAIN;
         m_staticPanel = MainPanelName.NULL_PTR;
