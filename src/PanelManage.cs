@@ -148,11 +148,11 @@ public class PanelManage : MonoBehaviour
                 // These two panels switch instantly without sliding.
                 if (m_nextPanel == MainPanelName.TANK_GAME || m_nextPanel == MainPanelName.KING_RETURN)
                 {
-                    int Type = (int)m_nextPanel;
+                    int nextIndex = (int)m_nextPanel;
 
-                    m_Panels[Type].SetActive(true);
+                    m_Panels[nextIndex].SetActive(true);
 
-                    m_Panels[Type].transform.localPosition = new Vector3(0, 0, 0);
+                    m_Panels[nextIndex].transform.localPosition = new Vector3(0, 0, 0);
                     if (m_curPanel == MainPanelName.NULL_PTR)
                     {
                         print("Null Panel");
@@ -170,11 +170,11 @@ public class PanelManage : MonoBehaviour
                 else
                 {  
                     m_PMS = PMState.WAIT_ANIM;
-                    int Type = (int)m_nextPanel;
-                    m_Panels[Type].SetActive(true);
+                    int nextIndex = (int)m_nextPanel;
+                    m_Panels[nextIndex].SetActive(true);
                     // Others slide in from x 1080 over 0.3 s.
-                    m_Panels[Type].transform.localPosition = new Vector3(1080, 0, 0);
-                    m_Panels[Type].transform.DOLocalMoveX(0, 0.3f).OnComplete(() =>
+                    m_Panels[nextIndex].transform.localPosition = new Vector3(1080, 0, 0);
+                    m_Panels[nextIndex].transform.DOLocalMoveX(0, 0.3f).OnComplete(() =>
                     {
                         // m_prePanel is reassigned below before this callback runs, so here it
                         // names the panel that was current.
