@@ -134,10 +134,8 @@ public class PanelManage : MonoBehaviour
     /// </summary>
     public uint GetCurTime()
     {
-        uint a = 0;
-        DateTime b = new DateTime(1970, 1, 1, 0, 0, 0);
-        a = (uint)(DateTime.UtcNow - b).TotalSeconds;
-        return a;
+        DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0);
+        return (uint)(DateTime.UtcNow - epoch).TotalSeconds;
     }
     void Update()
     {
@@ -150,11 +148,11 @@ public class PanelManage : MonoBehaviour
                 // These two panels switch instantly without sliding.
                 if (m_nextPanel == MainPanelName.TANK_GAME || m_nextPanel == MainPanelName.KING_RETURN)
                 {
-                    int Type = (int)m_nextPanel;
+                    int nextIndex = (int)m_nextPanel;
 
-                    m_Panels[Type].SetActive(true);
+                    m_Panels[nextIndex].SetActive(true);
 
-                    m_Panels[Type].transform.localPosition = new Vector3(0, 0, 0);
+                    m_Panels[nextIndex].transform.localPosition = new Vector3(0, 0, 0);
                     if (m_curPanel == MainPanelName.NULL_PTR)
                     {
                         print("Null Panel");
@@ -172,11 +170,11 @@ public class PanelManage : MonoBehaviour
                 else
                 {  
                     m_PMS = PMState.WAIT_ANIM;
-                    int Type = (int)m_nextPanel;
-                    m_Panels[Type].SetActive(true);
+                    int nextIndex = (int)m_nextPanel;
+                    m_Panels[nextIndex].SetActive(true);
                     // Others slide in from x 1080 over 0.3 s.
-                    m_Panels[Type].transform.localPosition = new Vector3(1080, 0, 0);
-                    m_Panels[Type].transform.DOLocalMoveX(0, 0.3f).OnComplete(() =>
+                    m_Panels[nextIndex].transform.localPosition = new Vector3(1080, 0, 0);
+                    m_Panels[nextIndex].transform.DOLocalMoveX(0, 0.3f).OnComplete(() =>
                     {
                         // m_prePanel is reassigned below before this callback runs, so here it
                         // names the panel that was current.
@@ -297,14 +295,14 @@ public class PanelManage : MonoBehaviour
     {
         if(m_staticPanel != MainPanelName.NULL_PTR)
         {
-            m_Panels[14].SetActive(true);
+            m_Panels[(int)MainPanelName.RELOAD].SetActive(true);
         }
     }
     public void ReloadBack()
     {
         if(m_staticPanel != MainPanelName.NULL_PTR)
         {
-            m_Panels[14].SetActive(false);
+            m_Panels[(int)MainPanelName.RELOAD].SetActive(false);
             m_Panels[(int)m_staticPanel].SetActive(true);
             m_curPanel = m_staticPanel;
             m_staticPanel = MainPanelName.NULL_PTR;
@@ -314,7 +312,7 @@ public class PanelManage : MonoBehaviour
     }
     public void ReloadMain()
     {
-        m_Panels[14].SetActive(false);
+        m_Panels[(int)MainPanelName.RELOAD].SetActive(false);
         m_Panels[(int)MainPanelName.MAIN].SetActive(true);
         m_curPanel = MainPanelName.MAIN;
         m_staticPanel = MainPanelName.NULL_PTR;
