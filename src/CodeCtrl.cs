@@ -91,7 +91,7 @@ public class CodeCtrl : MonoBehaviour
         vJsonData["exdata"] = "exdata000002";
         byte[] postBytes = System.Text.Encoding.Default.GetBytes(vJsonData.ToJson());
 
-        request.uploadHandler = (UploadHandler)new UploadHandlerRaw(postBytes);
+        request.uploadHandler = new UploadHandlerRaw(postBytes);
         request.downloadHandler = new DownloadHandlerBuffer();
         request.SetRequestHeader("Content-Type", "application/json");
         UnityEngine.Debug.Log(request.uploadHandler.contentType);

@@ -36,9 +36,9 @@ public class JudgeVersion : MonoBehaviour {
 		{
 			if (JFSocketInfo.Ins.m_LReInfo.m_btHandleResult == 6){
 
-				StateEventMgr.Ins.DispatchEvent (new GameState (EVENTID.EVENTID_VERSION_FALSE, (int)0));
+				StateEventMgr.Ins.DispatchEvent (new GameState (EVENTID.EVENTID_VERSION_FALSE, 0));
 			} else {
-                StateEventMgr.Ins.DispatchEvent(new GameState(EVENTID.EVENTID_VERSION_TRUE, (int)0));
+                StateEventMgr.Ins.DispatchEvent(new GameState(EVENTID.EVENTID_VERSION_TRUE, 0));
             }
 			JFSocketInfo.Ins.isRecevice = false;
 			JFSocketInfo.Ins.m_Info = SockeInfo.NULL_INFO;

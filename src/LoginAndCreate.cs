@@ -1,5 +1,4 @@
 using System;
-using System;
 using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
@@ -35,24 +34,24 @@ public class LoginAndCreate:MonoBehaviour
         byte[] temp_Register = System.Text.Encoding.Default.GetBytes(m_Register.m_macAddress);
         m_Register.m_Len_MacAddress = (ushort)temp_Register.Length;
 
-        m_Register.m_Len_PCIP = (ushort)0;
+        m_Register.m_Len_PCIP = 0;
         m_Register.m_PCIP = string.Empty;
 
-        m_Register.m_phoneLogin = (byte)1;
+        m_Register.m_phoneLogin = 1;
         m_Register.m_Platformtype = 2;
         m_Register.m_ServerID = 0;
         m_Register.m_ServerType = 0;
 
-        m_Register.m_usPacketID = (ushort)22002;
+        m_Register.m_usPacketID = 22002;
         m_Register.m_usPacketTick = 0;
 
-        m_Register.m_Len_strInvitecode = (byte)0;
+        m_Register.m_Len_strInvitecode = 0;
         m_Register.m_strInvitecode = string.Empty;
         #endregion
 
         #region LOGIN
         m_Login = new LoginInfo();
-        m_Login.m_usPacketID = (ushort)22001;
+        m_Login.m_usPacketID = 22001;
         m_Login.m_ServerType = 0;
         m_Login.m_ServerID =0;
         m_Login.m_usPacketTick = 0;
@@ -64,19 +63,19 @@ public class LoginAndCreate:MonoBehaviour
         m_Login.strMacAddress = NetworkInfo.GetMacAddress();
         byte[] temp_Login = System.Text.Encoding.Default.GetBytes(m_Login.strMacAddress);
         m_Login.m_Len_MacAddress = (ushort)temp_Login.Length;
-        m_Login.m_Len_PCIP = (ushort)0;
+        m_Login.m_Len_PCIP = 0;
         m_Login.strPCIP = string.Empty;
-        m_Login.m_LenToken = (ushort)0;
+        m_Login.m_LenToken = 0;
         m_Login.strToken = string.Empty;
-        m_Login.m_LenOpenID = (ushort)0;
+        m_Login.m_LenOpenID = 0;
         m_Login.m_strOpenID = string.Empty;
         m_Login.ullBigAccountIDClient =0;
         m_Login.loginTime = 20180319;
-        m_Login.serverID = (uint)0;
+        m_Login.serverID = 0;
         m_Login.isAdult = 0;
         m_Login.vipType = 0;
-        m_Login.phoneLogin = (byte)1;
-        m_Login.dwExpired =(uint)0;
+        m_Login.phoneLogin = 1;
+        m_Login.dwExpired =0;
         #endregion
 
         #region CHANGE_PASSWORD
@@ -95,7 +94,7 @@ public class LoginAndCreate:MonoBehaviour
         m_Register.m_PhoneNumber = amount;
         if (amount==string.Empty)
         {
-            m_Register.m_Len_PhoneNumber = (ushort)0;
+            m_Register.m_Len_PhoneNumber = 0;
         }
         else
         {
@@ -113,7 +112,7 @@ public class LoginAndCreate:MonoBehaviour
         m_Register.m_strName = idname;
         if (idname==string.Empty)
         {
-            m_Register.m_Len_strName = (ushort)0;
+            m_Register.m_Len_strName = 0;
         }
         else
         {
@@ -156,7 +155,7 @@ public class LoginAndCreate:MonoBehaviour
         m_Register.m_Password = Md5Sum(password);
         if (password==string.Empty)
         {
-            m_Register.m_Len_Password = (ushort)0;
+            m_Register.m_Len_Password = 0;
         }
         else
         {
@@ -457,7 +456,7 @@ public class LoginAndCreate:MonoBehaviour
         }
         else
         {
-            m_CP_Info.m_byChangePasswordType = (byte)1;
+            m_CP_Info.m_byChangePasswordType = 1;
             mJFSocket = new JFSocket();
             mJFSocket.StartConnect();
             mJFSocket.SendMessage(m_CP_Info, SockeInfo.FORGET_PASSWORD);
@@ -498,7 +497,7 @@ public class LoginAndCreate:MonoBehaviour
         else
         {
             PasswordPan.PwMsg = 0;
-            m_CP_Info.m_byChangePasswordType = (byte)2;
+            m_CP_Info.m_byChangePasswordType = 2;
             m_CP_Info.m_Len_strAccount = PeopleData.GetInstance().m_curAcc.m_Len_Account;
             m_CP_Info.m_strAccount = PeopleData.GetInstance().m_curAcc.m_Account;
             mJFSocket = new JFSocket();

@@ -30,7 +30,7 @@ public class PassChange : MonoBehaviour
 	}
 	public void RecMsg(RecieveWalletInfo RWI)
 	{
-		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips) as GameObject;
+		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips);
 		obj.GetComponent<Transform>().localScale = new Vector3(0, 0, 0);
 		if (RWI == RecieveWalletInfo._Transaction_Result_Error_The_Same_Password_)
 		{
@@ -77,7 +77,7 @@ public class PassChange : MonoBehaviour
 	}
 	public void Send()
 	{
-		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips) as GameObject;
+		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips);
 		obj.transform.localScale = new Vector3(0, 0, 0);
 		if ((Pass == null || ConfirmPass == null) || (Pass == string.Empty || ConfirmPass == string.Empty) || Pass.Length != 6 || ConfirmPass.Length != 6)
 		{
@@ -116,7 +116,7 @@ public class PassChange : MonoBehaviour
 	}
 	public void SendPhoneCode()
 	{
-		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips) as GameObject;
+		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips);
 		obj.GetComponent<Text>().text = ParXmlLanguage.LangList[72] + (PeopleData.GetInstance().m_curAcc.m_Account.Substring(7)) + ParXmlLanguage.LangList[73];
 		obj.transform.localPosition = Vector3.zero;
 		obj.GetComponent<RectTransform>().SetAsLastSibling();

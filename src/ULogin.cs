@@ -104,7 +104,7 @@ public class ULogin : MonoBehaviour
         {
             SceneManager.LoadScene("Login");
         }
-        if (JFSocketInfo.Ins.isRecevice && (int)JFSocketInfo.Ins.m_Info != 0)
+        if (JFSocketInfo.Ins.isRecevice && JFSocketInfo.Ins.m_Info != SockeInfo.NULL_INFO)
         {
             if (JFSocketInfo.Ins.m_Info == SockeInfo.LOGIN)
             {
