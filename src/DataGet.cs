@@ -51,8 +51,7 @@ public class DataGet : MonoBehaviour {
                 else
                     m_RMBText.text = "<color=#f2b100>" + rmb + ParXmlLanguage.LangList[142] + "</color>";
 
-                var ts = new System.TimeSpan();
-                ts = System.TimeSpan.FromSeconds(StateValueParse.GetCarToCreateTime(garage, index));
+                var ts = System.TimeSpan.FromSeconds(StateValueParse.GetCarToCreateTime(garage, index));
                 // Shown in whole hours, which may be fractional: 5400 seconds displays as "1.5 h".
                 m_timeTxt.text = ts.TotalHours + " h";
                 m_Confi.SetIndex(garage, index);
@@ -62,7 +61,7 @@ public class DataGet : MonoBehaviour {
                 m_Gara.SetIndex(garage);
                 break;
             case ParseDataType.ITEM:
-                var desind = 0;
+                int desind;
                 // The item desc holds a language table index; if it is not a number, entry 0 is
                 // shown.
                 int.TryParse(StateValueParse.IVList.ItemList[index].desc, out desind);

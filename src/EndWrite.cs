@@ -39,8 +39,7 @@ public class EndWrite : MonoBehaviour {
         {
             byte[] DataToEncrypt = Encoding.Default.GetBytes(str);
             byte[] result = rsa.Encrypt(DataToEncrypt, false);
-            string temp = System.Convert.ToBase64String(result);
-            return temp;
+            return System.Convert.ToBase64String(result);
         }
     }
 
@@ -52,8 +51,7 @@ public class EndWrite : MonoBehaviour {
         {
             byte[] DataToDeCrypt = System.Convert.FromBase64String(str);
             byte[] result = rsa.Decrypt(DataToDeCrypt, false);
-            string temp = Encoding.Default.GetString(result);
-            return temp;
+            return Encoding.Default.GetString(result);
         }
     }
 
@@ -99,15 +97,13 @@ public class EndWrite : MonoBehaviour {
                 str = str + "&" + "0" + "&" + "&"+"}";
             }
         }
-        string str2 = str;
-
         if (File.Exists(Application.persistentDataPath + "/" + "count" + ".yy"))
         {
             File.Delete(Application.persistentDataPath + "/" + "count" + ".yy");
         }
         StreamWriter file2 = new StreamWriter(Application.persistentDataPath + "/" + "count" + ".yy");
         
-        file2.Write(str2);
+        file2.Write(str);
         file2.Close();
 
     }
@@ -116,7 +112,7 @@ public class EndWrite : MonoBehaviour {
 
     public void WriteAccAgain()
     {
-        AccountState m_ACC = new AccountState();
+        AccountState m_ACC;
         for (int i = 0; i < PeopleData.GetInstance().m_AccLists.Count; i++)
         {
             if (PeopleData.GetInstance().m_curAcc.m_Account == PeopleData.GetInstance().m_AccLists[i].m_Account)

@@ -59,8 +59,7 @@ public class PassChange : MonoBehaviour
 	{
 		m_BRTM = new BattleTransMsg();
 		m_BRTM.m_btHandleType = 4;
-		string str = Pass;//密码
-		m_BRTM.m_strPassword = LoginAndCreate.Md5Sum(str);
+		m_BRTM.m_strPassword = LoginAndCreate.Md5Sum(Pass);//密码
 		if (m_BRTM.m_strPassword == string.Empty || m_BRTM.m_strPassword == null)
 		{
 			m_BRTM.m_lenPassword = 0;

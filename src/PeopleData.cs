@@ -68,7 +68,7 @@ public class PeopleData
     /// </summary>
     public string GetStrBy2Uint(uint intd, uint point, bool noZero = false)
     {
-        string vRet = string.Empty;
+        string vRet;
         if (point == 0)
         {
             if (noZero)

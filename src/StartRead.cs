@@ -33,9 +33,7 @@ public class StartRead : MonoBehaviour
             string mString = mStream.ReadToEnd();
             mStream.Close();
 
-            string _TempString = mString;
-
-            string _OriginalString = _TempString.Replace("}{", "|");
+            string _OriginalString = mString.Replace("}{", "|");
 
             string _One = _OriginalString.Replace("{", string.Empty);
 

@@ -57,9 +57,7 @@ public class ULoginControl : MonoBehaviour
     /// </summary>
     public void CheckUloginPass()
     {
-        bool t_pass=CheckUloginPassBack();
-
-        if (t_pass)
+        if (CheckUloginPassBack())
         {
             SendULoginMsg();
         }

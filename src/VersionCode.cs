@@ -85,8 +85,7 @@ public class VersionCode : MonoBehaviour {
         // Overwrites the file with the device language; any system language other than English
         // falls back to Chinese.
         var sw = new StreamWriter(Application.persistentDataPath + "/LanguageData/SelectLanguage.json");
-        var ln = Application.systemLanguage;
-        switch (ln) {
+        switch (Application.systemLanguage) {
             case SystemLanguage.Chinese:
                 StartLanguage.GlobalLang = Language.Chinese;
                 sw.WriteLine("CHINESE");
