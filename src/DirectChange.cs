@@ -23,9 +23,9 @@ public class DirectChange : MonoBehaviour
     public void GoMain()
     {
         // Writes a marker file to persistent storage before loading the login scene.
-        StreamWriter swAlFacLp_l = new StreamWriter(Application.persistentDataPath + "/guide.yy");
-        swAlFacLp_l.WriteLine("TT");
-        swAlFacLp_l.Close();
+        StreamWriter sw = new StreamWriter(Application.persistentDataPath + "/guide.yy");
+        sw.WriteLine("TT");
+        sw.Close();
         UnityEngine.SceneManagement.SceneManager.LoadScene("Login");
     }
     public void LeftLean()

@@ -101,10 +101,10 @@ public class EndWrite : MonoBehaviour {
         {
             File.Delete(Application.persistentDataPath + "/" + "count" + ".yy");
         }
-        StreamWriter file2 = new StreamWriter(Application.persistentDataPath + "/" + "count" + ".yy");
+        StreamWriter file = new StreamWriter(Application.persistentDataPath + "/" + "count" + ".yy");
         
-        file2.Write(str);
-        file2.Close();
+        file.Write(str);
+        file.Close();
 
     }
 
@@ -112,14 +112,14 @@ public class EndWrite : MonoBehaviour {
 
     public void WriteAccAgain()
     {
-        AccountState m_ACC;
+        AccountState acc;
         for (int i = 0; i < PeopleData.GetInstance().m_AccLists.Count; i++)
         {
             if (PeopleData.GetInstance().m_curAcc.m_Account == PeopleData.GetInstance().m_AccLists[i].m_Account)
             {
-                m_ACC = PeopleData.GetInstance().m_AccLists[i];
+                acc = PeopleData.GetInstance().m_AccLists[i];
                 PeopleData.GetInstance().m_AccLists[i] = PeopleData.GetInstance().m_AccLists[0];
-                PeopleData.GetInstance().m_AccLists[0] = m_ACC;
+                PeopleData.GetInstance().m_AccLists[0] = acc;
             }
         }
     }

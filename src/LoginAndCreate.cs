@@ -31,8 +31,8 @@ public class LoginAndCreate:MonoBehaviour
         byte[] temp_Client = System.Text.Encoding.Default.GetBytes(m_Register.m_clientVersion);
         m_Register.m_Len_ClientVersion = (ushort)temp_Client.Length;
         m_Register.m_macAddress = NetworkInfo.GetMacAddress();
-        byte[] temp_Register = System.Text.Encoding.Default.GetBytes(m_Register.m_macAddress);
-        m_Register.m_Len_MacAddress = (ushort)temp_Register.Length;
+        byte[] temp_Mac = System.Text.Encoding.Default.GetBytes(m_Register.m_macAddress);
+        m_Register.m_Len_MacAddress = (ushort)temp_Mac.Length;
 
         m_Register.m_Len_PCIP = 0;
         m_Register.m_PCIP = string.Empty;
@@ -61,8 +61,8 @@ public class LoginAndCreate:MonoBehaviour
         byte[] temp_Client_Login = System.Text.Encoding.Default.GetBytes(m_Login.clientversion);
         m_Login.m_Len_ClientVersion =(ushort)temp_Client_Login.Length;
         m_Login.strMacAddress = NetworkInfo.GetMacAddress();
-        byte[] temp_Login = System.Text.Encoding.Default.GetBytes(m_Login.strMacAddress);
-        m_Login.m_Len_MacAddress = (ushort)temp_Login.Length;
+        byte[] temp_Mac_Login = System.Text.Encoding.Default.GetBytes(m_Login.strMacAddress);
+        m_Login.m_Len_MacAddress = (ushort)temp_Mac_Login.Length;
         m_Login.m_Len_PCIP = 0;
         m_Login.strPCIP = string.Empty;
         m_Login.m_LenToken = 0;

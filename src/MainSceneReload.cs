@@ -82,11 +82,11 @@ public class MainSceneReload : MonoBehaviour
         m_Login.dwPlatformType               = 2;
         m_Login.clientversion                = StartRead.m_ClientVersion;
         // The length fields hold the byte count under Encoding.Default, not the character count.
-        byte[] Stemp1 = System.Text.Encoding.Default.GetBytes(m_Login.clientversion);
-        m_Login.m_Len_ClientVersion          = (ushort)Stemp1.Length;
+        byte[] temp_Client = System.Text.Encoding.Default.GetBytes(m_Login.clientversion);
+        m_Login.m_Len_ClientVersion          = (ushort)temp_Client.Length;
         m_Login.strMacAddress                = NetworkInfo.GetMacAddress();
-        byte[] Stemp2 = System.Text.Encoding.Default.GetBytes(m_Login.strMacAddress);
-        m_Login.m_Len_MacAddress             = (ushort)Stemp2.Length;
+        byte[] temp_Mac = System.Text.Encoding.Default.GetBytes(m_Login.strMacAddress);
+        m_Login.m_Len_MacAddress             = (ushort)temp_Mac.Length;
         m_Login.m_Len_PCIP                   = 0;
         m_Login.strPCIP                      = string.Empty;
         m_Login.m_LenToken                   = 0;

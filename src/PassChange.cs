@@ -66,8 +66,8 @@ public class PassChange : MonoBehaviour
 		}
 		else
 		{
-			byte[] aaa = System.Text.Encoding.Default.GetBytes(m_BRTM.m_strPassword);
-			m_BRTM.m_lenPassword = (ushort)aaa.Length;
+			byte[] temp_Password = System.Text.Encoding.Default.GetBytes(m_BRTM.m_strPassword);
+			m_BRTM.m_lenPassword = (ushort)temp_Password.Length;
 		}
 
 		m_BattleSocket = GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GetBattle();

@@ -243,9 +243,9 @@ public class PeopleData
         return 0f;
     }
 
-    public void SetAttri(Attri m_Attri)
+    public void SetAttri(Attri attri)
     {
-        this.m_Attribute = m_Attri;
+        this.m_Attribute = attri;
     }
     public void SetReward(RewardAll reward)
     {
@@ -316,9 +316,9 @@ public class PeopleData
     {
         if (m_BRAL.m_vecRoleLog.Count != 0)
         {
-            UInt32 inde = m_BRAL.m_vecRoleLog[m_BRAL.m_vecRoleLog.Count - 1].m_changeDate;
+            UInt32 lastDate = m_BRAL.m_vecRoleLog[m_BRAL.m_vecRoleLog.Count - 1].m_changeDate;
             UInt32 current = (uint)(DateTime.UtcNow.Year * 10000 + DateTime.UtcNow.Month * 100 + DateTime.UtcNow.Day);
-            if (current - inde > 1)
+            if (current - lastDate > 1)
             {
                 return "< 500";
             }
@@ -428,14 +428,14 @@ public class PeopleData
     /// Sets the given status on the first mail matching both id fields. Returns false if none
     /// matches.
     /// </summary>
-    public bool SetEmailToOpen(EmailID eid, byte m_Status)
+    public bool SetEmailToOpen(EmailID eid, byte status)
     {
         lock (this.m_BRM.m_vecEmail)
         foreach (SimpleEmialInfo info in this.m_BRM.m_vecEmail)
         {
             if ((info.m_objID.m_dwID == eid.m_dwID) && (info.m_objID.m_btType == eid.m_btType))
             {
-                info.m_bStatus = m_Status;
+                info.m_bStatus = status;
                 return true;
             }
         }

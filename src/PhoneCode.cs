@@ -48,8 +48,8 @@ public class PhoneCode : MonoBehaviour {
 			for (int i = 0; i < 6; i ++)
 			{
 				rng.GetBytes(buffer);
-				int a = (int)(BitConverter.ToUInt32(buffer, 0) % 10);
-				str += m_Letter.Substring(a, 1);
+				int digit = (int)(BitConverter.ToUInt32(buffer, 0) % 10);
+				str += m_Letter.Substring(digit, 1);
 			}
 		}
 		if (str != string.Empty) {
@@ -70,8 +70,8 @@ public class PhoneCode : MonoBehaviour {
             m_SC_Code.m_UnClick = 2;
             m_bAlSend = true;
             m_backTime = 300;
-            string lianjie = "%c4%fa%b5%c4%d1%e9%d6%a4%c2%eb%ca%c7%a3%ba" + m_strRandom + "%a3%ac%d3%d0%d0%a7%ca%b1%bc%e45%b7%d6%d6%d3%a1%a3%c7%eb%ce%f0%cf%f2%c8%ce%ba%ce%c8%cb%cc%e1%b9%a9%c4%fa%ca%d5%b5%bd%b5%c4%d1%e9%d6%a4%c2%eb";
-            StartCoroutine(PhonePost(m_Mobile, lianjie));
+            string pszMsg = "%c4%fa%b5%c4%d1%e9%d6%a4%c2%eb%ca%c7%a3%ba" + m_strRandom + "%a3%ac%d3%d0%d0%a7%ca%b1%bc%e45%b7%d6%d6%d3%a1%a3%c7%eb%ce%f0%cf%f2%c8%ce%ba%ce%c8%cb%cc%e1%b9%a9%c4%fa%ca%d5%b5%bd%b5%c4%d1%e9%d6%a4%c2%eb";
+            StartCoroutine(PhonePost(m_Mobile, pszMsg));
 		}
 	}
 
@@ -83,8 +83,8 @@ public class PhoneCode : MonoBehaviour {
             m_PhoneCode.m_UnClick = 2;
             m_bAlSend = true;
             m_backTime = 300;
-            string lianjie = "%c4%fa%b5%c4%d1%e9%d6%a4%c2%eb%ca%c7%a3%ba" + m_strRandom + "%a3%ac%d3%d0%d0%a7%ca%b1%bc%e45%b7%d6%d6%d3%a1%a3%c7%eb%ce%f0%cf%f2%c8%ce%ba%ce%c8%cb%cc%e1%b9%a9%c4%fa%ca%d5%b5%bd%b5%c4%d1%e9%d6%a4%c2%eb";
-            StartCoroutine(PhonePost(m_Mobile, lianjie));
+            string pszMsg = "%c4%fa%b5%c4%d1%e9%d6%a4%c2%eb%ca%c7%a3%ba" + m_strRandom + "%a3%ac%d3%d0%d0%a7%ca%b1%bc%e45%b7%d6%d6%d3%a1%a3%c7%eb%ce%f0%cf%f2%c8%ce%ba%ce%c8%cb%cc%e1%b9%a9%c4%fa%ca%d5%b5%bd%b5%c4%d1%e9%d6%a4%c2%eb";
+            StartCoroutine(PhonePost(m_Mobile, pszMsg));
             PhoneCodeTimer.ResetPhoneCodeTime();
         }
     }

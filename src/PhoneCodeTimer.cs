@@ -120,14 +120,14 @@ public class PhoneCodeTimer : MonoBehaviour
     /// <summary>
     /// 如果上次的时间小于60s 那么就要使用之前的时间
     /// </summary>
-    /// <param name="Int"></param>
-    public void PhoneCodeTypeInt(int Int)
+    /// <param name="index"></param>
+    public void PhoneCodeTypeInt(int index)
     { 
         // A wait still running in SendCodeTimer resumes here with its remaining time; otherwise
         // the button starts clickable with a full 60 seconds.
-        if (SendCodeTimer.m_backTime[Int] > 0)
+        if (SendCodeTimer.m_backTime[index] > 0)
         {
-            m_backTime = SendCodeTimer.m_backTime[Int];
+            m_backTime = SendCodeTimer.m_backTime[index];
             m_UnClick = 2;
         }
         else

@@ -33,17 +33,17 @@ public class StartRead : MonoBehaviour
             string mString = mStream.ReadToEnd();
             mStream.Close();
 
-            string _OriginalString = mString.Replace("}{", "|");
+            string _Separated = mString.Replace("}{", "|");
 
-            string _One = _OriginalString.Replace("{", string.Empty);
+            string _NoOpenBrace = _Separated.Replace("{", string.Empty);
 
-            string _Two = _One.Replace("}", string.Empty);
+            string _NoBraces = _NoOpenBrace.Replace("}", string.Empty);
 
-            string[] _Strings = _Two.Split('|');
+            string[] _Strings = _NoBraces.Split('|');
 
             if (_Strings.Length == 1)
             {
-                _Strings[0] = _Two;
+                _Strings[0] = _NoBraces;
             }
 
             if (_Strings[0] != string.Empty)

@@ -34,8 +34,8 @@ public class ULogin : MonoBehaviour
             m_LInfo.m_Len_ClientVersion = (ushort)t_data.Length;
 
             m_LInfo.strMacAddress = NetworkInfo.GetMacAddress();
-            byte[] t_data1 = System.Text.Encoding.Default.GetBytes(m_LInfo.strMacAddress);
-            m_LInfo.m_Len_MacAddress = (ushort)t_data1.Length;
+            byte[] t_mac = System.Text.Encoding.Default.GetBytes(m_LInfo.strMacAddress);
+            m_LInfo.m_Len_MacAddress = (ushort)t_mac.Length;
 
             m_LInfo.m_Len_PCIP = 0;
             m_LInfo.strPCIP = string.Empty;
@@ -61,12 +61,12 @@ public class ULogin : MonoBehaviour
         {
             m_Register.m_CenterType = 1;
             m_Register.m_clientVersion = StartRead.m_ClientVersion;
-            byte[] t_data3 = System.Text.Encoding.Default.GetBytes(m_Register.m_clientVersion);
-            m_Register.m_Len_ClientVersion = (ushort)t_data3.Length;
+            byte[] t_data = System.Text.Encoding.Default.GetBytes(m_Register.m_clientVersion);
+            m_Register.m_Len_ClientVersion = (ushort)t_data.Length;
 
             m_Register.m_macAddress = NetworkInfo.GetMacAddress();
-            byte[] t_data1 = System.Text.Encoding.Default.GetBytes(m_Register.m_macAddress);
-            m_Register.m_Len_MacAddress = (ushort)t_data1.Length;
+            byte[] t_mac = System.Text.Encoding.Default.GetBytes(m_Register.m_macAddress);
+            m_Register.m_Len_MacAddress = (ushort)t_mac.Length;
             m_Register.m_Len_PCIP = 0;
             m_Register.m_PCIP = string.Empty;
             m_Register.m_phoneLogin = 1;
@@ -239,8 +239,8 @@ public class ULogin : MonoBehaviour
     public void SetPhoneNumber(string str)
     {
         m_UCR.m_strPhoneNumber = str;
-        byte[] t_t = System.Text.Encoding.Default.GetBytes(str);
-        m_UCR.m_Len_PhoneNumber = (ushort)t_t.Length;
+        byte[] t_data = System.Text.Encoding.Default.GetBytes(str);
+        m_UCR.m_Len_PhoneNumber = (ushort)t_data.Length;
         if(str.Length ==11)
         {
             m_SendCode.m_UnClick = 1;
@@ -250,15 +250,15 @@ public class ULogin : MonoBehaviour
     public void SetPasswordOld(string password)
     {
         m_UCR.m_strPassword_Old = password;
-        byte[] t_t = System.Text.Encoding.Default.GetBytes(password);
-        m_UCR.m_Len_Password_Old = (ushort)t_t.Length;
+        byte[] t_data = System.Text.Encoding.Default.GetBytes(password);
+        m_UCR.m_Len_Password_Old = (ushort)t_data.Length;
     }
     //set password 2
     public void SetPasswordNew(string passeword)
     {
         m_UCR.m_strPassword_New = passeword;
-        byte[] t_t = System.Text.Encoding.Default.GetBytes(passeword);
-        m_UCR.m_Len_Password_New = (ushort)t_t.Length;
+        byte[] t_data = System.Text.Encoding.Default.GetBytes(passeword);
+        m_UCR.m_Len_Password_New = (ushort)t_data.Length;
     }
     //register enter
     public void StartLogin()

@@ -31,8 +31,8 @@ public class ULoginControl : MonoBehaviour
             m_LInfo.m_Len_ClientVersion = (ushort)t_data.Length;
 
             m_LInfo.strMacAddress = NetworkInfo.GetMacAddress();
-            byte[] t_data1 = System.Text.Encoding.Default.GetBytes(m_LInfo.strMacAddress);
-            m_LInfo.m_Len_MacAddress = (ushort)t_data1.Length;
+            byte[] t_mac = System.Text.Encoding.Default.GetBytes(m_LInfo.strMacAddress);
+            m_LInfo.m_Len_MacAddress = (ushort)t_mac.Length;
 
             m_LInfo.m_Len_PCIP = 0;
             m_LInfo.strPCIP = string.Empty;
@@ -136,8 +136,8 @@ public class ULoginControl : MonoBehaviour
         byte[] t_data = System.Text.Encoding.Default.GetBytes(Token);
         l_Token = (ushort)t_data.Length;
         m_strTokenOpenID = TokenOpenID;
-        byte[] t_data1 = System.Text.Encoding.Default.GetBytes(TokenOpenID);
-        l_TokenOpenID = (ushort)t_data1.Length;
+        byte[] t_openID = System.Text.Encoding.Default.GetBytes(TokenOpenID);
+        l_TokenOpenID = (ushort)t_openID.Length;
     }
 
 
@@ -153,8 +153,8 @@ public class ULoginControl : MonoBehaviour
             m_Register.m_Len_ClientVersion = (ushort)t_data.Length;
 
             m_Register.m_macAddress = NetworkInfo.GetMacAddress();
-            byte[] t_data1 = System.Text.Encoding.Default.GetBytes(m_Register.m_macAddress);
-            m_Register.m_Len_MacAddress = (ushort)t_data1.Length;
+            byte[] t_mac = System.Text.Encoding.Default.GetBytes(m_Register.m_macAddress);
+            m_Register.m_Len_MacAddress = (ushort)t_mac.Length;
             m_Register.m_Len_PCIP = 0;
             m_Register.m_PCIP = string.Empty;
             m_Register.m_phoneLogin = 1;

@@ -69,11 +69,11 @@ public class VersionCode : MonoBehaviour {
             var sr = new StreamReader(Application.persistentDataPath + "/LanguageData/SelectLanguage.json");
             // Only the first line is read; it must be exactly "CHINESE" or "ENGLISH", and anything
             // else (including an empty file) is overwritten from the system language.
-            var n = sr.ReadLine();
+            var strLanguage = sr.ReadLine();
             sr.Close();
-            if (n == "CHINESE")
+            if (strLanguage == "CHINESE")
                 StartLanguage.GlobalLang = Language.Chinese;
-            else if (n == "ENGLISH")
+            else if (strLanguage == "ENGLISH")
                 StartLanguage.GlobalLang = Language.English;
             else
                 WriteLanguage();
