@@ -117,7 +117,7 @@ public class ErrorInput : MonoBehaviour
 		if (b_OldPass)
         {
             // Passwords must be 8 to 16 characters long.
-            if (str_OldPass == null || str_OldPass == string.Empty || str_OldPass.Length>16|| str_OldPass.Length<8)
+            if (str_OldPass == null || str_OldPass == string.Empty || str_OldPass.Length>PasswordBitPan.MAX_BIT|| str_OldPass.Length<PasswordBitPan.MIN_BIT)
             {
                 m_Image.sprite = Ima_Wrong;
                 OldPass = false;
@@ -131,7 +131,7 @@ public class ErrorInput : MonoBehaviour
 
         if (b_Pass)
         {
-            if (str_Pass == null ||str_Pass == string.Empty|| str_Pass.Length > 16 || str_Pass.Length < 8)
+            if (str_Pass == null ||str_Pass == string.Empty|| str_Pass.Length > PasswordBitPan.MAX_BIT || str_Pass.Length < PasswordBitPan.MIN_BIT)
             {
                 m_Image.sprite = Ima_Wrong;
                 Pass = false;
@@ -150,7 +150,7 @@ public class ErrorInput : MonoBehaviour
 
         if (b_ConfirmPass)
         {
-            if (str_ConfirmPass == null|| str_ConfirmPass == string.Empty|| str_ConfirmPass.Length > 16 || str_ConfirmPass.Length < 8)
+            if (str_ConfirmPass == null|| str_ConfirmPass == string.Empty|| str_ConfirmPass.Length > PasswordBitPan.MAX_BIT || str_ConfirmPass.Length < PasswordBitPan.MIN_BIT)
             {
                 m_Image.sprite = Ima_Wrong;
                 ConfirmPass = false;
