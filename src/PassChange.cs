@@ -30,7 +30,7 @@ public class PassChange : MonoBehaviour
 	}
 	public void RecMsg(RecieveWalletInfo RWI)
 	{
-		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips) as GameObject;
+		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips);
 		obj.GetComponent<Transform>().localScale = new Vector3(0, 0, 0);
 		if (RWI == RecieveWalletInfo._Transaction_Result_Error_The_Same_Password_)
 		{
@@ -59,16 +59,15 @@ public class PassChange : MonoBehaviour
 	{
 		m_BRTM = new BattleTransMsg();
 		m_BRTM.m_btHandleType = 4;
-		string str = Pass;//密码
-		m_BRTM.m_strPassword = LoginAndCreate.Md5Sum(str);
+		m_BRTM.m_strPassword = LoginAndCreate.Md5Sum(Pass);//密码
 		if (m_BRTM.m_strPassword == string.Empty || m_BRTM.m_strPassword == null)
 		{
 			m_BRTM.m_lenPassword = 0;
 		}
 		else
 		{
-			byte[] aaa = System.Text.Encoding.Default.GetBytes(m_BRTM.m_strPassword);
-			m_BRTM.m_lenPassword = (ushort)aaa.Length;
+			byte[] temp_Password = System.Text.Encoding.Default.GetBytes(m_BRTM.m_strPassword);
+			m_BRTM.m_lenPassword = (ushort)temp_Password.Length;
 		}
 
 		m_BattleSocket = GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GetBattle();
@@ -77,7 +76,7 @@ public class PassChange : MonoBehaviour
 	}
 	public void Send()
 	{
-		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips) as GameObject;
+		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips);
 		obj.transform.localScale = new Vector3(0, 0, 0);
 		if ((Pass == null || ConfirmPass == null) || (Pass == string.Empty || ConfirmPass == string.Empty) || Pass.Length != 6 || ConfirmPass.Length != 6)
 		{
@@ -116,7 +115,7 @@ public class PassChange : MonoBehaviour
 	}
 	public void SendPhoneCode()
 	{
-		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips) as GameObject;
+		GameObject obj = GameObject.Instantiate(m_Pre, WalletTips);
 		obj.GetComponent<Text>().text = ParXmlLanguage.LangList[72] + (PeopleData.GetInstance().m_curAcc.m_Account.Substring(7)) + ParXmlLanguage.LangList[73];
 		obj.transform.localPosition = Vector3.zero;
 		obj.GetComponent<RectTransform>().SetAsLastSibling();

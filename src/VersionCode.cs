@@ -69,11 +69,11 @@ public class VersionCode : MonoBehaviour {
             var sr = new StreamReader(Application.persistentDataPath + "/LanguageData/SelectLanguage.json");
             // Only the first line is read; it must be exactly "CHINESE" or "ENGLISH", and anything
             // else (including an empty file) is overwritten from the system language.
-            var n = sr.ReadLine();
+            var strLanguage = sr.ReadLine();
             sr.Close();
-            if (n == "CHINESE")
+            if (strLanguage == "CHINESE")
                 StartLanguage.GlobalLang = Language.Chinese;
-            else if (n == "ENGLISH")
+            else if (strLanguage == "ENGLISH")
                 StartLanguage.GlobalLang = Language.English;
             else
                 WriteLanguage();
@@ -85,8 +85,7 @@ public class VersionCode : MonoBehaviour {
         // Overwrites the file with the device language; any system language other than English
         // falls back to Chinese.
         var sw = new StreamWriter(Application.persistentDataPath + "/LanguageData/SelectLanguage.json");
-        var ln = Application.systemLanguage;
-        switch (ln) {
+        switch (Application.systemLanguage) {
             case SystemLanguage.Chinese:
                 StartLanguage.GlobalLang = Language.Chinese;
                 sw.WriteLine("CHINESE");
