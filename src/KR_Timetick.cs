@@ -31,12 +31,12 @@ public class KR_Timetick : MonoBehaviour {
 	{
         // Cleared so the remaining time is reloaded on the first tick after re-enabling.
         m_flag = false;
-        m_curTime = (float)TankAllTime.Ins().GetResidue_KR_Time();
+        m_curTime = TankAllTime.Ins().GetResidue_KR_Time();
 	}
     public void ResetTime()
     {
         
-        m_curTime = (float)TankAllTime.Ins().GetResidue_KR_Time();
+        m_curTime = TankAllTime.Ins().GetResidue_KR_Time();
     }
     // Update is called once per frame
     void Update () {

@@ -119,8 +119,8 @@ public class TankManage : MonoBehaviour{
 				}
 				else
 				{
-					TankAllTime.Ins().ReSetMaxTime(i,false,(uint)m_curVehicleTime[i]);
-					var str = headStr+ParXmlLanguage.LangList[107]+GetTankName(i+1)+ParXmlLanguage.LangList[109]+(uint)m_curVehicleTime[i]+ParXmlLanguage.LangList[110];
+					TankAllTime.Ins().ReSetMaxTime(i,false,m_curVehicleTime[i]);
+					var str = headStr+ParXmlLanguage.LangList[107]+GetTankName(i+1)+ParXmlLanguage.LangList[109]+m_curVehicleTime[i]+ParXmlLanguage.LangList[110];
 					productslider.DanMuStrings.Enqueue(str);
 				}
 			}
@@ -220,7 +220,7 @@ public class TankManage : MonoBehaviour{
 	{
 		m_curItemTime[RGI.m_ItemIndex] = 0;
 		m_Garages [RGI.m_ItemIndex].m_Anim [3].Play ("GameIn");
-		TankAllTime.Ins().ReSetMaxTime(RGI.m_mIndexGarage,true,(uint)0);
+		TankAllTime.Ins().ReSetMaxTime(RGI.m_mIndexGarage,true,0);
 
 		m_Garages[RGI.m_mIndexGarage].ReGet();
 		productslider.DanMuStrings.Enqueue(headStr+ParXmlLanguage.LangList[116]);
@@ -234,7 +234,7 @@ public class TankManage : MonoBehaviour{
 	{
 		m_curVehicleTime[RGI.m_mIndexGarage] = uint.MaxValue;
 		m_curVehicleGarage[RGI.m_mIndexGarage] = RGI.m_VehicleIndex;
-		TankAllTime.Ins().ReSetMaxTime(RGI.m_mIndexGarage,false,(uint)0);
+		TankAllTime.Ins().ReSetMaxTime(RGI.m_mIndexGarage,false,0);
 		m_Garages[RGI.m_mIndexGarage].ReGet();
 		productslider.DanMuStrings.Enqueue(headStr+ParXmlLanguage.LangList[117]);
 		

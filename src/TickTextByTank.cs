@@ -27,12 +27,12 @@ public class TickTextByTank : MonoBehaviour {
 	void OnEnable()
 	{
 		m_flag = false;
-		m_curTime = TankAllTime.Ins ().GetResidueTime ((int)m_GarageIndex, false);
+		m_curTime = TankAllTime.Ins ().GetResidueTime (m_GarageIndex, false);
 	}
 
 	public void ResetTime()
 	{
-		m_curTime = TankAllTime.Ins ().GetResidueTime ((int)m_GarageIndex, false);
+		m_curTime = TankAllTime.Ins ().GetResidueTime (m_GarageIndex, false);
 	}
 	// Update is called once per frame
 	void Update () {

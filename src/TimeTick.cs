@@ -31,14 +31,14 @@ public class TimeTick : MonoBehaviour
 
 	void OnEnable()
 	{
-		m_GetReduTime = TankAllTime.Ins ().GetResidueTime ((int)index, true);
-		m_curTime = (float)m_GetReduTime;
+		m_GetReduTime = TankAllTime.Ins ().GetResidueTime (index, true);
+		m_curTime = m_GetReduTime;
 	}
 	
 	public void ReSetTime()
 	{
-		m_GetReduTime = TankAllTime.Ins ().GetResidueTime ((int)index, true);
-		m_curTime = (float)m_GetReduTime;
+		m_GetReduTime = TankAllTime.Ins ().GetResidueTime (index, true);
+		m_curTime = m_GetReduTime;
 	}
 	
 	/// <summary>
