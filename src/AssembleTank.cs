@@ -34,8 +34,7 @@ public class AssembleTank : MonoBehaviour {
         var per = (m_MaxTick - (float) m_curTick) / m_MaxTick;
         // Uses Length + 1 here, while UpdateData uses Length, so the first count can be one
         // higher; OnOpen clamps it.
-        var ind = (int) (per * (m_obj.Length + 1));
-        m_Tin = ind;
+        m_Tin = (int) (per * (m_obj.Length + 1));
         OnOpen(m_Tin);
     }
 
@@ -52,8 +51,7 @@ public class AssembleTank : MonoBehaviour {
     public int UpdateData() {
         m_curTick = (uint) m_TM.m_Garages[m_curGarage].m_curTime;
         var per = (m_MaxTick - (float) m_curTick) / m_MaxTick;
-        var ind = (int) (per * m_obj.Length);
-        return ind;
+        return (int) (per * m_obj.Length);
     }
 
     private void OnDisable() {

@@ -28,8 +28,7 @@ public class BtShowCar : MonoBehaviour
     void Start ()
 	{
         m_Bt = GetComponent<Button>();
-		var name = StateValueParse.m_KRData.m_KRDataList[m_curIndex].m_name;
-		m_Head_Name.text = name;
+		m_Head_Name.text = StateValueParse.m_KRData.m_KRDataList[m_curIndex].m_name;
 
 		var moneyNum = StateValueParse.m_KRData.m_KRDataList [m_curIndex].m_money;
 		var rmbNum = StateValueParse.m_KRData.m_KRDataList [m_curIndex].m_rmb;

@@ -46,9 +46,7 @@ public class CarMsgDataGet : MonoBehaviour {
         // or less is shown in seconds.
         if (sec > 60)
         {
-            TimeSpan ts;
-            ts = new System.TimeSpan();
-            ts = TimeSpan.FromSeconds(sec);
+            TimeSpan ts = TimeSpan.FromSeconds(sec);
             m_TimeTxt.text = ts.TotalHours + "h";
         }
         else

@@ -21,8 +21,7 @@ public class KRDataHandle : MonoBehaviour {
         // type.
         if(mData.m_krRGI.Count != 0)
         {
-            ReceviceGameInfo tmpInfo = new ReceviceGameInfo();
-            tmpInfo = mData.m_krRGI.Dequeue();
+            ReceviceGameInfo tmpInfo = mData.m_krRGI.Dequeue();
             switch (tmpInfo.m_btUpdateType)
             {
                 case 7:
@@ -45,8 +44,7 @@ public class KRDataHandle : MonoBehaviour {
 
         if(mData.m_errorRGI.Count > 0)
         {
-            ReceviceGameInfo tmpInfo = new ReceviceGameInfo();
-            tmpInfo = mData.m_errorRGI.Dequeue();
+            ReceviceGameInfo tmpInfo = mData.m_errorRGI.Dequeue();
             // Only error types 109 and 110 are acted on; other error messages are dequeued and
             // dropped.
             if (tmpInfo.m_btUpdateType == 110 || tmpInfo.m_btUpdateType == 109)

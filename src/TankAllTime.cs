@@ -35,8 +35,7 @@ public class TankAllTime {
 	/// </summary>
 	public ulong GetCurTime()
 	{
-		TimeSpan ts = new TimeSpan();
-		ts = System.DateTime.Now - m_MinTime;
+		TimeSpan ts = System.DateTime.Now - m_MinTime;
 		return (ulong)ts.TotalSeconds;
 	}
 
@@ -46,17 +45,13 @@ public class TankAllTime {
 	/// </summary>
 	public DateTime GetDateTime(uint mTime)
 	{
-		TimeSpan ts = new TimeSpan();
-		ts = TimeSpan.FromSeconds(mTime);
-		DateTime dateTime = new DateTime();
-		dateTime = System.DateTime.Now + ts;
-		return dateTime;
+		TimeSpan ts = TimeSpan.FromSeconds(mTime);
+		return System.DateTime.Now + ts;
 	}
 
 	public void SetKR_Max_Time(DateTime max)
 	{
-		TimeSpan ts = new TimeSpan();
-		ts = max - m_MinTime;
+		TimeSpan ts = max - m_MinTime;
 		m_KR_Time = (ulong)ts.TotalSeconds;
 	}
 	
@@ -73,7 +68,7 @@ public class TankAllTime {
 	public ulong GetResidue_KR_Time()
 	{
 		var cur = GetCurTime();
-		ulong residue = 0;
+		ulong residue;
 		if(m_KR_Time < cur)
 		{
 			residue = 0;
@@ -89,14 +84,12 @@ public class TankAllTime {
 	{
 		if(bItem)
 		{
-			TimeSpan ts = new TimeSpan();
-			ts = max - m_MinTime;
+			TimeSpan ts = max - m_MinTime;
 			m_ItemTime[index] = (ulong)ts.TotalSeconds;
 		}
 		else
 		{
-			TimeSpan ts = new TimeSpan();
-			ts = max - m_MinTime;
+			TimeSpan ts = max - m_MinTime;
 			m_VehicleTime[index] = (ulong)ts.TotalSeconds;
 		}
 	}
@@ -130,7 +123,7 @@ public class TankAllTime {
 			if(m_ItemTime[index] == 0)
 				return 0;
 			var cur = GetCurTime();
-			ulong residue = 0;
+			ulong residue;
 			if(m_ItemTime[index]<cur)
 			{
 				residue = 0;
@@ -146,7 +139,7 @@ public class TankAllTime {
 			if(m_VehicleTime[index] == 0)
 				return 0;
 			var cur = GetCurTime();
-			ulong residue = 0;
+			ulong residue;
 			if(m_VehicleTime[index]<cur)
 			{
 				residue = 0;

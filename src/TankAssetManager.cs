@@ -45,11 +45,9 @@ public class TankAssetManager : MonoBehaviour {
 		if (TweenFinish)
 		{
 			TweenFinish= false;
-			float temp  = transform.localPosition.x;
-
 			if(TweenTimes>0)
 			{
-				transform.DOLocalMoveX(temp - 1080, 0.2f).OnComplete
+				transform.DOLocalMoveX(transform.localPosition.x - 1080, 0.2f).OnComplete
 				(()=>
 				 {
 					TweenFinish = true;
@@ -71,9 +69,7 @@ public class TankAssetManager : MonoBehaviour {
 			// Left moves stop at the position recorded in Awake.
 			if(StartPosition != transform.localPosition.x)
 			{
-				float temp  = transform.localPosition.x;
-
-				transform.DOLocalMoveX(temp + 1080,0.2f).OnComplete
+				transform.DOLocalMoveX(transform.localPosition.x + 1080,0.2f).OnComplete
 				(()=>
 				 {
 					TweenFinish = true;

@@ -24,8 +24,7 @@ public class TankDataHandle : MonoBehaviour
     {
         if (mData.m_queRGI.Count != 0)
         {
-            var rgi = new ReceviceGameInfo();
-            rgi = mData.m_queRGI.Dequeue();
+            var rgi = mData.m_queRGI.Dequeue();
 
 			switch(rgi.m_btUpdateType)
 			{
@@ -62,8 +61,7 @@ public class TankDataHandle : MonoBehaviour
 
         if (mData.m_errorRGI.Count > 0)
         {
-            var rgi = new ReceviceGameInfo();
-            rgi = mData.m_errorRGI.Dequeue();
+            var rgi = mData.m_errorRGI.Dequeue();
 
             // Only error types 110 and 109 are acted on; any other error is dequeued and dropped.
             if (rgi.m_btUpdateType == 110 ||rgi.m_btUpdateType ==109)

@@ -114,7 +114,7 @@ public class TimeTick : MonoBehaviour
 	/// </summary>
 	public static string EasyTimeToTick(uint curTime)
 	{
-		var str = string.Empty;
+		string str;
 		if(curTime > 3600)
 		{
 			str = curTime / 3600+" h";
@@ -140,9 +140,9 @@ public class TimeTick : MonoBehaviour
 		uint hour = curTime/3600;
 		uint minute = (curTime%3600)/60;
 		uint second = (curTime%3600)%60;
-		string hourStr =string.Empty;
-		string minuteStr =string.Empty;;
-		string secondStr =string.Empty;;
+		string hourStr;
+		string minuteStr;
+		string secondStr;
 		
 		if(hour == 0)
 		{
