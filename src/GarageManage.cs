@@ -78,7 +78,7 @@ public class GarageManage : MonoBehaviour {
             m_Tank[m_TM.m_curVehicleGarage[m_curIndex]].SetActive(true);
 
             //当前状态下时间处于等待状态，为完成状态
-            if (m_GetTime == 4294967295u) {
+            if (m_GetTime == uint.MaxValue) {
                 m_isBuild = false;
                 m_curTime = 0;
                 m_curBt.SetActive(true);
@@ -100,7 +100,7 @@ public class GarageManage : MonoBehaviour {
         else {
             if (m_GetTime != 0) {
                 // buildComplete
-                if (m_GetTime == 4294967295u) {
+                if (m_GetTime == uint.MaxValue) {
                     m_isBuild = false;
                     m_curBt.SetActive(true);
                     m_curBt.GetComponent<PhotoTxt>().SetGame(m_curIndex, m_TM.m_curVehicleGarage[m_curIndex]);
@@ -125,7 +125,7 @@ public class GarageManage : MonoBehaviour {
         if (m_TM.m_OpenGarageState[m_curIndex]) {
             if (m_GetTime == 0)
                 m_curState = GarageState.IDLE;
-            else if (m_GetTime == 4294967295u)
+            else if (m_GetTime == uint.MaxValue)
                 m_curState = GarageState.BUILD_COMPLETE;
             else
                 m_curState = GarageState.BUILDING;

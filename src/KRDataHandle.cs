@@ -24,16 +24,16 @@ public class KRDataHandle : MonoBehaviour {
             ReceviceGameInfo tmpInfo = mData.m_krRGI.Dequeue();
             switch (tmpInfo.m_btUpdateType)
             {
-                case 7:
+                case (byte)GarageResponse.Garage_Response_MoppingUp_Load:
                     m_KRM.KR_Data_Load(tmpInfo);
                     break;
-                case 8:
+                case (byte)GarageResponse.Garage_Response_MoppingUp_Start_Success:
                     m_KRM.MoppingUpStartSuccess(tmpInfo);
                     break;
-                case 9:
+                case (byte)GarageResponse.Garage_Response_MoppingUp_Success:
                     m_KRM.KR_MoppingUp_TimeUp(tmpInfo);
                     break;
-                case 10:
+                case (byte)GarageResponse.Garage_Response_Get_MoppingUp_Reward_Success:
                     m_KRM.KR_GetReward_MoppingUp(tmpInfo);
                     break;
                 default:
@@ -47,7 +47,7 @@ public class KRDataHandle : MonoBehaviour {
             ReceviceGameInfo tmpInfo = mData.m_errorRGI.Dequeue();
             // Only error types 109 and 110 are acted on; other error messages are dequeued and
             // dropped.
-            if (tmpInfo.m_btUpdateType == 110 || tmpInfo.m_btUpdateType == 109)
+            if (tmpInfo.m_btUpdateType == (byte)GarageResponse.Garage_Response_Error_Poor_ACET || tmpInfo.m_btUpdateType == (byte)GarageResponse.Garage_Response_Error_Poor_RMB)
             {
                 m_KRM.NoGameCoin(tmpInfo);
             }

@@ -35,7 +35,7 @@ public class KRManage : MonoBehaviour
         GameInfoSend GIS = new GameInfoSend();
         // Update type 6 asks for the current state; the reply is expected to arrive through
         // KR_Data_Load.
-        GIS.m_btUpdateType = 6;
+        GIS.m_btUpdateType = (byte)GarageType.Garage_Operation_Type_Load_MoppingUp;
         GIS.m_mIndexGarage = 0;
         m_Socket.SendMessage(GIS, BattleSockeInfo.GAME_STATE);
         string str = headStr + ParXmlLanguage.LangList[90];
@@ -44,7 +44,7 @@ public class KRManage : MonoBehaviour
     public void StartClear(int index)
     {
         GameInfoSend GIS = new GameInfoSend();
-        GIS.m_btUpdateType = 8;
+        GIS.m_btUpdateType = (byte)GarageType.Garage_Operation_Type_Start_MoppingUp;
         GIS.m_mIndexGarage = 0;
         // The vehicle index is narrowed to a byte, so an index above 255 wraps, for example 257 is
         // sent as 1.
@@ -55,7 +55,7 @@ public class KRManage : MonoBehaviour
     public void GetReward()
     {
         GameInfoSend GIS = new GameInfoSend();
-        GIS.m_btUpdateType = 9;
+        GIS.m_btUpdateType = (byte)GarageType.Garage_Operation_Type_Get_MoppingUp_Reward;
         GIS.m_mIndexGarage = 0;
         GIS.m_mVehicleIndex = (byte)m_curCarIndex;
 
@@ -159,7 +159,7 @@ public class KRManage : MonoBehaviour
         if(m_bUpdate)
         {
             GameInfoSend GIS = new GameInfoSend();
-            GIS.m_btUpdateType = 6;
+            GIS.m_btUpdateType = (byte)GarageType.Garage_Operation_Type_Load_MoppingUp;
             GIS.m_mIndexGarage = 0;
             m_Socket.SendMessage(GIS, BattleSockeInfo.GAME_STATE);
             m_KRSC.ResetCar();

@@ -116,9 +116,9 @@ public class KRSceneCtrl : MonoBehaviour
     {
         // These two values are the update types the server sends for the no-coin and no-ACET
         // replies; any other value shows nothing.
-        if (setobj == 109)
+        if (setobj == (int)GarageResponse.Garage_Response_Error_Poor_RMB)
             m_NoCoin_Obj.SetActive(true);
-        else if (setobj == 110)
+        else if (setobj == (int)GarageResponse.Garage_Response_Error_Poor_ACET)
             m_NoAcet_obj.SetActive(true);
     }
 

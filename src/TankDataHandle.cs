@@ -28,29 +28,29 @@ public class TankDataHandle : MonoBehaviour
 
 			switch(rgi.m_btUpdateType)
 			{
-				case 0: //登陆！
+				case (byte)GarageResponse.Garage_Response_Load: //登陆！
 					TM.MsgLoad(rgi);
 					break;
-				case 1:
+				case (byte)GarageResponse.Garage_Response_Buy_Garage_Success:
 					TM.BuyGarageSuccess(rgi);
 					break;
-				case 2:
+				case (byte)GarageResponse.Garage_Response_Buy_Item_Success:
 					TM.BuyItemSuccess(rgi);
 					break;
-				case 3:
+				case (byte)GarageResponse.Garage_Response_Buy_Vehicle_Success:
 					TM.BuyVehicleSuccess(rgi);
 					break;
-				case 4:
+				case (byte)GarageResponse.Garage_Response_Item_TimeUp:
 					TM.ItemTimeUp(rgi);
 					break;
-				case 5:
+				case (byte)GarageResponse.Garage_Response_Vehicle_Create_Success:
 					TM.VehicleComplete(rgi);
 					break;
-				case 6:
+				case (byte)GarageResponse.Garage_Response_Get_Vehicle_Reward_Success:
 					TM.GetTankReward(rgi);
 					break;
 
-				case 101:
+				case (byte)GarageResponse.Garage_Response_Error_Poor:
 					TM.NoGameCoin(rgi);
 					break;
 				default:
@@ -64,7 +64,7 @@ public class TankDataHandle : MonoBehaviour
             var rgi = mData.m_errorRGI.Dequeue();
 
             // Only error types 110 and 109 are acted on; any other error is dequeued and dropped.
-            if (rgi.m_btUpdateType == 110 ||rgi.m_btUpdateType ==109)
+            if (rgi.m_btUpdateType == (byte)GarageResponse.Garage_Response_Error_Poor_ACET ||rgi.m_btUpdateType ==(byte)GarageResponse.Garage_Response_Error_Poor_RMB)
                 TM.NoGameCoin(rgi);
         }
     }
