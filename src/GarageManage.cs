@@ -162,15 +162,15 @@ public class GarageManage : MonoBehaviour {
     /// <summary>
     /// 发送领取
     /// </summary>
-    public void GetRewardSuccess(uint ondex, int id = 0) {
+    public void GetRewardSuccess(uint vehicleIndex, int id = 0) {
         if (id == 0) {
             m_curBt.SetActive(false);
-            m_Tank[ondex].SetActive(false);
+            m_Tank[vehicleIndex].SetActive(false);
             m_PS.Play();
         }
         else {
             m_curBt.SetActive(false);
-            m_Tank[ondex].SetActive(false);
+            m_Tank[vehicleIndex].SetActive(false);
             m_End2.SetActive(true);
             m_End2.GetComponent<EndImage>().m_curIndex = id;
         }

@@ -8,8 +8,8 @@ public class GaragebtFig : MonoBehaviour {
     // Use this for initialization
     private void Start() { }
 
-    public void SetIndex(int dex) {
-        m_GarageIndex = dex;
+    public void SetIndex(int garageIndex) {
+        m_GarageIndex = garageIndex;
     }
 
     /// <summary>

@@ -126,18 +126,18 @@ public class KRManage : MonoBehaviour
         }
         else if (m_RT == RewardType.VEHICLE)
         {
-            string strt = string.Empty;
+            string label = string.Empty;
             // A second value of 1 picks one label, a value equal to the asset's full amount picks
             // another, and any other value gives no label.
             if (m_ValueEx == 1)
             {
-                strt = ParXmlLanguage.LangList[25];
+                label = ParXmlLanguage.LangList[25];
             }
             else if (m_ValueEx == StateValueParse.GetAssetData((int)m_Value).m_Amount)
             {
-                strt = ParXmlLanguage.LangList[26];
+                label = ParXmlLanguage.LangList[26];
             }
-            str += ParXmlLanguage.LangList[24] + "<color=#f2b100>" + strt + " " + StateValueParse.GetAssetData((int)m_Value).m_Name + "</color>";
+            str += ParXmlLanguage.LangList[24] + "<color=#f2b100>" + label + " " + StateValueParse.GetAssetData((int)m_Value).m_Name + "</color>";
             productslider.DanMuStrings.Enqueue(str);
         }
         m_KRSC.ReGet();

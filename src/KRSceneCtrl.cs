@@ -112,13 +112,13 @@ public class KRSceneCtrl : MonoBehaviour
             m_UpText.SetActive(false);
         }
     }
-    public void OpenMsg_NoCoin(int setobj)
+    public void OpenMsg_NoCoin(int updateType)
     {
         // These two values are the update types the server sends for the no-coin and no-ACET
         // replies; any other value shows nothing.
-        if (setobj == (int)GarageResponse.Garage_Response_Error_Poor_RMB)
+        if (updateType == (int)GarageResponse.Garage_Response_Error_Poor_RMB)
             m_NoCoin_Obj.SetActive(true);
-        else if (setobj == (int)GarageResponse.Garage_Response_Error_Poor_ACET)
+        else if (updateType == (int)GarageResponse.Garage_Response_Error_Poor_ACET)
             m_NoAcet_obj.SetActive(true);
     }
 

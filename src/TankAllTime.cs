@@ -43,9 +43,9 @@ public class TankAllTime {
 	/// Converts a countdown in seconds into an absolute local time, e.g. 90 gives now plus 1.5
 	/// minutes.
 	/// </summary>
-	public DateTime GetDateTime(uint mTime)
+	public DateTime GetDateTime(uint seconds)
 	{
-		TimeSpan ts = TimeSpan.FromSeconds(mTime);
+		TimeSpan ts = TimeSpan.FromSeconds(seconds);
 		return System.DateTime.Now + ts;
 	}
 
