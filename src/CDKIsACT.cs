@@ -22,8 +22,7 @@ public class CDKIsACT : MonoBehaviour
     {
         if (b_StartSendMsg && CDK_ReciveMsg.m_QueenCDK.Count != 0)
         {
-            BattleRecieveCDKMsg TempCDK = new BattleRecieveCDKMsg();
-            TempCDK = CDK_ReciveMsg.m_QueenCDK.Dequeue();
+            BattleRecieveCDKMsg TempCDK = CDK_ReciveMsg.m_QueenCDK.Dequeue();
             b_StartSendMsg = false;
             if (TempCDK.m_bResult == (int)CDK_ReciveMsg.CDK_RecieveMsgType.ALREADYACT)
             {
@@ -50,10 +49,7 @@ public class CDKIsACT : MonoBehaviour
             string TempBData = Read.ReadToEnd();
             Read.Close();
 
-            string TempStr_ = TempBData.Replace("}{", "|");
-            string TempStr_1 = TempStr_.Replace("}", "|");
-            string TempStr_2 = TempStr_1.Replace("{", "|");
-            string[] TempStrList = TempStr_2.Split(new char[] { '|' });
+            string[] TempStrList = TempBData.Replace("}{", "|").Replace("}", "|").Replace("{", "|").Split(new char[] { '|' });
             for (int i = 1; i < TempStrList.Length - 1; i++)
             {
                 string[] Temp = TempStrList[i].Split(new char[] { '_' });

@@ -42,8 +42,7 @@ public class CDK_Msg : MonoBehaviour
     }
     public void OnClick()
     {
-        CDKInputType temp=CDKInputJudge();
-        switch (temp)
+        switch (CDKInputJudge())
         {
             case CDKInputType.Null:
                 break;

@@ -26,8 +26,7 @@ public class CDK_ReciveMsg : MonoBehaviour
     {
         if (m_QueenCDK.Count != 0)
         {
-            BattleRecieveCDKMsg TempCDK = new BattleRecieveCDKMsg();
-            TempCDK = m_QueenCDK.Dequeue();
+            BattleRecieveCDKMsg TempCDK = m_QueenCDK.Dequeue();
             if (TempCDK.m_bResult== (int)CDK_RecieveMsgType.SUC)
             {
                 Write_bCDK();
@@ -58,8 +57,7 @@ public class CDK_ReciveMsg : MonoBehaviour
     }
     public void Write_bCDK()
     {
-        string writeStr = string.Empty;
-        writeStr = "{" + PeopleData.GetInstance().m_Attribute.m_dwRoleID + "_" + 1 + "}";
+        string writeStr = "{" + PeopleData.GetInstance().m_Attribute.m_dwRoleID + "_" + 1 + "}";
 
         StreamWriter PlayerB_Write = new StreamWriter(Application.persistentDataPath + "/b_CDK.yy", true);
         PlayerB_Write.Write(writeStr);

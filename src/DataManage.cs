@@ -74,8 +74,7 @@ public class DataManage : MonoBehaviour {
 
     public int GetNum(bool isMid)
     {
-        float value = Random.Range(0f,1000f);
-        return GetKey(isMid, value);
+        return GetKey(isMid, Random.Range(0f,1000f));
     }
 
     

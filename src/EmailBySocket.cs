@@ -26,19 +26,14 @@ public class EmailBySocket : MonoBehaviour {
 
     // 邮件状态
     private void Start() {
-        var emailCount = PeopleData.GetInstance().m_BRM.m_vecEmail.Count;
-        var emailIndex = index;
-        m_num = emailIndex;
+        m_num = index;
         // The index must be valid for m_vecEmail, or this throws.
-        m_SEI = PeopleData.GetInstance().m_BRM.m_vecEmail[emailIndex];
+        m_SEI = PeopleData.GetInstance().m_BRM.m_vecEmail[index];
         m_Title.text = m_SEI.m_strTittle;
-        var sendTime = m_SEI.m_dwSendTime;
-        var span = new System.TimeSpan();
-        span = System.TimeSpan.FromSeconds(sendTime);
+        var span = System.TimeSpan.FromSeconds(m_SEI.m_dwSendTime);
         // m_dwSendTime is taken as seconds since 1970-01-01; 86400 shows as 1970-01-02.
         var epoch = new System.DateTime(1970, 1, 1);
-        var sendDate = new System.DateTime();
-        sendDate = epoch + span;
+        var sendDate = epoch + span;
         m_Time.text = sendDate.ToString();
         m_UpIm.overrideSprite = m_spr[0];
         m_im.enabled = true;

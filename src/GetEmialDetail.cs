@@ -84,8 +84,7 @@ public class GetEmialDetail : MonoBehaviour
 
     public string GetAccessoryText(int index)
     {
-        string _Message = string.Empty;
-        string _Description = string.Empty;
+        string _Description;
         string _TextTitle = string.Empty;
         if (PeopleData.GetInstance().m_BRM.m_sttEmailInfo.mm_objAccess[index].m_btType == (int)EmailAccess.ext_gold)
         {
@@ -112,7 +111,7 @@ public class GetEmialDetail : MonoBehaviour
         {
             _Description = string.Empty;
             string _ItemID = SocketManage.Math_10To16((int)PeopleData.GetInstance().m_BRM.m_sttEmailInfo.mm_objAccess[index].m_dwParam[1]);
-            int NxID = 0;
+            int NxID;
             int.TryParse(_ItemID, out NxID);
             _TextTitle = StateValueParse.GetGoodsDataByID(NxID).name + " * " + PeopleData.GetInstance().m_BRM.m_sttEmailInfo.mm_objAccess[index].m_dwParam[0].ToString();
         }
@@ -121,7 +120,7 @@ public class GetEmialDetail : MonoBehaviour
             _Description = string.Empty;
         }
 
-        _Message = ParXmlLanguage.LangList[291] + _TextTitle + _Description;
+        string _Message = ParXmlLanguage.LangList[291] + _TextTitle + _Description;
         
 
         

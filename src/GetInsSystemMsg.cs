@@ -46,8 +46,7 @@ public class GetInsSystemMsg : MonoBehaviour
         if (m_SMT == SystemMsgType.Queue && SystemIns.GetInstance().m_queMsg.Count != 0)
         {
             //拿到单条系统消息
-            BattleReceviceSystemMsg bri = new BattleReceviceSystemMsg();
-            bri = SystemIns.GetInstance().m_queMsg[0];
+            BattleReceviceSystemMsg bri = SystemIns.GetInstance().m_queMsg[0];
 
             //调整系统消息的状态
             m_SMT = SystemMsgType.WaitAnim;
@@ -71,16 +70,14 @@ public class GetInsSystemMsg : MonoBehaviour
 
                 String str = bri.m_dwValue + String.Empty;
 
-                uint vv = 0;
-                UInt32.TryParse(str, out vv);
                 //获取物品类型 - 后四位之前
                 String strLast = str.Substring(0, str.Length - 4);
                 //获取数量 - 后四位
                 string strId = str.Substring(str.Length - 4, 4);
 
-                int Last = 0;
+                int Last;
                 Int32.TryParse(strLast, out Last);
-                int LastId = 0;
+                int LastId;
                 Int32.TryParse(strId, out LastId);
                 if (Last != 0 && LastId == 1)
                 {

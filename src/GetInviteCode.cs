@@ -31,8 +31,7 @@ public class GetInviteCode : MonoBehaviour {
         {
             m_FriendNum = PeopleData.GetInstance().m_FriendNum;
             m_tx1.text = ParXmlLanguage.LangList[288] + m_FriendNum + "/5";
-            int coinn = m_FriendNum * 100;
-            m_tx2.text = ParXmlLanguage.LangList[160]+"+" + coinn;
+            m_tx2.text = ParXmlLanguage.LangList[160]+"+" + m_FriendNum * 100;
         }
 	}
 }

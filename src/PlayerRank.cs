@@ -31,8 +31,7 @@ public class PlayerRank : MonoBehaviour {
             m_txt[0].text = PeopleData.GetInstance().m_RR.m_dwRank.ToString();
 			// The rank is cast to int for GetRewardValue and formatted to four decimals, so 2.5
 			// shows as "+2.5000".
-			string rewardVal = "+" + PeopleData.GetInstance().GetRewardValue((int)PeopleData.GetInstance().m_RR.m_dwRank).ToString("#0.0000");
-			m_txt[3].text = rewardVal;
+			m_txt[3].text = "+" + PeopleData.GetInstance().GetRewardValue((int)PeopleData.GetInstance().m_RR.m_dwRank).ToString("#0.0000");
             m_txt[2].text = PeopleData.GetInstance().m_RR.m_dwValue.ToString();
         }
 

@@ -38,8 +38,7 @@ public class SetGifeCode : MonoBehaviour
             BDO.m_strCode = m_Code;
             // The length field counts bytes in the platform default encoding, not characters, so
             // multi-byte input gives a larger count.
-            byte[] bytetest = System.Text.Encoding.Default.GetBytes(BDO.m_strCode);
-            BDO.m_Len_strCode = (ushort)bytetest.Length;
+            BDO.m_Len_strCode = (ushort)System.Text.Encoding.Default.GetBytes(BDO.m_strCode).Length;
             m_Socket = m_PM.GetBattle();
             m_Socket.SendMessage(BDO, BattleSockeInfo.GIFE_CODE);
         }

@@ -121,8 +121,7 @@ public class StartDrawReward : MonoBehaviour
         // Only one queued reply is handled per frame; the rest wait for later frames.
         if (m_QueGift.Count != 0)
         {
-            BattleReceviceGift BRG = new BattleReceviceGift();
-            BRG = m_QueGift.Dequeue();
+            BattleReceviceGift BRG = m_QueGift.Dequeue();
             Debug.Log(BRG.m_btValue);
             switch (BRG.m_btValue)
             {

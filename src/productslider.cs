@@ -74,7 +74,7 @@ public class productslider : MonoBehaviour {
             texts.transform.localRotation = textrotation;
             texts.transform.localPosition = new Vector3(0, 0, 0);
            
-            Color _color= new Color();
+            Color _color;
             ColorUtility.TryParseHtmlString("#7f99e1", out _color);
             texts.GetComponent<Text>().color = _color;
             texts.GetComponent<Text>().text = textMsg;
