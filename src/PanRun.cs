@@ -112,7 +112,7 @@ public class PanRun : MonoBehaviour
         int Get = 10 * Ag_Out[int_Out] * Ag_Mid[int_In];
         m_CurCoin += Get;
         m_CoinPool -= Get;
-        GameObject temp = Instantiate(m_TextPrefabs,this.transform) as GameObject;
+        GameObject temp = Instantiate(m_TextPrefabs,this.transform);
         temp.GetComponent<Text>().text = "+" + Get;
         print("WinCoin"+ Get);
     }
