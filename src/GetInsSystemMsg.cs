@@ -57,10 +57,10 @@ public class GetInsSystemMsg : MonoBehaviour
             //修改 消息
             String txt = String.Empty;
 
-            if (bri.m_btEventType == 1)//系统消息:
+            if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Broadcast_System_Message_)//系统消息:
             {
             }
-            else if (bri.m_btEventType == 2)//内容物品获得:	???在开启#获得物品
+            else if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Broadcast_Got_MoppingUp_Vehicle_)//内容物品获得:	???在开启#获得物品
             {
                 txt = "<color=#ffae00>【" + ParXmlLanguage.LangList[22] + "】</color>";
                 txt += "<color=#00deff>" + ParXmlLanguage.LangList[23] + "</color>";
@@ -90,7 +90,7 @@ public class GetInsSystemMsg : MonoBehaviour
 
                 txt += StateValueParse.GetAssetData(Last).m_Name + "</color>";
             }
-            else if (bri.m_btEventType == 3)//内容道具获得:  ~~~正在开启#获得#ace代币#名称
+            else if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Broadcast_Got_MoppingUp_ACET_)//内容道具获得:  ~~~正在开启#获得#ace代币#名称
             {
                 txt = "<color=#ffae00>【" + ParXmlLanguage.LangList[22] + "】</color>";
                 txt += "<color=#00deff>" + ParXmlLanguage.LangList[23] + "</color>";
@@ -102,7 +102,7 @@ public class GetInsSystemMsg : MonoBehaviour
                 txt += bri.m_dwValue + " </color>";
                 txt += "<color=#00deff>" + "ACET" + "</color>";
             }
-            else if (bri.m_btEventType == 4) //内容道具获得:  ~~~正在开启#获得#ace代痕迹#名称 4
+            else if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Broadcast_Got_Lottery_ACET_) //内容道具获得:  ~~~正在开启#获得#ace代痕迹#名称 4
             {
                 txt = "<color=#ffae00>【" + ParXmlLanguage.LangList[22] + "】</color>";
                 txt += "<color=#00deff>" + ParXmlLanguage.LangList[23] + "</color>";
@@ -114,7 +114,7 @@ public class GetInsSystemMsg : MonoBehaviour
                 txt += bri.m_dwValue + " </color>";
                 txt += "<color=#00deff>" + "ACET" + "</color>";
             }
-            else if (bri.m_btEventType == 100)
+            else if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Chat)
             {
                 txt = "<color=#ff0000>";
                 txt += bri.m_strEventRoleName + "</color>";

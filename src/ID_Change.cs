@@ -174,7 +174,7 @@ public class ID_Change : MonoBehaviour {
         transform.GetChild(1).gameObject.SetActive(false);
         transform.GetChild(2).gameObject.SetActive(false);
         gameObject.SetActive(false);
-        GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GoPanelByInt(7);
+        GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GoPanelByInt((int)MainPanelName.PREPAID_COUPONS);
     }
 
     public void CancelPayPanel()

@@ -73,7 +73,7 @@ public class ID_ChangeMsg : MonoBehaviour
             m_BCIM = new BattleChangeIDMsg();
             // A handle type of 0 marks the free rename. SendIDChangePayMsg sends 1 for the same
             // message.
-            m_BCIM.m_HandleTpe = 0;
+            m_BCIM.m_HandleTpe = (byte)ID_Change.SendMsg._HandleType_Confirm_Name_;
             m_BCIM.m_strRoleName = NewID;
             m_BattleSocket = GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GetBattle();
             m_BattleSocket.SendMessage(m_BCIM, BattleSockeInfo.ID_CHANGE);
@@ -84,7 +84,7 @@ public class ID_ChangeMsg : MonoBehaviour
     {
         // No length or character check runs here. NewID goes out exactly as typed.
         m_BCIM = new BattleChangeIDMsg();
-        m_BCIM.m_HandleTpe = 1;
+        m_BCIM.m_HandleTpe = (byte)ID_Change.SendMsg._HandleType_Pay_For_ReName_;
         m_BCIM.m_strRoleName = NewID;
         m_BattleSocket = GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GetBattle();
         m_BattleSocket.SendMessage(m_BCIM, BattleSockeInfo.ID_CHANGE);

@@ -18,7 +18,7 @@ public class PlayerCoinRank : MonoBehaviour
         m_txt[1].text = PeopleData.GetInstance().m_Attribute.m_strRoleName;
         // A rank of 0xFFFFFFFF takes the fallback branch: a language-table label with the player's
         // ACET value.
-        if (PeopleData.GetInstance().m_CoinRR.m_dwRank == 0xFFFFFFFF)
+        if (PeopleData.GetInstance().m_CoinRR.m_dwRank == uint.MaxValue)
         {
             m_txt[0].text = ParXmlLanguage.LangList[0x3D];
             // The fraction is padded to 7 digits and cut to 4: 42 becomes "0000042", which shows

@@ -51,7 +51,7 @@ public class StartDrawReward : MonoBehaviour
     public void SendCheck()
     {
         BattleGiftCode BGC = new BattleGiftCode();
-        BGC.m_btHandleType = 1;
+        BGC.m_btHandleType = (byte)GiftCodeType._Check_Lottery_Reward_;
         m_Socket.SendMessage(BGC, BattleSockeInfo.GIFE_CODE);
     }
 
@@ -63,7 +63,7 @@ public class StartDrawReward : MonoBehaviour
     public void SendLottery(int rewardID)
     {
         BattleGiftCode BGC = new BattleGiftCode();
-        BGC.m_btHandleType = 2;
+        BGC.m_btHandleType = (byte)GiftCodeType._Get_Lottery_Reward_;
         // Example: rewardID 1 goes out as ID 7 with that slot's limit type.
         BGC.m_dwRewardID = (uint)(rewardID + m_IDInterval);
         BGC.m_wLimitType = (ushort)m_LitmitTypes[rewardID];
@@ -160,15 +160,15 @@ public class StartDrawReward : MonoBehaviour
             int tempState = 0;
             // Server codes 9, 10 and 13 map to ready, locked and drawn; any other code counts as
             // locked.
-            if (BRG.m_ListGiftCodeState[i].dwGiftCodeState == 9u)
+            if (BRG.m_ListGiftCodeState[i].dwGiftCodeState == (uint)GifeCodeReceType.Lottery_Can_Lottery_)
             {
                 tempState = 1;
             }
-            else if (BRG.m_ListGiftCodeState[i].dwGiftCodeState == 10u)
+            else if (BRG.m_ListGiftCodeState[i].dwGiftCodeState == (uint)GifeCodeReceType.Lottery_No_Lottery_)
             {
                 tempState = 0;
             }
-            else if (BRG.m_ListGiftCodeState[i].dwGiftCodeState == 13u)
+            else if (BRG.m_ListGiftCodeState[i].dwGiftCodeState == (uint)GifeCodeReceType.Lottery_Aready_Lottery_)
             {
                 tempState = 2;
             }

@@ -26,7 +26,7 @@ public class TimeCtrl : MonoBehaviour
             m_Socket = m_PM.GetBattle();
             BattleGiftCode BGC = new BattleGiftCode();
             // Handle type 1 is the same state query that StartDrawReward.SendCheck sends.
-            BGC.m_btHandleType = 1;
+            BGC.m_btHandleType = (byte)GiftCodeType._Check_Lottery_Reward_;
             m_Socket.SendMessage(BGC, BattleSockeInfo.GIFE_CODE);
             m_isFirst = false;
         }
