@@ -71,24 +71,24 @@ public class GetInsSystemMsg : MonoBehaviour
                 String str = bri.m_dwValue + String.Empty;
 
                 //获取物品类型 - 后四位之前
-                String strLast = str.Substring(0, str.Length - 4);
+                String strAssetId = str.Substring(0, str.Length - 4);
                 //获取数量 - 后四位
-                string strId = str.Substring(str.Length - 4, 4);
+                string strCount = str.Substring(str.Length - 4, 4);
 
-                int Last;
-                Int32.TryParse(strLast, out Last);
-                int LastId;
-                Int32.TryParse(strId, out LastId);
-                if (Last != 0 && LastId == 1)
+                int assetId;
+                Int32.TryParse(strAssetId, out assetId);
+                int count;
+                Int32.TryParse(strCount, out count);
+                if (assetId != 0 && count == 1)
                 {
                     txt += ParXmlLanguage.LangList[25];
                 }
-                else if (LastId == StateValueParse.GetAssetData(Last).m_Amount)
+                else if (count == StateValueParse.GetAssetData(assetId).m_Amount)
                 {
                     txt += ParXmlLanguage.LangList[26];
                 }
 
-                txt += StateValueParse.GetAssetData(Last).m_Name + "</color>";
+                txt += StateValueParse.GetAssetData(assetId).m_Name + "</color>";
             }
             else if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Broadcast_Got_MoppingUp_ACET_)//内容道具获得:  ~~~正在开启#获得#ace代币#名称
             {
@@ -125,11 +125,11 @@ public class GetInsSystemMsg : MonoBehaviour
                 speed = 1;
             }
 
-            GameObject obee = GameObject.Instantiate<GameObject>(m_PreFabs, transform);
-            obee.transform.GetChild(1).GetComponent<Animator>().speed = 1 / speed;
-            obee.GetComponent<DesByTime>().m_MaxTime = speed * 10 + 5;
+            GameObject msgObj = GameObject.Instantiate<GameObject>(m_PreFabs, transform);
+            msgObj.transform.GetChild(1).GetComponent<Animator>().speed = 1 / speed;
+            msgObj.GetComponent<DesByTime>().m_MaxTime = speed * 10 + 5;
             Invoke("DeQue", 10 * speed + 3);
-            obee.transform.GetChild(1).GetComponent<Text>().text = txt;
+            msgObj.transform.GetChild(1).GetComponent<Text>().text = txt;
         }
 
     }

@@ -7,7 +7,7 @@ public class ID_ChangeMsg : MonoBehaviour
     Transform Pos;
 
     public bool NameLimitBool = false;
-    int index;
+    int nameLength;
     public string NewID;
     public Text NewID_UPDATE;
     public BattleChangeIDMsg m_BCIM;
@@ -36,7 +36,7 @@ public class ID_ChangeMsg : MonoBehaviour
 
     public void SendIDChangeMsg()
     {
-        // NameLimit must run before the branches below, since they read NameLimitBool and index.
+        // NameLimit must run before the branches below, since they read NameLimitBool and nameLength.
         // An empty or null name skips it, so the stale values are never used.
         if (NewID != null && NewID != "")
         {
@@ -60,7 +60,7 @@ public class ID_ChangeMsg : MonoBehaviour
             tip_go.GetComponent<RectTransform>().SetAsLastSibling();
             tip_go.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
         }
-        else if (index > 14 || index < 4)
+        else if (nameLength > 14 || nameLength < 4)
         {
             GameObject tip_go = GameObject.Instantiate(Tip, Pos);
             tip_go.GetComponent<Text>().text = ParXmlLanguage.LangList[60];
@@ -118,39 +118,39 @@ public class ID_ChangeMsg : MonoBehaviour
 
     /// <summary>
     /// Accepts only ASCII digits, ASCII letters and CJK characters in U+4E00..U+9FA5; it stops at
-    /// the first other character, leaving NameLimitBool false. A CJK character adds 2 to index and
+    /// the first other character, leaving NameLimitBool false. A CJK character adds 2 to nameLength and
     /// any other accepted character adds 1, so "ab中" gives 4.
     /// </summary>
     void NameLimit()
     {
-        index = 0;
+        nameLength = 0;
         char[] strArr = NewID.ToCharArray();
         for (int i = 0; i < strArr.Length; i++)
         {
             if (strArr[i] >= 0x0030 && strArr[i] <= 0x0039)
             {
                 NameLimitBool = true;
-                index += 1;
+                nameLength += 1;
                 continue;
             } 
             NameLimitBool = false;
             if (strArr[i] >= 0x0041 && strArr[i] <= 0x005A )
             {
                 NameLimitBool = true;
-                index += 1;
+                nameLength += 1;
                 continue;
             } 
             NameLimitBool = false;
             if (strArr[i] >= 0x0061 && strArr[i] <= 0x007A )
             {
                 NameLimitBool = true;
-                index += 1;
+                nameLength += 1;
                 continue;
             } 
             NameLimitBool = false;
             if (strArr[i] >= 0x4E00 && strArr[i] <= 0x9FA5)
             {
-                index += 2;
+                nameLength += 2;
                 NameLimitBool = true;
                 continue;
             }

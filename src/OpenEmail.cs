@@ -48,22 +48,22 @@ public class OpenEmail : MonoBehaviour
 
     public void InitMsg(int code)
     {
-        GameObject n = Instantiate(m_MsgPrefabs,transform);
+        GameObject msgObj = Instantiate(m_MsgPrefabs,transform);
         if (code == 0)
         {
-            n.transform.GetChild(0).GetComponent<Text>().text = ParXmlLanguage.LangList[119];
+            msgObj.transform.GetChild(0).GetComponent<Text>().text = ParXmlLanguage.LangList[119];
         }
         else if (code == 4)
         {
-            n.transform.GetChild(0).GetComponent<Text>().text = ParXmlLanguage.LangList[120];
+            msgObj.transform.GetChild(0).GetComponent<Text>().text = ParXmlLanguage.LangList[120];
         }
         else if (code == 7)
         {
-            n.transform.GetChild(0).GetComponent<Text>().text = ParXmlLanguage.LangList[121];
+            msgObj.transform.GetChild(0).GetComponent<Text>().text = ParXmlLanguage.LangList[121];
         }
         else
         {
-            n.transform.GetChild(0).GetComponent<Text>().text = ParXmlLanguage.LangList[122];
+            msgObj.transform.GetChild(0).GetComponent<Text>().text = ParXmlLanguage.LangList[122];
         }
 
 

@@ -109,12 +109,12 @@ public class PanRun : MonoBehaviour
     {
         isRun = false;
         // int_In 2 and int_Out 1 give 10*10*2 = 200.
-        int Get = 10 * Ag_Out[int_Out] * Ag_Mid[int_In];
-        m_CurCoin += Get;
-        m_CoinPool -= Get;
+        int win = 10 * Ag_Out[int_Out] * Ag_Mid[int_In];
+        m_CurCoin += win;
+        m_CoinPool -= win;
         GameObject temp = Instantiate(m_TextPrefabs,this.transform);
-        temp.GetComponent<Text>().text = "+" + Get;
-        print("WinCoin"+ Get);
+        temp.GetComponent<Text>().text = "+" + win;
+        print("WinCoin"+ win);
     }
     // Update is called once per frame
     void Update()

@@ -83,10 +83,10 @@ public class productslider : MonoBehaviour {
             // stay whole pixels.
             if (Textslider_queue.Count >= 1)
             {
-                foreach (GameObject queue in Textslider_queue.ToArray())
+                foreach (GameObject older in Textslider_queue.ToArray())
                 {
-                    Vector3 vector3 = new Vector3(queue.transform.localPosition.x, (queue.transform.localPosition.y - texts.GetComponent<RectTransform>().sizeDelta.y), 0);
-                    queue.transform.DOLocalMove(vector3, 0.3f, true).OnComplete(() =>
+                    Vector3 vector3 = new Vector3(older.transform.localPosition.x, (older.transform.localPosition.y - texts.GetComponent<RectTransform>().sizeDelta.y), 0);
+                    older.transform.DOLocalMove(vector3, 0.3f, true).OnComplete(() =>
                     {
 
                         // Runs once per finished tween; the first completion is enough to allow
