@@ -46,8 +46,7 @@ public class GetInsSystemMsg : MonoBehaviour
         if (m_SMT == SystemMsgType.Queue && SystemIns.GetInstance().m_queMsg.Count != 0)
         {
             //拿到单条系统消息
-            BattleReceviceSystemMsg bri = new BattleReceviceSystemMsg();
-            bri = SystemIns.GetInstance().m_queMsg[0];
+            BattleReceviceSystemMsg bri = SystemIns.GetInstance().m_queMsg[0];
 
             //调整系统消息的状态
             m_SMT = SystemMsgType.WaitAnim;
@@ -58,10 +57,10 @@ public class GetInsSystemMsg : MonoBehaviour
             //修改 消息
             String txt = String.Empty;
 
-            if (bri.m_btEventType == 1)//系统消息:
+            if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Broadcast_System_Message_)//系统消息:
             {
             }
-            else if (bri.m_btEventType == 2)//内容物品获得:	???在开启#获得物品
+            else if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Broadcast_Got_MoppingUp_Vehicle_)//内容物品获得:	???在开启#获得物品
             {
                 txt = "<color=#ffae00>【" + ParXmlLanguage.LangList[22] + "】</color>";
                 txt += "<color=#00deff>" + ParXmlLanguage.LangList[23] + "</color>";
@@ -71,29 +70,27 @@ public class GetInsSystemMsg : MonoBehaviour
 
                 String str = bri.m_dwValue + String.Empty;
 
-                uint vv = 0;
-                UInt32.TryParse(str, out vv);
                 //获取物品类型 - 后四位之前
-                String strLast = str.Substring(0, str.Length - 4);
+                String strAssetId = str.Substring(0, str.Length - 4);
                 //获取数量 - 后四位
-                string strId = str.Substring(str.Length - 4, 4);
+                string strCount = str.Substring(str.Length - 4, 4);
 
-                int Last = 0;
-                Int32.TryParse(strLast, out Last);
-                int LastId = 0;
-                Int32.TryParse(strId, out LastId);
-                if (Last != 0 && LastId == 1)
+                int assetId;
+                Int32.TryParse(strAssetId, out assetId);
+                int count;
+                Int32.TryParse(strCount, out count);
+                if (assetId != 0 && count == 1)
                 {
                     txt += ParXmlLanguage.LangList[25];
                 }
-                else if (LastId == StateValueParse.GetAssetData(Last).m_Amount)
+                else if (count == StateValueParse.GetAssetData(assetId).m_Amount)
                 {
                     txt += ParXmlLanguage.LangList[26];
                 }
 
-                txt += StateValueParse.GetAssetData(Last).m_Name + "</color>";
+                txt += StateValueParse.GetAssetData(assetId).m_Name + "</color>";
             }
-            else if (bri.m_btEventType == 3)//内容道具获得:  ~~~正在开启#获得#ace代币#名称
+            else if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Broadcast_Got_MoppingUp_ACET_)//内容道具获得:  ~~~正在开启#获得#ace代币#名称
             {
                 txt = "<color=#ffae00>【" + ParXmlLanguage.LangList[22] + "】</color>";
                 txt += "<color=#00deff>" + ParXmlLanguage.LangList[23] + "</color>";
@@ -105,7 +102,7 @@ public class GetInsSystemMsg : MonoBehaviour
                 txt += bri.m_dwValue + " </color>";
                 txt += "<color=#00deff>" + "ACET" + "</color>";
             }
-            else if (bri.m_btEventType == 4) //内容道具获得:  ~~~正在开启#获得#ace代痕迹#名称 4
+            else if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Broadcast_Got_Lottery_ACET_) //内容道具获得:  ~~~正在开启#获得#ace代痕迹#名称 4
             {
                 txt = "<color=#ffae00>【" + ParXmlLanguage.LangList[22] + "】</color>";
                 txt += "<color=#00deff>" + ParXmlLanguage.LangList[23] + "</color>";
@@ -117,7 +114,7 @@ public class GetInsSystemMsg : MonoBehaviour
                 txt += bri.m_dwValue + " </color>";
                 txt += "<color=#00deff>" + "ACET" + "</color>";
             }
-            else if (bri.m_btEventType == 100)
+            else if (bri.m_btEventType == (byte)SystemEventType._Event_Type_Chat)
             {
                 txt = "<color=#ff0000>";
                 txt += bri.m_strEventRoleName + "</color>";
@@ -128,11 +125,11 @@ public class GetInsSystemMsg : MonoBehaviour
                 speed = 1;
             }
 
-            GameObject obee = GameObject.Instantiate<GameObject>(m_PreFabs, transform);
-            obee.transform.GetChild(1).GetComponent<Animator>().speed = 1 / speed;
-            obee.GetComponent<DesByTime>().m_MaxTime = speed * 10 + 5;
+            GameObject msgObj = GameObject.Instantiate<GameObject>(m_PreFabs, transform);
+            msgObj.transform.GetChild(1).GetComponent<Animator>().speed = 1 / speed;
+            msgObj.GetComponent<DesByTime>().m_MaxTime = speed * 10 + 5;
             Invoke("DeQue", 10 * speed + 3);
-            obee.transform.GetChild(1).GetComponent<Text>().text = txt;
+            msgObj.transform.GetChild(1).GetComponent<Text>().text = txt;
         }
 
     }
