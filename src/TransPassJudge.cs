@@ -34,9 +34,9 @@ public class TransPassJudge : MonoBehaviour
 		{
 			string value = GetNumber(str);
 			TransAmount = value;
-			m_Amount.text = value as string;
-			m_Fee.text = GetNumber((float.Parse(value) * StateValueParse.GetCostByName("transactionFee").cost).ToString("#0.0000")) as string;
-			m_AllAmount.text = GetNumber((float.Parse(m_Fee.text) + float.Parse(m_Amount.text)).ToString("#0.0000")) as string;
+			m_Amount.text = value;
+			m_Fee.text = GetNumber((float.Parse(value) * StateValueParse.GetCostByName("transactionFee").cost).ToString("#0.0000"));
+			m_AllAmount.text = GetNumber((float.Parse(m_Fee.text) + float.Parse(m_Amount.text)).ToString("#0.0000"));
 		}
 		else
 		{

@@ -25,7 +25,7 @@ public class TransPassjudge : MonoBehaviour {
         if (str != null && str != string.Empty)
         {
             Char spltchar = '.';
-            str = ((double)(double.Parse(str))).ToString();
+            str = double.Parse(str).ToString();
             var num = str.Split(spltchar);
 
             if (m_TransAmount != null && m_TransAmount.GetComponent<InputField>().text != null && m_TransAmount.GetComponent<InputField>().text != string.Empty)

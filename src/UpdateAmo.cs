@@ -7,7 +7,7 @@ public class UpdateAmo : MonoBehaviour {
     {
         if (TransPassjudge.TransAmount != null && TransPassjudge.TransAmount != string.Empty)
         {
-            gameObject.GetComponent<InputField>().text =  ((double)(double.Parse(TransPassjudge.TransAmount))).ToString();
+            gameObject.GetComponent<InputField>().text =  double.Parse(TransPassjudge.TransAmount).ToString();
         }
         else
         {

@@ -75,7 +75,7 @@ public class WalletGetCard : MonoBehaviour
 		{
 			if (m_Obj.Count <= i)
 			{
-				GameObject obj = GameObject.Instantiate(m_Pre, m_Pre.transform.parent) as GameObject;
+				GameObject obj = GameObject.Instantiate(m_Pre, m_Pre.transform.parent);
 				obj.AddComponent<WalletGetCardValue>();
 				obj.AddComponent<Button>().onClick.AddListener(delegate { obj.GetComponent<WalletGetCardValue>().OnClick(); });
 				obj.SetActive(true);
@@ -99,7 +99,7 @@ public class WalletGetCard : MonoBehaviour
 		{
 			for (int i = 0; i < Count; i++)
 			{
-				GameObject obj = GameObject.Instantiate(m_BackPre, m_BackPre.transform.parent) as GameObject;
+				GameObject obj = GameObject.Instantiate(m_BackPre, m_BackPre.transform.parent);
 				obj.transform.SetAsLastSibling();
 				obj.name = "BackPre" + i;
 				obj.SetActive(true);
