@@ -22,8 +22,7 @@ public class PhotoTxt : MonoBehaviour
         int count = StateValueParse.GetGarageDataClass(m_garage).m_ListVehicleData.Count;
         for (int i = 0; i < count; i++)
         {
-            string s = StateValueParse.GetGarageDataClass(m_garage).m_ListVehicleData[i].m_RewardIcon;
-            m_spr[i] = s;
+            m_spr[i] = StateValueParse.GetGarageDataClass(m_garage).m_ListVehicleData[i].m_RewardIcon;
         }
     }
 

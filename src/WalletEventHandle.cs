@@ -53,11 +53,10 @@ public class WalletEventHandle : MonoBehaviour {
                 time = time.AddSeconds(BattleSocketMsg.Ins.m_BRTM.m_stTransactionLog[i].m_dwTradeTime);
                 time = time.AddSeconds(3600 * 8);
                 string Time = time.ToString("yyyy-MM-dd HH:mm:ss");
-                string ACETStr = String.Empty ;
+                string ACETStr;
                 if(BattleSocketMsg.Ins.m_BRTM.m_stTransactionLog[i].m_dwACETPoint == 0)
                 {
-                    string withpart = ".0000";
-                    ACETStr = BattleSocketMsg.Ins.m_BRTM.m_stTransactionLog[i].m_dwACET+ withpart;
+                    ACETStr = BattleSocketMsg.Ins.m_BRTM.m_stTransactionLog[i].m_dwACET+ ".0000";
                 }
                 else
                 {
@@ -188,8 +187,7 @@ public class WalletEventHandle : MonoBehaviour {
             string ACETStr;
             if (BattleSocketMsg.Ins.m_BRTM.dwACETPoint == 0)
             {
-                string withpart = ".0000";
-                ACETStr = BattleSocketMsg.Ins.m_BRTM.dwACET + withpart;
+                ACETStr = BattleSocketMsg.Ins.m_BRTM.dwACET + ".0000";
             }
             else
             {

@@ -10,9 +10,7 @@ public class WalletGetCardValue : MonoBehaviour
 	public void OnClick()
 	{
 		string a = base.gameObject.GetComponent<GoodsUI>().m_Goods.m_Property.value;
-		string b = a.Replace('[', '-');
-		string c = b.Replace(']', '-');
-		string[] d = c.Split('-');
+		string[] d = a.Replace('[', '-').Replace(']', '-').Split('-');
 		for (int i = 0; i < d.Length; i++)
 		{
 			if (d[i] != string.Empty)

@@ -18,8 +18,7 @@ public class WalletLogs : MonoBehaviour
 	}
 	public void GetLog()
 	{
-		List<st_TransactionLog> Records_List = new List<st_TransactionLog>();
-		Records_List = c_MyLog.m_TransLogLst;
+		List<st_TransactionLog> Records_List = c_MyLog.m_TransLogLst;
 		ListSortByTime(Records_List);
 		MyLogLocation = new List<string>();
 		for (int i = 0; i < Records_List.Count; i++)
@@ -28,11 +27,10 @@ public class WalletLogs : MonoBehaviour
 			startTime = startTime.AddSeconds(Records_List[i].m_dwTradeTime);
 			startTime = startTime.AddHours(8);
 			string T_Time = startTime.ToString("yyyy-MM-dd HH:mm:ss");
-			string T_AllACET = string.Empty;
+			string T_AllACET;
 			if (Records_List[i].m_dwACETPoint == 0)
 			{
-				string POint = ".0000";
-				T_AllACET = Records_List[i].m_dwACET + POint;
+				T_AllACET = Records_List[i].m_dwACET + ".0000";
 			}
 			else
 			{

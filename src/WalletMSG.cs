@@ -73,8 +73,7 @@ public class WalletMSG : MonoBehaviour
     {
         m_BRTM = new BattleTransMsg();
         m_BRTM.m_btHandleType = 2;
-        string str = m_Message.Confirm_TransPass;
-        m_BRTM.m_strPassword = (LoginAndCreate.Md5Sum(str));
+        m_BRTM.m_strPassword = (LoginAndCreate.Md5Sum(m_Message.Confirm_TransPass));
         if (m_BRTM.m_strPassword == string.Empty || m_BRTM.m_strPassword == null)
         {
             m_BRTM.m_lenPassword = 0;
@@ -203,8 +202,7 @@ public class WalletMSG : MonoBehaviour
             m_BRTM.m_dwACETPoint = 0;
         }
         //二级密码
-        string str = m_Message.TransPass;
-        m_BRTM.m_strPassword=(LoginAndCreate.Md5Sum(str));
+        m_BRTM.m_strPassword=(LoginAndCreate.Md5Sum(m_Message.TransPass));
         if (m_BRTM.m_strPassword==string.Empty ||m_BRTM.m_strPassword==null)
         {
             m_BRTM.m_lenPassword = 0;

@@ -18,7 +18,7 @@ public class WealthData : MonoBehaviour
         m_curRank = PeopleData.GetInstance().GetCoinItemByIndex(PeopleData.GetInstance().m_CoinRR.m_listRank.Count - index - 1);
         m_Txt[0].text = string.Empty + (PeopleData.GetInstance().m_CoinRR.m_listRank.Count - index);
         m_Txt[1].text = m_curRank.m_strName;
-        string str = string.Empty;
+        string str;
         if (m_curRank.m_dwBlueVip == 0)
         {
             str = "0000";
