@@ -23,7 +23,7 @@ public class GetAllDetiles : MonoBehaviour, IPointerUpHandler, IPointerDownHandl
         }
         if (HoldTime <= 0)
         {
-            m_Location = m_WalletLogs.MyLogLocation[GetItemMsg()];
+            m_Location = m_WalletLogs.MyLogLocation[GetItemIndex()];
             m_PluginManager.CopyToClipboard(m_Location);
             IsHoldOn = false;
             HoldTime = 1f;
@@ -41,7 +41,7 @@ public class GetAllDetiles : MonoBehaviour, IPointerUpHandler, IPointerDownHandl
         IsHoldOn = true;
     }
 
-    private int GetItemMsg()
+    private int GetItemIndex()
     {
         int num = -1;
         for (int i = 0; i < transform.parent.childCount; i++)

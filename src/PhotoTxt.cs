@@ -31,9 +31,9 @@ public class PhotoTxt : MonoBehaviour
         // index picks both the sprite name and the reward, so it must be valid for m_spr and for
         // the garage's vehicle list.
         m_Im.overrideSprite = AssetLoad.ABFile.LoadAsset<Sprite>(m_spr[index]);
-        string m_result = StateValueParse.GetCarToReward(garage, index);
+        string reward = StateValueParse.GetCarToReward(garage, index);
         // The reward amount is wrapped in a rich-text colour tag between two localized phrases.
-        m_Txt.text = ParXmlLanguage.LangList[104] + " <color=#FFC900FF>" + m_result + "</color> " + ParXmlLanguage.LangList[105];
+        m_Txt.text = ParXmlLanguage.LangList[104] + " <color=#FFC900FF>" + reward + "</color> " + ParXmlLanguage.LangList[105];
         m_index = index;
         m_garage = garage;
     }

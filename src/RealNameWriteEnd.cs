@@ -23,7 +23,7 @@ public class RealNameWriteEnd : MonoBehaviour
 
     protected HttpRealName HTTP;
 
-    private int ThreadStart;
+    private int PictureReady;
 
     //线程
     private Thread Tread_Pic;
@@ -56,9 +56,9 @@ public class RealNameWriteEnd : MonoBehaviour
 
     void Update()
     {
-        if (ThreadStart == 1)
+        if (PictureReady == 1)
         {
-            ThreadStart = 0;
+            PictureReady = 0;
             PictureSave();
             Tread_Pic.Abort();
             Tread_Pic = null;
@@ -95,31 +95,31 @@ public class RealNameWriteEnd : MonoBehaviour
         {
             Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-            GameObject ttt = Instantiate(Msg, MsgPan);
+            GameObject tip = Instantiate(Msg, MsgPan);
 
-            ttt.GetComponent<Text>().text = ParXmlLanguage.LangList[450];
+            tip.GetComponent<Text>().text = ParXmlLanguage.LangList[450];
             
-            ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+            tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
         }
         else if (IDCodeRight == false)
         {
             Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-            GameObject ttt = Instantiate(Msg, MsgPan);
+            GameObject tip = Instantiate(Msg, MsgPan);
 
-            ttt.GetComponent<Text>().text = ParXmlLanguage.LangList[33];
+            tip.GetComponent<Text>().text = ParXmlLanguage.LangList[33];
 
-            ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+            tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
         }
         else if (RealNameTex[0] == null || RealNameTex[1] == null || RealNameTex[2] == null)
         {
             Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-            GameObject ttt = Instantiate(Msg, MsgPan);
+            GameObject tip = Instantiate(Msg, MsgPan);
 
-            ttt.GetComponent<Text>().text = ParXmlLanguage.LangList[450];
+            tip.GetComponent<Text>().text = ParXmlLanguage.LangList[450];
 
-            ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+            tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
         }
         else
         {
@@ -135,7 +135,7 @@ public class RealNameWriteEnd : MonoBehaviour
 
     public void PictureStart()
     {
-        ThreadStart = 1;
+        PictureReady = 1;
     }
 
     //图片压缩
@@ -157,11 +157,11 @@ public class RealNameWriteEnd : MonoBehaviour
         {
             Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-            GameObject ttt = Instantiate(Msg, MsgPan);
+            GameObject tip = Instantiate(Msg, MsgPan);
 
-            ttt.GetComponent<Text>().text = "压缩图片出错";
+            tip.GetComponent<Text>().text = "压缩图片出错";
 
-            ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+            tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
 
             throw;
         }

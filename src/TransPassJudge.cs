@@ -68,8 +68,8 @@ public class TransPassJudge : MonoBehaviour
 		}
 		else if (Arry_value.Length == 2)
 		{
-			string Up = Arry_value[1] + "0000";
-			str = Arry_value[0] + "." + Up.Substring(0, 4);
+			string fraction = Arry_value[1] + "0000";
+			str = Arry_value[0] + "." + fraction.Substring(0, 4);
 		}
 		else
 		{

@@ -31,8 +31,8 @@ public class WalletEventHandle : MonoBehaviour {
 
     public void InitTransMsg(RecieveWalletInfo RWI)
     {
-         GameObject GameO = GameObject.Instantiate(Tip, Pos);
-         GameO.GetComponent<Transform>().localScale = new Vector3(0, 0, 0);
+         GameObject notice = GameObject.Instantiate(Tip, Pos);
+         notice.GetComponent<Transform>().localScale = new Vector3(0, 0, 0);
         if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 0)
         {
             Debug.Log("不是第一次登陆");
@@ -105,42 +105,42 @@ public class WalletEventHandle : MonoBehaviour {
         else if(RWI == RecieveWalletInfo._Transaction_Result_SetPassword_Success_)
         {
             FirstPassSet = true;
-            GameO.GetComponent<Text>().text = "密码设置成功";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
+            notice.GetComponent<Text>().text = "密码设置成功";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
             Debug.Log("设置交易密码成功");
         }
         else if(RWI == RecieveWalletInfo._Transaction_Result_Error_Already_Password)
         {
-            GameO.GetComponent<Text>().text = "密码已存在";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = "密码已存在";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("密码已存在");
         }
         else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 4)
         {
-            GameO.GetComponent<Text>().text = "密码重置成功";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
+            notice.GetComponent<Text>().text = "密码重置成功";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
             Debug.Log("重置交易密码成功");
         }
         else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 131)
         {
-            GameO.GetComponent<Text>().text = "旧密码错误";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
+            notice.GetComponent<Text>().text = "旧密码错误";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
             Debug.Log("重置密码错误，旧密码不一致");
         }
         else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 130)
         {
-            GameO.GetComponent<Text>().text = "未设置旧密码";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
+            notice.GetComponent<Text>().text = "未设置旧密码";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
             Debug.Log("重置密码错误，没有旧密码");
         }
         else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 5)
@@ -152,34 +152,34 @@ public class WalletEventHandle : MonoBehaviour {
         }
         else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 133)
         {
-            GameO.GetComponent<Text>().text = "转账数量过低";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = "转账数量过低";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("转账确认失败，转账金额低于指定数值");
         }
         else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 134)
         {
-            GameO.GetComponent<Text>().text = "您的余额不足，无法转账请重新输入";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = "您的余额不足，无法转账请重新输入";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("转账确认失败，转账账户金额不足");
         }
         else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType ==135)
         {
-            GameO.GetComponent<Text>().text = "转账目标不存在";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = "转账目标不存在";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("转账目标不存在");
         }
         else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 139)
         {
-            GameO.GetComponent<Text>().text = "累积转账数量超出今日转出额度，请明日再行操作";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = "累积转账数量超出今日转出额度，请明日再行操作";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("额度上限");
         }
         else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 140)
@@ -197,18 +197,18 @@ public class WalletEventHandle : MonoBehaviour {
                 ACETStr = BattleSocketMsg.Ins.m_BRTM.dwACET + "."+point;
             }
 
-            GameO.GetComponent<Text>().text = "今日可交易余额"+ ACETStr + "ACET";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = "今日可交易余额"+ ACETStr + "ACET";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("额度上限");
         }
         else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 141)
         {
-            GameO.GetComponent<Text>().text = "转账目标不能是自己";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);          
+            notice.GetComponent<Text>().text = "转账目标不能是自己";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);          
             Debug.Log("转账目标不能是自己");
         }
         else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 6)
@@ -226,28 +226,28 @@ public class WalletEventHandle : MonoBehaviour {
         {
             if (BattleSocketMsg.Ins.m_BRTM.m_btWrongInputTime <= 2)
             {
-                GameO.GetComponent<Text>().text = "密码错误";
-                GameO.transform.localScale = new Vector3(1, 1, 1);
-                GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-                GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+                notice.GetComponent<Text>().text = "密码错误";
+                notice.transform.localScale = new Vector3(1, 1, 1);
+                notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+                notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
                 Debug.Log("交易密码不正确");
 
             }
             else
             {
-                GameO.GetComponent<Text>().text = "当前已输错"+ BattleSocketMsg.Ins.m_BRTM.m_btWrongInputTime +"次,超出五次密码将锁定";
-                GameO.transform.localScale = new Vector3(1, 1, 1);
-                GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-                GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+                notice.GetComponent<Text>().text = "当前已输错"+ BattleSocketMsg.Ins.m_BRTM.m_btWrongInputTime +"次,超出五次密码将锁定";
+                notice.transform.localScale = new Vector3(1, 1, 1);
+                notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+                notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
                 Debug.Log("交易密码不正确");
             }
         }
         else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 137)
         {
-            GameO.GetComponent<Text>().text = "密码错误次数达到今日上限，请明日再试。";
-            GameO.transform.localScale = new Vector3(1, 1, 1);
-            GameO.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
-            GameO.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = "密码错误次数达到今日上限，请明日再试。";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling(); //	Sets as last sibling.
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("输错交易密码达到最大上限" + BattleSocketMsg.Ins.m_BRTM.m_btWrongInputTime + "次数");
         }
     }

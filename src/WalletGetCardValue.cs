@@ -9,15 +9,15 @@ public class WalletGetCardValue : MonoBehaviour
 	public static bool b_ReadValue;
 	public void OnClick()
 	{
-		string a = base.gameObject.GetComponent<GoodsUI>().m_Goods.m_Property.value;
-		string[] d = a.Replace('[', '-').Replace(']', '-').Split('-');
-		for (int i = 0; i < d.Length; i++)
+		string range = base.gameObject.GetComponent<GoodsUI>().m_Goods.m_Property.value;
+		string[] parts = range.Replace('[', '-').Replace(']', '-').Split('-');
+		for (int i = 0; i < parts.Length; i++)
 		{
-			if (d[i] != string.Empty)
+			if (parts[i] != string.Empty)
 			{
-				string[] j = d[i].Split(',');
-				s_value = j[0];
-				e_value = j[1];
+				string[] bounds = parts[i].Split(',');
+				s_value = bounds[0];
+				e_value = bounds[1];
 			}
 		}
 		m_CardID = base.gameObject.GetComponent<GoodsUI>().m_Goods.m_Property.ID;

@@ -34,9 +34,9 @@ public class WalletLogs : MonoBehaviour
 			}
 			else
 			{
-				string dian = Records_List[i].m_dwACETPoint.ToString("0000000");
-				dian = dian.Substring(0, 4);
-				T_AllACET = Records_List[i].m_dwACET + "." + dian;
+				string point = Records_List[i].m_dwACETPoint.ToString("0000000");
+				point = point.Substring(0, 4);
+				T_AllACET = Records_List[i].m_dwACET + "." + point;
 			}
 
 			if (Records_List[i].m_strSender == WalletQR.QR_WalletLocation)
@@ -102,7 +102,7 @@ public class WalletLogs : MonoBehaviour
 		}
 		return str;
 	}
-	Comparison<st_TransactionLog> hv = delegate (st_TransactionLog x, st_TransactionLog y)
+	Comparison<st_TransactionLog> newestFirst = delegate (st_TransactionLog x, st_TransactionLog y)
 	{
 		if (x.m_dwTradeTime > y.m_dwTradeTime)
 		{
@@ -115,7 +115,7 @@ public class WalletLogs : MonoBehaviour
 	};
 	public void ListSortByTime(List<st_TransactionLog> m_list)
 	{
-		m_list.Sort(hv);
+		m_list.Sort(newestFirst);
 	}
 }
 

@@ -110,8 +110,8 @@ public class WalletMSG : MonoBehaviour
                 m_BRTM.m_lenTarget = (ushort)TransPassJudge.TransLoaction.Length;
                 m_BRTM.m_strTarget = TransPassJudge.TransLoaction;
                 m_BRTM.m_dwTransactionItemID = (uint)Convert.ToInt32(WalletGetCardValue.m_CardID.ToString(), 16);
-                char id = '.'; //点号
-                string[] Num = m_Message.TransAmount.Split(id); 
+                char dot = '.'; //点号
+                string[] Num = m_Message.TransAmount.Split(dot); 
                         if (Num.Length == 2)
                         {
                             m_BRTM.m_dwACET = uint.Parse(Num[0]);
@@ -182,8 +182,8 @@ public class WalletMSG : MonoBehaviour
         m_BRTM.m_dwTransactionItemID =(uint)Convert.ToInt32(WalletGetCardValue.m_CardID.ToString(), 16);
         //交易ID
         m_BRTM.m_dwTargerID =(uint.Parse(m_dwTargerID));
-        char id = '.'; //点号
-        string[] Num = m_Message.TransAmount.Split(id);
+        char dot = '.'; //点号
+        string[] Num = m_Message.TransAmount.Split(dot);
         if (Num.Length == 2)
         {
             m_BRTM.m_dwACET = uint.Parse(Num[0]);

@@ -147,10 +147,10 @@ public class WalletPanelManager : MonoBehaviour {
             b_OpenCard = true;
         }
     }
-    public void ToggleChange(bool m_bool)
+    public void ToggleChange(bool isOn)
     {
         m_Toggle.GetComponent<Image>().SetNativeSize();
-        if (m_bool)
+        if (isOn)
         {
             m_Toggle.GetComponent<Image>().sprite = AssetLoad.ABFile.LoadAsset<Sprite>("Agree1");
             m_Toggle.GetComponent<Button>().enabled = true;

@@ -48,9 +48,9 @@ public class WalletRecieveMsg : MonoBehaviour
     {
         // A notice is spawned for every reply, even those that only open a panel; it stays at zero
         // scale, invisible, unless a branch below fills and scales it.
-        GameObject Gs = Instantiate(Tip, Pos);
+        GameObject notice = Instantiate(Tip, Pos);
 
-        Gs.GetComponent<Transform>().localScale = new Vector3(0, 0, 0);
+        notice.GetComponent<Transform>().localScale = new Vector3(0, 0, 0);
        
         //没开通钱包
         if (RWI == RecieveWalletInfo._Transaction_Result_Not_Open_)
@@ -87,12 +87,12 @@ public class WalletRecieveMsg : MonoBehaviour
         {
             // Notices use LangList indexes as keys; the y offset picks the screen area, -250 and
             // -296 for setup notices, -485 for transfer notices.
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[35];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[35];
+            notice.transform.localScale = new Vector3(1, 1, 1);
             // Moved to last sibling so it draws above the other children under the WalletTips
             // parent.
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -250, 0);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -250, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //没有足够的金钱，第一输入密码和第二次输入密码不一致
@@ -104,10 +104,10 @@ public class WalletRecieveMsg : MonoBehaviour
         //请求成功第一次设置密码
         else if (RWI == RecieveWalletInfo._Transaction_Result_SetPassword_Success_)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[500];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[500];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
             // A new wallet gets its address here too, so the QR code and sender check see it
             // without another request.
             WalletQR.QR_WalletLocation = BattleSocketMsg.Ins.m_BRTM.str_Adress;
@@ -133,64 +133,64 @@ public class WalletRecieveMsg : MonoBehaviour
         //交易失败 错误的交易地址/
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_Target_Address_)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[501];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[501];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易失败 没有该笔交易
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_No_Transaction_Item_)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[502];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[502];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易失败 交易不足2条
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_Max_Transaction_Item_)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[503];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[503];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易失败 交易数额不低于0.0001ACET
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_Not_More_Than_)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[76];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[76];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易失败 你的余额不足
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_Source_Not_Enough_)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[77];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[77];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //就该地址的用户不存在或未开通钱包
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_Target_Not_Exist_)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[78];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[78];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //最多可交易三条交易
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_Max_Transaction_)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[79];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[79];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //大于单次交易额 提示已为你交换最大交易额
@@ -213,38 +213,38 @@ public class WalletRecieveMsg : MonoBehaviour
                 str_Gold = BattleSocketMsg.Ins.m_BRTM.dwACET + "." + str;
             }
 
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[80] + str_Gold + "ACET";
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[80] + str_Gold + "ACET";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易失败 交易不能为自己
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_TargetIsSelf)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[81];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[81];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易失败 没有实名验证
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_No_IdCard_Verify_)
         {
-            Gs.GetComponent<Text>().text = "没有实名验证";
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = "没有实名验证";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
 
         }
         //交易关闭
         else if(RWI == RecieveWalletInfo._Transaction_Result_Error_TradeClosed)
         {
-            Gs.GetComponent<Text>().text = "交易服务未开放";
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = "交易服务未开放";
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易提醒
@@ -270,27 +270,27 @@ public class WalletRecieveMsg : MonoBehaviour
             // between LangList 82 and 83.
             if (BattleSocketMsg.Ins.m_BRTM.m_btWrongInputTime <= 2)
             {
-                Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[2];
-                Gs.transform.localScale = new Vector3(1, 1, 1);
-                Gs.GetComponent<RectTransform>().SetAsLastSibling();
-                Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+                notice.GetComponent<Text>().text = ParXmlLanguage.LangList[2];
+                notice.transform.localScale = new Vector3(1, 1, 1);
+                notice.GetComponent<RectTransform>().SetAsLastSibling();
+                notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             }
             else
             {
-                Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[82] + BattleSocketMsg.Ins.m_BRTM.m_btWrongInputTime + ParXmlLanguage.LangList[83];
-                Gs.transform.localScale = new Vector3(1, 1, 1);
-                Gs.GetComponent<RectTransform>().SetAsLastSibling();
-                Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+                notice.GetComponent<Text>().text = ParXmlLanguage.LangList[82] + BattleSocketMsg.Ins.m_BRTM.m_btWrongInputTime + ParXmlLanguage.LangList[83];
+                notice.transform.localScale = new Vector3(1, 1, 1);
+                notice.GetComponent<RectTransform>().SetAsLastSibling();
+                notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             }
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //交易失败 密码输入达到上限
         else if (RWI == RecieveWalletInfo._Transaction_Result_Error_Max_Passwd_Input_)
         {
-            Gs.GetComponent<Text>().text = ParXmlLanguage.LangList[84];
-            Gs.transform.localScale = new Vector3(1, 1, 1);
-            Gs.GetComponent<RectTransform>().SetAsLastSibling();
-            Gs.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
+            notice.GetComponent<Text>().text = ParXmlLanguage.LangList[84];
+            notice.transform.localScale = new Vector3(1, 1, 1);
+            notice.GetComponent<RectTransform>().SetAsLastSibling();
+            notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
         }
         //查询交易密码成功
