@@ -78,7 +78,7 @@ public class MainQRCode : MonoBehaviour
     {
         m_BRTM = new BattleTransMsg();
         // Handle type 0 is the request sent when the wallet screen first opens.
-        m_BRTM.m_btHandleType = 0;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_Open_;
         m_BattleSocket = GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GetBattle();
         m_BattleSocket.SendMessage(m_BRTM, BattleSockeInfo.WALLET);
     }

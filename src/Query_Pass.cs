@@ -14,7 +14,7 @@ public class Query_Pass : MonoBehaviour
 	public void SendMsg()
 	{
 		m_BRTM = new BattleTransMsg();
-		m_BRTM.m_btHandleType = 5;
+		m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_QueryHasPassword_;
 		m_BattleSocket = GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GetBattle();
 		m_BattleSocket.SendMessage(m_BRTM, BattleSockeInfo.WALLET);
 		ButtonClick.m_Click = false;

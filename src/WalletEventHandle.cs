@@ -33,12 +33,12 @@ public class WalletEventHandle : MonoBehaviour {
     {
          GameObject notice = GameObject.Instantiate(Tip, Pos);
          notice.GetComponent<Transform>().localScale = new Vector3(0, 0, 0);
-        if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 0)
+        if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Open_)
         {
             Debug.Log("不是第一次登陆");
             FirstOpen = false;
         }
-        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 1)
+        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Not_Open_)
         {
             Debug.Log("第一次登陆");
             FirstOpen = true;
@@ -119,7 +119,7 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("密码已存在");
         }
-        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 4)
+        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_ResetPassword_Success_)
         {
             notice.GetComponent<Text>().text = "密码重置成功";
             notice.transform.localScale = new Vector3(1, 1, 1);
@@ -127,7 +127,7 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
             Debug.Log("重置交易密码成功");
         }
-        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 131)
+        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Error_Old_Password_Wrong_)
         {
             notice.GetComponent<Text>().text = "旧密码错误";
             notice.transform.localScale = new Vector3(1, 1, 1);
@@ -135,7 +135,7 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
             Debug.Log("重置密码错误，旧密码不一致");
         }
-        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 130)
+        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Error_No_OldPassword)
         {
             notice.GetComponent<Text>().text = "未设置旧密码";
             notice.transform.localScale = new Vector3(1, 1, 1);
@@ -143,14 +143,14 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -296, 0);
             Debug.Log("重置密码错误，没有旧密码");
         }
-        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 5)
+        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Query_Trade_Success_)
         {
             Debug.Log("转账确认消息成功");
             ID = BattleSocketMsg.Ins.m_BRTM.dwTargetRolkeID;
             Name = BattleSocketMsg.Ins.m_BRTM.m_strTarget;
             TransOK = true;
         }
-        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 133)
+        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Error_Not_More_Than_)
         {
             notice.GetComponent<Text>().text = "转账数量过低";
             notice.transform.localScale = new Vector3(1, 1, 1);
@@ -158,7 +158,7 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("转账确认失败，转账金额低于指定数值");
         }
-        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 134)
+        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Error_Source_Not_Enough_)
         {
             notice.GetComponent<Text>().text = "您的余额不足，无法转账请重新输入";
             notice.transform.localScale = new Vector3(1, 1, 1);
@@ -166,7 +166,7 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("转账确认失败，转账账户金额不足");
         }
-        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType ==135)
+        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType ==(byte)RecieveWalletInfo._Transaction_Result_Error_Target_Not_Exist_)
         {
             notice.GetComponent<Text>().text = "转账目标不存在";
             notice.transform.localScale = new Vector3(1, 1, 1);
@@ -174,7 +174,7 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("转账目标不存在");
         }
-        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 139)
+        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Error_Max_Transaction_)
         {
             notice.GetComponent<Text>().text = "累积转账数量超出今日转出额度，请明日再行操作";
             notice.transform.localScale = new Vector3(1, 1, 1);
@@ -182,7 +182,7 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("额度上限");
         }
-        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 140)
+        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Error_MoreThan_MaxTransaction_)
         {
             string ACETStr;
             if (BattleSocketMsg.Ins.m_BRTM.dwACETPoint == 0)
@@ -203,7 +203,7 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);
             Debug.Log("额度上限");
         }
-        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 141)
+        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Error_TargetIsSelf)
         {
             notice.GetComponent<Text>().text = "转账目标不能是自己";
             notice.transform.localScale = new Vector3(1, 1, 1);
@@ -211,7 +211,7 @@ public class WalletEventHandle : MonoBehaviour {
             notice.GetComponent<Transform>().localPosition = new Vector3(0, -485, 0);          
             Debug.Log("转账目标不能是自己");
         }
-        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 6)
+        else if (BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Trade_Success_)
         {
             Debug.Log("密码验证通过，转账成功");
             if(BattleSocketMsg.Ins.m_BRTM.m_strTarget == PeopleData.GetInstance().m_Attribute.m_strRoleName)
@@ -222,7 +222,7 @@ public class WalletEventHandle : MonoBehaviour {
                 TransConfirm = true;
             }
         }
-        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 136)
+        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Error_Pass_Incorrect_)
         {
             if (BattleSocketMsg.Ins.m_BRTM.m_btWrongInputTime <= 2)
             {
@@ -242,7 +242,7 @@ public class WalletEventHandle : MonoBehaviour {
                 Debug.Log("交易密码不正确");
             }
         }
-        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == 137)
+        else if(BattleSocketMsg.Ins.m_BRTM.m_btHandleType == (byte)RecieveWalletInfo._Transaction_Result_Error_Max_Passwd_Input_)
         {
             notice.GetComponent<Text>().text = "密码错误次数达到今日上限，请明日再试。";
             notice.transform.localScale = new Vector3(1, 1, 1);

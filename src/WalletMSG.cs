@@ -25,14 +25,14 @@ public class WalletMSG : MonoBehaviour
     public void TransActionOpen()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 0;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_Open_;
         m_BattleSocket.SendMessage(m_BRTM, BattleSockeInfo.WALLET);
     }
     //请求钱包记录
     public void TransActionLog()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 1;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_Log_;
         m_BattleSocket.SendMessage(m_BRTM, BattleSockeInfo.WALLET);
     }
 
@@ -72,7 +72,7 @@ public class WalletMSG : MonoBehaviour
     public void SendCreatMsg()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 2;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_SetPassword_;
         m_BRTM.m_strPassword = (LoginAndCreate.Md5Sum(m_Message.Confirm_TransPass));
         if (m_BRTM.m_strPassword == string.Empty || m_BRTM.m_strPassword == null)
         {
@@ -105,7 +105,7 @@ public class WalletMSG : MonoBehaviour
                 break;
             case TransPassJudge.ErrorType.Suc:
                 m_BRTM = new BattleTransMsg();
-                m_BRTM.m_btHandleType = 6;
+                m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_Query_Trade_;
                 //判断地址长度
                 m_BRTM.m_lenTarget = (ushort)TransPassJudge.TransLoaction.Length;
                 m_BRTM.m_strTarget = TransPassJudge.TransLoaction;
@@ -175,7 +175,7 @@ public class WalletMSG : MonoBehaviour
     public void TradeMsg()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 7;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_Trade_;
         m_BRTM.m_lenTarget = (ushort)TransPassJudge.TransLoaction.Length;
         m_BRTM.m_strTarget = (TransPassJudge.TransLoaction);
         //银票ID
@@ -220,7 +220,7 @@ public class WalletMSG : MonoBehaviour
     public void ForgetPassWordJudge()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 5;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_QueryHasPassword_;
         if (m_BattleSocket != null)
         {
             m_BattleSocket.SendMessage(m_BRTM, BattleSockeInfo.WALLET);
