@@ -24,7 +24,7 @@ public class ESC_ForgetTransPass : MonoBehaviour {
             if (ForgetTransPassback.ForgetTransPassbool)
             {
                 GameObject go = GameObject.FindGameObjectWithTag("PanelManage");
-                go.GetComponent<PanelManage>().GoPanelByInt(9);
+                go.GetComponent<PanelManage>().GoPanelByInt((int)MainPanelName.BIT_IN);
             }
             else
             {

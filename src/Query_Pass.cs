@@ -26,7 +26,7 @@ public class Query_Pass : MonoBehaviour
 			if (BattleSocketMsg.Ins.m_BRTM.bHasTradePwd)
 			{
 				BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
-				m_Pan.GoPanelByInt(11);
+				m_Pan.GoPanelByInt((int)MainPanelName.CHANGE_TRANS_PASSWORD);
 			}
 			else
 			{

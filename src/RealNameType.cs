@@ -98,7 +98,7 @@ public class RealNameType : MonoBehaviour{
                 switch (Index)
                 {
                     case (int)Type.RealName:
-                        m_PanMan.GoPanelByInt(18);
+                        m_PanMan.GoPanelByInt((int)MainPanelName.RealName);
                         break;
                     case (int)Type.TankAsst:
                         m_OtherPan.OpenWinByID(4);
@@ -130,15 +130,15 @@ public class RealNameType : MonoBehaviour{
                         RealNamePanMan.OpenWin(0);
                         break;
                     case (int)Type.TankAsst:
-                        m_PanMan.GoPanelByInt(17);
+                        m_PanMan.GoPanelByInt((int)MainPanelName.TANK_ASSET);
                         break;
                     case (int)Type.Wallet:
-                        m_PanMan.GoPanelByInt(9);
+                        m_PanMan.GoPanelByInt((int)MainPanelName.BIT_IN);
                         break;
                     case (int)Type.PassWord:   //空
                         break;
                     case (int)Type.AuctionPanel:
-                        m_PanMan.GoPanelByInt(4);
+                        m_PanMan.GoPanelByInt((int)MainPanelName.Auction);
                         break;
                     case (int)Type.Bag:   //空
                         break;
@@ -154,15 +154,15 @@ public class RealNameType : MonoBehaviour{
                         RealNamePanMan.OpenWin(0);
                         break;
                     case (int)Type.TankAsst:
-                        m_PanMan.GoPanelByInt(17);
+                        m_PanMan.GoPanelByInt((int)MainPanelName.TANK_ASSET);
                         break;
                     case (int)Type.Wallet:
-                        m_PanMan.GoPanelByInt(9);
+                        m_PanMan.GoPanelByInt((int)MainPanelName.BIT_IN);
                         break;
                     case (int)Type.PassWord:   //空
                         break;
                     case (int)Type.AuctionPanel:
-                        m_PanMan.GoPanelByInt(4);
+                        m_PanMan.GoPanelByInt((int)MainPanelName.Auction);
                         break;
                     case (int)Type.Bag:   //空
                         break;

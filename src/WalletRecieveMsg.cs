@@ -300,7 +300,7 @@ public class WalletRecieveMsg : MonoBehaviour
             // the lookup runs on each reply because nothing caches it.
             if (BattleSocketMsg.Ins.m_BRTM.bHasTradePwd)
             {
-                GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GoPanelByInt(11);
+                GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GoPanelByInt((int)MainPanelName.CHANGE_TRANS_PASSWORD);
             }
             else
             {
