@@ -14,7 +14,7 @@ public class Query_Pass : MonoBehaviour
 	public void SendMsg()
 	{
 		m_BRTM = new BattleTransMsg();
-		m_BRTM.m_btHandleType = 5;
+		m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_QueryHasPassword_;
 		m_BattleSocket = GameObject.FindGameObjectWithTag("PanelManage").GetComponent<PanelManage>().GetBattle();
 		m_BattleSocket.SendMessage(m_BRTM, BattleSockeInfo.WALLET);
 		ButtonClick.m_Click = false;
@@ -26,7 +26,7 @@ public class Query_Pass : MonoBehaviour
 			if (BattleSocketMsg.Ins.m_BRTM.bHasTradePwd)
 			{
 				BattleSocketMsg.Ins.m_Msg_RWI.Dequeue();
-				m_Pan.GoPanelByInt(11);
+				m_Pan.GoPanelByInt((int)MainPanelName.CHANGE_TRANS_PASSWORD);
 			}
 			else
 			{

@@ -18,8 +18,7 @@ public class WalletLogs : MonoBehaviour
 	}
 	public void GetLog()
 	{
-		List<st_TransactionLog> Records_List = new List<st_TransactionLog>();
-		Records_List = c_MyLog.m_TransLogLst;
+		List<st_TransactionLog> Records_List = c_MyLog.m_TransLogLst;
 		ListSortByTime(Records_List);
 		MyLogLocation = new List<string>();
 		for (int i = 0; i < Records_List.Count; i++)
@@ -28,17 +27,16 @@ public class WalletLogs : MonoBehaviour
 			startTime = startTime.AddSeconds(Records_List[i].m_dwTradeTime);
 			startTime = startTime.AddHours(8);
 			string T_Time = startTime.ToString("yyyy-MM-dd HH:mm:ss");
-			string T_AllACET = string.Empty;
+			string T_AllACET;
 			if (Records_List[i].m_dwACETPoint == 0)
 			{
-				string POint = ".0000";
-				T_AllACET = Records_List[i].m_dwACET + POint;
+				T_AllACET = Records_List[i].m_dwACET + ".0000";
 			}
 			else
 			{
-				string dian = Records_List[i].m_dwACETPoint.ToString("0000000");
-				dian = dian.Substring(0, 4);
-				T_AllACET = Records_List[i].m_dwACET + "." + dian;
+				string point = Records_List[i].m_dwACETPoint.ToString("0000000");
+				point = point.Substring(0, 4);
+				T_AllACET = Records_List[i].m_dwACET + "." + point;
 			}
 
 			if (Records_List[i].m_strSender == WalletQR.QR_WalletLocation)
@@ -104,7 +102,7 @@ public class WalletLogs : MonoBehaviour
 		}
 		return str;
 	}
-	Comparison<st_TransactionLog> hv = delegate (st_TransactionLog x, st_TransactionLog y)
+	Comparison<st_TransactionLog> newestFirst = delegate (st_TransactionLog x, st_TransactionLog y)
 	{
 		if (x.m_dwTradeTime > y.m_dwTradeTime)
 		{
@@ -117,7 +115,7 @@ public class WalletLogs : MonoBehaviour
 	};
 	public void ListSortByTime(List<st_TransactionLog> m_list)
 	{
-		m_list.Sort(hv);
+		m_list.Sort(newestFirst);
 	}
 }
 

@@ -25,14 +25,14 @@ public class WalletMSG : MonoBehaviour
     public void TransActionOpen()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 0;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_Open_;
         m_BattleSocket.SendMessage(m_BRTM, BattleSockeInfo.WALLET);
     }
     //请求钱包记录
     public void TransActionLog()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 1;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_Log_;
         m_BattleSocket.SendMessage(m_BRTM, BattleSockeInfo.WALLET);
     }
 
@@ -72,9 +72,8 @@ public class WalletMSG : MonoBehaviour
     public void SendCreatMsg()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 2;
-        string str = m_Message.Confirm_TransPass;
-        m_BRTM.m_strPassword = (LoginAndCreate.Md5Sum(str));
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_SetPassword_;
+        m_BRTM.m_strPassword = (LoginAndCreate.Md5Sum(m_Message.Confirm_TransPass));
         if (m_BRTM.m_strPassword == string.Empty || m_BRTM.m_strPassword == null)
         {
             m_BRTM.m_lenPassword = 0;
@@ -106,13 +105,13 @@ public class WalletMSG : MonoBehaviour
                 break;
             case TransPassJudge.ErrorType.Suc:
                 m_BRTM = new BattleTransMsg();
-                m_BRTM.m_btHandleType = 6;
+                m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_Query_Trade_;
                 //判断地址长度
                 m_BRTM.m_lenTarget = (ushort)TransPassJudge.TransLoaction.Length;
                 m_BRTM.m_strTarget = TransPassJudge.TransLoaction;
                 m_BRTM.m_dwTransactionItemID = (uint)Convert.ToInt32(WalletGetCardValue.m_CardID.ToString(), 16);
-                char id = '.'; //点号
-                string[] Num = m_Message.TransAmount.Split(id); 
+                char dot = '.'; //点号
+                string[] Num = m_Message.TransAmount.Split(dot); 
                         if (Num.Length == 2)
                         {
                             m_BRTM.m_dwACET = uint.Parse(Num[0]);
@@ -176,15 +175,15 @@ public class WalletMSG : MonoBehaviour
     public void TradeMsg()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 7;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_Trade_;
         m_BRTM.m_lenTarget = (ushort)TransPassJudge.TransLoaction.Length;
         m_BRTM.m_strTarget = (TransPassJudge.TransLoaction);
         //银票ID
         m_BRTM.m_dwTransactionItemID =(uint)Convert.ToInt32(WalletGetCardValue.m_CardID.ToString(), 16);
         //交易ID
         m_BRTM.m_dwTargerID =(uint.Parse(m_dwTargerID));
-        char id = '.'; //点号
-        string[] Num = m_Message.TransAmount.Split(id);
+        char dot = '.'; //点号
+        string[] Num = m_Message.TransAmount.Split(dot);
         if (Num.Length == 2)
         {
             m_BRTM.m_dwACET = uint.Parse(Num[0]);
@@ -203,8 +202,7 @@ public class WalletMSG : MonoBehaviour
             m_BRTM.m_dwACETPoint = 0;
         }
         //二级密码
-        string str = m_Message.TransPass;
-        m_BRTM.m_strPassword=(LoginAndCreate.Md5Sum(str));
+        m_BRTM.m_strPassword=(LoginAndCreate.Md5Sum(m_Message.TransPass));
         if (m_BRTM.m_strPassword==string.Empty ||m_BRTM.m_strPassword==null)
         {
             m_BRTM.m_lenPassword = 0;
@@ -222,7 +220,7 @@ public class WalletMSG : MonoBehaviour
     public void ForgetPassWordJudge()
     {
         m_BRTM = new BattleTransMsg();
-        m_BRTM.m_btHandleType = 5;
+        m_BRTM.m_btHandleType = (byte)WalletMSGInfo._Transaction_Type_QueryHasPassword_;
         if (m_BattleSocket != null)
         {
             m_BattleSocket.SendMessage(m_BRTM, BattleSockeInfo.WALLET);
