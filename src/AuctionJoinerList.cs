@@ -19,7 +19,7 @@ public class AuctionJoiner
         if (this.m_AT == MoneyType.ACET)
         {
             // The fraction is in units of 1e-7, as in AuctionGoodsUint.
-            retPrice = m_AuctionGoodsPrice + (float)m_AuctionGoodsPricePoint * 1e-7f;
+            retPrice = m_AuctionGoodsPrice + m_AuctionGoodsPricePoint * 1e-7f;
         }
         else {
             retPrice = m_AuctionGoodsPrice;

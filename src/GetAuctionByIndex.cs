@@ -142,7 +142,7 @@ public class GetAuctionByIndex : MonoBehaviour
             // remainTime is in seconds, as FixedUpdate counts it down.
             TimeSpan ts = TimeSpan.FromSeconds(m_curAGU.remainTime);
             m_Dt = m_ZeroDt + ts;
-            m_curTime = (float)m_curAGU.remainTime;
+            m_curTime = m_curAGU.remainTime;
             // Days are folded into hours so the display does not wrap at 24 hours; the zero date is
             // day 1.
             m_RemainTime.text = string.Format("{0:d2}:{1:d2}:{2:d2}", ((m_Dt.Day - 1) * 24 + + m_Dt.Hour), m_Dt.Minute, m_Dt.Second);

@@ -106,8 +106,8 @@ public class BagList {
         uint num = 0;
 
         for (int i = 0; i < m_curList.Count; ++i) {
-            if ((uint)m_curList[i].m_SlotItem.dwItemID == id) {
-                num +=(uint) m_curList[i].m_SlotItem.itemNum;
+            if (m_curList[i].m_SlotItem.dwItemID == id) {
+                num += m_curList[i].m_SlotItem.itemNum;
             }
         }
 

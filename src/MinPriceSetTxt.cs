@@ -57,7 +57,7 @@ public class MinPriceSetTxt : MonoBehaviour
         // exceed it.
         if (m_AM.m_curSelectAGU.m_AS != AuctionState.General && m_AC.m_curMinPrice > m_AM.m_curSelectAGU.GetMaxPrice())
         {
-            m_AC.m_curMinPrice = (float)m_AM.m_curSelectAGU.maxPrice;
+            m_AC.m_curMinPrice = m_AM.m_curSelectAGU.maxPrice;
             m_curMinPrice = m_AC.m_curMinPrice;
         }
         // The displayed value is rounded up to match the value handed to the input.

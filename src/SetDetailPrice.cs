@@ -167,7 +167,7 @@ public class SetDetailPrice : MonoBehaviour
             {
                 // Each value is divided by the step and multiplied by 0.285, so one label step
                 // equals 0.285 units of height.
-                m_Line_Acet.SetPosition(i, new Vector3(0, (float)m_curPriceInfo.m_Trend_Acet.m_ListTrendValue[i - 11 + m_curPriceInfo.m_Trend_Acet.m_ListTrendValue.Count] / deltaHeight * 0.285f, XPos[i]));
+                m_Line_Acet.SetPosition(i, new Vector3(0, m_curPriceInfo.m_Trend_Acet.m_ListTrendValue[i - 11 + m_curPriceInfo.m_Trend_Acet.m_ListTrendValue.Count] / deltaHeight * 0.285f, XPos[i]));
             }
         }
         for (int i = 0; i < 11; i++)
@@ -178,7 +178,7 @@ public class SetDetailPrice : MonoBehaviour
             }
             else
             {
-                m_Line_Gold.SetPosition(i, new Vector3(0, (float)m_curPriceInfo.m_Trend_Gold.m_ListTrendValue[i - 11 + m_curPriceInfo.m_Trend_Gold.m_ListTrendValue.Count] / deltaHeight * 0.285f, XPos[i]));
+                m_Line_Gold.SetPosition(i, new Vector3(0, m_curPriceInfo.m_Trend_Gold.m_ListTrendValue[i - 11 + m_curPriceInfo.m_Trend_Gold.m_ListTrendValue.Count] / deltaHeight * 0.285f, XPos[i]));
             }
         }
         m_curPriceName_ACET.text = m_curPriceInfo.m_PlayerName_acet.ToString();

@@ -20,7 +20,7 @@ public class SetItemDetail : MonoBehaviour
         }
         else
         {
-            m_curIm.overrideSprite = (Sprite)Resources.Load(StateValueParse.GetGoodsDataByID(id).sprite,typeof(Sprite)) as Sprite;
+            m_curIm.overrideSprite = (Sprite)Resources.Load(StateValueParse.GetGoodsDataByID(id).sprite,typeof(Sprite));
             m_TxtName.text = StateValueParse.GetGoodsDataByID(id).name;
         }
     }

@@ -68,7 +68,7 @@ public class SetSellNum : MonoBehaviour
             // empty stack is reread on every call.
             if (m_MaxNum==0)
             {
-                m_MaxNum = (int)PeopleData.GetInstance().m_BagItem.GetNumberById((uint)m_AC.m_MsgGoods.m_id);
+                m_MaxNum = (int)PeopleData.GetInstance().m_BagItem.GetNumberById(m_AC.m_MsgGoods.m_id);
             }
             // The quantity never goes above what the bag holds; e.g. with 5 owned, the fifth press
             // leaves it at 5.
