@@ -102,7 +102,6 @@ public class AuctionCtrl : MonoBehaviour
     /// </summary>
     public void ClearGoodsData()
     {
-        m_MsgGoods = null;
         m_MsgGoods = new AuctionGoodsUint();
     }
     /// <summary>
@@ -187,14 +186,14 @@ public class AuctionCtrl : MonoBehaviour
     {
         string[] parts = floatStr.Split('.');
         // 整数部分
-        uint integerPart = 0;
+        uint integerPart;
         // Text that does not parse leaves 0 rather than throwing.
         uint.TryParse(parts[0], out integerPart);
         m_MsgGoods.curPrice = integerPart;
         // With no dot the fraction is 0.
         if (parts.Length > 1)
         {
-            uint pointPart = 0;
+            uint pointPart;
             uint.TryParse(parts[1], out pointPart);
             if (pointPart != 0)
             {
@@ -222,12 +221,12 @@ public class AuctionCtrl : MonoBehaviour
     public void SetMaxPriceByStr(string floatStr)
     {
         string[] parts = floatStr.Split('.');
-        uint integerPart = 0;
+        uint integerPart;
         uint.TryParse(parts[0], out integerPart);
         m_MsgGoods.maxPrice = integerPart;
         if (parts.Length > 1)
         {
-            uint pointPart = 0;
+            uint pointPart;
             uint.TryParse(parts[1], out pointPart);
             if (pointPart != 0)
             {
@@ -290,7 +289,7 @@ public class AuctionCtrl : MonoBehaviour
     /// <param name="MaxTime"></param>
     public void SetGoodsMaxTime(string MaxTime)
     {
-        uint value = 0;
+        uint value;
         uint.TryParse(MaxTime, out value);
         SetGoodsMaxTime(value);
     }

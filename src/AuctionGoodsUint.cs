@@ -53,7 +53,7 @@ public class AuctionGoodsUint : IComparable
     {
         try
         {
-            int val = 0;
+            int val;
             // A non-AuctionGoodsUint argument becomes null and throws, which is rethrown as a
             // plain Exception.
             var agu = obj as AuctionGoodsUint;
@@ -113,7 +113,7 @@ public class AuctionGoodsUint : IComparable
     {
         if (m_CoinType == MoneyType.ACET)
         {
-            string pricePoint = string.Empty;
+            string pricePoint;
             if (curPricePoint == 0)
             {
                 pricePoint = "0000";
@@ -142,7 +142,7 @@ public class AuctionGoodsUint : IComparable
     {
         if (m_CoinType == MoneyType.ACET)
         {
-            string pricePoint = string.Empty;
+            string pricePoint;
             if (maxPricePoint == 0)
             {
                 pricePoint = "0000";

@@ -15,7 +15,7 @@ public class AuctionJoiner
     public bool m_isPair = false;
     public float GetPrice()
     {
-        float retPrice = 0.0f;
+        float retPrice;
         if (this.m_AT == MoneyType.ACET)
         {
             // The fraction is in units of 1e-7, as in AuctionGoodsUint.
@@ -30,7 +30,7 @@ public class AuctionJoiner
     {
         if (m_AT == MoneyType.ACET)
         {
-            string pricePoint = string.Empty;
+            string pricePoint;
             if (m_AuctionGoodsPricePoint == 0)
             {
                 pricePoint = "0000";

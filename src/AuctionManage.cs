@@ -520,9 +520,8 @@ public class AuctionManage : MonoBehaviour
     /// <param name="BRAL"></param>
     public void UpdateListAll(BattleReceviceAuctionList BRAL)
     {
-        uint _index = 0;
         AuctionListUint a_l = new AuctionListUint();
-        a_l.m_Index = _index;
+        a_l.m_Index = 0;
         for (int i = 0; i < BRAL.m_Len_vecAuctionListAll; i++)
         {
             AuctionGoodsUint agu = new AuctionGoodsUint();

@@ -64,8 +64,7 @@ public class GetAssetDataByNumber : MonoBehaviour
     {
         string str = string.Empty;
         uint id = agu.m_id;
-        string str_2 = agu.m_index.ToString("0000");
-        str += str_2;
+        str += agu.m_index.ToString("0000");
         str += "/" + StateValueParse.GetAmountByID((int)id);
         return str;
     }

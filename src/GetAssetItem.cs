@@ -44,9 +44,7 @@ public class AssetData {
 
     public void DeleteAsset(sAsset Ass) {
         if (FindAsset(Ass.m_MaxId)) {
-            int i = 0;
-            i = GetAssetIndexByMaxid(Ass.m_MaxId);
-            m_VehicleList.RemoveAt(i);
+            m_VehicleList.RemoveAt(GetAssetIndexByMaxid(Ass.m_MaxId));
         }
     }
 }

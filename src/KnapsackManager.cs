@@ -70,12 +70,12 @@ public class KnapsackManager : MonoBehaviour {
         {
             BaseProperty bp = new BaseProperty();
 
-            int SetId = 0;
+            int SetId;
             // Unparsable numbers become 0, so a bad id, type or quality turns into 0 or the first
             // enum value.
             int.TryParse(Nodelist[i].Attributes["id"].Value, out SetId);
             bp.ID = SetId;
-            int SetName = 0;
+            int SetName;
             int.TryParse(Nodelist[i].Attributes["name"].Value, out SetName);
             // The name and description attributes are indices into the language table, not the
             // text itself.
@@ -83,21 +83,21 @@ public class KnapsackManager : MonoBehaviour {
 
             bp.value = Nodelist[i].Attributes["value"].Value;
 
-            int SetDesc = 0;
+            int SetDesc;
             int.TryParse(Nodelist[i].Attributes["desc"].Value,out SetDesc);
             bp.description = ParXmlLanguage.LangList[SetDesc];
 
             bp.sprite = Nodelist[i].Attributes["sprite"].Value;
 
-            int Setcapacity = 0;
+            int Setcapacity;
             int.TryParse(Nodelist[i].Attributes["capacity"].Value, out Setcapacity);
             bp.capacity = Setcapacity;
 
-            int Setty = 0;
+            int Setty;
             int.TryParse(Nodelist[i].Attributes["type"].Value, out Setty);
             bp.type = (KnapsackGoods.ObjectType)Setty;
 
-            int SetQuarity  = 0;
+            int SetQuarity;
             int.TryParse(Nodelist[i].Attributes["quality"].Value, out SetQuarity );
             bp.ObjQuality = (KnapsackGoods.ObjectQuality)SetQuarity ;
 

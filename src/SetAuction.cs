@@ -205,7 +205,7 @@ public class SetAuction : MonoBehaviour
         {
             if (item.isOn)
             {
-                int time = 8;
+                int time;
                 // The toggle name is both the hour count and the fee key. If the name does not
                 // parse, TryParse sets time to 0, so the duration becomes 0 seconds.
                 int.TryParse(item.name, out time);

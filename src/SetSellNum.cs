@@ -51,7 +51,7 @@ public class SetSellNum : MonoBehaviour
     /// </summary>
     public void ChangeValue(string str)
     {
-        int x=0;
+        int x;
         int.TryParse(str, out x);
         m_curNum = x;
         m_AC.SetGoodsNum(x);

@@ -65,8 +65,7 @@ public class Slot : MonoBehaviour {
     //显示描述
     public string GetGoodsDesc()
     {
-        string desc = string.Empty;
-        desc = KnapsackManager.GetIns.GetGoodsWithID(GetGoodsID()).m_Property.description;
+        string desc = KnapsackManager.GetIns.GetGoodsWithID(GetGoodsID()).m_Property.description;
         // Side effect: records the shown item's ID for later use. OnDisable resets it to 0.
         GetCurID.BagCardIndex = (uint)GetGoodsID();
 
