@@ -547,15 +547,15 @@ public class AuctionManage : MonoBehaviour
                 agu.isFixed = false;
             }
             agu.m_uid = BRAL.m_vecAuctionListAll[i].m_UID;
-            uint tempIndex = BRAL.m_vecAuctionListAll[i].m_AuctionGoodsID;
-            if (tempIndex.ToString().Length == 9)//判断改物品是不是装备
+            uint goodsId = BRAL.m_vecAuctionListAll[i].m_AuctionGoodsID;
+            if (goodsId.ToString().Length == 9)//判断改物品是不是装备
             {
-                agu.m_index = tempIndex % 10000;
-                agu.m_id = tempIndex / 10000;
+                agu.m_index = goodsId % 10000;
+                agu.m_id = goodsId / 10000;
             }
             else
             {
-                agu.m_id = tempIndex;
+                agu.m_id = goodsId;
             }
             if (agu.m_id.ToString().Length == 5)//判断是不是资产
             {
@@ -636,15 +636,15 @@ public class AuctionManage : MonoBehaviour
             // A 9-digit goods id packs an item id and a per-item index: the last four digits are
             // the index, the rest the id. For example 123450007 gives m_id 12345 and m_index 7.
             // Any other length is taken as a plain id with m_index left unset.
-            uint tempIndex = BAG.m_vecAuctionPageList[i].m_AuctionGoodsId;
-            if (tempIndex.ToString().Length == 9)//判断改物品是不是装备
+            uint goodsId = BAG.m_vecAuctionPageList[i].m_AuctionGoodsId;
+            if (goodsId.ToString().Length == 9)//判断改物品是不是装备
             {
-                agu.m_index = tempIndex % 10000;
-                agu.m_id = tempIndex / 10000;
+                agu.m_index = goodsId % 10000;
+                agu.m_id = goodsId / 10000;
             }
             else
             {
-                agu.m_id = tempIndex;
+                agu.m_id = goodsId;
             }
             // A 5-digit id is looked up in the asset table, every other length in the goods table,
             // so an id of the wrong length resolves against the wrong table.
@@ -723,15 +723,15 @@ public class AuctionManage : MonoBehaviour
             }
             agu.m_uid = BRAG.m_vecAuctionPageList[i].m_Uid;
 
-            uint tempIndex = BRAG.m_vecAuctionPageList[i].m_AuctionGoodsId;
-            if (tempIndex.ToString().Length == 9)//判断改物品是不是装备
+            uint goodsId = BRAG.m_vecAuctionPageList[i].m_AuctionGoodsId;
+            if (goodsId.ToString().Length == 9)//判断改物品是不是装备
             {
-                agu.m_index = tempIndex % 10000;
-                agu.m_id = tempIndex / 10000;
+                agu.m_index = goodsId % 10000;
+                agu.m_id = goodsId / 10000;
             }
             else
             {
-                agu.m_id = tempIndex;
+                agu.m_id = goodsId;
             }
 
             if (agu.m_id.ToString().Length == 5)//判断是不是资产
@@ -785,70 +785,70 @@ public class AuctionManage : MonoBehaviour
     /// <param name="BRAL"></param>
     public void UpdateSingle(BattleReceviceAuctionList BRAL)
     {
-        AuctionGoodsUint m_agu = new AuctionGoodsUint();
+        AuctionGoodsUint agu = new AuctionGoodsUint();
         // Only the first entry of the reply is read, so the reply must hold at least one entry.
-        m_agu.curPrice = BRAL.m_vecAuctionListAll[0].m_AuctionGoodsPrice;
+        agu.curPrice = BRAL.m_vecAuctionListAll[0].m_AuctionGoodsPrice;
        
-        m_agu.curPricePoint = BRAL.m_vecAuctionListAll[0].m_AuctionGoodsPricePoint;
-        m_agu.isRepair = true;
-        m_agu.isDeatilPair = true;
-        m_agu.maxPrice = BRAL.m_vecAuctionListAll[0].m_AuctionBuyOutPrice;
-        m_agu.maxPricePoint = BRAL.m_vecAuctionListAll[0].m_AuctionBuyOutPricePoint;
-        if ((m_agu.maxPrice > 0 ||(m_agu.maxPrice == 0 && m_agu.maxPricePoint > 0)) && m_agu.maxPrice == m_agu.curPrice)//判断是否有一口价，且拍卖价和一口价相同
+        agu.curPricePoint = BRAL.m_vecAuctionListAll[0].m_AuctionGoodsPricePoint;
+        agu.isRepair = true;
+        agu.isDeatilPair = true;
+        agu.maxPrice = BRAL.m_vecAuctionListAll[0].m_AuctionBuyOutPrice;
+        agu.maxPricePoint = BRAL.m_vecAuctionListAll[0].m_AuctionBuyOutPricePoint;
+        if ((agu.maxPrice > 0 ||(agu.maxPrice == 0 && agu.maxPricePoint > 0)) && agu.maxPrice == agu.curPrice)//判断是否有一口价，且拍卖价和一口价相同
         {
-            m_agu.m_AS = AuctionState.Preemption;
-            m_agu.isFixed = true;
+            agu.m_AS = AuctionState.Preemption;
+            agu.isFixed = true;
         }
-        else if (m_agu.maxPrice > 0 || (m_agu.maxPrice == 0 && m_agu.maxPricePoint > 0))//有一口价且拍卖价格与一口价不同
+        else if (agu.maxPrice > 0 || (agu.maxPrice == 0 && agu.maxPricePoint > 0))//有一口价且拍卖价格与一口价不同
         {
-            m_agu.m_AS = AuctionState.Fixed;
-            m_agu.isFixed = true;
+            agu.m_AS = AuctionState.Fixed;
+            agu.isFixed = true;
         }
         else
         {
-            m_agu.m_AS = AuctionState.General;
-            m_agu.isFixed = false;
+            agu.m_AS = AuctionState.General;
+            agu.isFixed = false;
         }
-        m_agu.m_uid = BRAL.m_vecAuctionListAll[0].m_UID;
+        agu.m_uid = BRAL.m_vecAuctionListAll[0].m_UID;
         
-        uint tempIndex = BRAL.m_vecAuctionListAll[0].m_AuctionGoodsID;
-        if(tempIndex.ToString().Length == 9)//判断改物品是不是装备
+        uint goodsId = BRAL.m_vecAuctionListAll[0].m_AuctionGoodsID;
+        if(goodsId.ToString().Length == 9)//判断改物品是不是装备
         {
-            m_agu.m_index = tempIndex % 10000;
-            m_agu.m_id = tempIndex / 10000;
+            agu.m_index = goodsId % 10000;
+            agu.m_id = goodsId / 10000;
         }
         else
         {
-            m_agu.m_id = tempIndex;
+            agu.m_id = goodsId;
         }
        
-        if (m_agu.m_id.ToString().Length == 5)//判断是不是资产
+        if (agu.m_id.ToString().Length == 5)//判断是不是资产
         {
-            m_agu.m_AT = AuctionType.Assets;
-            m_agu.name = StateValueParse.GetAssetData((int)m_agu.m_id).m_Name;
-            m_agu.icon = StateValueParse.GetAssetData((int)m_agu.m_id).m_auctionIcon;
+            agu.m_AT = AuctionType.Assets;
+            agu.name = StateValueParse.GetAssetData((int)agu.m_id).m_Name;
+            agu.icon = StateValueParse.GetAssetData((int)agu.m_id).m_auctionIcon;
         }
         else
         {
-            m_agu.m_AT = AuctionType.Goods;
-            m_agu.name = StateValueParse.GetGoodsDataByID((int)m_agu.m_id).name;
-            m_agu.icon = StateValueParse.GetGoodsDataByID((int)m_agu.m_id).auction_Icon;
+            agu.m_AT = AuctionType.Goods;
+            agu.name = StateValueParse.GetGoodsDataByID((int)agu.m_id).name;
+            agu.icon = StateValueParse.GetGoodsDataByID((int)agu.m_id).auction_Icon;
         }
-        m_agu.num = (int)BRAL.m_vecAuctionListAll[0].m_GoodsNum;
+        agu.num = (int)BRAL.m_vecAuctionListAll[0].m_GoodsNum;
         // The seller name is copied from the cached listing with the same uid, so that listing
         // must already be loaded.
-        m_agu.peopleName = m_AGList.SetAguByUid(m_agu.m_uid).peopleName;
-        m_agu.remainTime = BRAL.m_vecAuctionListAll[0].m_RemaingTime;
-        if (m_agu.m_AS != AuctionState.General)
+        agu.peopleName = m_AGList.SetAguByUid(agu.m_uid).peopleName;
+        agu.remainTime = BRAL.m_vecAuctionListAll[0].m_RemaingTime;
+        if (agu.m_AS != AuctionState.General)
         {
-            m_agu.strFixed = "一口价";
+            agu.strFixed = "一口价";
         }
         else
         {
-            m_agu.strFixed = string.Empty;
+            agu.strFixed = string.Empty;
         }
-        m_agu.m_CoinType = BRAL.m_vecAuctionListAll[0].m_uAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD;
-        m_AGList.UpdateCurByAgu(m_agu);
+        agu.m_CoinType = BRAL.m_vecAuctionListAll[0].m_uAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD;
+        m_AGList.UpdateCurByAgu(agu);
         Detail.Invoke();
         ReloadView();
     }
@@ -958,54 +958,54 @@ public class AuctionManage : MonoBehaviour
         }
         else if(rs == ResultAuction._Auction_Type_GetAuctionJoinerNum)
         {
-            AuctionJoiner temp = new AuctionJoiner();
-            temp.m_AuctionGoodsID = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsID;
-            temp.m_isPair = true;
-            temp.m_RoleName = BRAG.m_ObjAuctionJoinerNum.m_curRoleName;
-            temp.m_Uid = BRAG.m_ObjAuctionJoinerNum.m_Uid;
-            temp.m_AT = BRAG.m_ObjAuctionJoinerNum.m_uAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD;
+            AuctionJoiner joiner = new AuctionJoiner();
+            joiner.m_AuctionGoodsID = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsID;
+            joiner.m_isPair = true;
+            joiner.m_RoleName = BRAG.m_ObjAuctionJoinerNum.m_curRoleName;
+            joiner.m_Uid = BRAG.m_ObjAuctionJoinerNum.m_Uid;
+            joiner.m_AT = BRAG.m_ObjAuctionJoinerNum.m_uAcetOrGold == 0 ? MoneyType.ACET : MoneyType.GOLD;
             // Both the whole and the point parts must match before the bid is treated as the
             // buyout price. Comparing the whole part alone would mark an item as bought out when
             // only the points differ.
             if (BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPrice == BRAG.m_ObjAuctionJoinerNum.m_AuctionBuyOutPrice &&
                 BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPricePoint == BRAG.m_ObjAuctionJoinerNum.m_AuctionBuyOutPricePoint)//修复Point价时会误判为一口价
             {
-                temp.m_AuctionGoodsPrice = BRAG.m_ObjAuctionJoinerNum.m_AuctionBuyOutPrice;
-                temp.m_AuctionGoodsPricePoint = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPricePoint;
-                temp.m_BuyNum = BRAG.m_ObjAuctionJoinerNum.m_BuyOutNum;
+                joiner.m_AuctionGoodsPrice = BRAG.m_ObjAuctionJoinerNum.m_AuctionBuyOutPrice;
+                joiner.m_AuctionGoodsPricePoint = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPricePoint;
+                joiner.m_BuyNum = BRAG.m_ObjAuctionJoinerNum.m_BuyOutNum;
                 // The item is updated in the cached main list only when it is there: a search
                 // result or one of my sales or bids may not be on the current page.
-                if (m_AGList.SetAguByUid(temp.m_Uid) != null)
+                if (m_AGList.SetAguByUid(joiner.m_Uid) != null)
                 {
-                    m_AGList.SetAguByUid(temp.m_Uid).curPrice = temp.m_AuctionGoodsPrice;
-                    m_AGList.SetAguByUid(temp.m_Uid).curPricePoint = temp.m_AuctionGoodsPricePoint;
-                    m_AGList.SetAguByUid(temp.m_Uid).maxPrice = temp.m_AuctionGoodsPrice;
-                    m_AGList.SetAguByUid(temp.m_Uid).maxPricePoint = temp.m_AuctionGoodsPricePoint;
-                    m_AGList.SetAguByUid(temp.m_Uid).m_AS = AuctionState.Preemption;
+                    m_AGList.SetAguByUid(joiner.m_Uid).curPrice = joiner.m_AuctionGoodsPrice;
+                    m_AGList.SetAguByUid(joiner.m_Uid).curPricePoint = joiner.m_AuctionGoodsPricePoint;
+                    m_AGList.SetAguByUid(joiner.m_Uid).maxPrice = joiner.m_AuctionGoodsPrice;
+                    m_AGList.SetAguByUid(joiner.m_Uid).maxPricePoint = joiner.m_AuctionGoodsPricePoint;
+                    m_AGList.SetAguByUid(joiner.m_Uid).m_AS = AuctionState.Preemption;
                 }
                 Detail.Invoke();
                 ReloadView();
             }
             else
             {
-                temp.m_AuctionGoodsPrice = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPrice;
-                temp.m_AuctionGoodsPricePoint = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPricePoint;
-                temp.m_BuyNum = BRAG.m_ObjAuctionJoinerNum.m_BuyNum;
-                if (m_AGList.SetAguByUid(temp.m_Uid) != null)
+                joiner.m_AuctionGoodsPrice = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPrice;
+                joiner.m_AuctionGoodsPricePoint = BRAG.m_ObjAuctionJoinerNum.m_AuctionGoodsPricePoint;
+                joiner.m_BuyNum = BRAG.m_ObjAuctionJoinerNum.m_BuyNum;
+                if (m_AGList.SetAguByUid(joiner.m_Uid) != null)
                 {
-                    m_AGList.SetAguByUid(temp.m_Uid).curPrice = temp.m_AuctionGoodsPrice;
-                    m_AGList.SetAguByUid(temp.m_Uid).curPricePoint = temp.m_AuctionGoodsPricePoint;
+                    m_AGList.SetAguByUid(joiner.m_Uid).curPrice = joiner.m_AuctionGoodsPrice;
+                    m_AGList.SetAguByUid(joiner.m_Uid).curPricePoint = joiner.m_AuctionGoodsPricePoint;
                 }
                 Detail.Invoke();
                 ReloadView();
             }
             
-            m_AllJoinerList.UpdateData(temp);
+            m_AllJoinerList.UpdateData(joiner);
             // AuctionMsg is raised only for the currently selected item, and it needs at least one
             // subscriber at that point.
-            if (temp.m_Uid == m_curSelectAGU.m_uid)
+            if (joiner.m_Uid == m_curSelectAGU.m_uid)
             {
-                AuctionMsg(temp.m_Uid);
+                AuctionMsg(joiner.m_Uid);
                 //更新出价详情显示
             }
         }

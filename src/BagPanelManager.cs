@@ -106,14 +106,14 @@ public class BagPanelManager : MonoBehaviour
             if (i >= GoodsCount)
                 continue;
             slot.m_SlotIndex = PeopleData.GetInstance().m_BagItem.m_curList[i].m_SlotIndex;
-            KnapsackGoods TestGoods = KnapsackManager.GetIns.GetGoodsWithID((int)PeopleData.GetInstance().m_BagItem.m_curList[i].m_SlotItem.dwItemID);
-            slot.StoreGoods(TestGoods, (int)PeopleData.GetInstance().m_BagItem.m_curList[i].m_SlotItem.itemNum);
+            KnapsackGoods goods = KnapsackManager.GetIns.GetGoodsWithID((int)PeopleData.GetInstance().m_BagItem.m_curList[i].m_SlotItem.dwItemID);
+            slot.StoreGoods(goods, (int)PeopleData.GetInstance().m_BagItem.m_curList[i].m_SlotItem.itemNum);
         }
         // Pads the last row of the 9-column grid; e.g. 11 items leaves 2, so 7 placeholders are
         // added. An exact multiple of 9 gives a full extra row of 9.
         int remaining = PeopleData.GetInstance().m_BagItem.m_curList.Count % 9;
-        int index = 9 - remaining;
-        m_BackPreLst = new GameObject[index];
+        int placeholderCount = 9 - remaining;
+        m_BackPreLst = new GameObject[placeholderCount];
         if (PeopleData.GetInstance().m_BagItem.m_curList.Count <= 9)
         {
             // An empty bag shows the empty hint instead of placeholders.
@@ -124,7 +124,7 @@ public class BagPanelManager : MonoBehaviour
             }
             else
             {
-                for (int i = 0; i < index; i++)
+                for (int i = 0; i < placeholderCount; i++)
                 {
                     GameObject pre = GameObject.Instantiate(m_BackPre, Goods);
                     // Placeholders go after the item slots so they fill the end of the grid.
@@ -137,7 +137,7 @@ public class BagPanelManager : MonoBehaviour
         }
         else
         {
-            for (int i = 0; i < index; i++)
+            for (int i = 0; i < placeholderCount; i++)
             {
                 GameObject pre = GameObject.Instantiate(m_BackPre, Goods);
                 pre.transform.SetAsLastSibling();

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class GetAssetDataByNumber : MonoBehaviour
 {
     protected TankAssetData m_curData;
-    protected GoodsData m_curData_2;
+    protected GoodsData m_curGoodsData;
 
     public Text m_Number;
     public Text m_Integral;
@@ -51,9 +51,9 @@ public class GetAssetDataByNumber : MonoBehaviour
         }
         else
         {
-            m_curData_2 = StateValueParse.GetGoodsDataByID((int)agu.m_id);
-            m_Im.overrideSprite = Resources.Load(m_curData_2.auction_Icon, typeof(Sprite)) as Sprite;
-            m_txtName.text = m_curData_2.name;
+            m_curGoodsData = StateValueParse.GetGoodsDataByID((int)agu.m_id);
+            m_Im.overrideSprite = Resources.Load(m_curGoodsData.auction_Icon, typeof(Sprite)) as Sprite;
+            m_txtName.text = m_curGoodsData.name;
         }
     }
 

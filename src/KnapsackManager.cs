@@ -70,36 +70,36 @@ public class KnapsackManager : MonoBehaviour {
         {
             BaseProperty bp = new BaseProperty();
 
-            int SetId;
+            int id;
             // Unparsable numbers become 0, so a bad id, type or quality turns into 0 or the first
             // enum value.
-            int.TryParse(Nodelist[i].Attributes["id"].Value, out SetId);
-            bp.ID = SetId;
-            int SetName;
-            int.TryParse(Nodelist[i].Attributes["name"].Value, out SetName);
+            int.TryParse(Nodelist[i].Attributes["id"].Value, out id);
+            bp.ID = id;
+            int nameIndex;
+            int.TryParse(Nodelist[i].Attributes["name"].Value, out nameIndex);
             // The name and description attributes are indices into the language table, not the
             // text itself.
-            bp.name = ParXmlLanguage.LangList[SetName];
+            bp.name = ParXmlLanguage.LangList[nameIndex];
 
             bp.value = Nodelist[i].Attributes["value"].Value;
 
-            int SetDesc;
-            int.TryParse(Nodelist[i].Attributes["desc"].Value,out SetDesc);
-            bp.description = ParXmlLanguage.LangList[SetDesc];
+            int descIndex;
+            int.TryParse(Nodelist[i].Attributes["desc"].Value,out descIndex);
+            bp.description = ParXmlLanguage.LangList[descIndex];
 
             bp.sprite = Nodelist[i].Attributes["sprite"].Value;
 
-            int Setcapacity;
-            int.TryParse(Nodelist[i].Attributes["capacity"].Value, out Setcapacity);
-            bp.capacity = Setcapacity;
+            int capacity;
+            int.TryParse(Nodelist[i].Attributes["capacity"].Value, out capacity);
+            bp.capacity = capacity;
 
-            int Setty;
-            int.TryParse(Nodelist[i].Attributes["type"].Value, out Setty);
-            bp.type = (KnapsackGoods.ObjectType)Setty;
+            int type;
+            int.TryParse(Nodelist[i].Attributes["type"].Value, out type);
+            bp.type = (KnapsackGoods.ObjectType)type;
 
-            int SetQuarity;
-            int.TryParse(Nodelist[i].Attributes["quality"].Value, out SetQuarity );
-            bp.ObjQuality = (KnapsackGoods.ObjectQuality)SetQuarity ;
+            int quality;
+            int.TryParse(Nodelist[i].Attributes["quality"].Value, out quality);
+            bp.ObjQuality = (KnapsackGoods.ObjectQuality)quality;
 
             KnapsackGoods Goods = new KnapsackGoods(bp);
             GoodsList.Add(Goods);

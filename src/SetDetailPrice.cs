@@ -149,10 +149,10 @@ public class SetDetailPrice : MonoBehaviour
         // digits, so the step is 1000 and the labels read 1000 through 10000.
         int deltaLenth = m_Max_Acet.ToString().Length > m_Max_Gold.ToString().Length ? m_Max_Acet.ToString().Length : m_Max_Gold.ToString().Length;
         float deltaHeight = Mathf.Pow(10, deltaLenth - 1);
-        uint text = (uint)deltaHeight;
+        uint step = (uint)deltaHeight;
         for (int i = 0; i < 10; i++)
         {
-            m_AllText[i].text = ((i + 1) * text).ToString();
+            m_AllText[i].text = ((i + 1) * step).ToString();
         }
         for (int i = 0; i < 11; i++)
         {

@@ -51,10 +51,10 @@ public class SetSellNum : MonoBehaviour
     /// </summary>
     public void ChangeValue(string str)
     {
-        int x;
-        int.TryParse(str, out x);
-        m_curNum = x;
-        m_AC.SetGoodsNum(x);
+        int num;
+        int.TryParse(str, out num);
+        m_curNum = num;
+        m_AC.SetGoodsNum(num);
     }
 
     /// <summary>

@@ -18,14 +18,14 @@ public class SystemCostSet : MonoBehaviour
     public void SetText(int index)
     {
         m_index = index;
-        float m_Money = StateValueParse.m_KRData.m_KRDataList[index].m_money;
-        int m_RMB = StateValueParse.m_KRData.m_KRDataList[index].m_rmb;
+        float money = StateValueParse.m_KRData.m_KRDataList[index].m_money;
+        int rmb = StateValueParse.m_KRData.m_KRDataList[index].m_rmb;
         // The ACET price is shown when it is set; the other currency is shown only if the ACET
         // price is zero. If both are zero the text keeps its previous value.
-        if (m_Money != 0)
-            m_tex.text = ParXmlLanguage.LangList[101] + " <color=#f2b100>" + m_Money + "</color> ACET";
-        else if (m_RMB != 0)
-            m_tex.text = ParXmlLanguage.LangList[101] + " <color=#f2b100>" + m_RMB + "</color> "+ParXmlLanguage.LangList[50];
+        if (money != 0)
+            m_tex.text = ParXmlLanguage.LangList[101] + " <color=#f2b100>" + money + "</color> ACET";
+        else if (rmb != 0)
+            m_tex.text = ParXmlLanguage.LangList[101] + " <color=#f2b100>" + rmb + "</color> "+ParXmlLanguage.LangList[50];
     }
     public void SetSendMsg()
     {
