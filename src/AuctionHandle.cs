@@ -22,15 +22,15 @@ public class AuctionHandle : MonoBehaviour
         {
             BattleReceviceAuctionList BRAL = AuctionMessage.GetIns().m_queBRAL.Dequeue();
             // 修改分页
-            if (BRAL.m_btHandleType == 1)
+            if (BRAL.m_btHandleType == (byte)AuctionListType._AuctionList_Type_GetList_)
             {
                 m_AM.UpdateListAll(BRAL);
             }
-            else if (BRAL.m_btHandleType == 2)
+            else if (BRAL.m_btHandleType == (byte)AuctionListType._AuctionList_Type_GetSingleGoods_)
             {
                 m_AM.UpdateSingle(BRAL);
             }
-            else if (BRAL.m_btHandleType == 3)
+            else if (BRAL.m_btHandleType == (byte)AuctionListType._AuctionList_Type_GetJoinerDetail_)
             {
                 // 修改详细信息
                 GoodsInfo GI = new GoodsInfo();
