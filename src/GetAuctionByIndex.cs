@@ -145,7 +145,7 @@ public class GetAuctionByIndex : MonoBehaviour
             m_curTime = m_curAGU.remainTime;
             // Days are folded into hours so the display does not wrap at 24 hours; the zero date is
             // day 1.
-            m_RemainTime.text = string.Format("{0:d2}:{1:d2}:{2:d2}", ((m_Dt.Day - 1) * 24 + + m_Dt.Hour), m_Dt.Minute, m_Dt.Second);
+            m_RemainTime.text = string.Format("{0:d2}:{1:d2}:{2:d2}", ((m_Dt.Day - 1) * 24 + m_Dt.Hour), m_Dt.Minute, m_Dt.Second);
             m_RemainTime.color = Color.white;
             m_SellName.text = m_curAGU.peopleName;
             m_SellName.color = Color.white;
