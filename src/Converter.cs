@@ -153,7 +153,7 @@ public class Converter
             num += 4;
             pri.m_Len_Name = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            pri.m_strName = Encoding.UTF8.GetString(bytes, num, (int)pri.m_Len_Name);
+            pri.m_strName = Encoding.UTF8.GetString(bytes, num, pri.m_Len_Name);
             num += pri.m_Len_Name;
             rr.m_listRank.Add(pri);
         }
@@ -239,7 +239,7 @@ public class Converter
             num += 1;
             battlerecevielogin.m_Len_RoleName = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            battlerecevielogin.m_strRoleName = Encoding.UTF8.GetString(bytes, num, (int)battlerecevielogin.m_Len_RoleName);
+            battlerecevielogin.m_strRoleName = Encoding.UTF8.GetString(bytes, num, battlerecevielogin.m_Len_RoleName);
             num += battlerecevielogin.m_Len_RoleName;
             battlerecevielogin.m_RenameCount = bytes[num];
             num += 1;
@@ -302,7 +302,7 @@ public class Converter
         num += 4;
         battlecreateid.m_Len_Role = BitConverter.ToUInt16(bytes, num);
         num += 2;
-        battlecreateid.m_strRoleName = Encoding.UTF8.GetString(bytes, num, (int)battlecreateid.m_Len_Role);
+        battlecreateid.m_strRoleName = Encoding.UTF8.GetString(bytes, num, battlecreateid.m_Len_Role);
         num += battlecreateid.m_Len_Role;
         battlecreateid.m_btAvatarID = bytes[num];
         num += 1;
@@ -359,7 +359,7 @@ public class Converter
         num += 4;
         battleenter.m_Attribute.m_Len_roleName = BitConverter.ToUInt16(bytes, num);
         num += 2;
-        battleenter.m_Attribute.m_strRoleName = Encoding.UTF8.GetString(bytes, num, (int)battleenter.m_Attribute.m_Len_roleName);
+        battleenter.m_Attribute.m_strRoleName = Encoding.UTF8.GetString(bytes, num, battleenter.m_Attribute.m_Len_roleName);
         num += battleenter.m_Attribute.m_Len_roleName;
         battleenter.m_Attribute.m_btLevel = bytes[num];
         num += 1;
@@ -481,12 +481,12 @@ public class Converter
                 num += 4;
                 simpleEmail.m_Len_Tittle = BitConverter.ToUInt16(bytes, num);
                 num += 2;
-                simpleEmail.m_strTittle = Encoding.UTF8.GetString(bytes, num, (int)simpleEmail.m_Len_Tittle);
-                num += (int)simpleEmail.m_Len_Tittle;
+                simpleEmail.m_strTittle = Encoding.UTF8.GetString(bytes, num, simpleEmail.m_Len_Tittle);
+                num += simpleEmail.m_Len_Tittle;
                 simpleEmail.m_Len_Content = BitConverter.ToUInt16(bytes, num);
                 num += 2;
-                simpleEmail.m_strContent = Encoding.UTF8.GetString(bytes, num, (int)simpleEmail.m_Len_Content);
-                num += (int)simpleEmail.m_Len_Content;
+                simpleEmail.m_strContent = Encoding.UTF8.GetString(bytes, num, simpleEmail.m_Len_Content);
+                num += simpleEmail.m_Len_Content;
                 reciveEmail.m_vecEmail.Add(simpleEmail);
             }
         }
@@ -511,7 +511,7 @@ public class Converter
             num += 4;
             de.m_Len_strContent = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            de.m_strContent = Encoding.UTF8.GetString(bytes, num, (int)de.m_Len_strContent);
+            de.m_strContent = Encoding.UTF8.GetString(bytes, num, de.m_Len_strContent);
             num += de.m_Len_strContent;
             for (int i = 0; i < de.m_btAccessorySize; i++)
             {
@@ -1044,11 +1044,11 @@ public class Converter
                 num += 1;
                 myRecord.m_lenSender = BitConverter.ToUInt16(bytes, num);
                 num += 2;
-                myRecord.m_strSender = Encoding.UTF8.GetString(bytes, num, (int)myRecord.m_lenSender);
+                myRecord.m_strSender = Encoding.UTF8.GetString(bytes, num, myRecord.m_lenSender);
                 num += myRecord.m_lenSender;
                 myRecord.m_lenTarget = BitConverter.ToUInt16(bytes, num);
                 num += 2;
-                myRecord.m_strTarget = Encoding.UTF8.GetString(bytes, num, (int)myRecord.m_lenTarget);
+                myRecord.m_strTarget = Encoding.UTF8.GetString(bytes, num, myRecord.m_lenTarget);
                 num += myRecord.m_lenTarget;
                 temp.Add(myRecord);
 
@@ -1072,7 +1072,7 @@ public class Converter
         {//发送单独转账请求成功
             battleRecive.m_lenTarget = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            battleRecive.m_strTarget = Encoding.UTF8.GetString(bytes, num, (int)battleRecive.m_lenTarget);
+            battleRecive.m_strTarget = Encoding.UTF8.GetString(bytes, num, battleRecive.m_lenTarget);
             num += battleRecive.m_lenTarget;
             battleRecive.dwTargetRolkeID = BitConverter.ToUInt32(bytes, num);
             WalletMSG.m_dwTargerID = battleRecive.dwTargetRolkeID.ToString();
@@ -1101,11 +1101,11 @@ public class Converter
             num += 1;
             logItem.m_lenTarget = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            logItem.m_strTarget = Encoding.UTF8.GetString(bytes, num, (int)logItem.m_lenTarget);
+            logItem.m_strTarget = Encoding.UTF8.GetString(bytes, num, logItem.m_lenTarget);
             num += logItem.m_lenTarget;
             logItem.m_lenSender = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            logItem.m_strSender = Encoding.UTF8.GetString(bytes, num, (int)logItem.m_lenSender);
+            logItem.m_strSender = Encoding.UTF8.GetString(bytes, num, logItem.m_lenSender);
             num += logItem.m_lenSender;
             WalletLogs.SucLogItem = new MyTransLogItem();
             WalletLogs.SucLogItem = logItem;
@@ -1120,14 +1120,14 @@ public class Converter
         {
             battleRecive.len_Adress = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            battleRecive.str_Adress = Encoding.UTF8.GetString(bytes, num, (int)battleRecive.len_Adress);
+            battleRecive.str_Adress = Encoding.UTF8.GetString(bytes, num, battleRecive.len_Adress);
             num += battleRecive.len_Adress;
         }
         else if (battleRecive.m_btHandleType == 3)
         {
             battleRecive.len_Adress = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            battleRecive.str_Adress = Encoding.UTF8.GetString(bytes, num, (int)battleRecive.len_Adress);
+            battleRecive.str_Adress = Encoding.UTF8.GetString(bytes, num, battleRecive.len_Adress);
             num += battleRecive.len_Adress;
         }
         else if (battleRecive.m_btHandleType ==7)
@@ -1186,7 +1186,7 @@ public class Converter
         num += 1;
         battleChangeIDMsg.m_lenstrRoleName = BitConverter.ToUInt16(bytes, num);
         num += 2;
-        battleChangeIDMsg.m_strRoleName = Encoding.UTF8.GetString(bytes, num, (int)battleChangeIDMsg.m_lenstrRoleName);
+        battleChangeIDMsg.m_strRoleName = Encoding.UTF8.GetString(bytes, num, battleChangeIDMsg.m_lenstrRoleName);
         num += battleChangeIDMsg.m_lenstrRoleName;
         return battleChangeIDMsg;
 
@@ -1613,11 +1613,11 @@ public class Converter
             num += 4;
             receiveAuctionList.m_Len_strName_Acet = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            receiveAuctionList.m_strName_Acet = Encoding.UTF8.GetString(bytes, num, (int)(receiveAuctionList.m_Len_strName_Acet));
+            receiveAuctionList.m_strName_Acet = Encoding.UTF8.GetString(bytes, num, receiveAuctionList.m_Len_strName_Acet);
             num += receiveAuctionList.m_Len_strName_Acet;
             receiveAuctionList.m_Len_strName_Gold = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            receiveAuctionList.m_strName_Gold = Encoding.UTF8.GetString(bytes, num, (int)(receiveAuctionList.m_Len_strName_Gold));
+            receiveAuctionList.m_strName_Gold = Encoding.UTF8.GetString(bytes, num, receiveAuctionList.m_Len_strName_Gold);
             num += receiveAuctionList.m_Len_strName_Gold;
             receiveAuctionList.m_Len_vecAuctionPriceChanges = BitConverter.ToUInt16(bytes, num);
             num += 2;
@@ -1821,7 +1821,7 @@ public class Converter
             num += 4;
             recevieRI.m_Len_strGWIP = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            recevieRI.m_strGWIP = Encoding.UTF8.GetString(bytes, num, (int)recevieRI.m_Len_strGWIP);
+            recevieRI.m_strGWIP = Encoding.UTF8.GetString(bytes, num, recevieRI.m_Len_strGWIP);
         }
         return recevieRI;
     }
@@ -1864,13 +1864,13 @@ public class Converter
             num += 4;
             recevieLI.m_Len_GWIP = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            recevieLI.m_strGWIP = Encoding.UTF8.GetString(bytes, num, (int)recevieLI.m_Len_GWIP);
+            recevieLI.m_strGWIP = Encoding.UTF8.GetString(bytes, num, recevieLI.m_Len_GWIP);
             num += recevieLI.m_Len_GWIP;
             recevieLI.m_ulBigAccountID = BitConverter.ToUInt64(bytes, num);
             num += 8;
             recevieLI.m_Len_Str = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            recevieLI.m_Account = Encoding.UTF8.GetString(bytes, num, (int)recevieLI.m_Len_Str);
+            recevieLI.m_Account = Encoding.UTF8.GetString(bytes, num, recevieLI.m_Len_Str);
             num += recevieLI.m_Len_Str;
             PeopleData.GetInstance().m_curAcc.m_Len_Account = recevieLI.m_Len_Str;
             PeopleData.GetInstance().m_curAcc.m_Account = recevieLI.m_Account;

@@ -22,7 +22,7 @@ public class PacketSecurity {
 
     private void SK_LOOP(ref uint[] data, uint n, ref uint temp, ref uint id1, ref uint id2, byte[] keyData) {
         temp = data[n];
-        id2 = ((uint)keyData[id1] + temp + id2) & 0xFF;
+        id2 = (keyData[id1] + temp + id2) & 0xFF;
         if ((id1 = id1 + 1) == (uint)keyData.Length) id1 = 0;
         data[n] = data[id2];
         data[id2] = temp;

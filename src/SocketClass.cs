@@ -58,7 +58,7 @@ public class BattleLogin : SocketBassClass
         m_ulBigAccountID = JFSocketInfo.Ins.m_LReInfo.m_ulBigAccountID;
         m_dwAccountRand = JFSocketInfo.Ins.m_LReInfo.m_dwAccountRand;
         m_bIndulge = JFSocketInfo.Ins.m_LReInfo.m_bIndulge;
-        m_btPlatformType = (byte)JFSocketInfo.Ins.m_LReInfo.m_btPlatformType;
+        m_btPlatformType = JFSocketInfo.Ins.m_LReInfo.m_btPlatformType;
     }
 }
 
