@@ -98,8 +98,7 @@ public class Converter
     /// <returns></returns>
     public byte[] RankSendToByte(System.Object obj)
     {
-        RankSendPacket msg = new RankSendPacket();
-        msg = (RankSendPacket)obj;
+        RankSendPacket msg = (RankSendPacket)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(msg.m_usLength));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(msg.m_usID));
@@ -108,10 +107,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(msg.m_dwRoleID));
         byteTemp.AddRange(BitConverter.GetBytes(msg.m_dwVersion));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
 
     }
 
@@ -167,8 +163,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BatLoginToByte(System.Object obj)
     {
-        BattleLogin battleLogin = new BattleLogin();
-        battleLogin = (BattleLogin)obj;
+        BattleLogin battleLogin = (BattleLogin)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleLogin.m_usPacketSize));//用Length预留一个地方
@@ -193,10 +188,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(battleLogin.m_Len_Site));
         byteTemp.AddRange(StringToByte(battleLogin.m_strSite));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -254,8 +246,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BatCreateRoleIDToByte(System.Object obj)
     {
-        BattleCreateRoleID battlecreateroleid = new BattleCreateRoleID();
-        battlecreateroleid = (BattleCreateRoleID)obj;
+        BattleCreateRoleID battlecreateroleid = (BattleCreateRoleID)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battlecreateroleid.m_usPacketSize));//用Length预留一个地方
@@ -273,10 +264,7 @@ public class Converter
         byteTemp.AddRange(StringToByte(battlecreateroleid.m_strMacAddress));
         byteTemp.AddRange(BitConverter.GetBytes(battlecreateroleid.m_Len_PCIP));
         byteTemp.AddRange(StringToByte(battlecreateroleid.m_strPCIP));
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -316,8 +304,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BatEnterLobbyToByte(System.Object obj)
     {
-        BattleEnterLobby battleenterlobby = new BattleEnterLobby();
-        battleenterlobby = (BattleEnterLobby)obj;
+        BattleEnterLobby battleenterlobby = (BattleEnterLobby)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleenterlobby.m_usPacketSize));//用Length预留一个地方
@@ -330,10 +317,7 @@ public class Converter
             byteTemp.Add((byte)battleenterlobby.szInviteCode[i]);
         }
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -549,8 +533,7 @@ public class Converter
     /// <returns></returns>
     public byte[] ReadEmailToByte(System.Object obj)
     {
-        BattleEmailRequest readEmail = new BattleEmailRequest();
-        readEmail = (BattleEmailRequest)obj;
+        BattleEmailRequest readEmail = (BattleEmailRequest)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(readEmail.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(readEmail.m_usPacketID));
@@ -560,13 +543,10 @@ public class Converter
         byteTemp.Add(readEmail.m_btType);
         if (readEmail.m_btType==7||readEmail.m_btType==3)
         {
-            uint m_BoxType = readEmail.m_EmailID.m_btType;
-            byteTemp.AddRange(BitConverter.GetBytes(m_BoxType));
+            byteTemp.AddRange(BitConverter.GetBytes(readEmail.m_EmailID.m_btType));
             byteTemp.AddRange(BitConverter.GetBytes(readEmail.m_EmailID.m_dwID));
         }
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -575,8 +555,7 @@ public class Converter
     /// <returns></returns>
     public byte[] GameInfoToByte(System.Object obj)
     {
-        GameInfoSend obj_Send = new GameInfoSend();
-        obj_Send = (GameInfoSend)obj;
+        GameInfoSend obj_Send = (GameInfoSend)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(obj_Send.m_usPacketSize));//用Length预留一个地方
@@ -595,9 +574,7 @@ public class Converter
             byteTemp.Add(obj_Send.m_mVehicleIndex);
         }
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -739,8 +716,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BattleACETLogToByte(System.Object obj)
     {
-        BattleACETLog acetlog = new BattleACETLog();
-        acetlog = (BattleACETLog)obj;
+        BattleACETLog acetlog = (BattleACETLog)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(acetlog.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(acetlog.m_usPacketID));
@@ -748,9 +724,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(acetlog.m_ServerID));
         byteTemp.AddRange(BitConverter.GetBytes(acetlog.m_usPacketTick));
         byteTemp.Add(acetlog.m_btHandleType);
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -818,8 +792,7 @@ public class Converter
     /// <returns></returns>
     public byte[] GCToByte(System.Object obj)
     {
-        BattleGiftCode gc = new BattleGiftCode();
-        gc = (BattleGiftCode)obj;
+        BattleGiftCode gc = (BattleGiftCode)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(gc.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(gc.m_usPacketID));
@@ -837,9 +810,7 @@ public class Converter
             byteTemp.AddRange(BitConverter.GetBytes(gc.m_dwRewardID));
             byteTemp.AddRange(BitConverter.GetBytes(gc.m_wLimitType));
         }        
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -900,8 +871,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BPToByte(System.Object obj)
     {
-        BattlePing batPing = new BattlePing();
-        batPing = (BattlePing)obj;
+        BattlePing batPing = (BattlePing)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(batPing.m_usPacketSize));//用Length预留一个地方
@@ -912,10 +882,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(batPing.m_dwTime));
         byteTemp.AddRange(BitConverter.GetBytes(batPing.m_RoleID));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -949,8 +916,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BRMToByte(System.Object obj)
     {
-        BattleTransMsg battleTrans = new BattleTransMsg();
-        battleTrans = (BattleTransMsg)obj;
+        BattleTransMsg battleTrans = (BattleTransMsg)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleTrans.m_usPacketSize));//用Length预留一个地方
@@ -993,10 +959,7 @@ public class Converter
             byteTemp.AddRange(BitConverter.GetBytes(battleTrans.m_lenPassword));
             byteTemp.AddRange(StringToByte(battleTrans.m_strPassword));
         }
-        byte[] bytes0 = new byte[byteTemp.Count];
-        bytes0 = byteTemp.ToArray();
-
-        return bytes0;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1146,8 +1109,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BCIMToByte(System.Object obj)
     {
-        BattleChangeIDMsg battlechangeID=new BattleChangeIDMsg();
-        battlechangeID = (BattleChangeIDMsg)obj;
+        BattleChangeIDMsg battlechangeID = (BattleChangeIDMsg)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battlechangeID.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(battlechangeID.m_usPacketID));
@@ -1159,9 +1121,7 @@ public class Converter
         battlechangeID.m_lenstrRoleName = (ushort)bytes.Length;
         byteTemp.AddRange(BitConverter.GetBytes(battlechangeID.m_lenstrRoleName));
         byteTemp.AddRange(bytes);
-        byte[] bytes0 = new byte[byteTemp.Count];
-        bytes0 = byteTemp.ToArray();
-        return bytes0;
+        return byteTemp.ToArray();
 
     }
 
@@ -1199,8 +1159,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BCDKToByte(System.Object obj)
     {
-        BattleCDKMsg battleCDK=new BattleCDKMsg();
-        battleCDK = (BattleCDKMsg)obj;
+        BattleCDKMsg battleCDK = (BattleCDKMsg)obj;
         var byteTemp=new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleCDK.m_usPacketSize));
         byteTemp.AddRange(BitConverter.GetBytes(battleCDK.m_usPacketID));
@@ -1216,9 +1175,7 @@ public class Converter
         battleCDK .m_lenCDK=(ushort)byteCDK.Length;
         byteTemp.AddRange(BitConverter.GetBytes(battleCDK.m_lenCDK));
         byteTemp.AddRange(byteCDK);
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     public BattleRecieveCDKMsg ByteToBCDK(byte[] bytes)
@@ -1246,17 +1203,14 @@ public class Converter
     /// <returns></returns>
     public byte[] BAGToByte(System.Object obj)
     {
-        BattleBagMsg battleBag = new BattleBagMsg();
-        battleBag = (BattleBagMsg)obj;
+        BattleBagMsg battleBag = (BattleBagMsg)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_usPacketID));
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_ServerType));
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_ServerID));
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_usPacketTick));
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1364,8 +1318,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BAToByte(System.Object obj)
     {
-        BattleAuctionGoods auctionGoods = new BattleAuctionGoods();
-        auctionGoods = (BattleAuctionGoods)obj;
+        BattleAuctionGoods auctionGoods = (BattleAuctionGoods)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(auctionGoods.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(auctionGoods.m_usPacketID));
@@ -1402,9 +1355,7 @@ public class Converter
             byteTemp.AddRange(BitConverter.GetBytes(auctionGoods.m_dwPageFirst));
             byteTemp.AddRange(BitConverter.GetBytes(auctionGoods.m_dwPageLast));
         }
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1542,8 +1493,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BALToByte(System.Object obj)
     {
-        BattleAuctionList auctionList = new BattleAuctionList();
-        auctionList=(BattleAuctionList)obj;
+        BattleAuctionList auctionList = (BattleAuctionList)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(auctionList.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(auctionList.m_usPacketID));
@@ -1555,9 +1505,7 @@ public class Converter
         {
             byteTemp.AddRange(BitConverter.GetBytes(auctionList.m_dwAuctionGoodsIDs));
         }
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1660,8 +1608,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BSToByte(System.Object obj)
     {
-        BackgroundSocket BS = new BackgroundSocket();
-        BS = (BackgroundSocket)obj;
+        BackgroundSocket BS = (BackgroundSocket)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(BS.m_usPacketSize));//用Length预留一个地方
@@ -1670,10 +1617,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(BS.m_ServerID));
         byteTemp.AddRange(BitConverter.GetBytes(BS.m_usPacketTick));
         byteTemp.Add(BS.m_btHandleType);
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1683,9 +1627,7 @@ public class Converter
     /// <returns></returns>
     public byte[] LoginToByte(System.Object obj)
     {
-        LoginInfo s0;
-        s0 = new LoginInfo();
-        s0 = (LoginInfo)obj;
+        LoginInfo s0 = (LoginInfo)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(s0.m_usPacketSize));//用Length预留一个地方
@@ -1726,10 +1668,7 @@ public class Converter
         byteTemp.Add(s0.phoneLogin);//0, 账号登录，1, 手机账号登录
         byteTemp.AddRange(BitConverter.GetBytes(s0.dwExpired));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1739,9 +1678,7 @@ public class Converter
     /// <returns></returns>
     public byte[] RegisterToByte(System.Object obj)
     {
-        RegisterInfo RI;
-        RI = new RegisterInfo();
-        RI = (RegisterInfo)obj;
+        RegisterInfo RI = (RegisterInfo)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(RI.m_usPacketSize));//用Length预留一个地方
@@ -1777,11 +1714,7 @@ public class Converter
 
 
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1885,9 +1818,7 @@ public class Converter
     /// <returns></returns>
     public byte[] CPToByte(System.Object obj)
     {
-        ChangePasswordInfo CPI;
-        CPI = new ChangePasswordInfo();
-        CPI = (ChangePasswordInfo)obj;
+        ChangePasswordInfo CPI = (ChangePasswordInfo)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(CPI.m_usPacketSize));//用Length预留一个地方
@@ -1910,10 +1841,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(CPI.m_Len_strPassword));
         byteTemp.AddRange(StringToByte(CPI.m_strPassword));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1950,9 +1878,7 @@ public class Converter
     public static byte[] StringToByte(string str)
     {
 
-        byte[] arr = Encoding.Default.GetBytes(str);
-
-        return arr;
+        return Encoding.Default.GetBytes(str);
 
     }
 
