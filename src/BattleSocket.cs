@@ -95,7 +95,7 @@ public class BattleSocket
     void ReceiveSocket()
     {
         Socket UseSocket = clientSocket;
-        bool bContinue = true;
+        bool bContinue;
         if (UseSocket != null)
             bContinue = true;
         else
@@ -107,7 +107,6 @@ public class BattleSocket
                 Debug.Log("Failed to clientSocket server");
                 StateEventMgr.Ins.DispatchEvent(new GameState(EVENTID.EVENTID_NETWORK_ERROR, 0));
                 clientSocket.Close();
-                bContinue = false;
                 break;
             }
             try
@@ -143,18 +142,15 @@ public class BattleSocket
     #region 报文拼接
     void RecevicePackage(byte[] bytes,int i)
     {
-        int Count = 0;//文长度 
+        int Count;//文长度 
         int Now_Index = 0;//计算当前下标
 
         byte[] ChaBytes;//拼接的数组
         if (m_Bytes != null)//处理拼接
         {
-            byte[] Copy_Bytes = new byte[m_Bytes.Length];
-            Array.Copy(m_Bytes, 0, Copy_Bytes, 0, m_Bytes.Length);
-
             int len = m_Bytes.Length;
             ChaBytes = new byte[len + i];
-            Array.Copy(Copy_Bytes, 0, ChaBytes, 0, len);
+            Array.Copy(m_Bytes, 0, ChaBytes, 0, len);
             Array.Copy(bytes, 0, ChaBytes, len, i);
             m_Bytes = null;
         }
@@ -222,26 +218,21 @@ public class BattleSocket
         }
         else if (packageID == 42004)
         {
-            BattleReceviceAttribute tmp = new BattleReceviceAttribute();
-            tmp = m_converter.ByteToBatBRA(destMsgData);
+            BattleReceviceAttribute tmp = m_converter.ByteToBatBRA(destMsgData);
             for (int i = 0; i < tmp.m_listAttr.Count; ++i)
             {
-                PlayerAttrChange tmpChange = new PlayerAttrChange();
-                tmpChange = tmp.m_listAttr[i];
-                BattleSocketMsg.Ins.m_BRA.m_listAttr.Add(tmpChange);
+                BattleSocketMsg.Ins.m_BRA.m_listAttr.Add(tmp.m_listAttr[i]);
             }
             BattleSocketMsg.Ins.m_Info.Enqueue(BattleSockeInfo.ATTRCHANGE);
         }
         else if (packageID == 42017)
         {
-            BattleReceviceAuctionGoods AuctionResult = new BattleReceviceAuctionGoods();
-            AuctionResult = m_converter.ByteToBRAG(destMsgData);
+            BattleReceviceAuctionGoods AuctionResult = m_converter.ByteToBRAG(destMsgData);
             AuctionMessage.GetIns().m_queBRAG.Enqueue(AuctionResult);
         }
         else if (packageID == 42018)
         {
-            BattleReceviceAuctionList AuctionResult = new BattleReceviceAuctionList();
-            AuctionResult = m_converter.ByteToBRAGL(destMsgData);
+            BattleReceviceAuctionList AuctionResult = m_converter.ByteToBRAGL(destMsgData);
             if (AuctionResult.m_btHandleType == 4)
             {
                 PeopleData.GetInstance().m_LockedAcet_U = AuctionResult.m_dwAcetLock;
@@ -266,8 +257,7 @@ public class BattleSocket
         }
         else if (packageID == 42006)
         {
-            ReceviceGameInfo tmp = new ReceviceGameInfo();
-            tmp = m_converter.ByteToBGI(destMsgData);
+            ReceviceGameInfo tmp = m_converter.ByteToBGI(destMsgData);
             tmp.m_usPacketSize = (ushort)length;
 
 
@@ -283,13 +273,13 @@ public class BattleSocket
                 for (int i = 0; i < tmp.m_Len_VehicleList; i++)
                 {
                     string tempstr = "" + tmp.m_VehicleList[i] + "";
-                    uint id = 0;
+                    uint id;
                     uint.TryParse(tempstr,out id);
                     string tempacademyIDstr = tempstr.Substring(0, tempstr.Length - 4);
                     string temptankstr = tempstr.Substring(tempstr.Length - 4, 4);
-                    int tempacademyIDint = 0;
+                    int tempacademyIDint;
                     int.TryParse(tempacademyIDstr, out tempacademyIDint);
-                    int temptankint = 0;
+                    int temptankint;
                     int.TryParse(temptankstr, out temptankint);
                     sAsset tempAsset = new sAsset(id, tempacademyIDint, temptankint);
                     PeopleData.GetInstance().m_VehicleList.AddAsset(tempAsset);
@@ -300,13 +290,13 @@ public class BattleSocket
                 for (int i = 0; i < tmp.m_Len_VehicleList; i++)
                 {
                     string tempstr = "" + tmp.m_VehicleList[i] + "";
-                    uint id = 0;
+                    uint id;
                     uint.TryParse(tempstr, out id);
                     string tempacademyIDstr = tempstr.Substring(0, tempstr.Length - 4);
                     string temptankstr = tempstr.Substring(tempstr.Length - 4, 4);
-                    int tempacademyIDint = 0;
+                    int tempacademyIDint;
                     int.TryParse(tempacademyIDstr, out tempacademyIDint);
-                    int temptankint = 0;
+                    int temptankint;
                     int.TryParse(temptankstr, out temptankint);
                     sAsset tempAsset = new sAsset(id, tempacademyIDint, temptankint);
                     PeopleData.GetInstance().m_VehicleList.DeleteAsset(tempAsset);
@@ -524,8 +514,7 @@ public class BattleSocket
             byte[] dataAll = new byte[length.Length + destMsgDatas.Length];
             Array.Copy(length, 0, dataAll, 0, length.Length);
             Array.Copy(destMsgDatas, 0, dataAll, length.Length, destMsgDatas.Length);
-            int tmpIndex = Length;
-            IAsyncResult result = clientSocket.BeginSend(dataAll, 0, tmpIndex, SocketFlags.None, sendCallback, clientSocket);
+            IAsyncResult result = clientSocket.BeginSend(dataAll, 0, Length, SocketFlags.None, sendCallback, clientSocket);
             bool ok = result.AsyncWaitHandle.WaitOne(5000, true);
             if (!ok)
             {
@@ -583,8 +572,7 @@ public class BattleSocket
         int S = DateTime.Now.Second;
         int D = DateTime.Now.Day;//具体时间
         int MS =  DateTime.Now.Millisecond;
-        string StrTime = string.Format("{0:D2}-{1:D2}:{2:D2}:{3:D2}:{4:D3}",D,H,M,S,MS);
-        return StrTime;
+        return string.Format("{0:D2}-{1:D2}:{2:D2}:{3:D2}:{4:D3}",D,H,M,S,MS);
     }
     public static void PrintSocketLog(string names, string content)
     {
