@@ -140,51 +140,51 @@ public class BattleSocket
         Closed();
     }
     #region 报文拼接
-    void RecevicePackage(byte[] bytes,int i)
+    void RecevicePackage(byte[] bytes,int readLength)
     {
         int Count;//文长度 
         int Now_Index = 0;//计算当前下标
 
-        byte[] ChaBytes;//拼接的数组
+        byte[] JoinedBytes;//拼接的数组
         if (m_Bytes != null)//处理拼接
         {
             int len = m_Bytes.Length;
-            ChaBytes = new byte[len + i];
-            Array.Copy(m_Bytes, 0, ChaBytes, 0, len);
-            Array.Copy(bytes, 0, ChaBytes, len, i);
+            JoinedBytes = new byte[len + readLength];
+            Array.Copy(m_Bytes, 0, JoinedBytes, 0, len);
+            Array.Copy(bytes, 0, JoinedBytes, len, readLength);
             m_Bytes = null;
         }
         else
         {
-            ChaBytes = new byte[i];
-            Array.Copy(bytes, 0, ChaBytes, 0, i);
+            JoinedBytes = new byte[readLength];
+            Array.Copy(bytes, 0, JoinedBytes, 0, readLength);
         }
         
         //拿到总消息最大长度
-        Count = ChaBytes.Length;
+        Count = JoinedBytes.Length;
         while(true)
         {
             if (Count - Now_Index < 2)
             {
                 m_Index = Count - Now_Index;
                 m_Bytes = new byte[m_Index];
-                Array.Copy(ChaBytes, Now_Index, m_Bytes, 0, m_Index);
+                Array.Copy(JoinedBytes, Now_Index, m_Bytes, 0, m_Index);
                 break;
             }
-            byte[] Length = new byte[2];
-            Array.Copy(ChaBytes, Now_Index, Length, 0,2);
-            ushort Lenth = BitConverter.ToUInt16(Length, 0);
+            byte[] LengthBytes = new byte[2];
+            Array.Copy(JoinedBytes, Now_Index, LengthBytes, 0,2);
+            ushort Lenth = BitConverter.ToUInt16(LengthBytes, 0);
             if(Lenth > (Count-Now_Index))
             {
                 m_Index = Count - Now_Index;
                 m_Bytes = new byte[m_Index];
-                Array.Copy(ChaBytes, Now_Index, m_Bytes, 0, m_Index);
+                Array.Copy(JoinedBytes, Now_Index, m_Bytes, 0, m_Index);
                 break;
             }
             else
             {
                 byte[] Pare_Bytes = new byte[Lenth-2];
-                Array.Copy(ChaBytes, Now_Index + 2,Pare_Bytes, 0, Lenth - 2);
+                Array.Copy(JoinedBytes, Now_Index + 2,Pare_Bytes, 0, Lenth - 2);
                 Now_Index += Lenth;
                 CreatePackage(Pare_Bytes, Lenth);
                 if (Now_Index >= Count)
@@ -510,10 +510,10 @@ public class BattleSocket
             Array.Copy(bytes, 2, srcMsgDatas, 0, srcMsgDatas.Length);
             byte[] destMsgDatas = new byte[Length - 2];
             m_ATSend.Encode(srcMsgDatas, (uint)srcMsgDatas.Length, ref destMsgDatas);//加密数据
-            byte[] length = BitConverter.GetBytes(Length);
-            byte[] dataAll = new byte[length.Length + destMsgDatas.Length];
-            Array.Copy(length, 0, dataAll, 0, length.Length);
-            Array.Copy(destMsgDatas, 0, dataAll, length.Length, destMsgDatas.Length);
+            byte[] lengthBytes = BitConverter.GetBytes(Length);
+            byte[] dataAll = new byte[lengthBytes.Length + destMsgDatas.Length];
+            Array.Copy(lengthBytes, 0, dataAll, 0, lengthBytes.Length);
+            Array.Copy(destMsgDatas, 0, dataAll, lengthBytes.Length, destMsgDatas.Length);
             IAsyncResult result = clientSocket.BeginSend(dataAll, 0, Length, SocketFlags.None, sendCallback, clientSocket);
             bool ok = result.AsyncWaitHandle.WaitOne(5000, true);
             if (!ok)

@@ -67,11 +67,11 @@ public class HttpMsgBack : MonoBehaviour
 
                     Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-                    GameObject ttt = Instantiate(Msg, MsgPan);
+                    GameObject tip = Instantiate(Msg, MsgPan);
 
-                    ttt.GetComponent<Text>().text = ParXmlLanguage.LangList[512];
+                    tip.GetComponent<Text>().text = ParXmlLanguage.LangList[512];
 
-                    ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+                    tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
 
                     StartCoroutine(IE_CloseWin());
                 }
@@ -81,11 +81,11 @@ public class HttpMsgBack : MonoBehaviour
 
                     Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-                    GameObject ttt = Instantiate(Msg, MsgPan);
+                    GameObject tip = Instantiate(Msg, MsgPan);
 
-                    ttt.GetComponent<Text>().text = ParXmlLanguage.LangList[511];
+                    tip.GetComponent<Text>().text = ParXmlLanguage.LangList[511];
 
-                    ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+                    tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
 
                     StartCoroutine(IE_CloseWin());
                 }
@@ -95,11 +95,11 @@ public class HttpMsgBack : MonoBehaviour
 
                     Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-                    GameObject ttt = Instantiate(Msg, MsgPan);
+                    GameObject tip = Instantiate(Msg, MsgPan);
 
-                    ttt.GetComponent<Text>().text = ParXmlLanguage.LangList[510];
+                    tip.GetComponent<Text>().text = ParXmlLanguage.LangList[510];
 
-                    ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+                    tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
 
                     StartCoroutine(IE_CloseWin());
                 }
@@ -109,11 +109,11 @@ public class HttpMsgBack : MonoBehaviour
 
                     Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-                    GameObject ttt = Instantiate(Msg, MsgPan);
+                    GameObject tip = Instantiate(Msg, MsgPan);
 
-                    ttt.GetComponent<Text>().text = ParXmlLanguage.LangList[507];
+                    tip.GetComponent<Text>().text = ParXmlLanguage.LangList[507];
 
-                    ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+                    tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
 
                     StartCoroutine(IE_CloseWin());
                 }
@@ -123,11 +123,11 @@ public class HttpMsgBack : MonoBehaviour
 
                     Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-                    GameObject ttt = Instantiate(Msg, MsgPan);
+                    GameObject tip = Instantiate(Msg, MsgPan);
 
-                    ttt.GetComponent<Text>().text = ParXmlLanguage.LangList[510];
+                    tip.GetComponent<Text>().text = ParXmlLanguage.LangList[510];
 
-                    ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+                    tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
 
                     StartCoroutine(IE_CloseWin());
                 }
@@ -141,11 +141,11 @@ public class HttpMsgBack : MonoBehaviour
 
             Transform MsgPan = GameObject.FindGameObjectWithTag("WalletTips").transform;
 
-            GameObject ttt = Instantiate(Msg, MsgPan);
+            GameObject tip = Instantiate(Msg, MsgPan);
 
-            ttt.GetComponent<Text>().text = ParXmlLanguage.LangList[509];
+            tip.GetComponent<Text>().text = ParXmlLanguage.LangList[509];
 
-            ttt.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
+            tip.GetComponent<Transform>().localPosition = new Vector3(0, -588, 0);
 
             RealNameClickLimit.Click = true;
 

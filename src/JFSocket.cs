@@ -20,7 +20,7 @@ public class JFSocket
 	public PacketSecurity m_Rece;
 	public Thread m_thread;
 	public bool m_End;
-	protected IPV4ToIPV6 m_426;
+	protected IPV4ToIPV6 m_IPV4ToIPV6;
 	public JFSocket()
 	{
 		m_End = true;
@@ -31,7 +31,7 @@ public class JFSocket
 		m_Rece = new PacketSecurity ();
 		m_Rece.SetSecurityKey (256, SecurityCode.szSecurityRecvKeyAT);
 
-		m_426=new IPV4ToIPV6();
+		m_IPV4ToIPV6=new IPV4ToIPV6();
 	}
 	public void StartConnect()
 	{
@@ -55,7 +55,7 @@ public class JFSocket
 				m_serverIp="127.0.0.1"; //本机
 			string ipAdress=string.Empty;
 			// The address and family produced here are used only in the final branch.
-			m_426.GetIPType(m_serverIp,m_servrtPort.ToString(),out ipAdress,out type);
+			m_IPV4ToIPV6.GetIPType(m_serverIp,m_servrtPort.ToString(),out ipAdress,out type);
 			if(m_serverType==5)
 			{
 				System.Net.IPAddress[] address=System.Net.Dns.GetHostAddresses("ipv6test.gameserver.example");

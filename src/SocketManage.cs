@@ -60,16 +60,16 @@ public class SocketManage : MonoBehaviour
         go.GetComponent<Text>().text = ParXmlLanguage.LangList[num];
     }
 
-    public static string Math_10To16(int m_Int)
+    public static string Math_10To16(int value)
     {
         // Gives lowercase hex with no prefix; for example, 255 gives "ff".
-        string m_string = System.Convert.ToString(m_Int, 16);
+        string m_string = System.Convert.ToString(value, 16);
         return m_string;
     }
-    public static int Math_16To10(string m_Int)
+    public static int Math_16To10(string hex)
     {
         // For example, "ff" gives 255; non-hex text throws FormatException.
-        int m_IntString = System.Convert.ToInt32(m_Int, 16);
+        int m_IntString = System.Convert.ToInt32(hex, 16);
         return m_IntString;
     }
     // 编码转换 GB2312 to UTF-8
@@ -88,9 +88,9 @@ public class SocketManage : MonoBehaviour
     public void InBg()
     {
         m_isInBg = true;
-        BackgroundSocket m_back = new BackgroundSocket();
-        m_back.m_btHandleType = 0;
-        m_Socket.SendMessage(m_back, BattleSockeInfo.Background);
+        BackgroundSocket backMsg = new BackgroundSocket();
+        backMsg.m_btHandleType = 0;
+        m_Socket.SendMessage(backMsg, BattleSockeInfo.Background);
     }
     public void OutBg()
     {
@@ -98,9 +98,9 @@ public class SocketManage : MonoBehaviour
         if (m_isInBg == true)
         {
             m_isInBg = false;
-            BackgroundSocket m_back = new BackgroundSocket();
-            m_back.m_btHandleType = 1;
-            m_Socket.SendMessage(m_back, BattleSockeInfo.Background);
+            BackgroundSocket backMsg = new BackgroundSocket();
+            backMsg.m_btHandleType = 1;
+            m_Socket.SendMessage(backMsg, BattleSockeInfo.Background);
         }
     }
 

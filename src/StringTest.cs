@@ -10,8 +10,8 @@ public class StringTest : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Texture2D te = QRHelper.GetQRTexturn("pp", 256);
-        m_Im.overrideSprite = Sprite.Create(te, new Rect(0, 0, 256, 256), Vector2.zero);
+        Texture2D texture = QRHelper.GetQRTexturn("pp", 256);
+        m_Im.overrideSprite = Sprite.Create(texture, new Rect(0, 0, 256, 256), Vector2.zero);
     }
 
     // Update is called once per frame
