@@ -312,11 +312,10 @@ public class StateValueParse : MonoBehaviour {
         {
             AppCost ac = new AppCost();
             int     tmpValue;
-            tmpValue = 0;
             int.TryParse(doc[i].Attributes["type"].Value, out tmpValue);
             ac.type = tmpValue;
             ac.name = doc[i].Attributes["name"].Value;
-            float cost = 0;
+            float cost;
             float.TryParse(doc[i].Attributes["cost"].Value, out cost);
             ac.cost = cost;
             m_CostList.m_CostList.Add(ac);
@@ -335,11 +334,9 @@ public class StateValueParse : MonoBehaviour {
         {
             GoodsData gd = new GoodsData();
             uint tmpValue;
-            tmpValue = 0;
             uint.TryParse(doc[i].Attributes["id"].Value, out tmpValue);
             gd.ID = tmpValue;
             int tmpValue2;
-            tmpValue2 = 0;
             // name and desc hold indexes into ParXmlLanguage.LangList, not text; an unparsable one
             // falls back to entry 0.
             int.TryParse(doc[i].Attributes["name"].Value, out tmpValue2);
@@ -352,21 +349,18 @@ public class StateValueParse : MonoBehaviour {
             string[] strs = result.Split(',');
             for (int j = 0; j < strs.Length; j++)
             {
-                float val = 0;
+                float val;
                 float.TryParse(strs[j], out val);
                 gd.value.Add(val);
             }
             int tmpValue3;
-            tmpValue3 = 0;
             int.TryParse(doc[i].Attributes["desc"].Value, out tmpValue3);
             gd.desc = ParXmlLanguage.LangList[tmpValue3];
             gd.sprite =doc[i].Attributes["sprite"].Value;
             uint tmpValue4;
-            tmpValue4 = 0;
             uint.TryParse(doc[i].Attributes["capacity"].Value, out tmpValue4);
             gd.capacity = tmpValue4;
             uint textVal;
-            textVal = 0;
             uint.TryParse(doc[i].Attributes["quality"].Value, out textVal);
             gd.quality = textVal;
             gd.auction_Icon = doc[i].Attributes["auction_Icon"].Value;
@@ -385,7 +379,6 @@ public class StateValueParse : MonoBehaviour {
         {
             AvatarIm ai = new AvatarIm();
             int tmpValue;
-            tmpValue = 0;
             int.TryParse(doc[i].Attributes["ID"].Value, out tmpValue);
             ai.ID = tmpValue;
             ai.name = doc[i].Attributes["name"].Value;
@@ -452,29 +445,23 @@ public class StateValueParse : MonoBehaviour {
         {
             KRData vd = new KRData();
             int tmpValue;
-            tmpValue = 0;
             int.TryParse(doc[i].Attributes["id"].Value, out tmpValue);
             vd.m_id = tmpValue;
             int tmpValue2;
-            tmpValue2 = 0;
             int.TryParse(doc[i].Attributes["createtime"].Value, out tmpValue2);
             vd.m_createTime = tmpValue2;
             float tmpValue3;
-            tmpValue3 = 0;
             float.TryParse(doc[i].Attributes["money"].Value, out tmpValue3);
             vd.m_money = tmpValue3;
             int tmpValue4;
-            tmpValue4 = 0;
             int.TryParse(doc[i].Attributes["rmb"].Value, out tmpValue4);
             vd.m_rmb = tmpValue4;
 
             int tmpValue5;
-            tmpValue5 = 0;
             int.TryParse(doc[i].Attributes["name"].Value, out tmpValue5);
             vd.m_name = ParXmlLanguage.LangList[tmpValue5];
 
             int tmpValue6;
-            tmpValue6 = 0;
             int.TryParse(doc[i].Attributes["desc"].Value, out tmpValue6);
             vd.m_desc = ParXmlLanguage.LangList[tmpValue6];
 
@@ -496,7 +483,7 @@ public class StateValueParse : MonoBehaviour {
             string[] strs2 = result2.Split(',');
             for (int j = 0; j < strs2.Length; j++)
             {
-                float val = 0;
+                float val;
                 float.TryParse(strs2[j], out val);
                 vd.m_AcetList.Add(val);
             }
@@ -507,7 +494,7 @@ public class StateValueParse : MonoBehaviour {
             string[] strs3 = result3.Split(',');
             for (int j = 0; j < strs3.Length; j++)
             {
-                int value = 0;
+                int value;
                 int.TryParse(strs3[j], out value);
                 vd.m_IDList.Add(value);
             }
@@ -526,30 +513,24 @@ public class StateValueParse : MonoBehaviour {
         {
             TankAssetData vd = new TankAssetData();
             int tmpValue;
-            tmpValue = 0;
             int.TryParse(doc[i].Attributes["id"].Value, out tmpValue);
             vd.m_id = tmpValue;
             int tmpValue2;
-            tmpValue2 = 0;
             int.TryParse(doc[i].Attributes["desc"].Value, out tmpValue2);
             vd.m_Desc = ParXmlLanguage.LangList[tmpValue2];
             vd.m_Icon = doc[i].Attributes["icon"].Value;
             int tmpValue3;
-            tmpValue3 = 0;
             int.TryParse(doc[i].Attributes["name"].Value, out tmpValue3);
             vd.m_Name = ParXmlLanguage.LangList[tmpValue3];
             // The int id is cast to uint for the search index; a negative id would wrap around.
             m_IndexList.AddByTwoAttri(vd.m_Name,(uint)vd.m_id,AuctionType.Assets);
             int tmpValue4;
-            tmpValue4 = 0;
             int.TryParse(doc[i].Attributes["firstpointadd"].Value, out tmpValue4);
             vd.m_first_point_add = tmpValue4;
             int tmpValue5;
-            tmpValue5 = 0;
             int.TryParse(doc[i].Attributes["normalpointadd"].Value, out tmpValue5);
             vd.m_normal_point_add = tmpValue5;
             int tmpValue6;
-            tmpValue6 = 0;
             int.TryParse(doc[i].Attributes["amount"].Value, out tmpValue6);
             vd.m_Amount = tmpValue6;
             vd.m_smallicon = doc[i].Attributes["smallicon"].Value;
@@ -568,23 +549,18 @@ public class StateValueParse : MonoBehaviour {
         {
             GarageDataClass gd = new GarageDataClass();
             int tmpValue;
-            tmpValue = 0;
             int.TryParse(users[i].Attributes["id"].Value, out tmpValue);
             gd.m_ID = tmpValue;
             int tmpValue2;
-            tmpValue2 = 0;
             int.TryParse(users[i].Attributes["name"].Value, out tmpValue2);
             gd.m_Name = ParXmlLanguage.LangList[tmpValue2];
             int tmpValue3;
-            tmpValue3 = 0;
             int.TryParse(users[i].Attributes["money"].Value, out tmpValue3);
             gd.m_Money = tmpValue3;
             int tmpValue4;
-            tmpValue4 = 0;
             int.TryParse(users[i].Attributes["rmb"].Value, out tmpValue4);
             gd.m_RMB = tmpValue4;
             int tmpValue5;
-            tmpValue5 = 0;
             int.TryParse(users[i].Attributes["desc"].Value, out tmpValue5);
             gd.m_Desc = ParXmlLanguage.LangList[tmpValue5];
 
@@ -593,15 +569,12 @@ public class StateValueParse : MonoBehaviour {
             {
                 VehicleDataClass vd = new VehicleDataClass();
                 int tmpValue6;
-                tmpValue6 = 0;
                 int.TryParse(childNode.Attributes["id"].Value, out tmpValue6);
                 vd.m_ID = tmpValue6;
                 int tmpValue7;
-                tmpValue7 = 0;
                 int.TryParse(childNode.Attributes["name"].Value, out tmpValue7);
                 vd.m_Name = ParXmlLanguage.LangList[tmpValue7];
                 uint tmpValue8;
-                tmpValue8 = 0;
                 uint.TryParse(childNode.Attributes["createtime"].Value, out tmpValue8);
                 vd.m_CreateTime = tmpValue8;
                 vd.m_PrefabsName = childNode.Attributes["vehicleshape"].Value;
@@ -620,37 +593,30 @@ public class StateValueParse : MonoBehaviour {
 
                     strs[j] = strs[j].Replace("[", string.Empty);
                     strs[j] = strs[j].Replace("]", string.Empty);
-                    string result2 = string.Empty;
                     // Anything after '|' is dropped; only the first three comma fields are used,
                     // and fewer than three throws.
                     string[] RewardName = strs[j].Split('|');
-                    result2 = RewardName[0];
+                    string result2 = RewardName[0];
 
                     string[] strs2 = result2.Split(',');
                     int tmpValue9;
-                    tmpValue9 = 0;
                     int.TryParse(strs2[0], out tmpValue9);
                     rc.m_CoinType = tmpValue9;
                     int tmpValue10;
-                    tmpValue10 = 0;
                     int.TryParse(strs2[1], out tmpValue10);
                     rc.m_Data2 = tmpValue10;
                     int tmpValue11;
-                    tmpValue11 = 0;
                     int.TryParse(strs2[2], out tmpValue11);
                     rc.m_RewardPoint = tmpValue11;
                     vd.m_Reward.Add(rc);
                 }
                 int tmpValue12;
-                tmpValue12 = 0;
                 int.TryParse(childNode.Attributes["desc"].Value, out tmpValue12);
                 vd.m_Desc = ParXmlLanguage.LangList[tmpValue12];
                 int tmpValue13;
-                tmpValue13 = 0;
                 int.TryParse(childNode.Attributes["rmb"].Value, out tmpValue13);
                 vd.m_Rmb = tmpValue13;
                 int tmpValue14;
-                tmpValue14 = 0;
                 int.TryParse(childNode.Attributes["money"].Value, out tmpValue14);
                 // The money attribute is stored as m_ACET.
                 vd.m_ACET = tmpValue14;
@@ -681,14 +647,12 @@ public class StateValueParse : MonoBehaviour {
     {
         // Shows only the first reward's points; a vehicle with no reward entries throws.
         int cost = m_TankData.m_ListGarage[garage].m_ListVehicleData[index].m_Reward[0].m_RewardPoint;
-        string m_Result = "" + cost;
-        return m_Result;
+        return "" + cost;
     }
 
     public static int GetCarRMB(int garage, int index)
     {
-        int m_Rmb = m_TankData.m_ListGarage[garage].m_ListVehicleData[index].m_Rmb;
-        return m_Rmb;
+        return m_TankData.m_ListGarage[garage].m_ListVehicleData[index].m_Rmb;
     }
 
     /**========================获取车库描述========================**/
@@ -700,15 +664,13 @@ public class StateValueParse : MonoBehaviour {
     /**========================获取坦克描述========================**/
     public static string GetCarToDesc(int garage, int index)
     {
-        string m_Desc = m_TankData.m_ListGarage[garage].m_ListVehicleData[index].m_Desc;
-        return m_Desc;
+        return m_TankData.m_ListGarage[garage].m_ListVehicleData[index].m_Desc;
     }
 
     /**========================获取坦克名称========================**/
     public static string GetCarToName(int garage, int index)
     {
-        string m_Name = m_TankData.m_ListGarage[garage].m_ListVehicleData[index].m_Name;
-        return m_Name;
+        return m_TankData.m_ListGarage[garage].m_ListVehicleData[index].m_Name;
     }
 
     /**========================获取还车宝箱中坦克名称========================**/
