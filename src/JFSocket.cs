@@ -38,7 +38,7 @@ public class JFSocket
 		// Does nothing while a socket exists. Closed clears it, which allows a later reconnect.
 		if(clientSocket==null)
 		{
-			AddressFamily type = System.Net.Sockets.AddressFamily.InterNetwork;
+			AddressFamily type;
 			if(m_serverType==1)
 				m_serverIp="203.0.113.10";
 			else if(m_serverType==2)
@@ -53,7 +53,7 @@ public class JFSocket
 				m_serverIp="192.168.1.110";
 			else if(m_serverType==7)
 				m_serverIp="127.0.0.1"; //本机
-			string ipAdress=string.Empty;
+			string ipAdress;
 			// The address and family produced here are used only in the final branch.
 			m_IPV4ToIPV6.GetIPType(m_serverIp,m_servrtPort.ToString(),out ipAdress,out type);
 			if(m_serverType==5)
@@ -321,8 +321,7 @@ public class JFSocket
 			byte[] total=new byte[getSizes.Length+sendBytes.Length];
 			Array.Copy(getSizes,0,total,0,getSizes.Length);
 			Array.Copy(sendBytes,0,total,getSizes.Length,sendBytes.Length);
-			int length=size;
-			IAsyncResult iarSend = clientSocket.BeginSend(total, 0, length, 0, sendCallback, clientSocket);
+			IAsyncResult iarSend = clientSocket.BeginSend(total, 0, size, 0, sendCallback, clientSocket);
 			// On timeout the socket is closed but no event is dispatched. Exceptions are only
 			// logged.
 			bool success = iarSend.AsyncWaitHandle.WaitOne(5000, true); 

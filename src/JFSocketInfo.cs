@@ -116,7 +116,7 @@ public class StateEventDispatcher
 	/// </summary>
 	public void AddEventListener(int eventId,EventHandler handler, GameObject obj) 
 	{ 
-		EventHandler temp=null;
+		EventHandler temp;
 		if(this.mEventHandlePool.ContainsKey(eventId))
 		{
 			temp=this.mEventHandlePool[eventId].m_handler;
@@ -127,13 +127,12 @@ public class StateEventDispatcher
 		{
 			this.mEventHandlePool.Add(eventId,new ObjHandler(obj,handler));
 		}
-		temp=null;
 	} 
 	
 	//移除事件监听 
 	public void RemoveEventListener(int eventId,EventHandler handler,GameObject obj) 
 	{ 
-		EventHandler temp=null;
+		EventHandler temp;
 		if(this.mEventHandlePool.ContainsKey(eventId))
 		{
 			temp=this.mEventHandlePool[eventId].m_handler;
@@ -146,7 +145,6 @@ public class StateEventDispatcher
 				this.mEventHandlePool.Remove(eventId);
 			}
 		}
-		temp=null;
 	}
 	
 	public void DispatchEvent(GameState st)

@@ -13,8 +13,7 @@ public class NetworkInfo : MonoBehaviour
 
         if (Application.platform == RuntimePlatform.Android)
         {
-            string mac_IOS = SystemInfo.deviceUniqueIdentifier;
-            return mac_IOS;
+            return SystemInfo.deviceUniqueIdentifier;
         }
 
         string mac = string.Empty;

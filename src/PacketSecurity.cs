@@ -30,8 +30,8 @@ public class PacketSecurity {
 
     public void SetSecurityKey(uint len, byte[] data) {
         uint a = 0;
-        uint b = 0;
-        uint c = 0;
+        uint b;
+        uint c;
         uint d;
         key.x = 0;
         key.y = 0;
@@ -58,7 +58,7 @@ public class PacketSecurity {
     }
 
     private void RC4(rc4_key_st key, uint len, byte[] indata, ref byte[] outdata) {
-        uint x = 0, y = 0, xx = 0, yy = 0, i = 0;
+        uint x, y, xx = 0, yy = 0, i;
         x = key.x;
         y = key.y;
         uint index = 0;

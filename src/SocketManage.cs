@@ -63,14 +63,12 @@ public class SocketManage : MonoBehaviour
     public static string Math_10To16(int value)
     {
         // Gives lowercase hex with no prefix; for example, 255 gives "ff".
-        string m_string = System.Convert.ToString(value, 16);
-        return m_string;
+        return System.Convert.ToString(value, 16);
     }
     public static int Math_16To10(string hex)
     {
         // For example, "ff" gives 255; non-hex text throws FormatException.
-        int m_IntString = System.Convert.ToInt32(hex, 16);
-        return m_IntString;
+        return System.Convert.ToInt32(hex, 16);
     }
     // 编码转换 GB2312 to UTF-8
     public static string GB2312ToUTF_8(string str)
