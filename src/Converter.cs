@@ -98,8 +98,7 @@ public class Converter
     /// <returns></returns>
     public byte[] RankSendToByte(System.Object obj)
     {
-        RankSendPacket msg = new RankSendPacket();
-        msg = (RankSendPacket)obj;
+        RankSendPacket msg = (RankSendPacket)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(msg.m_usLength));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(msg.m_usID));
@@ -108,10 +107,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(msg.m_dwRoleID));
         byteTemp.AddRange(BitConverter.GetBytes(msg.m_dwVersion));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
 
     }
 
@@ -153,7 +149,7 @@ public class Converter
             num += 4;
             pri.m_Len_Name = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            pri.m_strName = Encoding.UTF8.GetString(bytes, num, (int)pri.m_Len_Name);
+            pri.m_strName = Encoding.UTF8.GetString(bytes, num, pri.m_Len_Name);
             num += pri.m_Len_Name;
             rr.m_listRank.Add(pri);
         }
@@ -167,8 +163,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BatLoginToByte(System.Object obj)
     {
-        BattleLogin battleLogin = new BattleLogin();
-        battleLogin = (BattleLogin)obj;
+        BattleLogin battleLogin = (BattleLogin)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleLogin.m_usPacketSize));//用Length预留一个地方
@@ -193,10 +188,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(battleLogin.m_Len_Site));
         byteTemp.AddRange(StringToByte(battleLogin.m_strSite));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -239,7 +231,7 @@ public class Converter
             num += 1;
             battlerecevielogin.m_Len_RoleName = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            battlerecevielogin.m_strRoleName = Encoding.UTF8.GetString(bytes, num, (int)battlerecevielogin.m_Len_RoleName);
+            battlerecevielogin.m_strRoleName = Encoding.UTF8.GetString(bytes, num, battlerecevielogin.m_Len_RoleName);
             num += battlerecevielogin.m_Len_RoleName;
             battlerecevielogin.m_RenameCount = bytes[num];
             num += 1;
@@ -254,8 +246,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BatCreateRoleIDToByte(System.Object obj)
     {
-        BattleCreateRoleID battlecreateroleid = new BattleCreateRoleID();
-        battlecreateroleid = (BattleCreateRoleID)obj;
+        BattleCreateRoleID battlecreateroleid = (BattleCreateRoleID)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battlecreateroleid.m_usPacketSize));//用Length预留一个地方
@@ -273,10 +264,7 @@ public class Converter
         byteTemp.AddRange(StringToByte(battlecreateroleid.m_strMacAddress));
         byteTemp.AddRange(BitConverter.GetBytes(battlecreateroleid.m_Len_PCIP));
         byteTemp.AddRange(StringToByte(battlecreateroleid.m_strPCIP));
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -302,7 +290,7 @@ public class Converter
         num += 4;
         battlecreateid.m_Len_Role = BitConverter.ToUInt16(bytes, num);
         num += 2;
-        battlecreateid.m_strRoleName = Encoding.UTF8.GetString(bytes, num, (int)battlecreateid.m_Len_Role);
+        battlecreateid.m_strRoleName = Encoding.UTF8.GetString(bytes, num, battlecreateid.m_Len_Role);
         num += battlecreateid.m_Len_Role;
         battlecreateid.m_btAvatarID = bytes[num];
         num += 1;
@@ -316,8 +304,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BatEnterLobbyToByte(System.Object obj)
     {
-        BattleEnterLobby battleenterlobby = new BattleEnterLobby();
-        battleenterlobby = (BattleEnterLobby)obj;
+        BattleEnterLobby battleenterlobby = (BattleEnterLobby)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleenterlobby.m_usPacketSize));//用Length预留一个地方
@@ -330,10 +317,7 @@ public class Converter
             byteTemp.Add((byte)battleenterlobby.szInviteCode[i]);
         }
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -359,7 +343,7 @@ public class Converter
         num += 4;
         battleenter.m_Attribute.m_Len_roleName = BitConverter.ToUInt16(bytes, num);
         num += 2;
-        battleenter.m_Attribute.m_strRoleName = Encoding.UTF8.GetString(bytes, num, (int)battleenter.m_Attribute.m_Len_roleName);
+        battleenter.m_Attribute.m_strRoleName = Encoding.UTF8.GetString(bytes, num, battleenter.m_Attribute.m_Len_roleName);
         num += battleenter.m_Attribute.m_Len_roleName;
         battleenter.m_Attribute.m_btLevel = bytes[num];
         num += 1;
@@ -481,12 +465,12 @@ public class Converter
                 num += 4;
                 simpleEmail.m_Len_Tittle = BitConverter.ToUInt16(bytes, num);
                 num += 2;
-                simpleEmail.m_strTittle = Encoding.UTF8.GetString(bytes, num, (int)simpleEmail.m_Len_Tittle);
-                num += (int)simpleEmail.m_Len_Tittle;
+                simpleEmail.m_strTittle = Encoding.UTF8.GetString(bytes, num, simpleEmail.m_Len_Tittle);
+                num += simpleEmail.m_Len_Tittle;
                 simpleEmail.m_Len_Content = BitConverter.ToUInt16(bytes, num);
                 num += 2;
-                simpleEmail.m_strContent = Encoding.UTF8.GetString(bytes, num, (int)simpleEmail.m_Len_Content);
-                num += (int)simpleEmail.m_Len_Content;
+                simpleEmail.m_strContent = Encoding.UTF8.GetString(bytes, num, simpleEmail.m_Len_Content);
+                num += simpleEmail.m_Len_Content;
                 reciveEmail.m_vecEmail.Add(simpleEmail);
             }
         }
@@ -511,7 +495,7 @@ public class Converter
             num += 4;
             de.m_Len_strContent = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            de.m_strContent = Encoding.UTF8.GetString(bytes, num, (int)de.m_Len_strContent);
+            de.m_strContent = Encoding.UTF8.GetString(bytes, num, de.m_Len_strContent);
             num += de.m_Len_strContent;
             for (int i = 0; i < de.m_btAccessorySize; i++)
             {
@@ -549,8 +533,7 @@ public class Converter
     /// <returns></returns>
     public byte[] ReadEmailToByte(System.Object obj)
     {
-        BattleEmailRequest readEmail = new BattleEmailRequest();
-        readEmail = (BattleEmailRequest)obj;
+        BattleEmailRequest readEmail = (BattleEmailRequest)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(readEmail.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(readEmail.m_usPacketID));
@@ -560,13 +543,10 @@ public class Converter
         byteTemp.Add(readEmail.m_btType);
         if (readEmail.m_btType==7||readEmail.m_btType==3)
         {
-            uint m_BoxType = readEmail.m_EmailID.m_btType;
-            byteTemp.AddRange(BitConverter.GetBytes(m_BoxType));
+            byteTemp.AddRange(BitConverter.GetBytes(readEmail.m_EmailID.m_btType));
             byteTemp.AddRange(BitConverter.GetBytes(readEmail.m_EmailID.m_dwID));
         }
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -575,8 +555,7 @@ public class Converter
     /// <returns></returns>
     public byte[] GameInfoToByte(System.Object obj)
     {
-        GameInfoSend obj_Send = new GameInfoSend();
-        obj_Send = (GameInfoSend)obj;
+        GameInfoSend obj_Send = (GameInfoSend)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(obj_Send.m_usPacketSize));//用Length预留一个地方
@@ -595,9 +574,7 @@ public class Converter
             byteTemp.Add(obj_Send.m_mVehicleIndex);
         }
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -739,8 +716,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BattleACETLogToByte(System.Object obj)
     {
-        BattleACETLog acetlog = new BattleACETLog();
-        acetlog = (BattleACETLog)obj;
+        BattleACETLog acetlog = (BattleACETLog)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(acetlog.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(acetlog.m_usPacketID));
@@ -748,9 +724,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(acetlog.m_ServerID));
         byteTemp.AddRange(BitConverter.GetBytes(acetlog.m_usPacketTick));
         byteTemp.Add(acetlog.m_btHandleType);
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -818,8 +792,7 @@ public class Converter
     /// <returns></returns>
     public byte[] GCToByte(System.Object obj)
     {
-        BattleGiftCode gc = new BattleGiftCode();
-        gc = (BattleGiftCode)obj;
+        BattleGiftCode gc = (BattleGiftCode)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(gc.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(gc.m_usPacketID));
@@ -837,9 +810,7 @@ public class Converter
             byteTemp.AddRange(BitConverter.GetBytes(gc.m_dwRewardID));
             byteTemp.AddRange(BitConverter.GetBytes(gc.m_wLimitType));
         }        
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -900,8 +871,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BPToByte(System.Object obj)
     {
-        BattlePing batPing = new BattlePing();
-        batPing = (BattlePing)obj;
+        BattlePing batPing = (BattlePing)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(batPing.m_usPacketSize));//用Length预留一个地方
@@ -912,10 +882,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(batPing.m_dwTime));
         byteTemp.AddRange(BitConverter.GetBytes(batPing.m_RoleID));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -949,8 +916,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BRMToByte(System.Object obj)
     {
-        BattleTransMsg battleTrans = new BattleTransMsg();
-        battleTrans = (BattleTransMsg)obj;
+        BattleTransMsg battleTrans = (BattleTransMsg)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleTrans.m_usPacketSize));//用Length预留一个地方
@@ -993,10 +959,7 @@ public class Converter
             byteTemp.AddRange(BitConverter.GetBytes(battleTrans.m_lenPassword));
             byteTemp.AddRange(StringToByte(battleTrans.m_strPassword));
         }
-        byte[] bytes0 = new byte[byteTemp.Count];
-        bytes0 = byteTemp.ToArray();
-
-        return bytes0;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1044,11 +1007,11 @@ public class Converter
                 num += 1;
                 myRecord.m_lenSender = BitConverter.ToUInt16(bytes, num);
                 num += 2;
-                myRecord.m_strSender = Encoding.UTF8.GetString(bytes, num, (int)myRecord.m_lenSender);
+                myRecord.m_strSender = Encoding.UTF8.GetString(bytes, num, myRecord.m_lenSender);
                 num += myRecord.m_lenSender;
                 myRecord.m_lenTarget = BitConverter.ToUInt16(bytes, num);
                 num += 2;
-                myRecord.m_strTarget = Encoding.UTF8.GetString(bytes, num, (int)myRecord.m_lenTarget);
+                myRecord.m_strTarget = Encoding.UTF8.GetString(bytes, num, myRecord.m_lenTarget);
                 num += myRecord.m_lenTarget;
                 temp.Add(myRecord);
 
@@ -1072,7 +1035,7 @@ public class Converter
         {//发送单独转账请求成功
             battleRecive.m_lenTarget = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            battleRecive.m_strTarget = Encoding.UTF8.GetString(bytes, num, (int)battleRecive.m_lenTarget);
+            battleRecive.m_strTarget = Encoding.UTF8.GetString(bytes, num, battleRecive.m_lenTarget);
             num += battleRecive.m_lenTarget;
             battleRecive.dwTargetRolkeID = BitConverter.ToUInt32(bytes, num);
             WalletMSG.m_dwTargerID = battleRecive.dwTargetRolkeID.ToString();
@@ -1101,11 +1064,11 @@ public class Converter
             num += 1;
             logItem.m_lenTarget = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            logItem.m_strTarget = Encoding.UTF8.GetString(bytes, num, (int)logItem.m_lenTarget);
+            logItem.m_strTarget = Encoding.UTF8.GetString(bytes, num, logItem.m_lenTarget);
             num += logItem.m_lenTarget;
             logItem.m_lenSender = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            logItem.m_strSender = Encoding.UTF8.GetString(bytes, num, (int)logItem.m_lenSender);
+            logItem.m_strSender = Encoding.UTF8.GetString(bytes, num, logItem.m_lenSender);
             num += logItem.m_lenSender;
             WalletLogs.SucLogItem = new MyTransLogItem();
             WalletLogs.SucLogItem = logItem;
@@ -1120,14 +1083,14 @@ public class Converter
         {
             battleRecive.len_Adress = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            battleRecive.str_Adress = Encoding.UTF8.GetString(bytes, num, (int)battleRecive.len_Adress);
+            battleRecive.str_Adress = Encoding.UTF8.GetString(bytes, num, battleRecive.len_Adress);
             num += battleRecive.len_Adress;
         }
         else if (battleRecive.m_btHandleType == 3)
         {
             battleRecive.len_Adress = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            battleRecive.str_Adress = Encoding.UTF8.GetString(bytes, num, (int)battleRecive.len_Adress);
+            battleRecive.str_Adress = Encoding.UTF8.GetString(bytes, num, battleRecive.len_Adress);
             num += battleRecive.len_Adress;
         }
         else if (battleRecive.m_btHandleType ==7)
@@ -1146,8 +1109,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BCIMToByte(System.Object obj)
     {
-        BattleChangeIDMsg battlechangeID=new BattleChangeIDMsg();
-        battlechangeID = (BattleChangeIDMsg)obj;
+        BattleChangeIDMsg battlechangeID = (BattleChangeIDMsg)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battlechangeID.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(battlechangeID.m_usPacketID));
@@ -1159,9 +1121,7 @@ public class Converter
         battlechangeID.m_lenstrRoleName = (ushort)bytes.Length;
         byteTemp.AddRange(BitConverter.GetBytes(battlechangeID.m_lenstrRoleName));
         byteTemp.AddRange(bytes);
-        byte[] bytes0 = new byte[byteTemp.Count];
-        bytes0 = byteTemp.ToArray();
-        return bytes0;
+        return byteTemp.ToArray();
 
     }
 
@@ -1186,7 +1146,7 @@ public class Converter
         num += 1;
         battleChangeIDMsg.m_lenstrRoleName = BitConverter.ToUInt16(bytes, num);
         num += 2;
-        battleChangeIDMsg.m_strRoleName = Encoding.UTF8.GetString(bytes, num, (int)battleChangeIDMsg.m_lenstrRoleName);
+        battleChangeIDMsg.m_strRoleName = Encoding.UTF8.GetString(bytes, num, battleChangeIDMsg.m_lenstrRoleName);
         num += battleChangeIDMsg.m_lenstrRoleName;
         return battleChangeIDMsg;
 
@@ -1199,8 +1159,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BCDKToByte(System.Object obj)
     {
-        BattleCDKMsg battleCDK=new BattleCDKMsg();
-        battleCDK = (BattleCDKMsg)obj;
+        BattleCDKMsg battleCDK = (BattleCDKMsg)obj;
         var byteTemp=new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleCDK.m_usPacketSize));
         byteTemp.AddRange(BitConverter.GetBytes(battleCDK.m_usPacketID));
@@ -1216,9 +1175,7 @@ public class Converter
         battleCDK .m_lenCDK=(ushort)byteCDK.Length;
         byteTemp.AddRange(BitConverter.GetBytes(battleCDK.m_lenCDK));
         byteTemp.AddRange(byteCDK);
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     public BattleRecieveCDKMsg ByteToBCDK(byte[] bytes)
@@ -1246,17 +1203,14 @@ public class Converter
     /// <returns></returns>
     public byte[] BAGToByte(System.Object obj)
     {
-        BattleBagMsg battleBag = new BattleBagMsg();
-        battleBag = (BattleBagMsg)obj;
+        BattleBagMsg battleBag = (BattleBagMsg)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_usPacketID));
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_ServerType));
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_ServerID));
         byteTemp.AddRange(BitConverter.GetBytes(battleBag.m_usPacketTick));
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1364,8 +1318,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BAToByte(System.Object obj)
     {
-        BattleAuctionGoods auctionGoods = new BattleAuctionGoods();
-        auctionGoods = (BattleAuctionGoods)obj;
+        BattleAuctionGoods auctionGoods = (BattleAuctionGoods)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(auctionGoods.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(auctionGoods.m_usPacketID));
@@ -1402,9 +1355,7 @@ public class Converter
             byteTemp.AddRange(BitConverter.GetBytes(auctionGoods.m_dwPageFirst));
             byteTemp.AddRange(BitConverter.GetBytes(auctionGoods.m_dwPageLast));
         }
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1542,8 +1493,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BALToByte(System.Object obj)
     {
-        BattleAuctionList auctionList = new BattleAuctionList();
-        auctionList=(BattleAuctionList)obj;
+        BattleAuctionList auctionList = (BattleAuctionList)obj;
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(auctionList.m_usPacketSize));//用Length预留一个地方
         byteTemp.AddRange(BitConverter.GetBytes(auctionList.m_usPacketID));
@@ -1555,9 +1505,7 @@ public class Converter
         {
             byteTemp.AddRange(BitConverter.GetBytes(auctionList.m_dwAuctionGoodsIDs));
         }
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1613,11 +1561,11 @@ public class Converter
             num += 4;
             receiveAuctionList.m_Len_strName_Acet = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            receiveAuctionList.m_strName_Acet = Encoding.UTF8.GetString(bytes, num, (int)(receiveAuctionList.m_Len_strName_Acet));
+            receiveAuctionList.m_strName_Acet = Encoding.UTF8.GetString(bytes, num, receiveAuctionList.m_Len_strName_Acet);
             num += receiveAuctionList.m_Len_strName_Acet;
             receiveAuctionList.m_Len_strName_Gold = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            receiveAuctionList.m_strName_Gold = Encoding.UTF8.GetString(bytes, num, (int)(receiveAuctionList.m_Len_strName_Gold));
+            receiveAuctionList.m_strName_Gold = Encoding.UTF8.GetString(bytes, num, receiveAuctionList.m_Len_strName_Gold);
             num += receiveAuctionList.m_Len_strName_Gold;
             receiveAuctionList.m_Len_vecAuctionPriceChanges = BitConverter.ToUInt16(bytes, num);
             num += 2;
@@ -1660,8 +1608,7 @@ public class Converter
     /// <returns></returns>
     public byte[] BSToByte(System.Object obj)
     {
-        BackgroundSocket BS = new BackgroundSocket();
-        BS = (BackgroundSocket)obj;
+        BackgroundSocket BS = (BackgroundSocket)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(BS.m_usPacketSize));//用Length预留一个地方
@@ -1670,10 +1617,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(BS.m_ServerID));
         byteTemp.AddRange(BitConverter.GetBytes(BS.m_usPacketTick));
         byteTemp.Add(BS.m_btHandleType);
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1683,9 +1627,7 @@ public class Converter
     /// <returns></returns>
     public byte[] LoginToByte(System.Object obj)
     {
-        LoginInfo s0;
-        s0 = new LoginInfo();
-        s0 = (LoginInfo)obj;
+        LoginInfo s0 = (LoginInfo)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(s0.m_usPacketSize));//用Length预留一个地方
@@ -1726,10 +1668,7 @@ public class Converter
         byteTemp.Add(s0.phoneLogin);//0, 账号登录，1, 手机账号登录
         byteTemp.AddRange(BitConverter.GetBytes(s0.dwExpired));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1739,9 +1678,7 @@ public class Converter
     /// <returns></returns>
     public byte[] RegisterToByte(System.Object obj)
     {
-        RegisterInfo RI;
-        RI = new RegisterInfo();
-        RI = (RegisterInfo)obj;
+        RegisterInfo RI = (RegisterInfo)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(RI.m_usPacketSize));//用Length预留一个地方
@@ -1777,11 +1714,7 @@ public class Converter
 
 
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1821,7 +1754,7 @@ public class Converter
             num += 4;
             recevieRI.m_Len_strGWIP = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            recevieRI.m_strGWIP = Encoding.UTF8.GetString(bytes, num, (int)recevieRI.m_Len_strGWIP);
+            recevieRI.m_strGWIP = Encoding.UTF8.GetString(bytes, num, recevieRI.m_Len_strGWIP);
         }
         return recevieRI;
     }
@@ -1864,13 +1797,13 @@ public class Converter
             num += 4;
             recevieLI.m_Len_GWIP = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            recevieLI.m_strGWIP = Encoding.UTF8.GetString(bytes, num, (int)recevieLI.m_Len_GWIP);
+            recevieLI.m_strGWIP = Encoding.UTF8.GetString(bytes, num, recevieLI.m_Len_GWIP);
             num += recevieLI.m_Len_GWIP;
             recevieLI.m_ulBigAccountID = BitConverter.ToUInt64(bytes, num);
             num += 8;
             recevieLI.m_Len_Str = BitConverter.ToUInt16(bytes, num);
             num += 2;
-            recevieLI.m_Account = Encoding.UTF8.GetString(bytes, num, (int)recevieLI.m_Len_Str);
+            recevieLI.m_Account = Encoding.UTF8.GetString(bytes, num, recevieLI.m_Len_Str);
             num += recevieLI.m_Len_Str;
             PeopleData.GetInstance().m_curAcc.m_Len_Account = recevieLI.m_Len_Str;
             PeopleData.GetInstance().m_curAcc.m_Account = recevieLI.m_Account;
@@ -1885,9 +1818,7 @@ public class Converter
     /// <returns></returns>
     public byte[] CPToByte(System.Object obj)
     {
-        ChangePasswordInfo CPI;
-        CPI = new ChangePasswordInfo();
-        CPI = (ChangePasswordInfo)obj;
+        ChangePasswordInfo CPI = (ChangePasswordInfo)obj;
 
         var byteTemp = new List<byte>();
         byteTemp.AddRange(BitConverter.GetBytes(CPI.m_usPacketSize));//用Length预留一个地方
@@ -1910,10 +1841,7 @@ public class Converter
         byteTemp.AddRange(BitConverter.GetBytes(CPI.m_Len_strPassword));
         byteTemp.AddRange(StringToByte(CPI.m_strPassword));
 
-        byte[] bytes = new byte[byteTemp.Count];
-        bytes = byteTemp.ToArray();
-
-        return bytes;
+        return byteTemp.ToArray();
     }
 
     /// <summary>
@@ -1950,9 +1878,7 @@ public class Converter
     public static byte[] StringToByte(string str)
     {
 
-        byte[] arr = Encoding.Default.GetBytes(str);
-
-        return arr;
+        return Encoding.Default.GetBytes(str);
 
     }
 
