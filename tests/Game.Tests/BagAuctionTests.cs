@@ -78,7 +78,7 @@ public class BagAuctionTests
     // ---------------------------------------------------------------- bag
 
     [Fact]
-    public void BG1_TheBagIsGatedOnRealNameVerification()
+    public void TheBagIsGatedOnRealNameVerification()
     {
         var role = Enter();
         var button = On<BagMove>();
@@ -96,7 +96,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void BG2_BG3_TheBagShowsTheItemsTheGatewayHoldsAndTheirDescription()
+    public void TheBagShowsTheItemsTheGatewayHoldsAndTheirDescription()
     {
         Enter(r => { r.IdCardVerify = 1; Gw.AddBagItem(r, Card, 3); });
         GetBag(1);
@@ -115,7 +115,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void BG1_BG2_ABagEmptiedOnTheGatewayReadsEmptyAndOpensEmptyOnAQuickDoubleTap()
+    public void ABagEmptiedOnTheGatewayReadsEmptyAndOpensEmptyOnAQuickDoubleTap()
     {
         var role = Enter(r => { r.IdCardVerify = 1; Gw.AddBagItem(r, Card, 3); });
         GetBag(1);
@@ -136,7 +136,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void BG4_BG5_TankAssetsShowSerialPointsAndBadgesAndGoToAuction()
+    public void TankAssetsShowSerialPointsAndBadgesAndGoToAuction()
     {
         var role = Enter(r => r.IdCardVerify = 1);
         uint amount = (uint)StateValueParse.GetAmountByID(10001);
@@ -169,7 +169,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void BG5_AU6_SellingABagItemListsItAtAuctionAndMoreThanOwnedIsRefused()
+    public void SellingABagItemListsItAtAuctionAndMoreThanOwnedIsRefused()
     {
         var role = Enter(r => { r.IdCardVerify = 1; Gw.AddBagItem(r, Card, 3); });
         GetBag(1);
@@ -204,7 +204,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void BG5_AU6_ListingASecondItemShowsThatItemAndItsMedianPrice()
+    public void ListingASecondItemShowsThatItemAndItsMedianPrice()
     {
         var role = Enter(r => { r.IdCardVerify = 1; Gw.AddBagItem(r, Card, 3); r.Vehicles.Add(10001u * 10000 + 1); });
         var buyer = Gw.CreateRole(TestHost.Server.Accounts.RoleIdOf("buyer" + Guid.NewGuid().ToString("N").Substring(0, 8)));
@@ -239,7 +239,7 @@ public class BagAuctionTests
     // ---------------------------------------------------------------- auction house
 
     [Fact]
-    public void AU1_OpeningTheAuctionHouseListsTheGoodsAndTheLockedBalance()
+    public void OpeningTheAuctionHouseListsTheGoodsAndTheLockedBalance()
     {
         Enter(r => { r.AcetLock = Money.Of(2, 5000000); r.GoldLock = 7; });
         var a = Listing(2001, 3, 5, 9);
@@ -259,7 +259,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU1_AU8_AGoldListingOfTheFullListIsBidOnInGold()
+    public void AGoldListingOfTheFullListIsBidOnInGold()
     {
         var role = Enter(r => r.Gold = 50);
         var a = Listing(2002, 1, 5);
@@ -276,7 +276,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU2_AU3_PagingAndSortingTheList()
+    public void PagingAndSortingTheList()
     {
         Enter();
         for (uint i = 0; i < 7; i++) Listing(2001 + i % 5, 1, 10 + i);
@@ -298,7 +298,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU4_AU5_SearchingByNameListsThatGoodsOrSaysNothingFoundAndShowsItsPriceTrend()
+    public void SearchingByNameListsThatGoodsOrSaysNothingFoundAndShowsItsPriceTrend()
     {
         Enter();
         var buyer = Gw.CreateRole(TestHost.Server.Accounts.RoleIdOf("buyer" + Guid.NewGuid().ToString("N").Substring(0, 8)));
@@ -338,7 +338,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU4_AU7_AU8_AFoundListingNotOnTheListsPageShowsItsBiddersAndTakesABid()
+    public void AFoundListingNotOnTheListsPageShowsItsBiddersAndTakesABid()
     {
         var role = Enter(r => r.Acet = 20);
         for (uint i = 0; i < 6; i++) Listing(2001, 1, 10 + i);
@@ -365,7 +365,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU7_AListingsPageOffersTheButtonsOfThatListing()
+    public void AListingsPageOffersTheButtonsOfThatListing()
     {
         Enter();
         var bidOnly = Listing(2002, 1, 5);
@@ -382,7 +382,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU7_AU8_BiddingLocksTheAcetAndATooLowBidIsRefused()
+    public void BiddingLocksTheAcetAndATooLowBidIsRefused()
     {
         var role = Enter(r => r.Acet = 20);
         var a = Listing(2002, 1, 5, 50);
@@ -414,7 +414,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU9_BuyingOutGetsTheGoods()
+    public void BuyingOutGetsTheGoods()
     {
         var role = Enter(r => r.Acet = 20);
         var a = Listing(2003, 2, 5, 12);
@@ -430,7 +430,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU10_MyAuctionsListWhatISellAndWhatIBidOn()
+    public void MyAuctionsListWhatISellAndWhatIBidOn()
     {
         var role = Enter();
         var mine = Listing(2001, 4, 7);
@@ -455,7 +455,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU11_EscapeClosesTheOpenPageThenLeavesTheAuctionHouse()
+    public void EscapeClosesTheOpenPageThenLeavesTheAuctionHouse()
     {
         Enter();
         var a = Listing(2002, 1, 5);
@@ -472,7 +472,7 @@ public class BagAuctionTests
     }
 
     [Fact]
-    public void AU12_AListingWhoseTimeRanOutHidesItsRow()
+    public void AListingWhoseTimeRanOutHidesItsRow()
     {
         Enter();
         var ending = Listing(2004, 1, 5, 0, 3);

@@ -45,7 +45,7 @@ public class DownloadTests : IDisposable
     [InlineData("2.0", "", "m_XmlLoad")]
     [InlineData("3.1", "", "VersionError")]
     [InlineData("2.0", "停服维护", "SystemUpdate")]
-    public void S1_VersionReplyChoosesTheNextStep(string version, string notice, string shown)
+    public void VersionReplyChoosesTheNextStep(string version, string notice, string shown)
     {
         var server = TestHost.Server;
         try
@@ -72,7 +72,7 @@ public class DownloadTests : IDisposable
     // ---------------------------------------------------------------- S3
 
     [Fact]
-    public void S3_ConfigFilesAreSavedThenAssetLoadOpens()
+    public void ConfigFilesAreSavedThenAssetLoadOpens()
     {
         string dir = StartGame(Language.Chinese);
         RunTo("AssetLoad");
@@ -89,7 +89,7 @@ public class DownloadTests : IDisposable
     // ---------------------------------------------------------------- S4
 
     [Fact]
-    public void S4_LanguageBundleIsDownloadedWithProgressThenFileLoadOpens()
+    public void LanguageBundleIsDownloadedWithProgressThenFileLoadOpens()
     {
         string dir = StartGame(Language.Chinese);
         RunTo("AssetLoad");
@@ -111,7 +111,7 @@ public class DownloadTests : IDisposable
     [Theory]
     [InlineData(Language.Chinese, "tex_cn", "content_CHN")]
     [InlineData(Language.English, "tex_en", "content_ENG")]
-    public void S6_LanguageTableAndSpritesLoadInTheSavedLanguage(Language lang, string bundle, string column)
+    public void LanguageTableAndSpritesLoadInTheSavedLanguage(Language lang, string bundle, string column)
     {
         ParXmlLanguage.LangList.Clear();
         StartGame(lang);
@@ -127,7 +127,7 @@ public class DownloadTests : IDisposable
     // ---------------------------------------------------------------- S7
 
     [Fact]
-    public void S7_DataTablesFillTheGameLists()
+    public void DataTablesFillTheGameLists()
     {
         PayTimeCtrl.m_StartTime = PayTimeCtrl.m_EndTime = DateTime.MinValue;
         TestHost.EnterLobby();   // FileLoad's StateValueParse, Main's WalletValue and KnapsackManager

@@ -33,7 +33,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G1_LoadShowsOpenLockedAndBuildingGarages()
+    public void LoadShowsOpenLockedAndBuildingGarages()
     {
         var tm = Garages(out _, r => { r.Garages[1].Open = true; r.Garages[0].Vehicle = 1; r.Garages[0].VehicleEnd = DateTime.UtcNow.AddSeconds(500); });
         Assert.Equal(GarageState.BUILDING, tm.m_Garages[0].m_curState);
@@ -44,7 +44,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G1_FirstOpeningKeepsTheLoadedStateUntilTheServerAnswers()
+    public void FirstOpeningKeepsTheLoadedStateUntilTheServerAnswers()
     {
         EnterLobby();
         var pm = On<PanelManage>();
@@ -58,7 +58,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G2_BuyingAGarageOpensItAndWithoutMoneyShowsTheNoCoinWindow()
+    public void BuyingAGarageOpensItAndWithoutMoneyShowsTheNoCoinWindow()
     {
         var tm = Garages(out uint id);
         var buy = On<GaragebtFig>("Garage1");
@@ -78,7 +78,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G3_BuildingAVehicleStartsItsCountdownAndAPaidOneAsksFirst()
+    public void BuildingAVehicleStartsItsCountdownAndAPaidOneAsksFirst()
     {
         var tm = Garages(out uint id);
         On<ButtonUnClick>("G0Car2").PickOn();                          // a paid vehicle: its detail, then a confirmation
@@ -101,7 +101,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G3_EachBuildReschedulesTheOneTankReadyNotification()
+    public void EachBuildReschedulesTheOneTankReadyNotification()
     {
         LocalNotifications.CancelAll();
         var tm = Garages(out _, r => { r.Garages[1].Open = true; r.Acet = 1000; r.Gold = 1000; });
@@ -120,7 +120,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G4_MechanicArmStartsItemProduction()
+    public void MechanicArmStartsItemProduction()
     {
         var tm = Garages(out uint id, r => { r.Acet = 100; r.Gold = 100; });
         tm.SendOpenJixiebi(0);
@@ -132,7 +132,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G5_CollectingABuiltVehicleGivesItsReward()
+    public void CollectingABuiltVehicleGivesItsReward()
     {
         var tm = Garages(out uint id, r => { r.Garages[0].Vehicle = 0; r.Garages[0].VehicleEnd = DateTime.UtcNow.AddSeconds(-5); r.Garages[0].VehicleNotified = true; });
         uint points = Role(id).GamePoint;
@@ -150,7 +150,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void G6_BrowsingStopsAtTheLastGarage()
+    public void BrowsingStopsAtTheLastGarage()
     {
         Garages(out _);
         var move = On<GarageMoveControl>();
@@ -197,7 +197,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void K1_LoadShowsARunningMissionOnTheRoad()
+    public void LoadShowsARunningMissionOnTheRoad()
     {
         var krm = Missions(out uint id, r => { r.Mission.Vehicle = 2; r.Mission.End = DateTime.UtcNow.AddSeconds(600); });
         Assert.True(krm.m_curCarState);
@@ -216,7 +216,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void K1_CarsInTheLibraryKeepTheCameraDepth()
+    public void CarsInTheLibraryKeepTheCameraDepth()
     {
         var camera = Missions(out _).m_KRSC.m_KR_Camera;
         camera.localPosition = new Vector3(0, -2, -30);                // where a car at the base pins it
@@ -225,7 +225,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void K2_SendingACarOutAsksForTheCostAndNeedsTheAcet()
+    public void SendingACarOutAsksForTheCostAndNeedsTheAcet()
     {
         LocalNotifications.CancelAll();
         var krm = Missions(out uint id, r => r.Gold = 100);
@@ -254,7 +254,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void K3_TappingAReturnedCarClaimsTheReward()
+    public void TappingAReturnedCarClaimsTheReward()
     {
         var krm = Missions(out uint id, r => { r.Mission.Vehicle = 1; r.Mission.End = DateTime.UtcNow.AddSeconds(-5); r.Mission.Notified = true; });
         var car = On<CarControl>("KRCar1");
@@ -269,7 +269,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void K4_IdleModeSendsCollectsAndSendsAgainThenSummarisesTheAcetEarned()
+    public void IdleModeSendsCollectsAndSendsAgainThenSummarisesTheAcetEarned()
     {
         Missions(out uint id, r => { r.Acet = 100; r.Mission.Vehicle = 0; r.Mission.End = DateTime.UtcNow.AddSeconds(-5); r.Mission.Notified = true; });
         var idle = On<HangUp>();
@@ -294,7 +294,7 @@ public class GarageTests
     }
 
     [Fact]
-    public void K5_MuteSilencesTheMissionSounds()
+    public void MuteSilencesTheMissionSounds()
     {
         Missions(out _);
         var audio = On<KRAudioCtrl>();

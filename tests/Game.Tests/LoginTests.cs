@@ -87,7 +87,7 @@ public class LoginTests
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void A1_A2_LoginOpensMainWhichSavesTheAccount(bool password)
+    public void LoginOpensMainWhichSavesTheAccount(bool password)
     {
         LoginAndCreate lac = Login((int)PanelName.LOGIN);
         string acc = NewPhone();
@@ -104,7 +104,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void A2_SavedPasswordHash_LogsInFromTheForm()
+    public void SavedPasswordHash_LogsInFromTheForm()
     {
         string acc = NewPhone();
         Accounts.Register(acc, Md5("secret12"));
@@ -120,7 +120,7 @@ public class LoginTests
     [Theory]
     [InlineData("", 38)]        // checked by the form
     [InlineData("wrong123", 2)] // answered by the server
-    public void A1_LoginMistake_ShowsTip(string password, int tip)
+    public void LoginMistake_ShowsTip(string password, int tip)
     {
         LoginAndCreate lac = Login((int)PanelName.LOGIN);
         string acc = NewPhone();
@@ -135,7 +135,7 @@ public class LoginTests
     // ---- A3 ----
 
     [Fact]
-    public void A3_ForgetSavedPassword_ClearsOnlyThatAccount()
+    public void ForgetSavedPassword_ClearsOnlyThatAccount()
     {
         string a = NewPhone(), b = NewPhone();
         LoginAndCreate lac = Login((int)PanelName.LOGIN, "{1&1&11&" + a + "&32&" + Md5("pa55word") + "&pa55word}{1&0&11&" + b + "&0&&}");
@@ -151,7 +151,7 @@ public class LoginTests
     // ---- A5 ----
 
     [Fact]
-    public void A5_SmsCode_SentToGatewayAndComparedWhenTyped()
+    public void SmsCode_SentToGatewayAndComparedWhenTyped()
     {
         Login((int)PanelName.REGISTER);
         string phone = NewPhone();
@@ -179,7 +179,7 @@ public class LoginTests
     // ---- A4 ----
 
     [Fact]
-    public void A4_Register_ShowsSuccessPanel()
+    public void Register_ShowsSuccessPanel()
     {
         LoginAndCreate lac = Login((int)PanelName.REGISTER);
         string phone = NewPhone();
@@ -203,7 +203,7 @@ public class LoginTests
     [InlineData("abc1234", "abc1234", ValidId, 30)]                      // 7 characters: too short
     [InlineData("abcdefgh123456789", "abcdefgh123456789", ValidId, 30)]  // 17: too long
     [InlineData("secret12", "secret12", "110105194912310021", 33)]       // bad check digit
-    public void A4_RegisterMistake_ShowsTip(string pass, string confirm, string id, int tip)
+    public void RegisterMistake_ShowsTip(string pass, string confirm, string id, int tip)
     {
         LoginAndCreate lac = Login((int)PanelName.REGISTER);
         string phone = NewPhone();
@@ -224,7 +224,7 @@ public class LoginTests
     [Theory]
     [InlineData(true, 14)]  // reset, success panel
     [InlineData(false, 15)] // no such account
-    public void A6_ResetForgottenPassword(bool exists, int tip)
+    public void ResetForgottenPassword(bool exists, int tip)
     {
         LoginAndCreate lac = Login((int)PanelName.FORGET_PASSWORD);
         string phone = NewPhone();
@@ -259,7 +259,7 @@ public class LoginTests
     [Theory]
     [InlineData("oldpass1", 14)] // changed: the saved password goes
     [InlineData("wrongpw1", 16)] // old password wrong
-    public void A7_ChangePasswordWhileLoggedIn(string old, int tip)
+    public void ChangePasswordWhileLoggedIn(string old, int tip)
     {
         LoginAndCreate lac = ChangePasswordPanel(old, "newpass1", "newpass1");
         lac.ChangePassword();
@@ -277,7 +277,7 @@ public class LoginTests
     [InlineData("", "newpass1", "newpass1", 36)]        // a field empty
     [InlineData("oldpass1", "oldpass1", "oldpass1", 35)] // new same as old
     [InlineData("oldpass1", "newpass1", "newpass2", 31)] // confirm differs
-    public void A7_ChangePasswordMistake_ShowsTip(string old, string pass, string confirm, int tip)
+    public void ChangePasswordMistake_ShowsTip(string old, string pass, string confirm, int tip)
     {
         LoginAndCreate lac = ChangePasswordPanel(old, pass, confirm);
         lac.ChangePassword();
@@ -289,7 +289,7 @@ public class LoginTests
     // ---- A8, A10 ----
 
     [Fact]
-    public void A8_UChainOAuth_OpensBrowserThenTheDeepLinkGoesToUChainLogin()
+    public void UChainOAuth_OpensBrowserThenTheDeepLinkGoesToUChainLogin()
     {
         Login((int)PanelName.INDEX);
         On<ULoginControl>().CheckUloginPass();
@@ -305,7 +305,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void A10_UChainLoginSavesTheToken_TheLoginSceneUsesItNextTime()
+    public void UChainLoginSavesTheToken_TheLoginSceneUsesItNextTime()
     {
         string phone = NewPhone(), openId = "oid" + phone;
         Accounts.Register(phone, Md5("secret12"));
@@ -355,7 +355,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void A9_UChainSilentLoginThenBindPhone_OpensMain()
+    public void UChainSilentLoginThenBindPhone_OpensMain()
     {
         string phone = NewPhone();
         ULogin login = UChainPhonePanel(phone);
@@ -372,7 +372,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void A9_WrongSmsCode_ShowsTip()
+    public void WrongSmsCode_ShowsTip()
     {
         string phone = NewPhone();
         ULogin login = UChainPhonePanel(phone);
@@ -387,7 +387,7 @@ public class LoginTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void A12_AccountSafetyPrompt_NoClosesIt_YesOpensWallet(bool yes)
+    public void AccountSafetyPrompt_NoClosesIt_YesOpensWallet(bool yes)
     {
         EnterLobby();
         AccountSafePanel safe = On<AccountSafePanel>();
@@ -407,7 +407,7 @@ public class LoginTests
     [Theory]
     [InlineData("secret12", "Main")]
     [InlineData("stale999", "Login")]   // the saved password no longer matches
-    public void S8_AutoLoginWithRememberedAccount(string saved, string scene)
+    public void AutoLoginWithRememberedAccount(string saved, string scene)
     {
         string acc = NewPhone();
         Accounts.Register(acc, Md5("secret12"));
@@ -417,7 +417,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void S8_AutoLoginVersionMismatch_ShowsTheDownloadTip()
+    public void AutoLoginVersionMismatch_ShowsTheDownloadTip()
     {
         string acc = NewPhone();
         Accounts.Register(acc, Md5("secret12"));

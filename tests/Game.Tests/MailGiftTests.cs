@@ -46,7 +46,7 @@ public class MailGiftTests
     static EmailBySocket[] Rows() => On<OpenEmail>().GetComponentsInChildren<EmailBySocket>();
 
     [Fact]
-    public void E1_E4_AnEmptyMailboxShowsItsTipThenANewMailLightsTheBadgeAndIsListed()
+    public void AnEmptyMailboxShowsItsTipThenANewMailLightsTheBadgeAndIsListed()
     {
         uint id = Home();
         Open(6, On<GetEmail>().ClickGetEmail);
@@ -67,7 +67,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void E2_E3_ReadingAMailShowsItsAttachmentsWhichCanBeTakenOnce()
+    public void ReadingAMailShowsItsAttachmentsWhichCanBeTakenOnce()
     {
         uint id = Home(r => Gw.AddMail(r.RoleId, "Reward", "Your reward", new MailAttachment(4, 100), new MailAttachment(6, 2, 500000)));
         Open(6, On<GetEmail>().ClickGetEmail);
@@ -102,7 +102,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void C1_AnActivatedAccountShowsTheBadgeAndTheCdkWindowSaysSo()
+    public void AnActivatedAccountShowsTheBadgeAndTheCdkWindowSaysSo()
     {
         Home(r => r.CdkActive = true);
         Assert.True(Engine.RunUntil(() => CDKIsACT.CDK_Act));
@@ -116,7 +116,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void C2_RedeemingACdkActivatesTheAccount()
+    public void RedeemingACdkActivatesTheAccount()
     {
         uint id = Home();
         string code = NewName("").Substring(0, 8);
@@ -131,7 +131,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void C2_AnUnknownOrShortCdkShowsTheFailureWindow()
+    public void AnUnknownOrShortCdkShowsTheFailureWindow()
     {
         uint id = Home();
         var cdk = OpenCdk();
@@ -164,7 +164,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void C3_AGiftCodeIsRedeemedOnceAndItsRewardArrivesByMail()
+    public void AGiftCodeIsRedeemedOnceAndItsRewardArrivesByMail()
     {
         uint id = Home();
         string code = NewName("G").Substring(0, 8);
@@ -180,7 +180,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void C4_TheLotteryPanelShowsEachBoxProgress()
+    public void TheLotteryPanelShowsEachBoxProgress()
     {
         Home(r => r.GamePoint = 250);
         Assert.True(Engine.RunUntil(() => On<TimeCtrl>().m_ActiveObj.activeSelf));   // the lottery is open: the home's badge
@@ -197,7 +197,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void C5_OpeningAReadyBoxShowsThePrizeAndALockedBoxGivesNothing()
+    public void OpeningAReadyBoxShowsThePrizeAndALockedBoxGivesNothing()
     {
         uint id = Home(r => r.GamePoint = 2500);
         var sdr = Open(19).GetComponent<StartDrawReward>();
@@ -243,7 +243,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void I1_RenameChecksTheNameThenPaysAndShowsTheNewName()
+    public void RenameChecksTheNameThenPaysAndShowsTheNewName()
     {
         uint id = Home();
         var msg = OpenRename();
@@ -260,7 +260,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void I1_ATakenOrInvalidNameIsRefused()
+    public void ATakenOrInvalidNameIsRefused()
     {
         Home();
         var other = Gw.CreateRole(Server.Accounts.RoleIdOf(NewName("other")));
@@ -279,7 +279,7 @@ public class MailGiftTests
     // ---------------------------------------------------------------- broadcasts, ticker, invite data
 
     [Fact]
-    public void M1_ServerChatAndBroadcastsScrollOnTheBoard()
+    public void ServerChatAndBroadcastsScrollOnTheBoard()
     {
         uint id = Home();
         var board = On<GetInsSystemMsg>();
@@ -288,7 +288,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void M2_TheTickerScrollsQueuedMessages()
+    public void TheTickerScrollsQueuedMessages()
     {
         Home();
         var ticker = On<productslider>();
@@ -302,7 +302,7 @@ public class MailGiftTests
     }
 
     [Fact]
-    public void M3_InviteCodeAndInvitedFriendsAreShown()
+    public void InviteCodeAndInvitedFriendsAreShown()
     {
         string code = null;
         Home(r => Assert.Equal(0, Server.Accounts.Register(NewName("f"), LoginAndCreate.Md5Sum("x1234567"), inviteCode: code = r.InviteCode)));

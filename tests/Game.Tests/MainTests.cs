@@ -40,7 +40,7 @@ public class MainTests
     [Theory]
     [InlineData(8192, GraphicsTier.Tier3)]
     [InlineData(3072, GraphicsTier.Tier2)]
-    public void S2_GraphicsTierFollowsTheDeviceMemory(int megabytes, GraphicsTier tier)
+    public void GraphicsTierFollowsTheDeviceMemory(int megabytes, GraphicsTier tier)
     {
         NewGame();
         SystemInfo.systemMemorySize = megabytes;
@@ -52,7 +52,7 @@ public class MainTests
     [Theory]
     [InlineData(false, "Lead")]
     [InlineData(true, "Login")]
-    public void S9_LoadingBarFillsThenTheSkipButtonOrTheEndGoesToTheGuideOrLogin(bool guideSeen, string next)
+    public void LoadingBarFillsThenTheSkipButtonOrTheEndGoesToTheGuideOrLogin(bool guideSeen, string next)
     {
         StartGame(guideSeen);
         Assert.True(Engine.RunUntil(() => LastScene == "FileLoad", 10), "no loading bar");
@@ -66,7 +66,7 @@ public class MainTests
     }
 
     [Fact]
-    public void S10_GuidePagesSlideAndTheLastButtonOpensLogin()
+    public void GuidePagesSlideAndTheLastButtonOpensLogin()
     {
         string dir = NewGame();
         Engine.SceneLoader = Scenes.Build;
@@ -94,7 +94,7 @@ public class MainTests
     }
 
     [Fact]
-    public void S12_T3_StartSceneSets30FpsAndItsDropdownShowsAndSetsTheServerType()
+    public void StartSceneSets30FpsAndItsDropdownShowsAndSetsTheServerType()
     {
         NewGame();
         Scenes.Build("Start");
@@ -116,7 +116,7 @@ public class MainTests
     }
 
     [Fact]
-    public void T6_UpdateLinkOfTheVersionErrorOpensItsUrl()
+    public void UpdateLinkOfTheVersionErrorOpensItsUrl()
     {
         string version = Server.Version;
         Server.Version = "9.9";                 // a newer client is out
@@ -136,7 +136,7 @@ public class MainTests
     // ---------------------------------------------------------------- spin wheel
 
     [Fact]
-    public void L1_OneSpinCostsTenAndPaysWhatTheWheelsShow()
+    public void OneSpinCostsTenAndPaysWhatTheWheelsShow()
     {
         EnterLobby();
         PanRun.m_CurCoin = 1000;
@@ -169,7 +169,7 @@ public class MainTests
     static string LangDir => Application.persistentDataPath + "/LanguageData/";
 
     [Fact]
-    public void T1_ChoosingTheOtherLanguageDownloadsItsMissingBundleThenReloads()
+    public void ChoosingTheOtherLanguageDownloadsItsMissingBundleThenReloads()
     {
         EnterLobby();
         var (lang, bundle, line) = Other();
@@ -195,7 +195,7 @@ public class MainTests
     }
 
     [Fact]
-    public void T1_ConfirmingWithTheBundlePresentSwitchesAtOnce()
+    public void ConfirmingWithTheBundlePresentSwitchesAtOnce()
     {
         EnterLobby();
         var (lang, bundle, line) = Other();
@@ -222,7 +222,7 @@ public class MainTests
     }
 
     [Fact]
-    public void T2_T4_MusicButtonMutesAndRestoresEverySourceAndQuitQuits()
+    public void MusicButtonMutesAndRestoresEverySourceAndQuitQuits()
     {
         EnterLobby();
         var audio = On<AudioCtrl>();
@@ -244,7 +244,7 @@ public class MainTests
     [Theory]
     [InlineData(Language.Chinese, new[] { true, true, true, true, true, false })]
     [InlineData(Language.English, new[] { false, false, true, true, false, true })]
-    public void T5_AboutPageShowsTheCurrentLanguagesParts(Language lang, bool[] shown)
+    public void AboutPageShowsTheCurrentLanguagesParts(Language lang, bool[] shown)
     {
         EnterLobby();
         StartLanguage.GlobalLang = lang;
@@ -260,7 +260,7 @@ public class MainTests
     }
 
     [Fact]
-    public void T7_EscapeClosesThePopupFirstThenGoesBackToMain()
+    public void EscapeClosesThePopupFirstThenGoesBackToMain()
     {
         EnterLobby();
         var pm = On<PanelManage>();
@@ -299,7 +299,7 @@ public class MainTests
     }
 
     [Fact]
-    public void R1_DailyPointsRankingShowsMyMedalRewardAndTheList()
+    public void DailyPointsRankingShowsMyMedalRewardAndTheList()
     {
         uint id = EnterLobby(r => { r.GamePoint = 3999999999; Server.Gateway.CreateRole(r.RoleId + 7000000, "Rival" + r.RoleId).GamePoint = 3999999998; });
         OpenRanks();
@@ -318,7 +318,7 @@ public class MainTests
     }
 
     [Fact]
-    public void R2_WealthRankingRowsShowRankNameAndAcet()
+    public void WealthRankingRowsShowRankNameAndAcet()
     {
         uint id = EnterLobby(r => { r.Acet = 2000000000; r.AcetPoint = 1234567; });
         string name = Server.Gateway.RoleOf(id).Name;
@@ -344,7 +344,7 @@ public class MainTests
     }
 
     [Fact]
-    public void R3_HistoryGivesTheUnrankedPlayerTodaysPoints()
+    public void HistoryGivesTheUnrankedPlayerTodaysPoints()
     {
         uint today = (uint)(DateTime.UtcNow.Year * 10000 + DateTime.UtcNow.Month * 100 + DateTime.UtcNow.Day);
         uint id = EnterLobby(r => { r.GamePoint = 0; r.Days.Clear(); r.Days.Add(new GameServer.DayLog { Date = today, GamePoint = 321 }); });

@@ -21,7 +21,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B1_NewRoleIsCreatedAndEntersTheLobby()
+    public void NewRoleIsCreatedAndEntersTheLobby()
     {
         uint id = EnterLobby();
         var p = PeopleData.GetInstance();
@@ -35,7 +35,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B1_RoleLoginNotProvenByTheAccountServerGoesBackToLogin()
+    public void RoleLoginNotProvenByTheAccountServerGoesBackToLogin()
     {
         uint id = EnterLobby();
         var back = Reconnect();
@@ -46,7 +46,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B2_PingEvery30sIsAnsweredAndAWrongRoleGetsThePingErrorPanel()
+    public void PingEvery30sIsAnsweredAndAWrongRoleGetsThePingErrorPanel()
     {
         uint id = EnterLobby();
         var error = On<LoginError>();
@@ -62,7 +62,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B3_BackgroundAndForegroundAreReportedToTheGateway()
+    public void BackgroundAndForegroundAreReportedToTheGateway()
     {
         uint id = EnterLobby();
         Engine.Broadcast("OnApplicationPause", true);
@@ -76,7 +76,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B3_GoingToTheBackgroundAfterTheGatewayDroppedSendsNothing()
+    public void GoingToTheBackgroundAfterTheGatewayDroppedSendsNothing()
     {
         EnterLobby();
         var battle = On<PanelManage>().GetBattle();
@@ -87,7 +87,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B4_DroppedSocketReloadsLogsInAgainAndReentersTheLobby()
+    public void DroppedSocketReloadsLogsInAgainAndReentersTheLobby()
     {
         uint id = EnterLobby();
         Reconnect().GoMain();                                 // the loading panel's way back to the game
@@ -97,7 +97,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B4_ReloadWithAWrongSavedPasswordGoesToLogin()
+    public void ReloadWithAWrongSavedPasswordGoesToLogin()
     {
         uint id = EnterLobby();
         Server.Accounts.Get(Server.Accounts.AccountOfRole(id)).PasswordHash = LoginAndCreate.Md5Sum("changed-elsewhere");
@@ -107,7 +107,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B5_LoggingInElsewhereShowsTheNoticeAndGoesToLogin()
+    public void LoggingInElsewhereShowsTheNoticeAndGoesToLogin()
     {
         uint id = EnterLobby();
         var error = On<LoginError>();
@@ -120,7 +120,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B6_AttributeChangesReachPeopleDataAndTheLabels()
+    public void AttributeChangesReachPeopleDataAndTheLabels()
     {
         uint id = EnterLobby(), points;
         lock (Gateway.Sync)
@@ -139,7 +139,7 @@ public class SessionTests
     }
 
     [Fact]
-    public void B7_BackToLoginClosesTheSession()
+    public void BackToLoginClosesTheSession()
     {
         uint id = EnterLobby();
         var holder = On<DontDestroyOnLoad>();

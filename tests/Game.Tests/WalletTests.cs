@@ -73,7 +73,7 @@ public class WalletTests : IDisposable
     // ------------------------------------------------------------------ W1 / W6, W4, W5
 
     [Fact]
-    public void W1_OpenWalletShowsAddressAndLog_W6_LongPressCopiesCounterparty()
+    public void OpenWalletShowsAddressAndLog_LongPressCopiesCounterparty()
     {
         string mine = NewAddress(), other = NewAddress();
         var pan = Wallet(r =>
@@ -98,7 +98,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void W4_HomeAndWalletShowTheQRCode_CopyTakesTheAddress()
+    public void HomeAndWalletShowTheQRCode_CopyTakesTheAddress()
     {
         string mine = NewAddress();
         Wallet(r => GiveWallet(r, mine));
@@ -119,7 +119,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void W5_ScannedOrPickedQRCodeFillsTheAddress()
+    public void ScannedOrPickedQRCodeFillsTheAddress()
     {
         var pan = Wallet(r => GiveWallet(r, NewAddress()));
         string target = "0x30adc6db30624c0780a50866a8025f9c0ce7c524";   // one of the ~1% of codes ZXing's locator misses
@@ -147,7 +147,7 @@ public class WalletTests : IDisposable
     [Theory]
     [InlineData(TradePwd)]
     [InlineData("135790")]
-    public void W2_NewWalletIsCreatedWithFirstTradePassword_OrPasswordsThatDifferAreRefused(string confirm)
+    public void NewWalletIsCreatedWithFirstTradePassword_OrPasswordsThatDifferAreRefused(string confirm)
     {
         var pan = Wallet(r => r.Gold = 500);
         Assert.True(pan.SafeTip.activeSelf, "not opened: safety tip");
@@ -212,7 +212,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void W3_TransferWithCardReachesTheOtherWallet()
+    public void TransferWithCardReachesTheOtherWallet()
     {
         var pan = TransferReady();
         string theirs = NewAddress();
@@ -244,7 +244,7 @@ public class WalletTests : IDisposable
     [Theory]
     [InlineData("wrong password")]
     [InlineData("bad address")]
-    public void W3_WrongTradePasswordOrBadAddressIsShown(string mistake)
+    public void WrongTradePasswordOrBadAddressIsShown(string mistake)
     {
         var pan = TransferReady();
         var judge = On<TransPassJudge>();
@@ -276,7 +276,7 @@ public class WalletTests : IDisposable
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void W7_QueryTradePasswordOpensChangePanelOrAsksToSetOne(bool has)
+    public void QueryTradePasswordOpensChangePanelOrAsksToSetOne(bool has)
     {
         Wallet(r => { if (has) GiveWallet(r, NewAddress()); });
         On<Query_Pass>().SendMsg();
@@ -296,7 +296,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void W8_TradePasswordIsResetWithSmsCode()
+    public void TradePasswordIsResetWithSmsCode()
     {
         var change = ChangePanel();
         change.WritePass("112233");
@@ -311,7 +311,7 @@ public class WalletTests : IDisposable
     [Theory]
     [InlineData("112233", false, 71)]   // wrong SMS code
     [InlineData("112234", true, 66)]    // confirmation differs
-    public void W8_MistakeIsRefused(string confirm, bool rightCode, int tip)
+    public void MistakeIsRefused(string confirm, bool rightCode, int tip)
     {
         var change = ChangePanel();
         change.WritePass("112233");
@@ -326,7 +326,7 @@ public class WalletTests : IDisposable
     // ------------------------------------------------------------------ W9 / W10
 
     [Fact]
-    public void W9_PagesAndLogSlide_EscapeGoesHome()
+    public void PagesAndLogSlide_EscapeGoesHome()
     {
         var pan = Wallet(r => GiveWallet(r, NewAddress()));
         pan.SwitchPanel(true);
@@ -347,7 +347,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void W10_TransferLimitsAreShown()
+    public void TransferLimitsAreShown()
     {
         var pan = Wallet(r => GiveWallet(r, NewAddress()));
         var amount = On<TransPassJudge>().m_Amount;
@@ -375,7 +375,7 @@ public class WalletTests : IDisposable
     [Theory]
     [InlineData(false)]
     [InlineData(true)]   // name and ID typed, the panel closed and opened again, then the photos
-    public void A11_RealNameIsSentWithPhotosAndShownUnderReview(bool reopened)
+    public void RealNameIsSentWithPhotosAndShownUnderReview(bool reopened)
     {
         var form = RealNameForm();
         form.WriteName("张三");
@@ -404,7 +404,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void A11_MissingPhotoOrBadIdNumberIsRefused()
+    public void MissingPhotoOrBadIdNumberIsRefused()
     {
         var form = RealNameForm();
         form.WriteName("张三");
@@ -431,7 +431,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void P1_RechargeUnpaidLeavesGoldAndPaidAddsIt()
+    public void RechargeUnpaidLeavesGoldAndPaidAddsIt()
     {
         Recharge(r => r.Gold = 10);
         var coin = On<Coin>();
@@ -465,7 +465,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void P1_CampaignBadgesShowOnlyInsideTheCampaignWindow()
+    public void CampaignBadgesShowOnlyInsideTheCampaignWindow()
     {
         Recharge();
         var pack = On<GetCoinByJson>("Coupon0");
