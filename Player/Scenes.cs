@@ -296,7 +296,7 @@ public static class Scenes
             "-RenameWin/RenameRecharge", "RenameRecharge/RenameFeeTip | Text",
 
             // panel 9 wallet and the home's QR code, 7 recharge, 11 trade password, 18 real name; their windows
-            // home: the wallet's QR code (W4); the real-name gate (A11), whose buttons call GetResultType 1 real name,
+            // home: the wallet's QR code; the real-name gate, whose buttons call GetResultType 1 real name,
             // 2 tank assets, 3 wallet, 5 auction; m_Pass is the trade-password button it greys out until verified
             "Home/HomeQR | MainQRCode | m_Text>HomeQRShort m_RawImage>HomeQRImage m_QRText>HomeQRText",
             "-HomeQR/HomeQRShort | Text",

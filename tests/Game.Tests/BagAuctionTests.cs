@@ -1,4 +1,4 @@
-// Bag (BG1-BG5), tank assets and auction house (AU1-AU12): the Main table's objects against the gateway stand-in.
+// Bag, tank assets and auction house: the Main table's objects against the gateway stand-in.
 using System;
 using System.Linq;
 using GameServer;
@@ -162,7 +162,7 @@ public class BagAuctionTests
 
         cards[0].ClickOpenHope();
         Assert.Equal(StateValueParse.GetAssetData(10001).m_Desc, On<Text>("TankHopeText").text);
-        On<AssetToAuction>().GoAuction();                          // BG5: the sell page with that tank
+        On<AssetToAuction>().GoAuction();                          // the sell page with that tank
         Assert.True(Engine.RunUntil(() => AM.m_AuCtrl.m_SellPanel.activeSelf, 5));
         Assert.Equal(AuctionType.Assets, AM.m_AuCtrl.m_MsgGoods.m_AT);
         Assert.Equal(PeopleData.GetInstance().m_VehicleList.m_VehicleList[0].m_MaxId, AM.m_AuCtrl.m_MsgGoods.m_uid);
@@ -174,7 +174,7 @@ public class BagAuctionTests
         var role = Enter(r => { r.IdCardVerify = 1; Gw.AddBagItem(r, Card, 3); });
         GetBag(1);
         Open(MainPanelName.Auction);
-        OpenBag(AM.m_AuCtrl.GoSell);                              // AU6: the auction house's sell button opens the bag over it
+        OpenBag(AM.m_AuCtrl.GoSell);                              // the auction house's sell button opens the bag over it
         var bag = On<BagMoveAnim>();
         On<Slot>().SetPointerDown();                               // picks the item (its tip)
         On<BagToAuction>("BagItemSell").GoAuction();
@@ -291,7 +291,7 @@ public class BagAuctionTests
         Assert.True(Engine.RunUntil(() => page.text == "1/2" && rows[5].gameObject.activeSelf, 5));
         Engine.Frame();
 
-        AM.m_AL.SortPrice();                                      // AU3: highest price first on this page
+        AM.m_AL.SortPrice();                                      // highest price first on this page
         Assert.Equal("15.0000", rows[0].m_UpPrice.text);
         AM.m_AL.SortPrice();
         Assert.Equal("10.0000", rows[0].m_UpPrice.text);
@@ -329,7 +329,7 @@ public class BagAuctionTests
         Assert.Equal("2", found[0].m_Num.text);
         Assert.False(found[1].gameObject.activeSelf);
 
-        On<SelectItem_Head>().ClickGo();                          // AU5: the goods' price trend, last buyer
+        On<SelectItem_Head>().ClickGo();                          // the goods' price trend, last buyer
         var price = On<SetDetailPrice>();
         Assert.Equal(name, price.m_Goods.GetComponent<SetItemDetail>().m_TxtName.text);
         Assert.True(Engine.RunUntil(() => price.m_curPrice_Acet.text == "7 ACET", 5));
@@ -387,7 +387,7 @@ public class BagAuctionTests
         var role = Enter(r => r.Acet = 20);
         var a = Listing(2002, 1, 5, 50);
         Open(MainPanelName.Auction);
-        Row(a.Uid).ClickJoin();                                   // AU7: the listing's page with prices and bidders
+        Row(a.Uid).ClickJoin();                                   // the listing's page with prices and bidders
         var detail = On<GoodsDetailManage>();
         Assert.Equal("5.0000", detail.m_curPrice.text);
         Assert.Equal("50.0000", detail.m_maxFixed.text);

@@ -1,4 +1,4 @@
-// Start-up download jobs (S1, S3, S4, S6, S7): the start, AssetLoad and FileLoad scenes against the stand-in HTTP server.
+// Start-up download jobs: the start, AssetLoad and FileLoad scenes against the stand-in HTTP server.
 using System;
 using System.IO;
 using System.Linq;
@@ -39,7 +39,7 @@ public class DownloadTests : IDisposable
 
     static string Attr(XmlNode n, string a) => n.Attributes[a].Value;
 
-    // ---------------------------------------------------------------- S1
+    // ---------------------------------------------------------------- version check
 
     [Theory]
     [InlineData("2.0", "", "m_XmlLoad")]
@@ -69,7 +69,7 @@ public class DownloadTests : IDisposable
         }
     }
 
-    // ---------------------------------------------------------------- S3
+    // ---------------------------------------------------------------- config download
 
     [Fact]
     public void ConfigFilesAreSavedThenAssetLoadOpens()
@@ -86,7 +86,7 @@ public class DownloadTests : IDisposable
         Assert.Equal("tex_cn", XmlDownload.m_TConfig.m_curConfig.m_LangConfig.FindResNameByName("中文"));
     }
 
-    // ---------------------------------------------------------------- S4
+    // ---------------------------------------------------------------- language bundle
 
     [Fact]
     public void LanguageBundleIsDownloadedWithProgressThenFileLoadOpens()
@@ -106,7 +106,7 @@ public class DownloadTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---------------------------------------------------------------- S6
+    // ---------------------------------------------------------------- language table
 
     [Theory]
     [InlineData(Language.Chinese, "tex_cn", "content_CHN")]
@@ -124,7 +124,7 @@ public class DownloadTests : IDisposable
         Assert.NotNull(AssetLoad.ABXmlFile.LoadAsset<TextAsset>("tank"));
     }
 
-    // ---------------------------------------------------------------- S7
+    // ---------------------------------------------------------------- data tables
 
     [Fact]
     public void DataTablesFillTheGameLists()

@@ -1,4 +1,4 @@
-// Garage jobs (G1-G6) and mopping-up missions (K1-K5) on the Main scene's panels 8 and 16 (the Player's table).
+// Garage jobs and mopping-up missions on the Main scene's panels 8 and 16 (the Player's table).
 using System;
 using System.Linq;
 using Devices;

@@ -1,4 +1,4 @@
-// Account jobs (A1-A10, A12, S8): the start's scenes from the Player's table, against the stand-in account server.
+// Account jobs: the start's scenes from the Player's table, against the stand-in account server.
 using System;
 using System.IO;
 using System.Threading;
@@ -82,7 +82,7 @@ public class LoginTests
         On<PasswordPan>().WritePass2(confirm);
     }
 
-    // ---- A1, A2 ----
+    // ---- log in, saved accounts ----
 
     [Theory]
     [InlineData(true)]
@@ -132,7 +132,7 @@ public class LoginTests
         Assert.DoesNotContain("Main", Engine.LoadedScenes);
     }
 
-    // ---- A3 ----
+    // ---- forget a saved password ----
 
     [Fact]
     public void ForgetSavedPassword_ClearsOnlyThatAccount()
@@ -148,7 +148,7 @@ public class LoginTests
         Assert.Equal(b, PeopleData.GetInstance().m_AccLists[1].m_Account);
     }
 
-    // ---- A5 ----
+    // ---- SMS code ----
 
     [Fact]
     public void SmsCode_SentToGatewayAndComparedWhenTyped()
@@ -176,7 +176,7 @@ public class LoginTests
         Assert.NotEqual(PhoneCode.m_WriteCode, PhoneCode.m_Code);   // as RegisterAccount compares them
     }
 
-    // ---- A4 ----
+    // ---- register ----
 
     [Fact]
     public void Register_ShowsSuccessPanel()
@@ -219,7 +219,7 @@ public class LoginTests
         Assert.False(Accounts.Exists(phone));
     }
 
-    // ---- A6 ----
+    // ---- forgotten password ----
 
     [Theory]
     [InlineData(true, 14)]  // reset, success panel
@@ -238,7 +238,7 @@ public class LoginTests
         if (exists) Assert.Equal(0, Accounts.CheckLogin(phone, Md5("newpass1")));
     }
 
-    // ---- A7 ----
+    // ---- change password ----
 
     /// <summary>The lobby, then panel 10 opened and its old/new/confirm inputs typed.</summary>
     static LoginAndCreate ChangePasswordPanel(string old, string pass, string confirm)
@@ -286,7 +286,7 @@ public class LoginTests
         Assert.Equal(SockeInfo.NULL_INFO, JFSocketInfo.Ins.m_Info);
     }
 
-    // ---- A8, A10 ----
+    // ---- UChain OAuth and token ----
 
     [Fact]
     public void UChainOAuth_OpensBrowserThenTheDeepLinkGoesToUChainLogin()
@@ -328,7 +328,7 @@ public class LoginTests
         Assert.Equal("tok" + phone, Accounts.TokenOf(openId));
     }
 
-    // ---- A9 ----
+    // ---- UChain login ----
 
     /// <summary>
     /// ULogin reads a register reply as soon as isRecevice is up, which JFSocket raises before it decodes;
@@ -382,7 +382,7 @@ public class LoginTests
         Assert.False(Accounts.Exists(phone));
     }
 
-    // ---- A12 ----
+    // ---- account-safety prompt ----
 
     [Theory]
     [InlineData(false)]
@@ -402,7 +402,7 @@ public class LoginTests
         Assert.Equal(yes, pm.m_Panels[(int)MainPanelName.BIT_IN].activeSelf);
     }
 
-    // ---- S8 ----
+    // ---- auto-login ----
 
     [Theory]
     [InlineData("secret12", "Main")]

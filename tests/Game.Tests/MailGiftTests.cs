@@ -1,4 +1,4 @@
-// Mail (E1-E4), CDK / gift codes / lottery (C1-C5), rename (I1), broadcasts, ticker and invite data (M1-M3), on the
+// Mail, CDK / gift codes / lottery, rename, broadcasts, ticker and invite data, on the
 // Main scene of the Player's table, tapped through as a user would.
 using System;
 using System.IO;

@@ -1,5 +1,5 @@
-// Ranks (R1-R3), the tank-ready notification (G3/K2), the campaign badge (P1), the coin effect (G5)
-// and the local jobs (S2, S9, S10, S12, L1, T1-T7) through the game's own scripts, on the scenes of the Player's table.
+// Ranks, the tank-ready notification, the campaign badge, the coin effect
+// and the local jobs through the game's own scripts, on the scenes of the Player's table.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Gateway session jobs (B1-B7): role login, lobby, ping, background, reconnect, kick, live attributes, back to Login,
+// Gateway session jobs: role login, lobby, ping, background, reconnect, kick, live attributes, back to Login,
 // on the scenes of the Player's table (TestHost.EnterLobby).
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Tests of the wallet (W1-W10), real-name (A11) and recharge (P1) jobs, on the Main scene of the Player's table.
+// Tests of the wallet, real-name and recharge jobs, on the Main scene of the Player's table.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,7 +70,7 @@ public class WalletTests : IDisposable
         return code;
     }
 
-    // ------------------------------------------------------------------ W1 / W6, W4, W5
+    // ------------------------------------------------------------------ address, log, QR code
 
     [Fact]
     public void OpenWalletShowsAddressAndLog_LongPressCopiesCounterparty()
@@ -92,7 +92,7 @@ public class WalletTests : IDisposable
         Assert.Contains(L(375), On<Text>("WalletLog0Text3").text);
         Assert.Null(Find<GetAllDetiles>("WalletLog1"));
 
-        // W6: holding the row for a second copies the full address
+        // holding the row for a second copies the full address
         On<GetAllDetiles>("WalletLog0").OnPointerDown(null);
         Assert.True(Engine.RunUntil(() => GUIUtility.systemCopyBuffer == other, 3f));
     }
@@ -142,7 +142,7 @@ public class WalletTests : IDisposable
         Assert.Equal(second, TransPassJudge.TransLoaction);
     }
 
-    // ------------------------------------------------------------------ W2
+    // ------------------------------------------------------------------ new wallet
 
     [Theory]
     [InlineData(TradePwd)]
@@ -179,7 +179,7 @@ public class WalletTests : IDisposable
         Assert.Equal(400u, Role.Gold);
     }
 
-    // ------------------------------------------------------------------ W3
+    // ------------------------------------------------------------------ transfer
 
     /// <summary>A role with a wallet, 100 ACET and a transfer card (its bag loaded, as the bag button does); the transfer page open, the card chosen.</summary>
     WalletPanelManager TransferReady()
@@ -271,7 +271,7 @@ public class WalletTests : IDisposable
         Assert.Equal(0u, other.Acet);
     }
 
-    // ------------------------------------------------------------------ W7 / W8
+    // ------------------------------------------------------------------ trade password
 
     [Theory]
     [InlineData(true)]
@@ -286,7 +286,7 @@ public class WalletTests : IDisposable
             Assert.True(Engine.RunUntil(() => On<OtherPanelManage>().m_ChildWin[1].activeSelf));
     }
 
-    /// <summary>Panel 11 as the wallet's trade-password button opens it (W7).</summary>
+    /// <summary>Panel 11 as the wallet's trade-password button opens it.</summary>
     PassChange ChangePanel()
     {
         Wallet(r => GiveWallet(r, NewAddress()));
@@ -323,7 +323,7 @@ public class WalletTests : IDisposable
         Assert.Equal(Md5(TradePwd), Role.Wallet.TradePassword);
     }
 
-    // ------------------------------------------------------------------ W9 / W10
+    // ------------------------------------------------------------------ navigation, limits
 
     [Fact]
     public void PagesAndLogSlide_EscapeGoesHome()
@@ -356,7 +356,7 @@ public class WalletTests : IDisposable
         Assert.Equal("每次转账收取1%的手续费", On<WalletDataRead>().FeeTrans.text);
     }
 
-    // ------------------------------------------------------------------ A11
+    // ------------------------------------------------------------------ real name
 
     /// <summary>An unverified role in the lobby: the wallet button shows the real-name window, the real-name button opens panel 18.</summary>
     RealNameWriteEnd RealNameForm()
@@ -420,7 +420,7 @@ public class WalletTests : IDisposable
         Assert.Equal((byte)0, Server.Accounts.VerifiedOf(m_Id));
     }
 
-    // ------------------------------------------------------------------ P1
+    // ------------------------------------------------------------------ recharge
 
     /// <summary>Panel 7 from the lobby, as the home's recharge button opens it.</summary>
     void Recharge(Action<GameServer.Role> seed = null)
