@@ -17,7 +17,7 @@ namespace shaco
         public GameObject oneInsertItem()
         {
             var parent = content != null ? content : transform;
-            var row = (GameObject)Instantiate(itemPrefab, parent);
+            var row = Instantiate(itemPrefab, parent);
             int index = items.Count;
             foreach (var c in row.GetComponents<Component>())
             {

@@ -66,7 +66,7 @@ namespace UnityEngine
                 var ms = new MemoryStream();
                 var enc = ImageCodecInfo.GetImageEncoders().First(e => e.FormatID == ImageFormat.Jpeg.Guid);
                 var ps = new EncoderParameters(1);
-                ps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)Mathf.Clamp(quality, 1, 100));
+                ps.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, Mathf.Clamp(quality, 1, 100));
                 bmp.Save(ms, enc, ps);
                 return ms.ToArray();
             }

@@ -240,7 +240,7 @@ namespace UnityEngine
             }
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public IEnumerator GetEnumerator() => ((IEnumerable)Children()).GetEnumerator();
+        public IEnumerator GetEnumerator() => Children().GetEnumerator();
     }
 
     public sealed class RectTransform : Transform
