@@ -1,4 +1,4 @@
-// Start-up download jobs (S1, S3, S4, S6, S7): the start, AssetLoad and FileLoad scenes against the stand-in HTTP server.
+// Start-up download jobs: the start, AssetLoad and FileLoad scenes against the stand-in HTTP server.
 using System;
 using System.IO;
 using System.Linq;
@@ -39,13 +39,13 @@ public class DownloadTests : IDisposable
 
     static string Attr(XmlNode n, string a) => n.Attributes[a].Value;
 
-    // ---------------------------------------------------------------- S1
+    // ---------------------------------------------------------------- version check
 
     [Theory]
     [InlineData("2.0", "", "m_XmlLoad")]
     [InlineData("3.1", "", "VersionError")]
     [InlineData("2.0", "停服维护", "SystemUpdate")]
-    public void S1_VersionReplyChoosesTheNextStep(string version, string notice, string shown)
+    public void VersionReplyChoosesTheNextStep(string version, string notice, string shown)
     {
         var server = TestHost.Server;
         try
@@ -69,10 +69,10 @@ public class DownloadTests : IDisposable
         }
     }
 
-    // ---------------------------------------------------------------- S3
+    // ---------------------------------------------------------------- config download
 
     [Fact]
-    public void S3_ConfigFilesAreSavedThenAssetLoadOpens()
+    public void ConfigFilesAreSavedThenAssetLoadOpens()
     {
         string dir = StartGame(Language.Chinese);
         RunTo("AssetLoad");
@@ -86,10 +86,10 @@ public class DownloadTests : IDisposable
         Assert.Equal("tex_cn", XmlDownload.m_TConfig.m_curConfig.m_LangConfig.FindResNameByName("中文"));
     }
 
-    // ---------------------------------------------------------------- S4
+    // ---------------------------------------------------------------- language bundle
 
     [Fact]
-    public void S4_LanguageBundleIsDownloadedWithProgressThenFileLoadOpens()
+    public void LanguageBundleIsDownloadedWithProgressThenFileLoadOpens()
     {
         string dir = StartGame(Language.Chinese);
         RunTo("AssetLoad");
@@ -106,12 +106,12 @@ public class DownloadTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // ---------------------------------------------------------------- S6
+    // ---------------------------------------------------------------- language table
 
     [Theory]
     [InlineData(Language.Chinese, "tex_cn", "content_CHN")]
     [InlineData(Language.English, "tex_en", "content_ENG")]
-    public void S6_LanguageTableAndSpritesLoadInTheSavedLanguage(Language lang, string bundle, string column)
+    public void LanguageTableAndSpritesLoadInTheSavedLanguage(Language lang, string bundle, string column)
     {
         ParXmlLanguage.LangList.Clear();
         StartGame(lang);
@@ -124,10 +124,10 @@ public class DownloadTests : IDisposable
         Assert.NotNull(AssetLoad.ABXmlFile.LoadAsset<TextAsset>("tank"));
     }
 
-    // ---------------------------------------------------------------- S7
+    // ---------------------------------------------------------------- data tables
 
     [Fact]
-    public void S7_DataTablesFillTheGameLists()
+    public void DataTablesFillTheGameLists()
     {
         PayTimeCtrl.m_StartTime = PayTimeCtrl.m_EndTime = DateTime.MinValue;
         TestHost.EnterLobby();   // FileLoad's StateValueParse, Main's WalletValue and KnapsackManager

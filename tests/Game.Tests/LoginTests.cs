@@ -1,4 +1,4 @@
-// Account jobs (A1-A10, A12, S8): the start's scenes from the Player's table, against the stand-in account server.
+// Account jobs: the start's scenes from the Player's table, against the stand-in account server.
 using System;
 using System.IO;
 using System.Threading;
@@ -82,12 +82,12 @@ public class LoginTests
         On<PasswordPan>().WritePass2(confirm);
     }
 
-    // ---- A1, A2 ----
+    // ---- log in, saved accounts ----
 
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void A1_A2_LoginOpensMainWhichSavesTheAccount(bool password)
+    public void LoginOpensMainWhichSavesTheAccount(bool password)
     {
         LoginAndCreate lac = Login((int)PanelName.LOGIN);
         string acc = NewPhone();
@@ -104,7 +104,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void A2_SavedPasswordHash_LogsInFromTheForm()
+    public void SavedPasswordHash_LogsInFromTheForm()
     {
         string acc = NewPhone();
         Accounts.Register(acc, Md5("secret12"));
@@ -120,7 +120,7 @@ public class LoginTests
     [Theory]
     [InlineData("", 38)]        // checked by the form
     [InlineData("wrong123", 2)] // answered by the server
-    public void A1_LoginMistake_ShowsTip(string password, int tip)
+    public void LoginMistake_ShowsTip(string password, int tip)
     {
         LoginAndCreate lac = Login((int)PanelName.LOGIN);
         string acc = NewPhone();
@@ -132,10 +132,10 @@ public class LoginTests
         Assert.DoesNotContain("Main", Engine.LoadedScenes);
     }
 
-    // ---- A3 ----
+    // ---- forget a saved password ----
 
     [Fact]
-    public void A3_ForgetSavedPassword_ClearsOnlyThatAccount()
+    public void ForgetSavedPassword_ClearsOnlyThatAccount()
     {
         string a = NewPhone(), b = NewPhone();
         LoginAndCreate lac = Login((int)PanelName.LOGIN, "{1&1&11&" + a + "&32&" + Md5("pa55word") + "&pa55word}{1&0&11&" + b + "&0&&}");
@@ -148,10 +148,10 @@ public class LoginTests
         Assert.Equal(b, PeopleData.GetInstance().m_AccLists[1].m_Account);
     }
 
-    // ---- A5 ----
+    // ---- SMS code ----
 
     [Fact]
-    public void A5_SmsCode_SentToGatewayAndComparedWhenTyped()
+    public void SmsCode_SentToGatewayAndComparedWhenTyped()
     {
         Login((int)PanelName.REGISTER);
         string phone = NewPhone();
@@ -176,10 +176,10 @@ public class LoginTests
         Assert.NotEqual(PhoneCode.m_WriteCode, PhoneCode.m_Code);   // as RegisterAccount compares them
     }
 
-    // ---- A4 ----
+    // ---- register ----
 
     [Fact]
-    public void A4_Register_ShowsSuccessPanel()
+    public void Register_ShowsSuccessPanel()
     {
         LoginAndCreate lac = Login((int)PanelName.REGISTER);
         string phone = NewPhone();
@@ -203,7 +203,7 @@ public class LoginTests
     [InlineData("abc1234", "abc1234", ValidId, 30)]                      // 7 characters: too short
     [InlineData("abcdefgh123456789", "abcdefgh123456789", ValidId, 30)]  // 17: too long
     [InlineData("secret12", "secret12", "110105194912310021", 33)]       // bad check digit
-    public void A4_RegisterMistake_ShowsTip(string pass, string confirm, string id, int tip)
+    public void RegisterMistake_ShowsTip(string pass, string confirm, string id, int tip)
     {
         LoginAndCreate lac = Login((int)PanelName.REGISTER);
         string phone = NewPhone();
@@ -219,12 +219,12 @@ public class LoginTests
         Assert.False(Accounts.Exists(phone));
     }
 
-    // ---- A6 ----
+    // ---- forgotten password ----
 
     [Theory]
     [InlineData(true, 14)]  // reset, success panel
     [InlineData(false, 15)] // no such account
-    public void A6_ResetForgottenPassword(bool exists, int tip)
+    public void ResetForgottenPassword(bool exists, int tip)
     {
         LoginAndCreate lac = Login((int)PanelName.FORGET_PASSWORD);
         string phone = NewPhone();
@@ -238,7 +238,7 @@ public class LoginTests
         if (exists) Assert.Equal(0, Accounts.CheckLogin(phone, Md5("newpass1")));
     }
 
-    // ---- A7 ----
+    // ---- change password ----
 
     /// <summary>The lobby, then panel 10 opened and its old/new/confirm inputs typed.</summary>
     static LoginAndCreate ChangePasswordPanel(string old, string pass, string confirm)
@@ -259,7 +259,7 @@ public class LoginTests
     [Theory]
     [InlineData("oldpass1", 14)] // changed: the saved password goes
     [InlineData("wrongpw1", 16)] // old password wrong
-    public void A7_ChangePasswordWhileLoggedIn(string old, int tip)
+    public void ChangePasswordWhileLoggedIn(string old, int tip)
     {
         LoginAndCreate lac = ChangePasswordPanel(old, "newpass1", "newpass1");
         lac.ChangePassword();
@@ -277,7 +277,7 @@ public class LoginTests
     [InlineData("", "newpass1", "newpass1", 36)]        // a field empty
     [InlineData("oldpass1", "oldpass1", "oldpass1", 35)] // new same as old
     [InlineData("oldpass1", "newpass1", "newpass2", 31)] // confirm differs
-    public void A7_ChangePasswordMistake_ShowsTip(string old, string pass, string confirm, int tip)
+    public void ChangePasswordMistake_ShowsTip(string old, string pass, string confirm, int tip)
     {
         LoginAndCreate lac = ChangePasswordPanel(old, pass, confirm);
         lac.ChangePassword();
@@ -286,10 +286,10 @@ public class LoginTests
         Assert.Equal(SockeInfo.NULL_INFO, JFSocketInfo.Ins.m_Info);
     }
 
-    // ---- A8, A10 ----
+    // ---- UChain OAuth and token ----
 
     [Fact]
-    public void A8_UChainOAuth_OpensBrowserThenTheDeepLinkGoesToUChainLogin()
+    public void UChainOAuth_OpensBrowserThenTheDeepLinkGoesToUChainLogin()
     {
         Login((int)PanelName.INDEX);
         On<ULoginControl>().CheckUloginPass();
@@ -305,7 +305,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void A10_UChainLoginSavesTheToken_TheLoginSceneUsesItNextTime()
+    public void UChainLoginSavesTheToken_TheLoginSceneUsesItNextTime()
     {
         string phone = NewPhone(), openId = "oid" + phone;
         Accounts.Register(phone, Md5("secret12"));
@@ -328,7 +328,7 @@ public class LoginTests
         Assert.Equal("tok" + phone, Accounts.TokenOf(openId));
     }
 
-    // ---- A9 ----
+    // ---- UChain login ----
 
     /// <summary>
     /// ULogin reads a register reply as soon as isRecevice is up, which JFSocket raises before it decodes;
@@ -355,7 +355,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void A9_UChainSilentLoginThenBindPhone_OpensMain()
+    public void UChainSilentLoginThenBindPhone_OpensMain()
     {
         string phone = NewPhone();
         ULogin login = UChainPhonePanel(phone);
@@ -372,7 +372,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void A9_WrongSmsCode_ShowsTip()
+    public void WrongSmsCode_ShowsTip()
     {
         string phone = NewPhone();
         ULogin login = UChainPhonePanel(phone);
@@ -382,12 +382,12 @@ public class LoginTests
         Assert.False(Accounts.Exists(phone));
     }
 
-    // ---- A12 ----
+    // ---- account-safety prompt ----
 
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void A12_AccountSafetyPrompt_NoClosesIt_YesOpensWallet(bool yes)
+    public void AccountSafetyPrompt_NoClosesIt_YesOpensWallet(bool yes)
     {
         EnterLobby();
         AccountSafePanel safe = On<AccountSafePanel>();
@@ -402,12 +402,12 @@ public class LoginTests
         Assert.Equal(yes, pm.m_Panels[(int)MainPanelName.BIT_IN].activeSelf);
     }
 
-    // ---- S8 ----
+    // ---- auto-login ----
 
     [Theory]
     [InlineData("secret12", "Main")]
     [InlineData("stale999", "Login")]   // the saved password no longer matches
-    public void S8_AutoLoginWithRememberedAccount(string saved, string scene)
+    public void AutoLoginWithRememberedAccount(string saved, string scene)
     {
         string acc = NewPhone();
         Accounts.Register(acc, Md5("secret12"));
@@ -417,7 +417,7 @@ public class LoginTests
     }
 
     [Fact]
-    public void S8_AutoLoginVersionMismatch_ShowsTheDownloadTip()
+    public void AutoLoginVersionMismatch_ShowsTheDownloadTip()
     {
         string acc = NewPhone();
         Accounts.Register(acc, Md5("secret12"));

@@ -1,4 +1,4 @@
-// Tests of the wallet (W1-W10), real-name (A11) and recharge (P1) jobs, on the Main scene of the Player's table.
+// Tests of the wallet, real-name and recharge jobs, on the Main scene of the Player's table.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,10 +70,10 @@ public class WalletTests : IDisposable
         return code;
     }
 
-    // ------------------------------------------------------------------ W1 / W6, W4, W5
+    // ------------------------------------------------------------------ address, log, QR code
 
     [Fact]
-    public void W1_OpenWalletShowsAddressAndLog_W6_LongPressCopiesCounterparty()
+    public void OpenWalletShowsAddressAndLog_LongPressCopiesCounterparty()
     {
         string mine = NewAddress(), other = NewAddress();
         var pan = Wallet(r =>
@@ -92,13 +92,13 @@ public class WalletTests : IDisposable
         Assert.Contains(L(375), On<Text>("WalletLog0Text3").text);
         Assert.Null(Find<GetAllDetiles>("WalletLog1"));
 
-        // W6: holding the row for a second copies the full address
+        // holding the row for a second copies the full address
         On<GetAllDetiles>("WalletLog0").OnPointerDown(null);
         Assert.True(Engine.RunUntil(() => GUIUtility.systemCopyBuffer == other, 3f));
     }
 
     [Fact]
-    public void W4_HomeAndWalletShowTheQRCode_CopyTakesTheAddress()
+    public void HomeAndWalletShowTheQRCode_CopyTakesTheAddress()
     {
         string mine = NewAddress();
         Wallet(r => GiveWallet(r, mine));
@@ -119,7 +119,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void W5_ScannedOrPickedQRCodeFillsTheAddress()
+    public void ScannedOrPickedQRCodeFillsTheAddress()
     {
         var pan = Wallet(r => GiveWallet(r, NewAddress()));
         string target = "0x30adc6db30624c0780a50866a8025f9c0ce7c524";   // one of the ~1% of codes ZXing's locator misses
@@ -142,12 +142,12 @@ public class WalletTests : IDisposable
         Assert.Equal(second, TransPassJudge.TransLoaction);
     }
 
-    // ------------------------------------------------------------------ W2
+    // ------------------------------------------------------------------ new wallet
 
     [Theory]
     [InlineData(TradePwd)]
     [InlineData("135790")]
-    public void W2_NewWalletIsCreatedWithFirstTradePassword_OrPasswordsThatDifferAreRefused(string confirm)
+    public void NewWalletIsCreatedWithFirstTradePassword_OrPasswordsThatDifferAreRefused(string confirm)
     {
         var pan = Wallet(r => r.Gold = 500);
         Assert.True(pan.SafeTip.activeSelf, "not opened: safety tip");
@@ -179,7 +179,7 @@ public class WalletTests : IDisposable
         Assert.Equal(400u, Role.Gold);
     }
 
-    // ------------------------------------------------------------------ W3
+    // ------------------------------------------------------------------ transfer
 
     /// <summary>A role with a wallet, 100 ACET and a transfer card (its bag loaded, as the bag button does); the transfer page open, the card chosen.</summary>
     WalletPanelManager TransferReady()
@@ -212,7 +212,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void W3_TransferWithCardReachesTheOtherWallet()
+    public void TransferWithCardReachesTheOtherWallet()
     {
         var pan = TransferReady();
         string theirs = NewAddress();
@@ -244,7 +244,7 @@ public class WalletTests : IDisposable
     [Theory]
     [InlineData("wrong password")]
     [InlineData("bad address")]
-    public void W3_WrongTradePasswordOrBadAddressIsShown(string mistake)
+    public void WrongTradePasswordOrBadAddressIsShown(string mistake)
     {
         var pan = TransferReady();
         var judge = On<TransPassJudge>();
@@ -271,12 +271,12 @@ public class WalletTests : IDisposable
         Assert.Equal(0u, other.Acet);
     }
 
-    // ------------------------------------------------------------------ W7 / W8
+    // ------------------------------------------------------------------ trade password
 
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
-    public void W7_QueryTradePasswordOpensChangePanelOrAsksToSetOne(bool has)
+    public void QueryTradePasswordOpensChangePanelOrAsksToSetOne(bool has)
     {
         Wallet(r => { if (has) GiveWallet(r, NewAddress()); });
         On<Query_Pass>().SendMsg();
@@ -286,7 +286,7 @@ public class WalletTests : IDisposable
             Assert.True(Engine.RunUntil(() => On<OtherPanelManage>().m_ChildWin[1].activeSelf));
     }
 
-    /// <summary>Panel 11 as the wallet's trade-password button opens it (W7).</summary>
+    /// <summary>Panel 11 as the wallet's trade-password button opens it.</summary>
     PassChange ChangePanel()
     {
         Wallet(r => GiveWallet(r, NewAddress()));
@@ -296,7 +296,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void W8_TradePasswordIsResetWithSmsCode()
+    public void TradePasswordIsResetWithSmsCode()
     {
         var change = ChangePanel();
         change.WritePass("112233");
@@ -311,7 +311,7 @@ public class WalletTests : IDisposable
     [Theory]
     [InlineData("112233", false, 71)]   // wrong SMS code
     [InlineData("112234", true, 66)]    // confirmation differs
-    public void W8_MistakeIsRefused(string confirm, bool rightCode, int tip)
+    public void MistakeIsRefused(string confirm, bool rightCode, int tip)
     {
         var change = ChangePanel();
         change.WritePass("112233");
@@ -323,10 +323,10 @@ public class WalletTests : IDisposable
         Assert.Equal(Md5(TradePwd), Role.Wallet.TradePassword);
     }
 
-    // ------------------------------------------------------------------ W9 / W10
+    // ------------------------------------------------------------------ navigation, limits
 
     [Fact]
-    public void W9_PagesAndLogSlide_EscapeGoesHome()
+    public void PagesAndLogSlide_EscapeGoesHome()
     {
         var pan = Wallet(r => GiveWallet(r, NewAddress()));
         pan.SwitchPanel(true);
@@ -347,7 +347,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void W10_TransferLimitsAreShown()
+    public void TransferLimitsAreShown()
     {
         var pan = Wallet(r => GiveWallet(r, NewAddress()));
         var amount = On<TransPassJudge>().m_Amount;
@@ -356,7 +356,7 @@ public class WalletTests : IDisposable
         Assert.Equal("每次转账收取1%的手续费", On<WalletDataRead>().FeeTrans.text);
     }
 
-    // ------------------------------------------------------------------ A11
+    // ------------------------------------------------------------------ real name
 
     /// <summary>An unverified role in the lobby: the wallet button shows the real-name window, the real-name button opens panel 18.</summary>
     RealNameWriteEnd RealNameForm()
@@ -375,7 +375,7 @@ public class WalletTests : IDisposable
     [Theory]
     [InlineData(false)]
     [InlineData(true)]   // name and ID typed, the panel closed and opened again, then the photos
-    public void A11_RealNameIsSentWithPhotosAndShownUnderReview(bool reopened)
+    public void RealNameIsSentWithPhotosAndShownUnderReview(bool reopened)
     {
         var form = RealNameForm();
         form.WriteName("张三");
@@ -404,7 +404,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void A11_MissingPhotoOrBadIdNumberIsRefused()
+    public void MissingPhotoOrBadIdNumberIsRefused()
     {
         var form = RealNameForm();
         form.WriteName("张三");
@@ -420,7 +420,7 @@ public class WalletTests : IDisposable
         Assert.Equal((byte)0, Server.Accounts.VerifiedOf(m_Id));
     }
 
-    // ------------------------------------------------------------------ P1
+    // ------------------------------------------------------------------ recharge
 
     /// <summary>Panel 7 from the lobby, as the home's recharge button opens it.</summary>
     void Recharge(Action<GameServer.Role> seed = null)
@@ -431,7 +431,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void P1_RechargeUnpaidLeavesGoldAndPaidAddsIt()
+    public void RechargeUnpaidLeavesGoldAndPaidAddsIt()
     {
         Recharge(r => r.Gold = 10);
         var coin = On<Coin>();
@@ -465,7 +465,7 @@ public class WalletTests : IDisposable
     }
 
     [Fact]
-    public void P1_CampaignBadgesShowOnlyInsideTheCampaignWindow()
+    public void CampaignBadgesShowOnlyInsideTheCampaignWindow()
     {
         Recharge();
         var pack = On<GetCoinByJson>("Coupon0");
