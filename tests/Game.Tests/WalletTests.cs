@@ -311,7 +311,7 @@ public class WalletTests : IDisposable
     [Theory]
     [InlineData("112233", false, 71)]   // wrong SMS code
     [InlineData("112234", true, 66)]    // confirmation differs
-    public void MistakeIsRefused(string confirm, bool rightCode, int tip)
+    public void TradePasswordChangeMistakeIsRefused(string confirm, bool rightCode, int tip)
     {
         var change = ChangePanel();
         change.WritePass("112233");
